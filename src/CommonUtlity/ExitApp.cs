@@ -1,0 +1,10 @@
+namespace CyleRa.CommonUtlity
+{
+    /// <summary>
+    /// Platform-specific hook that closes the app.
+    /// </summary>
+    public interface ExitApp
+    {
+        void CloseApp();
+    }
+}

@@ -1,0 +1,19 @@
+using SQLite;
+namespace CyleRa.Model.PannelAcc_Model.Accessories
+{
+    /// <summary>
+    /// Shroud boot rows keyed by the auto-increment Id.
+    /// </summary>
+    public class ShroudBootModel
+    {
+        [PrimaryKey, AutoIncrement]
+        public int Id { get; set; }
+        public string GeneralDescription { get; set; }
+        public string Color { get; set; }
+        public string CATNO { get; set; }
+        public string Description { get; set; }
+        public string MRP { get; set; }
+        public bool IsMRPShown { get; set; }
+        public string Features { get; set; }
+    }
+}

@@ -1,0 +1,213 @@
+using CyleRa.CommonUtlity;
+using CyleRa.DatabaseSqlLite.AutomationDB;
+using CyleRa.DatabaseSqlLite.SyncData;
+using CyleRa.Model.AutomationModel;
+using CyleRa.Model.SyncDataModel;
+using CyleRa.WebServiceCall;
+using System;
+using System.Linq;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace CyleRa.View.Search
+{
+    public partial class SearchProducts : ContentPage
+    {
+        /// <summary>
+        /// Walks each product family in a fixed order and re-downloads any whose local data is
+        /// stale or incomplete. The first family that needs a download while offline shows the
+        /// no-connection label and ends the method, so the families after it are not checked on
+        /// this call. A family with no entry in either sync list is skipped without a download.
+        /// </summary>
+        public void GetAutomation()
+        {
+            AutomationWebServiceCall objAutomationWebServiceCall = new AutomationWebServiceCall();
+            // Connectivity is read once here. The first two families rely on this value, while
+            // later families check it again before downloading.
+            IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+            // Both the local and the server sync lists must be non-null and non-empty before any
+            // family is compared. If either is missing, the family is left as it is.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                // Matching is by exact table name, and only the first entry with that name is
+                // used.
+                SyncDataFromDBModel objSyncDataTimeingFromLocalDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_ACDrives");
+                // Despite its name, this entry comes from the server list. It holds the server's
+                // UpdatedDate and ItemCount.
+                SyncDataFromDBModel objSyncDataFromLocalDB = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_ACDrives");
+
+                if (objSyncDataTimeingFromLocalDB != null && objSyncDataFromLocalDB != null)
+                {
+                    // Unwrapped, this reads: download when the server date is later than the local
+                    // date, OR the local table is empty, OR the server ItemCount differs from the
+                    // local row count. For example, equal dates with a server ItemCount of 120 and
+                    // 118 local rows still trigger a download. A table whose server ItemCount is 0
+                    // is downloaded on every call, because the local count stays 0.
+                    if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objAcDriversDB.GetAutomation_ACDriversList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objAcDriversDB.GetAutomation_ACDriversList()).Count())))
+                    {
+                        // Only a newer server date is copied into the local sync record. A
+                        // download triggered by the count check alone leaves the stored date
+                        // unchanged.
+                        if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                        {
+                            // This is the instance field, not the local variable above. It writes
+                            // the server's sync entry into the local sync store.
+                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                        }
+                        if (IsInternetConnected)
+                        {
+                            objAutomationWebServiceCall.GetAllACdrivers();
+                        }
+                        else
+                        {
+                            // The label is only made visible here and is never hidden in this
+                            // method, so it stays shown until other code clears it.
+                            xNoInterConnectionlbl.IsVisible = true;
+                            // Returning here stops all checks for the remaining families. Without
+                            // it, each later family would try the same offline path again.
+                            return;
+                        }
+                    }
+                }
+            }
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                // "Automation_AC_Drives" is a separate sync entry from "Automation_ACDrives"
+                // above, with its own table and download call.
+                SyncDataFromDBModel objSyncDataTimeingFromLocalDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_AC_Drives");
+                SyncDataFromDBModel objSyncDataFromLocalDB = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_AC_Drives");
+
+                if (objSyncDataTimeingFromLocalDB != null && objSyncDataFromLocalDB != null)
+                {
+                    if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objAutomation_AC_DrivesSql.GetobjAutomation_AC_DrivesList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objAutomation_AC_DrivesSql.GetobjAutomation_AC_DrivesList()).Count())))
+                    {
+                        if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                        {
+                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                        }
+                        if (IsInternetConnected)
+                        {
+                            objAutomationWebServiceCall.GetAllAutomation_AC_DrivesList();
+                        }
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objSyncDataTimeingFromLocalDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_HMI");
+                SyncDataFromDBModel objSyncDataFromLocalDB = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_HMI");
+
+                if (objSyncDataTimeingFromLocalDB != null && objSyncDataFromLocalDB != null)
+                {
+                    if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objHMLDB.GetAutomation_HMIList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objHMLDB.GetAutomation_HMIList()).Count())))
+                    {
+                        if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                        {
+                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                        }
+                        // From this family on, connectivity is checked again just before each
+                        // download. This lets a connection that drops or returns during the
+                        // earlier downloads be noticed.
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                        {
+                            objAutomationWebServiceCall.GetAllHML();
+                        }
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objSyncDataTimeingFromLocalDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStartersAcc");
+                SyncDataFromDBModel objSyncDataFromLocalDB = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStartersAcc");
+
+                if (objSyncDataTimeingFromLocalDB != null && objSyncDataFromLocalDB != null)
+                {
+                    if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objSoftStarterAccDB.GetAutomation_SoftStartersList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objSoftStarterAccDB.GetAutomation_SoftStartersList()).Count())))
+                    {
+                        if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                        {
+                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                        {
+                            objAutomationWebServiceCall.GetSoftStartersAcc();
+                        }
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                // "Automation_SoftStarters" is compared against its own local list, but it
+                // triggers the same download call as "Automation_SoftStartersAcc" above.
+                SyncDataFromDBModel objSyncDataTimeingFromLocalDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStarters");
+                SyncDataFromDBModel objSyncDataFromLocalDB = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStarters");
+
+                if (objSyncDataTimeingFromLocalDB != null && objSyncDataFromLocalDB != null)
+                {
+                    if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objSoftStarterDB.GetAutomation_SoftStartList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objSoftStarterDB.GetAutomation_SoftStartList()).Count())))
+                    {
+                        if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                        {
+                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                        {
+                            objAutomationWebServiceCall.GetSoftStartersAcc();
+                        }
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            // PLC is the last family checked. Going offline here still shows the label, though no
+            // family follows it.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objSyncDataTimeingFromLocalDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_PLC");
+                SyncDataFromDBModel objSyncDataFromLocalDB = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_PLC");
+
+                if (objSyncDataTimeingFromLocalDB != null && objSyncDataFromLocalDB != null)
+                {
+                    if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objPLC.GetAutomation_PLCList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objPLC.GetAutomation_PLCList()).Count())))
+                    {
+                        if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                        {
+                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                        {
+                            objAutomationWebServiceCall.GetPCL();
+                        }
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

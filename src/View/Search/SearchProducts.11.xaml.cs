@@ -1,0 +1,619 @@
+using CyleRa.Common;
+using CyleRa.Model;
+using CyleRa.Model.FDP;
+using CyleRa.Model.FDP.DBAccessoriesModel;
+using CyleRa.Model.FDP.SMBD;
+using CyleRa.Model.SyncDataModel;
+using CyleRa.Utility;
+using CyleRa.View.Factory;
+using CyleRa.ViewModel;
+using CyleRa.WebServiceCall;
+using SQLite;
+using System;
+using System.Linq;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using static CyleRa.Common.Enums;
+namespace CyleRa.View.Search
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SearchProducts : ContentPage
+    {
+        #region Get FDP 
+        /// <summary>
+        /// Walks each product category in a fixed order and downloads any whose local copy is older
+        /// than the server's or has a different item count. The first category that needs a
+        /// download while offline shows the no-connection label and ends the method, so every
+        /// category after it is left unchecked until the next call.
+        /// </summary>
+        public void GetFDP()
+        {
+            // One web-service caller is shared by all categories below; each category calls only
+            // its own download method on it.
+            FDPWebServicesCall objFDPWebServicesCall = new FDPWebServicesCall();
+            #region FDP_MCB
+            // Both sync lists must be present and non-empty, or this category is not compared at
+            // all and no download or notice happens for it.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                // Reads the first entry whose SyncTableName matches, so a duplicate name in either
+                // list is ignored after the first match.
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_MCB");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_MCB");
+
+                // A category missing from either the local or the server sync list is skipped
+                // silently, even if its local table is empty.
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    // Nothing needs doing only when all three hold: the server date is not after
+                    // the local one, the local table has rows, and its row count equals the
+                    // server's ItemCount. For example, dates equal with server 120 and local 118
+                    // still downloads, and an empty local table always downloads even when the
+                    // dates match.
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objMCBDB.GetMCBList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objMCBDB.GetMCBList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        // Only a strictly newer server date is written to the local sync record. A
+                        // count mismatch with equal dates downloads again but keeps the local date
+                        // as it is.
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            // The newer date is saved before the download is attempted. If the
+                            // device is offline and the method returns below, the local record
+                            // already shows the new date, so on the next call only the count check
+                            // can trigger this category's download.
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        // Connectivity is checked afresh for each category that needs data, so a
+                        // connection lost partway through stops at the first category that needs
+                        // it.
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetALLMCBList();
+                        else
+                        {
+                            // Returning here leaves every later category unchecked and not
+                            // downloaded, and the label stays visible.
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_MCB
+            #region FDP_Isolators
+            // Same rule as the first category, applied to the isolator table under the sync name
+            // FDP_Isolators.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_Isolators");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_Isolators");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    // Downloads unless the server date is not after the local one and the local
+                    // isolator count is non-zero and equal to the server's ItemCount.
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objIsolatorsDB.GetIsolatorsList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objIsolatorsDB.GetIsolatorsList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        // A newer server date is saved before the download, so an offline return
+                        // still leaves the local date advanced.
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetALLIsolatorsList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_Isolators
+            #region RCCB
+            // Same rule as above for the sync name FDP_RCCB.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_RCCB");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_RCCB");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    // An empty local RCCB table always leads to a download, whatever the dates
+                    // say.
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objRCCBDB.GetRCCBList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objRCCBDB.GetRCCBList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetAllRCCBList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion RCCB
+            #region FDP_RCBO
+            // Same rule as above for the sync name FDP_RCBO.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_RCBO");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_RCBO");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objRCBODB.GetRCBOList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objRCBODB.GetRCBOList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetALLRCBOList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_RCBO
+            #region FDP_Accessories
+            // Same rule as above for the sync name FDP_Accessories.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_Accessories");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_Accessories");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objAccessoriesDB.GetAccessoriesList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objAccessoriesDB.GetAccessoriesList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetALLAccessoriesList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_Accessories
+            #region FDP_CommSolutions
+            // Same rule as above for the sync name FDP_CommSolutions.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_CommSolutions");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_CommSolutions");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objCommSolutionsDB.GetCommSolutionsList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objCommSolutionsDB.GetCommSolutionsList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetALLCommSolutionsList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_CommSolutions
+            #region FDP_SPDs
+            // Same rule as above for the sync name FDP_SPDs.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_SPDs");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_SPDs");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objSPDDB.GetSPDsList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objSPDDB.GetSPDsList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetALLSPDsList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_SPDs
+            #region FDP_ACCL
+            // Same rule as above for the sync name FDP_ACCL.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_ACCL");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_ACCL");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objACCLDB.GetACCLList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objACCLDB.GetACCLList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetALLACCLList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_ACCL
+            #region FDP_COSwitches
+            // Same rule as above for the sync name FDP_COSwitches.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_COSwitches");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_COSwitches");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objCOSwitchesDB.GetCOSwitchesList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objCOSwitchesDB.GetCOSwitchesList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetALLCOSwitchesList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_COSwitches
+            #region FDP_Modular_Contactor
+            // Same rule as above for the sync name FDP_Modular_Contactor.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_Modular_Contactor");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_Modular_Contactor");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objModularContactorDB.GetModularContactorList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objModularContactorDB.GetModularContactorList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetAllModularContactorList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_Modular_Contactor
+            #region FDP_TimeSwitches
+            // The sync name looked up here is FDP_TimeSwitch, in the singular; it must match the
+            // SyncTableName stored in both lists, or this category is skipped.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_TimeSwitch");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_TimeSwitch");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objTimeSwitchesDB.GetTimeSwitchesList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objTimeSwitchesDB.GetTimeSwitchesList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetAllTimeSwitchesList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_TimeSwitches
+            #region FDP_IndicatingLamps
+            // Same rule as above for the sync name FDP_IndicatingLamps.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_IndicatingLamps");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_IndicatingLamps");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objIndicatingLampsDB.GetIndicatingLampsList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objIndicatingLampsDB.GetIndicatingLampsList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetALLIndicatingLampsList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_IndicatingLamps
+            #region FDP_LoosePnS
+            // Same rule as above for the sync name FDP_LoosePnS.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_LoosePnS");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_LoosePnS");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objLoosePnSDB.GetLoosePnSList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objLoosePnSDB.GetLoosePnSList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetALLLoosePnSList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_LoosePnS
+        
+            #region FDP_MCCBs
+            // Same rule as above for the sync name FDP_MCCBs.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_MCCBs");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_MCCBs");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objFDP_MCCBDB.GetFDP_MCCBList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objFDP_MCCBDB.GetFDP_MCCBList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetALLFDP_MCCBList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_MCCBs
+            #region FDP_SMBD
+            // The sync name looked up here is FDP_SMDB, not SMBD as in the region and table object
+            // names; only FDP_SMDB entries are matched.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_SMDB");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_SMDB");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    // Compares against the count from the SMBD class table, while the download
+                    // below calls the SMDB list method.
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objSMBDClassDB.GetSMBDClassList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objSMBDClassDB.GetSMBDClassList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        // No connectivity check is made in this block; it uses whatever
+                        // IsInternetConnected holds from an earlier block or from outside this
+                        // method.
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetALLSMDBList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_SMBD
+            #region FDP_SMDBAccessories
+            // Same rule as above for the sync name FDP_SMDBAccessories.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_SMDBAccessories");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_SMDBAccessories");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    // This block and the FDP_DB_DBAccessories block both call
+                    // GetDBAccessoriesList, each on its own table object, and compare against
+                    // their own ItemCount.
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objSMDBAccessoriesDB.GetDBAccessoriesList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objSMDBAccessoriesDB.GetDBAccessoriesList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetAllSMDBAccessoriesList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_SMDBAccessories
+            #region FDP_DBAccessories
+            // The sync name looked up here is FDP_DB_DBAccessories, which differs from the region
+            // name.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_DB_DBAccessories");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_DB_DBAccessories");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objDBAccessoriesDB.GetDBAccessoriesList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objDBAccessoriesDB.GetDBAccessoriesList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetALLDBAccessoriesList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_DBAccessories
+            #region FDP_DistributionBoards
+            // Same rule as above for the sync name FDP_DistributionBoards.
+            if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
+            {
+                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_DistributionBoards");
+                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_DistributionBoards");
+
+                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                {
+                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objDBDistributionBoards.GetDistributionBoardsList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objDBDistributionBoards.GetDistributionBoardsList().Count()))
+                    {
+                    }
+                    else
+                    {
+                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                        }
+                        // Like the SMDB block, no connectivity check is made here; the last stored
+                        // IsInternetConnected value decides between downloading and showing the
+                        // notice.
+                        if (IsInternetConnected)
+                            objFDPWebServicesCall.GetAllDBDistributionBoardsList();
+                        else
+                        {
+                            xNoInterConnectionlbl.IsVisible = true;
+                            return;
+                        }
+                    }
+                }
+            }
+            #endregion FDP_DistributionBoards
+        }
+        #endregion
+    }
+}

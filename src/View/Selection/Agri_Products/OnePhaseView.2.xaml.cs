@@ -1,0 +1,1270 @@
+using Acr.UserDialogs;
+using System;
+using System.Collections.Generic;
+using CyleRa.DAL;
+using System.Linq;
+using System.Threading.Tasks;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+using CyleRa.View.Cart;
+using CyleRa.View.Selection.LT_Product;
+using CyleRa.View.WebView;
+using CyleRa.Properties;
+
+
+namespace CyleRa.View.Selection.Agri_Products
+{
+    public partial class OnePhaseView : ContentPage
+    {
+        private Grid Gridmain;
+        private StackLayout mainStack;
+        private Frame FramePhase;
+        private Picker xPhase;
+        private Frame FrameHP;
+        private Picker xHP;
+        private Frame FrameType;
+        private Picker xType;
+        private Frame FrameFamily;
+        private Picker xFamily;
+        private Frame FrameRelay;
+        private Picker xRelay;
+        private Frame FrameCoil;
+        private Picker xCoil;
+        private Frame FrameStartCap;
+        private Picker xStartCap;
+        private Frame FrameRunCap;
+        private Picker xRunCap;
+        private Frame FrameMeter;
+        private Picker xMeter;
+        private Frame xRecommedProduct;
+        private Frame FrameMCD;
+        private Label xCATNO;
+        private Label xDescription;
+        private Label xMRP;
+        private Label xFeatures;
+        private StackLayout StackSubmit;
+        private Frame exploreCounts;
+        private Label lstCount;
+        private Label LabelText;
+        private AbsoluteLayout AbsoluteLay;
+        private Frame FramePopup;
+        private Entry ProjectSelectEntry;
+        private Label errorProjectSelectEntry;
+        private ListView ProjectNameList;
+        private Entry SelectSectionEntry;
+        private Label errorSelectionSelectEntry;
+        private ListView SectionNameList;
+        private Label QuantityLabel;
+        private Stepper StepperQty;
+        private Entry xDiscount;
+        private Label errorDiscountLabel;
+        private Button btnokayAddtoCart;
+        private Button btnCancel;
+
+        /// <summary>
+        /// True once the Meter picker has been picked after the last upstream change; only then
+        /// does a further Meter pick call CalculatePrice.
+        /// </summary>
+        bool doPriceCalculation = false;
+        LeadsPage _leadspage;
+        /// <summary>
+        /// leadsDetail is accepted but not stored. _leadspage is refreshed after an enquiry is
+        /// launched.
+        /// </summary>
+        public OnePhaseView(LeadsPage page, LeadsDetailPage leadsDetail)
+        {
+            InitializeComponent();
+            _leadspage = page;
+        }
+
+        #region Layout
+        private void InitializeComponent()
+        {
+            Color darkBlue = Color.FromHex("#003F72");
+            Color lightBlue = Color.FromHex("#0077BD");
+            Color lightGray = Color.FromHex("#EEEEEE");
+            double small = Device.GetNamedSize(NamedSize.Small, typeof(Label));
+            double medium = Device.GetNamedSize(NamedSize.Medium, typeof(Label));
+
+            Title = "1 Phase Starters/Controllers";
+
+            ToolbarItem cartIcon = new ToolbarItem
+            {
+                Name = "CartIcon",
+                Order = ToolbarItemOrder.Primary,
+                Icon = "CartTab",
+                Text = "Cart",
+                Priority = 0
+            };
+            cartIcon.Clicked += CartIcon_Clicked;
+            ToolbarItems.Add(cartIcon);
+
+            xPhase = new Picker();
+            xPhase.SetBinding(Picker.ItemsSourceProperty, "lstPhase");
+            xPhase.SetBinding(Picker.SelectedItemProperty, "SingleItem");
+            xPhase.SelectedIndexChanged += xPhase_SelectedIndexChanged;
+            xPhase.TextColor = Color.Black;
+            xPhase.Title = "Select Phase";
+            FramePhase = new Frame
+            {
+                IsVisible = true,
+                Padding = new Thickness(10, 10, 10, 5),
+                CornerRadius = 10,
+                Margin = new Thickness(0, 0, 0, 5),
+                Content = new StackLayout
+                {
+                    Orientation = StackOrientation.Vertical,
+                    Children =
+                    {
+                        new Label { TextColor = Color.Black, Text = "Phase", FontAttributes = FontAttributes.Bold },
+                        xPhase
+                    }
+                }
+            };
+
+            xHP = new Picker { TextColor = Color.Black, Title = "Select HP" };
+            xHP.SelectedIndexChanged += xHP_SelectedIndexChanged;
+            FrameHP = SelectionFrame("HP", xHP);
+
+            xType = new Picker { TextColor = Color.Black, Title = "Select Type" };
+            xType.SelectedIndexChanged += xType_SelectedIndexChanged;
+            FrameType = SelectionFrame("Type", xType);
+
+            xFamily = new Picker { TextColor = Color.Black, Title = "Select Family" };
+            xFamily.SelectedIndexChanged += xFamily_SelectedIndexChanged;
+            FrameFamily = SelectionFrame("Family", xFamily);
+
+            xRelay = new Picker { TextColor = Color.Black, Title = "Select Relay" };
+            xRelay.SelectedIndexChanged += xRelay_SelectedIndexChanged;
+            FrameRelay = SelectionFrame("Relay", xRelay);
+
+            xCoil = new Picker { TextColor = Color.Black, Title = "Select Coil" };
+            xCoil.SelectedIndexChanged += xCoil_SelectedIndexChanged;
+            FrameCoil = SelectionFrame("Coil", xCoil);
+
+            xStartCap = new Picker { TextColor = Color.Black, Title = "Select Start Cap" };
+            xStartCap.SelectedIndexChanged += xStartCap_SelectedIndexChanged;
+            FrameStartCap = SelectionFrame("Start Cap", xStartCap);
+
+            xRunCap = new Picker { TextColor = Color.Black, Title = "Select Run Cap" };
+            xRunCap.SelectedIndexChanged += xRunCap_SelectedIndexChanged;
+            FrameRunCap = SelectionFrame("Run Cap", xRunCap);
+
+            xMeter = new Picker { TextColor = Color.Black, Title = "Select Meter" };
+            xMeter.SelectedIndexChanged += xMeter_SelectedIndexChanged;
+            FrameMeter = SelectionFrame("Meter", xMeter);
+
+            xRecommedProduct = new Frame
+            {
+                BackgroundColor = darkBlue,
+                CornerRadius = 5,
+                IsVisible = false,
+                OutlineColor = Color.White,
+                Content = new Label
+                {
+                    Text = "Recommended Product",
+                    TextColor = Color.White,
+                    FontAttributes = FontAttributes.Bold,
+                    FontSize = medium,
+                    HorizontalOptions = LayoutOptions.CenterAndExpand,
+                    VerticalOptions = LayoutOptions.CenterAndExpand,
+                    HorizontalTextAlignment = TextAlignment.Center,
+                    VerticalTextAlignment = TextAlignment.Center
+                }
+            };
+
+            xCATNO = new Label { FontSize = small, TextColor = Color.Black };
+            xDescription = new Label { TextColor = Color.Black, FontSize = small };
+            xMRP = new Label { TextColor = Color.Black, FontSize = small };
+            xFeatures = new Label { TextColor = Color.Black, FontSize = small };
+
+            FrameMCD = new Frame
+            {
+                IsVisible = false,
+                Padding = new Thickness(5),
+                BackgroundColor = Color.White,
+                CornerRadius = 10,
+                Margin = new Thickness(0, 0, 0, 20),
+                Content = new StackLayout
+                {
+                    Orientation = StackOrientation.Vertical,
+                    Children =
+                    {
+                        new StackLayout
+                        {
+                            Orientation = StackOrientation.Vertical,
+                            Children =
+                            {
+                                new StackLayout
+                                {
+                                    Orientation = StackOrientation.Horizontal,
+                                    HorizontalOptions = LayoutOptions.Start,
+                                    Children =
+                                    {
+                                        new Label { Text = "CATNO: ", TextColor = Color.Black, FontSize = small, FontAttributes = FontAttributes.Bold },
+                                        xCATNO
+                                    }
+                                },
+                                new StackLayout
+                                {
+                                    Children =
+                                    {
+                                        new Label { Text = "Description: ", TextColor = Color.Black, FontSize = small, FontAttributes = FontAttributes.Bold },
+                                        xDescription
+                                    }
+                                },
+                                new StackLayout
+                                {
+                                    Orientation = StackOrientation.Horizontal,
+                                    HorizontalOptions = LayoutOptions.Start,
+                                    Children =
+                                    {
+                                        new Label { Text = "MRP: ", TextColor = Color.Black, FontSize = small, FontAttributes = FontAttributes.Bold },
+                                        xMRP
+                                    }
+                                },
+                                new StackLayout
+                                {
+                                    Children =
+                                    {
+                                        new Label { Text = "Features: ", TextColor = Color.Black, FontSize = small, FontAttributes = FontAttributes.Bold },
+                                        xFeatures
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            };
+
+            mainStack = new StackLayout
+            {
+                Margin = new Thickness(10, 10, 10, 5),
+                Children =
+                {
+                    new ScrollView
+                    {
+                        Content = new Frame
+                        {
+                            BackgroundColor = darkBlue,
+                            CornerRadius = 15,
+                            Padding = new Thickness(10),
+                            Content = new StackLayout
+                            {
+                                Orientation = StackOrientation.Vertical,
+                                Children =
+                                {
+                                    FramePhase,
+                                    FrameHP,
+                                    FrameType,
+                                    FrameFamily,
+                                    FrameRelay,
+                                    FrameCoil,
+                                    FrameStartCap,
+                                    FrameRunCap,
+                                    FrameMeter,
+                                    xRecommedProduct,
+                                    FrameMCD
+                                }
+                            }
+                        }
+                    }
+                }
+            };
+
+            lstCount = new Label { TextColor = Color.Black, BackgroundColor = lightGray };
+            lstCount.PropertyChanged += lstCount_PropertyChanged;
+            lstCount.FontAttributes = FontAttributes.Bold;
+            lstCount.FontSize = medium;
+            lstCount.VerticalTextAlignment = TextAlignment.Center;
+            lstCount.HorizontalTextAlignment = TextAlignment.Center;
+            lstCount.VerticalOptions = LayoutOptions.CenterAndExpand;
+            lstCount.HorizontalOptions = LayoutOptions.CenterAndExpand;
+            lstCount.FontFamily = "Regular";
+
+            exploreCounts = new Frame
+            {
+                CornerRadius = 5,
+                Padding = new Thickness(0),
+                BackgroundColor = lightGray,
+                Content = lstCount
+            };
+
+            LabelText = new Label
+            {
+                TextColor = Color.White,
+                BackgroundColor = lightBlue,
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center,
+                Text = "Explore",
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                FontFamily = "Regular"
+            };
+
+            StackSubmit = new StackLayout
+            {
+                Orientation = StackOrientation.Horizontal,
+                Padding = new Thickness(0),
+                Margin = new Thickness(0),
+                VerticalOptions = LayoutOptions.EndAndExpand,
+                BackgroundColor = lightBlue,
+                HorizontalOptions = LayoutOptions.StartAndExpand
+            };
+            TapGestureRecognizer exploreTap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
+            exploreTap.Tapped += OnStackGestureExploreTapped;
+            StackSubmit.GestureRecognizers.Add(exploreTap);
+            StackSubmit.Children.Add(exploreCounts);
+            StackSubmit.Children.Add(LabelText);
+            StackSubmit.Children.Add(new Image
+            {
+                Source = "nextArrow.png",
+                HorizontalOptions = LayoutOptions.End,
+                WidthRequest = 80,
+                BackgroundColor = lightGray
+            });
+
+            Grid contentGrid = new Grid();
+            contentGrid.Children.Add(new StackLayout
+            {
+                Orientation = StackOrientation.Vertical,
+                Children = { mainStack, StackSubmit }
+            });
+
+            ProjectSelectEntry = new Entry { Placeholder = "Select Project", HorizontalOptions = LayoutOptions.FillAndExpand };
+            ProjectSelectEntry.TextChanged += ProjectSelectEntry_TextChanged;
+            errorProjectSelectEntry = new Label { TextColor = Color.Red, IsVisible = false, HorizontalOptions = LayoutOptions.StartAndExpand };
+            ProjectNameList = new ListView
+            {
+                IsVisible = false,
+                HasUnevenRows = true,
+                BackgroundColor = Color.Gray,
+                SeparatorColor = Color.Black,
+                SeparatorVisibility = SeparatorVisibility.Default,
+                Margin = new Thickness(5)
+            };
+            ProjectNameList.ItemTapped += ProjectNameList_ItemTapped;
+            ProjectNameList.ItemTemplate = xProjectList_DataList();
+
+            SelectSectionEntry = new Entry { Placeholder = "Select Section", HorizontalOptions = LayoutOptions.FillAndExpand };
+            SelectSectionEntry.TextChanged += SelectSectionEntry_TextChanged;
+            errorSelectionSelectEntry = new Label { TextColor = Color.Red, IsVisible = false, HorizontalOptions = LayoutOptions.StartAndExpand };
+            SectionNameList = new ListView
+            {
+                IsVisible = false,
+                HasUnevenRows = true,
+                BackgroundColor = Color.Gray,
+                SeparatorColor = Color.Black,
+                SeparatorVisibility = SeparatorVisibility.Default,
+                Margin = new Thickness(5)
+            };
+            SectionNameList.ItemTapped += SectionNameList_ItemTapped;
+            SectionNameList.ItemTemplate = SectionName_DataList();
+
+            QuantityLabel = new Label
+            {
+                BackgroundColor = Color.Transparent,
+                Text = "1",
+                TextColor = Color.Black,
+                FontAttributes = FontAttributes.Bold,
+                FontSize = medium
+            };
+            StepperQty = new Stepper
+            {
+                Value = 1,
+                Minimum = 1,
+                Maximum = 199,
+                Increment = 1,
+                BackgroundColor = Color.Transparent,
+                HorizontalOptions = LayoutOptions.EndAndExpand,
+                VerticalOptions = LayoutOptions.EndAndExpand
+            };
+            Grid.SetColumn(StepperQty, 0);
+            StepperQty.ValueChanged += StepperQty_ValueChanged;
+
+            xDiscount = new Entry { Placeholder = "Enter Discount(%)", Keyboard = Keyboard.Numeric };
+            xDiscount.TextChanged += xDiscount_TextChanged;
+            errorDiscountLabel = new Label
+            {
+                Text = "Discount should be in between 0-100%",
+                IsVisible = false,
+                BackgroundColor = Color.Red,
+                FontAttributes = FontAttributes.Bold
+            };
+
+            btnokayAddtoCart = new Button
+            {
+                Text = "Ok",
+                BackgroundColor = lightBlue,
+                TextColor = Color.White,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            btnokayAddtoCart.Clicked += btnokayAddtoCart_Clicked;
+            btnCancel = new Button
+            {
+                Text = "Cancel",
+                BackgroundColor = lightBlue,
+                TextColor = Color.White,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            btnCancel.Clicked += btnCancel_Clicked;
+
+            StackLayout popupStack = new StackLayout
+            {
+                Orientation = StackOrientation.Vertical,
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                Children =
+                {
+                    new Label { TextColor = Color.Black, Text = "Project Name", FontAttributes = FontAttributes.Bold, FontSize = 15 },
+                    ProjectSelectEntry,
+                    errorProjectSelectEntry,
+                    ProjectNameList,
+                    new Label { TextColor = Color.Black, Text = "Section Name", FontAttributes = FontAttributes.Bold, FontSize = 15 },
+                    SelectSectionEntry,
+                    errorSelectionSelectEntry,
+                    SectionNameList,
+                    new StackLayout
+                    {
+                        Orientation = StackOrientation.Horizontal,
+                        Margin = new Thickness(10),
+                        Padding = new Thickness(5),
+                        Children =
+                        {
+                            new StackLayout
+                            {
+                                Orientation = StackOrientation.Horizontal,
+                                HorizontalOptions = LayoutOptions.Start,
+                                Children =
+                                {
+                                    new Label { BackgroundColor = Color.Transparent, Text = "Qty: ", TextColor = Color.Black, FontAttributes = FontAttributes.Bold, FontSize = medium },
+                                    QuantityLabel
+                                }
+                            },
+                            new StackLayout
+                            {
+                                HorizontalOptions = LayoutOptions.EndAndExpand,
+                                Children = { StepperQty }
+                            }
+                        }
+                    },
+                    new StackLayout
+                    {
+                        Orientation = StackOrientation.Vertical,
+                        Children =
+                        {
+                            new Label { Text = "Discount Requested :", FontAttributes = FontAttributes.Bold, TextColor = Color.Black, FontSize = 15 },
+                            xDiscount,
+                            errorDiscountLabel
+                        }
+                    },
+                    new StackLayout
+                    {
+                        Orientation = StackOrientation.Horizontal,
+                        Children = { btnokayAddtoCart, btnCancel }
+                    }
+                }
+            };
+
+            FramePopup = new Frame
+            {
+                Padding = new Thickness(6),
+                OutlineColor = Color.Black,
+                BackgroundColor = Color.White,
+                Content = new ScrollView { Content = popupStack }
+            };
+            AbsoluteLayout.SetLayoutBounds(FramePopup, new Rectangle(0.5, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+            AbsoluteLayout.SetLayoutFlags(FramePopup, AbsoluteLayoutFlags.PositionProportional);
+
+            BoxView shade = new BoxView
+            {
+                Color = Color.Black,
+                HeightRequest = 10,
+                BackgroundColor = Color.Red
+            };
+            AbsoluteLayout.SetLayoutBounds(shade, new Rectangle(1, 1, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(shade, AbsoluteLayoutFlags.All);
+
+            AbsoluteLay = new AbsoluteLayout
+            {
+                IsVisible = false,
+                Margin = new Thickness(20),
+                Padding = new Thickness(0),
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            AbsoluteLay.Children.Add(shade);
+            AbsoluteLay.Children.Add(FramePopup);
+
+            Gridmain = new Grid();
+            Gridmain.Children.Add(contentGrid);
+            Gridmain.Children.Add(AbsoluteLay);
+
+            Content = Gridmain;
+        }
+
+        /// <summary>
+        /// Builds the white caption-plus-picker card for every cascade level after Phase. The card
+        /// starts hidden and is revealed when the previous level is picked.
+        /// </summary>
+        private Frame SelectionFrame(string caption, Picker picker)
+        {
+            return new Frame
+            {
+                IsVisible = false,
+                Padding = new Thickness(10, 10, 10, 5),
+                BackgroundColor = Color.White,
+                CornerRadius = 10,
+                Margin = new Thickness(0, 0, 0, 5),
+                Content = new StackLayout
+                {
+                    Orientation = StackOrientation.Vertical,
+                    Children =
+                    {
+                        new Label { Text = caption, TextColor = Color.Black, FontAttributes = FontAttributes.Bold },
+                        picker
+                    }
+                }
+            };
+        }
+        #endregion
+
+        /// <summary>
+        /// Each picker handler waits 50 ms on a worker thread, then updates the UI on the main
+        /// thread, so the picker's SelectedItem is settled before it is read. The next picker is
+        /// filled only while it is still empty, so changing an earlier choice keeps the old
+        /// lower-level items.
+        /// </summary>
+        private void xPhase_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            Task.Run(async () =>
+            {
+                await Task.Delay(50);
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    // A change to any level resets doPriceCalculation, so the next Meter pick only
+                    // arms the flag instead of pricing.
+                    if (xType.Items.Count == 0)
+                    {
+                        if (Buttons.CanPhase == true)
+                        {
+                            // This cast assumes the bound items are Phase objects; a null
+                            // selection throws on the .Name access.
+                            Phase _tappedPhase = (Phase)((Picker)sender).SelectedItem;
+                            List<DAL.DataModels.Type> typeList = DBase.GetType(CountryPicker.DataModel.Name, _tappedPhase.Name,null,SortProduct.SortSelection);
+                            foreach (var item in typeList)
+                            {
+                                xType.Items.Add(item.Name);
+                            }
+                        }
+                    }
+                    FrameType.IsVisible = true;
+                    // The chosen index is recorded for feature text. -1 means nothing is selected.
+                    CatNumberExtraBytes.extraSelections.xPhase = xPhase.SelectedIndex;
+                    doPriceCalculation = false;
+                });
+              
+            });
+   
+        }
+
+        private void xType_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            Task.Run(async () =>
+            {
+                await Task.Delay(50);
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    if (xFamily.Items.Count == 0)
+                    {
+                        if (Buttons.CanType == true)
+                        {
+                            Phase _selectedPhase = (Phase)xPhase.SelectedItem;
+                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
+                            List<Family> familyList = DBase.GetFamily(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, null, SortProduct.SortSelection);
+                            foreach (var item in familyList)
+                            {
+                                xFamily.Items.Add(item.Name);
+                            }
+                        }
+                    }
+                    FrameFamily.IsVisible = true;
+                    CatNumberExtraBytes.extraSelections.xType = xType.SelectedIndex;
+                    doPriceCalculation = false;
+                });
+                   
+            });
+        }
+
+        private void xFamily_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            Task.Run(async () =>
+            {
+                await Task.Delay(50);
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    if (xHP.Items.Count == 0)
+                    {
+                        if (Buttons.CanFamily == true)
+                        {
+                            Phase _selectedPhase = (Phase)xPhase.SelectedItem;
+                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
+                            Family _selectedFamily = (Family)xFamily.SelectedItem;
+                            List<HP> hpList = DBase.GetHP(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, _selectedFamily.Name, null, SortProduct.SortSelection);
+                            foreach (var item in hpList)
+                            {
+                                xHP.Items.Add(item.Name);
+                            }
+                        }
+                    }
+                    FrameHP.IsVisible = true;
+                    CatNumberExtraBytes.extraSelections.xFamily = xFamily.SelectedIndex;
+                    doPriceCalculation = false;
+                });
+                 
+            });
+        }
+        private void xHP_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            Task.Run(async () =>
+            {
+                await Task.Delay(50);
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    if (xRelay.Items.Count == 0)
+                    {
+                        if (Buttons.CanHP == true)
+                        {
+                            Phase _selectedPhase = (Phase)xPhase.SelectedItem;
+                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
+                            Family _selectedFamily = (Family)xFamily.SelectedItem;
+                            HP _selectedHp = (HP)xHP.SelectedItem;
+                            List<Relay> relayList = DBase.GetRelayList(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, _selectedFamily.Name, _selectedHp.Name, null, SortProduct.SortSelection);
+                            foreach (var item in relayList)
+                            {
+                                xRelay.Items.Add(item.Name);
+                            }
+                        }
+                    }
+                    FrameRelay.IsVisible = true;
+                    CatNumberExtraBytes.extraSelections.xHP = xHP.SelectedIndex;
+                    doPriceCalculation = false;
+                });
+              
+            });
+        }
+
+        private void xRelay_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            Task.Run(async () =>
+            {
+                await Task.Delay(50);
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    if (xCoil.Items.Count == 0)
+                    {
+                        if (Buttons.CanRelay == true)
+                        {
+                            Phase _selectedPhase = (Phase)xPhase.SelectedItem;
+                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
+                            Family _selectedFamily = (Family)xFamily.SelectedItem;
+                            HP _selectedHp = (HP)xHP.SelectedItem;
+                            Relay _selectedRelay = (Relay)xRelay.SelectedItem;
+                            List<Coil> coilList = DBase.GetCoilList(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, _selectedFamily.Name, _selectedHp.Name, _selectedRelay.Name, null, SortProduct.SortSelection);
+                            foreach (var item in coilList)
+                            {
+                                xCoil.Items.Add(item.Name);
+                            }
+                        }
+                    }
+                    FrameCoil.IsVisible = true;
+                    CatNumberExtraBytes.extraSelections.xRelay = xRelay.SelectedIndex;
+                    doPriceCalculation = false;
+                });
+             
+            });
+        }
+        private void xCoil_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            Task.Run(async () =>
+            {
+                await Task.Delay(50);
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    if (xStartCap.Items.Count == 0)
+                    {
+                        if (Buttons.CanCoil == true)
+                        {
+                            Phase _selectedPhase = (Phase)xPhase.SelectedItem;
+                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
+                            Family _selectedFamily = (Family)xFamily.SelectedItem;
+                            HP _selectedHp = (HP)xHP.SelectedItem;
+                            Relay _selectedRelay = (Relay)xRelay.SelectedItem;
+                            Coil _selectedCoil = (Coil)xCoil.SelectedItem;
+                            // The start-cap lookup is keyed by the coil id as well as the names.
+                            // Duplicate names are skipped, since the query can return repeats.
+                            List<StartCap> startCaps = DBase.GetStartCap(_selectedCoil.PkCoilId, CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, _selectedFamily.Name, _selectedHp.Name, _selectedRelay.Name, _selectedCoil.Name, SortProduct.SortSelection);
+                            foreach (var item in startCaps)
+                            {
+                                if (!xStartCap.Items.Contains(item.Name))
+                                    xStartCap.Items.Add(item.Name);
+                            }
+                        }
+                    }
+                    FrameStartCap.IsVisible = true;
+                    CatNumberExtraBytes.extraSelections.xCoil = xCoil.SelectedIndex;
+                    doPriceCalculation = false;
+                });
+           
+            });
+        }
+
+
+        private void xStartCap_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            Task.Run(async () =>
+            {
+                await Task.Delay(50);
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    if (xRunCap.Items.Count == 0)
+                    {
+                        // Start cap, run cap and meter loading are all gated by the CanCoil flag.
+                        if (Buttons.CanCoil == true)
+                        {
+                            Phase _selectedPhase = (Phase)xPhase.SelectedItem;
+                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
+                            Family _selectedFamily = (Family)xFamily.SelectedItem;
+                            HP _selectedHp = (HP)xHP.SelectedItem;
+                            Relay _selectedRelay = (Relay)xRelay.SelectedItem;
+                            Coil _selectedCoil = (Coil)xCoil.SelectedItem;
+                            StartCap _selectedStartCap = (StartCap)xStartCap.SelectedItem;
+
+                            List<RunCap> runCaps = DBase.GetRunCap(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, _selectedFamily.Name, _selectedHp.Name, _selectedRelay.Name, _selectedCoil.Name, _selectedStartCap.Name, null, SortProduct.SortSelection);
+                            foreach (var item in runCaps)
+                            {
+                                xRunCap.Items.Add(item.Name);
+                            }
+                        }
+                    }
+                    FrameRunCap.IsVisible = true;
+                    CatNumberExtraBytes.extraSelections.xStartCap = xStartCap.SelectedIndex;
+                    doPriceCalculation = false;
+                });
+               
+            });
+
+        }
+        private void xRunCap_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            Task.Run(async () =>
+            {
+                await Task.Delay(50);
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    if (xMeter.Items.Count == 0)
+                    {
+                        if (Buttons.CanCoil == true)
+                        {
+                            Phase _selectedPhase = (Phase)xPhase.SelectedItem;
+                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
+                            Family _selectedFamily = (Family)xFamily.SelectedItem;
+                            HP _selectedHp = (HP)xHP.SelectedItem;
+                            Relay _selectedRelay = (Relay)xRelay.SelectedItem;
+                            Coil _selectedCoil = (Coil)xCoil.SelectedItem;
+                            StartCap _selectedStartCap = (StartCap)xStartCap.SelectedItem;
+                            RunCap _selectedRunCap = (RunCap)xRunCap.SelectedItem;
+
+                            List<Meter> meters = DBase.GetMeter(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, _selectedFamily.Name, _selectedHp.Name, _selectedRelay.Name, _selectedCoil.Name, _selectedStartCap.Name, _selectedRunCap.Name,null,SortProduct.SortSelection);
+                            foreach (var item in meters)
+                            {
+                                xMeter.Items.Add(item.Name);
+                            }
+                        }
+                    }
+                    FrameMeter.IsVisible = true;
+                    CatNumberExtraBytes.extraSelections.xRunCap = xRunCap.SelectedIndex;
+                    doPriceCalculation = false;
+                });
+            });
+        }
+        /// <summary>
+        /// Runs synchronously, unlike the other handlers. The first Meter pick after any upstream
+        /// change only sets the flag; pricing happens from the second pick onward.
+        /// </summary>
+        private void xMeter_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            xRecommedProduct.IsVisible = true;
+            CatNumberExtraBytes.extraSelections.xMeter = xMeter.SelectedIndex;
+
+            if (!doPriceCalculation)
+                doPriceCalculation = true;
+            else
+                CalculatePrice();
+        }
+
+        /// <summary>
+        /// Prices only when all nine pickers have a selection. Otherwise it clears the stored index
+        /// of the first unselected level and hides the result frame. A missing meter alone leaves
+        /// the frame unchanged.
+        /// </summary>
+        private void CalculatePrice()
+        {        
+            if (xPhase.SelectedIndex != -1 && xType.SelectedIndex != -1
+                && xFamily.SelectedIndex != -1 && xHP.SelectedIndex != -1
+                && xRelay.SelectedIndex != -1 && xCoil.SelectedIndex != -1
+                && xStartCap.SelectedIndex != -1 && xRunCap.SelectedIndex != -1
+                && xMeter.SelectedIndex != -1)
+            {
+                var xPhaseName = (Phase)xPhase.SelectedItem;
+                var xTypeName = (DAL.DataModels.Type)xType.SelectedItem;
+                var xFamilyName = (Family)xFamily.SelectedItem;
+                var xHPName = (HP)xHP.SelectedItem;
+                var xRelayName = (Relay)xRelay.SelectedItem;
+                var xCoilName = (Coil)xCoil.SelectedItem;
+                var xStartCapName = (StartCap)xStartCap.SelectedItem;
+                var xRunCapName = (RunCap)xRunCap.SelectedItem;
+                var xMeterName = (Meter)xMeter.SelectedItem;
+                var newData = DAL.DBase.GetNewData(CountryPicker.DataModel.Name, xPhaseName.Name, xTypeName.Name, xFamilyName.Name, xHPName.Name, xRelayName.Name, xCoilName.Name, xStartCapName.Name, xRunCapName.Name, xMeterName.Name, SortProduct.SortSelection);
+                if (newData != null)
+                {
+                    // Labels are written on the main thread, so this method can be called from any
+                    // thread.
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        xCATNO.Text = newData.CatNo;
+                        xDescription.Text = newData.Description;
+                        // The list amount is rounded with Math.Round's default banker's rounding:
+                        // 12.5 gives 12 and 13.5 gives 14.
+                        xMRP.Text = Math.Round(newData.List_Amount).ToString();
+                        // Feature text is derived from the catalogue number just written to
+                        // xCATNO.
+                        xFeatures.Text = CatNumberExtraBytes.CatNumberExtraBytesOfProduct(xCATNO.Text);
+                        FrameMCD.IsVisible = true;
+                        khs.extraCatNumberBytes.FK_ViewConfigProductBrands = newData.FK_ViewConfigProductBrands;
+                    });
+                }
+            }
+            else if (xPhase.SelectedIndex == -1)
+            {
+                CatNumberExtraBytes.extraSelections.xPhase = -1;
+                FrameMCD.IsVisible = false;
+            }
+            else if (xType.SelectedIndex == -1)
+            {
+                CatNumberExtraBytes.extraSelections.xType = -1;
+                FrameMCD.IsVisible = false;
+            }
+            else if (xFamily.SelectedIndex == -1)
+            {
+                CatNumberExtraBytes.extraSelections.xFamily = -1;
+                FrameMCD.IsVisible = false;
+            }
+            else if (xHP.SelectedIndex == -1)
+            {
+                CatNumberExtraBytes.extraSelections.xHP = -1;
+                FrameMCD.IsVisible = false;
+            }
+            else if (xRelay.SelectedIndex == -1)
+            {
+                CatNumberExtraBytes.extraSelections.xRelay = -1;
+                FrameMCD.IsVisible = false;
+            }
+            else if (xCoil.SelectedIndex == -1)
+            {
+                CatNumberExtraBytes.extraSelections.xCoil = -1;
+                FrameMCD.IsVisible = false;
+            }
+            else if (xStartCap.SelectedIndex == -1)
+            {
+                CatNumberExtraBytes.extraSelections.xStartCap = -1;
+                FrameMCD.IsVisible = false;
+            }
+            else if (xRunCap.SelectedIndex == -1)
+            {
+                CatNumberExtraBytes.extraSelections.xRunCap = -1;
+                FrameMCD.IsVisible = false;
+            }
+        }
+
+        #region Explore Btn Tapped
+        /// <summary>
+        /// Shows the add-to-cart popup only when the count label has text. Each tap adds a further
+        /// tap recogniser to StackSubmit, so repeated taps stack handlers, and a later tap can
+        /// raise several confirm dialogs.
+        /// </summary>
+        private void OnStackGestureExploreTapped(object sender, EventArgs e)
+        {
+            // A null Text is not equal to "", so a label that has never been set also passes this
+            // check.
+            if (lstCount.Text != "")
+            {
+
+                LeadDetails ld = App.ld;
+                AbsoluteLay.IsVisible = true;
+                var TapStart = new TapGestureRecognizer();
+                TapStart.Tapped += async delegate
+                {
+                    await Task.Run(async () =>
+                    {
+                        await Task.Delay(10);
+                        Device.BeginInvokeOnMainThread(async () =>
+                        {
+                            // The confirmation alert needs the UI thread. That is why the
+                            // background task marshals back here.
+                            var result = await DisplayAlert("Confirm", "Are you sure want to submit ?", "Yes", "No");
+
+                            if (result)
+                            {
+                                if (Buttons.viewdelegatekey == "Viewall")
+                                {
+                                    int B4x_Current_Product_Id = DBase.GetProdutId(CountryPicker.DataModel.Name);
+
+                                    string B4x_Phase = Rounding(xPhase.SelectedItem.ToString());
+                                    string B4x_Type = Rounding(xType.SelectedItem.ToString());
+                                    string B4x_Family = Rounding(xFamily.SelectedItem.ToString());
+                                    string B4x_Support = Rounding(xHP.SelectedItem.ToString());
+                                    string B4x_Control = Rounding(xRelay.SelectedItem.ToString());
+                                    string B4x_Relay_Requirement = Rounding(xCoil.SelectedItem.ToString());
+                                    string B4x_Start_Capacitor = Rounding(xStartCap.SelectedItem.ToString());
+                                    string B4x_Meter = Rounding(xMeter.SelectedItem.ToString());
+                                    // Run capacitor is stored as picked, without Rounding, unlike
+                                    // the other eight fields.
+                                    string B4x_Run_Capacitor = xRunCap.SelectedItem.ToString();
+
+                                    // Comma-joined selection in cascade order: phase, type,
+                                    // family, HP, relay, coil, start cap, run cap, meter. It is
+                                    // also embedded in the e-mail body below.
+                                    ld.B4x_Current_Product = xPhase.SelectedItem.ToString() + "," + xType.SelectedItem.ToString() + "," + xFamily.SelectedItem.ToString() + "," + xHP.SelectedItem.ToString() + "," + xRelay.SelectedItem.ToString() + "," + xCoil.SelectedItem.ToString() + "," + xStartCap.SelectedItem.ToString() +"," + xRunCap.SelectedItem.ToString() + "," + xMeter.SelectedItem.ToString();
+                                    ld.B4x_Current_Product_Name = CountryPicker.DataModel.Name;
+                                    ld.xCatlogNumber = xCATNO.Text;
+                                    ld.xDescription = xDescription.Text;
+                                    ld.xPrice = xMRP.Text;
+                                    ld.B4x_Current_Product_Id = B4x_Current_Product_Id;
+                                    ld.B4x_Phase = B4x_Phase;
+                                    ld.B4x_Type = B4x_Type;
+                                    ld.B4x_Family = B4x_Family;
+                                    ld.B4x_Support = B4x_Support;
+                                    ld.B4x_Control = B4x_Control;
+                                    ld.B4x_Relay_Requirement = B4x_Relay_Requirement;
+                                    ld.B4x_Start_Capacitor = B4x_Start_Capacitor;
+                                    ld.B4x_Run_Capacitor = B4x_Run_Capacitor;
+                                    ld.B4x_Meter = B4x_Meter;
+                                    ld.xExtraUi = "";
+
+                                    List<DAL.DataModels.Type> TypeList = DBase.GetType(CountryPicker.DataModel.Name, null, null);
+
+                                    // Arguments are positional against
+                                    // Enquiry.ENQUIRY_EMAIL_FORMAT, so their count and order must
+                                    // match its placeholders. Unused slots are filled with
+                                    // "Blank".
+                                    ld.toEmailData = string.Format(Enquiry.ENQUIRY_EMAIL_FORMAT, "Blank", "Blank", "Blank", DateTime.Now.ToString("dd-MMM-yyyy"), "Blank", //Customer_Name,Customer_Name,Customer_Code, Date, TotalNumberofProduct
+                                                                                                                  "Blank", "Blank", "Blank", "Blank", CountryPicker.DataModel.Name, //Project_Name,City,State,Country
+                                                                                                                  "Blank", "Blank", "Blank", "Blank", "Blank", //Retailers Name,TotalCostofProduct,Sales Payment Terms,Created_By Sales Tracking
+                                                                                                                  "Blank", "Blank", "Blank", "", "(" + ld.B4x_Current_Product + ") " + ld.B4x_Current_Product_Name + ", Catlog #" + ld.xCatlogNumber + ", Description: " + ld.xDescription + ", Price: " + ld.xPrice, "Blank", TypeList);
+                                     // The e-mail client is opened only after the offline enquiry
+                                     // insert reports success; otherwise a toast shows and nothing
+                                     // is launched.
+                                     if (await DBase.Insert_TBLEnquiries_Offline())
+                                    {
+                                        MainThread.InvokeOnMainThreadAsync(async () =>
+                                        {
+                                            // ContinueWith runs the lead page refreshes after the
+                                            // launcher task finishes, whether or not opening the
+                                            // URI succeeded.
+                                            await Launcher.OpenAsync(new Uri(ld.toEmailData)).ContinueWith(i =>
+                                            {
+                                                _leadspage.RefreshBrandList();
+                                                _leadspage.EnquiryBackRefresh();
+                                            });
+                                        });
+                                    
+                                       }
+                                    else
+                                     UserDialogs.Instance.Toast(StaticUtilities.ErrorString);
+                                }
+                                else if (Buttons.viewdelegatekey == "viewByDelegates")
+                                {
+                                    // In the delegate view the product key is the catalogue number
+                                    // on both sides of "#UOM:MTR#".
+                                    ld.B4x_Current_Product = xCATNO.Text + "#UOM:MTR#" + xCATNO.Text;
+                                    ld.B4x_Current_Product_Name = CountryPicker.DataModel.Name;
+                                    ld.xCatlogNumber = xCATNO.Text;
+                                    ld.xDescription = xDescription.Text;
+                                    ld.xPrice = xMRP.Text;
+                                    ld.xExtraUi = "";
+
+                                    List<DAL.DataModels.Type> TypeList = DBase.GetType(CountryPicker.DataModel.Name, null, null);
+                                    if (await DBase.Insert_TBLEnquiries_Offline())
+                                    {
+                                        MainThread.InvokeOnMainThreadAsync(async () =>
+                                        {
+                                            // This branch launches the raw format string as the
+                                            // URI, without filling any values into it.
+                                            await Launcher.OpenAsync(new Uri(Enquiry.ENQUIRY_EMAIL_FORMAT)).ContinueWith(i =>
+                                            {
+                                                _leadspage.RefreshBrandList();
+                                                _leadspage.EnquiryBackRefresh();
+                                            });
+                                        });
+
+                                    }
+                                    else
+                                    UserDialogs.Instance.Toast(StaticUtilities.ErrorString);
+                                }
+                                // The popup is hidden after a confirmed submit whether the
+                                // delegate key matched either branch or neither.
+                                AbsoluteLay.IsVisible = false;
+                            }
+                            else if (result == false)
+                            {
+                                AbsoluteLay.IsVisible = false;
+                            }
+                        });
+                    });
+                };
+                StackSubmit.GestureRecognizers.Add(TapStart);
+            }
+            else
+            {
+                DisplayAlert("Alert", "Please Select the Section Name to proced", "OK");
+            }
+        }
+        /// <summary>
+        /// Snaps a numeric picker text for the enquiry record. Whole numbers lose any decimal part:
+        /// "2.0" gives "2". A value with a fraction up to .5 is returned as parsed: "1.5" gives
+        /// "1.5", "0.25" gives "0.25". A fraction above .5 falls through and returns an empty
+        /// string: "1.75" gives "". Text that is not a decimal number makes Convert.ToDecimal
+        /// throw.
+        /// </summary>
+        private string Rounding(string str)
+        {
+            decimal StrRound = 0;
+            decimal Excel = 0;
+            decimal Ret = 0;
+            if (str != "")
+            {
+                StrRound = Convert.ToDecimal(str);
+                Excel = StrRound;
+            }
+
+            decimal frac = Excel - Math.Floor(Excel);
+
+            if (frac > 0)
+            {
+                var R = Math.Floor(Excel);
+                Ret = R + .5m;
+
+                if (Excel <= Ret)
+                {
+                    return Excel.ToString();
+                }
+            }
+            else
+            {
+                // Whole-number branch splits the original text, not the parsed decimal, so "3.00"
+                // becomes "3" and an empty input becomes "".
+                string tempStr = str.ToString();
+                string[] R = tempStr.Split('.');
+
+                var lastNum = R[0];
+                return lastNum;
+            }
+            return "";
+
+        }
+
+        #endregion
+
+        #region ListTapped
+        /// <summary>
+        /// Fires for every property change on the count label, including layout ones, and
+        /// re-queries the price each time. It returns early until all nine pickers have an item.
+        /// </summary>
+        private void lstCount_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            var xPhaseName = (Phase)xPhase.SelectedItem;
+            var xTypeName = (DAL.DataModels.Type)xType.SelectedItem;
+            var xFamilyName = (Family)xFamily.SelectedItem;
+            var xHPName = (HP)xHP.SelectedItem;
+            var xRelayName = (Relay)xRelay.SelectedItem;
+            var xCoilName = (Coil)xCoil.SelectedItem;
+            var xStartCapname = (StartCap)xStartCap.SelectedItem;
+            var xRunCapName = (RunCap)xRunCap.SelectedItem;
+            var xMeterName = (Meter)xMeter.SelectedItem;
+
+            if (xPhaseName == null || xTypeName == null || xFamilyName == null || xHPName == null || xRelayName == null
+                || xCoilName == null || xStartCapname == null || xRunCapName == null || xMeterName == null)
+                return;
+
+            var newData = DBase.GetNewData(CountryPicker.DataModel.Name, xPhaseName.Name, xTypeName.Name, xFamilyName.Name, xHPName.Name, xRelayName.Name, xCoilName.Name, xStartCapname.Name, xRunCapName.Name, xMeterName.Name, SortProduct.SortSelection);
+            if (newData != null)
+            {
+                xCATNO.Text = newData.CatNo;
+                xDescription.Text = newData.Description;
+                xMRP.Text = Math.Round(newData.List_Amount).ToString();
+                xFeatures.Text = CatNumberExtraBytes.CatNumberExtraBytesOfProduct(xCATNO.Text);
+                khs.extraCatNumberBytes.FK_ViewConfigProductBrands = newData.FK_ViewConfigProductBrands;
+            }
+        }
+        #endregion
+
+        #region Entry
+        private void ProjectSelectEntry_TextChanged(object sender, TextChangedEventArgs e)
+        {
+
+        }
+
+        private void SelectSectionEntry_TextChanged(object sender, TextChangedEventArgs e)
+        {
+
+        }
+        #endregion
+
+        #region POPUP CODE
+
+        private void ProjectNameList_ItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            ProjectSelectEntry.Text = e.Item.ToString();
+            ProjectNameList.IsVisible = false;
+        }
+
+        private void SectionNameList_ItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            SelectSectionEntry.Text = e.Item.ToString();
+            SectionNameList.IsVisible = false;
+        }
+
+        private void StepperQty_ValueChanged(object sender, ValueChangedEventArgs e)
+        {
+            QuantityLabel.Text = StepperQty.Value.ToString();
+        }
+        
+        #region BTN Ok and Cancel
+
+        private void errorDiscountLabel_Click(object sender, EventArgs e)
+        {
+            xDiscount.Text = "0";
+            errorDiscountLabel.IsVisible = false;
+        }
+
+        private void ProjectNameError_Click(object sender, EventArgs e)
+        {
+            ProjectSelectEntry.Text = "";
+            errorProjectSelectEntry.IsVisible = false;
+        }
+
+        private void SelectSectionErrorLbl_Click(object sender, EventArgs e)
+        {
+            SelectSectionEntry.Text = "";
+            errorSelectionSelectEntry.IsVisible = false;
+        }
+        /// <summary>
+        /// A discount that is blank, not an integer, or 0 takes the no-argument overload. Range
+        /// checks such as 0-100 are not applied here.
+        /// </summary>
+        private void btnokayAddtoCart_Clicked(object sender, EventArgs e)
+        {
+            string disNum = xDiscount.Text;
+            int number = 0;
+            bool result = int.TryParse(disNum, out number);
+            if (result && number != 0)
+                DbApplyDiscount(number.ToString());
+            else
+                DbApplyDiscount();
+        }
+
+        private void btnCancel_Clicked(object sender, EventArgs e)
+        {
+            // Only the inner frame is hidden; AbsoluteLay stays visible.
+            FramePopup.IsVisible = false;
+        }
+        #endregion
+        #endregion
+
+        #region DataTemplate
+
+        private DataTemplate xProjectList_DataList()
+        {
+            DataTemplate cell = new DataTemplate(() =>
+            {
+                Grid grid = new Grid
+                {
+                    HorizontalOptions = LayoutOptions.FillAndExpand,
+                    ColumnSpacing = 0,
+                    RowSpacing = 0,
+                    ColumnDefinitions = new ColumnDefinitionCollection {
+                    new ColumnDefinition { Width = new GridLength (1, GridUnitType.Star) }
+                },
+                    RowDefinitions = new RowDefinitionCollection {
+                    new RowDefinition { Height = new GridLength (50, GridUnitType.Absolute) }
+                }
+                };
+
+                Label projectNamelbl = new Label()
+                {
+                    HorizontalTextAlignment = TextAlignment.Start,
+                    VerticalTextAlignment = TextAlignment.Center,
+
+                };
+                // "." binds the label to the whole item, so list items are shown by their
+                // ToString().
+                projectNamelbl.SetBinding(Label.TextProperty, new Binding(".")); // this is a dot
+                grid.Children.Add(projectNamelbl, 0, 0);
+
+                // RowSpan 1 is the default and has no effect on layout.
+                Grid.SetRowSpan(grid, 1);
+                return new ViewCell { View = grid, BackgroundColor = Color.FromRgb(225, 225, 225) };
+            });
+            return cell;
+        }
+
+        private DataTemplate SectionName_DataList()
+        {
+            DataTemplate cell = new DataTemplate(() =>
+            {
+                Grid grid = new Grid
+                {
+                    HorizontalOptions = LayoutOptions.FillAndExpand,
+                    ColumnSpacing = 0,
+                    RowSpacing = 0,
+                    ColumnDefinitions = new ColumnDefinitionCollection {
+                    new ColumnDefinition { Width = new GridLength (1, GridUnitType.Star) }
+                },
+                    RowDefinitions = new RowDefinitionCollection {
+                    new RowDefinition { Height = new GridLength (50, GridUnitType.Absolute) }
+                }
+                };
+
+                Label sectionNameLbl = new Label()
+                {
+                    HorizontalTextAlignment = TextAlignment.Start,
+                    VerticalTextAlignment = TextAlignment.Center,
+
+                };
+                sectionNameLbl.SetBinding(Label.TextProperty, new Binding(".")); // this is a dot
+                grid.Children.Add(sectionNameLbl, 0, 0);
+
+                Grid.SetRowSpan(grid, 1);
+                return new ViewCell { View = grid, BackgroundColor = Color.FromRgb(225, 225, 225) };
+            });
+            return cell;
+        }
+
+
+        #endregion
+
+        #region Click Cart Page
+
+        private async void CartIcon_Clicked(object sender, EventArgs e)
+        {
+            // A new cart page is created and pushed modally on each tap.
+            CartPage xPage = new CartPage();
+            await Navigation.PushModalAsync(xPage);
+        }
+        #endregion
+    }
+}

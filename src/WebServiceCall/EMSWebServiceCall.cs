@@ -1,0 +1,49 @@
+using CyleRa.CommonUtlity;
+using CyleRa.DatabaseSqlLite.EMSDB;
+using CyleRa.Model.EMSModel;
+using Plugin.Connectivity;
+using System;
+using System.Collections.Generic;
+
+namespace CyleRa.WebServiceCall
+{
+    public class EMSWebServiceCall
+    {
+        /// <summary>
+        /// Async void with errors swallowed; an empty or null response leaves the meter price table
+        /// unchanged.
+        /// </summary>
+        public async void GetALLDPMList()
+        {
+            List<DPMPricingApp> objDPMPricingApps = new List<DPMPricingApp>();
+            DPMPricingAppDB objDPMPricingAppDB = new DPMPricingAppDB();
+            try
+            {
+                ConsumeRestAPIs<DPMPricingApp> consumeRest = new ConsumeRestAPIs<DPMPricingApp>();
+                objDPMPricingApps = await ConsumeRestAPIs<DPMPricingApp>.GetAsync("DPMApi");
+                if (objDPMPricingApps != null && objDPMPricingApps.Count > 0)
+                {
+                    // Cleared only once a non-empty list has arrived; an exception during the
+                    // inserts leaves a partial table.
+                    objDPMPricingAppDB.DeleteDPMPricingApp();
+                    foreach (var item in objDPMPricingApps)
+                    {
+                        // Hidden prices are replaced before storage, so the real value is never
+                        // saved locally.
+                        if (!item.IsMRPShown)
+                        {
+                            item.MRP = "MRP is Available On Request";
+                        }
+                        objDPMPricingAppDB.AddTSM(item);
+                    }
+                }
+
+            }
+            catch (Exception)
+            {
+
+            }
+
+        }
+    }
+}
