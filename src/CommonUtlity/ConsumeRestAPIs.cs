@@ -32,7 +32,7 @@ namespace CyleRa.CommonUtlity
                 // encoded as ASCII.
                 string encoded = System.Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(credidentials));
                 var AuthHeader = "Basic" + " " + encoded;
-                String apidecoded = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(AuthHeader));
+                String apidecoded = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(encoded));
                 var request = (HttpWebRequest)WebRequest.Create(App.WebApiBaseUrl + apiControllerName);
                 request.Headers["Authorization"] = AuthHeader;
                 request.Accept = "application/json";
@@ -80,7 +80,7 @@ namespace CyleRa.CommonUtlity
                 string RequestData = string.Empty;
                 string encoded = System.Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(credidentials));
                 var AuthHeader = "Basic" + " " + encoded;
-                String apidecoded = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(AuthHeader));
+                String apidecoded = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(encoded));
                 var request = (HttpWebRequest)WebRequest.Create(App.WebApiBaseUrl + apiControllerName);
                 request.Headers["Authorization"] = AuthHeader;
                 request.Accept = "application/json";
@@ -117,7 +117,7 @@ namespace CyleRa.CommonUtlity
                 string RequestData = string.Empty;
                 string encoded = System.Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(credidentials));
                 var AuthHeader = "Basic" + " " + encoded;
-                String apidecoded = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(AuthHeader));
+                String apidecoded = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(encoded));
                 var request = (HttpWebRequest)WebRequest.Create(App.WebApiBaseUrl + apiControllerName);
                 request.Headers["Authorization"] = AuthHeader;
                 request.Accept = "application/json";
@@ -151,7 +151,7 @@ namespace CyleRa.CommonUtlity
                 string RequestData = string.Empty;
                 string encoded = System.Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(credidentials));
                 var AuthHeader = "Basic" + " " + encoded;
-                String apidecoded = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(AuthHeader));
+                String apidecoded = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(encoded));
                 var request = (HttpWebRequest)WebRequest.Create(App.WebApiBaseUrl + apiControllerName);
                 request.Headers["Authorization"] = AuthHeader;
                 request.Accept = "application/json";
@@ -189,7 +189,7 @@ namespace CyleRa.CommonUtlity
                 string RequestData = string.Empty;
                 string encoded = System.Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(credidentials));
                 var AuthHeader = "Basic" + " " + encoded;
-                String apidecoded = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(AuthHeader));
+                String apidecoded = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(encoded));
                 var request = (HttpWebRequest)WebRequest.Create(App.WebApiBaseUrl + apiControllerName);
                 request.Headers["Authorization"] = AuthHeader;
                 request.Accept = "application/json";
@@ -263,7 +263,7 @@ namespace CyleRa.CommonUtlity
                 string RequestData = string.Empty;
                 string encoded = System.Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(credidentials));
                 var AuthHeader = "Basic" + " " + encoded;
-                String apidecoded = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(AuthHeader));
+                String apidecoded = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(encoded));
                 var request = (HttpWebRequest)WebRequest.Create(App.WebApiBaseUrl + apiControllerName);
                 request.Headers["Authorization"] = AuthHeader;
                 request.Accept = "application/json";

@@ -9,7 +9,6 @@ namespace CyleRa.View {
     using CyleRa.CommonUtlity;
     
     
-    [XamlFilePathAttribute("View\\NoInternetPage.xaml")]
     [XamlCompilationAttribute(XamlCompilationOptions.Compile)]
     public partial class NoInternetPage : ContentPage {
         

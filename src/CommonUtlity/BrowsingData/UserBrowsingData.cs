@@ -102,7 +102,7 @@ namespace CyleRa.CommonUtlity.BrowsingData
         /// Builds a browsing record from the catalog path and product number, then saves it
         /// locally.
         /// </summary>
-        public static void FillData(string CATNO, string FamilyName, string SubFamilyName, string SubFamilyChildName)
+        public static void FillData(string CATNO, string FamilyName, string SubFamilyName, string SubFamilyChildName = "")
         {
             BrowsingModel objBrowsingModel = new BrowsingModel();
             objBrowsingModel.FamilyName = FamilyName;

@@ -1,7 +1,6 @@
 using CyleRa.CommonUtlity;
 using CyleRa.Model;
 using CyleRa.Services;
-using CyleRa.View.Custom;
 using CyleRa.ViewModel;
 using System;
 using System.Collections.ObjectModel;

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using CyleRa.Views;
 using Xamarin.Forms;
 
 namespace SmartHotel.Clients.Core.ViewModels.Base
