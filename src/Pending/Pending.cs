@@ -8,7 +8,7 @@ namespace CyleRa.View.HomePage
 }
 namespace CyleRa.View.SharedItemsExplore
 {
-    public class SharedExploreItems : ContentPage { public SharedExploreItems() { Title = nameof(SharedExploreItems); } }
+    public class SharedExploreItems : ContentPage { public SharedExploreItems() { Title = nameof(SharedExploreItems); } public SharedExploreItems(System.Collections.Generic.List<CyleRa.CommonUtlity.Cart> objCart, string pageName = "") : this() { } }
 }
 namespace MeldaNix.Views
 {
@@ -21,4 +21,8 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
 namespace CyleRa.View.Selection
 {
     public class OffersImageView : ContentPage { public OffersImageView() { Title = nameof(OffersImageView); } }
+}
+namespace CyleRa.View.CartView
+{
+    public class CartWindow : ContentPage { public CartWindow() { Title = nameof(CartWindow); } }
 }
