@@ -33,6 +33,7 @@ namespace CyleRa
         public static bool IsAppOpenFromContainer { get; set; }
         public static bool IsLocationPermissionAllowed { get; set; }
         public static bool IsPhonePermissionAllowed { get; set; }
+        public static int PriceListAppID;
 
         public App()
         {

@@ -95,7 +95,7 @@ namespace MeldaNix.ViewModels
                 FaqQuestionsModel selectedRow = null;
                 foreach (var groupInfo in lstFaqQuestionsModel)
                 {
-                    selectedRow = new FaqQuestionsModel(groupInfo.FaqQuestionID, groupInfo.FaqQuestionName, groupInfo.FaqQuestionDescription, false);
+                    selectedRow = new FaqQuestionsModel(groupInfo.FaqQuestionID, groupInfo.FaqQuestionName, groupInfo.FaqQuestionDescription, groupInfo.Expanded);
                     if (groupInfo.Expanded == true)
                     {
                         if (groupInfo.lstFaqAnswersModel != null && groupInfo.lstFaqAnswersModel.Count > 0)

@@ -1,4 +1,3 @@
-using CyleRa.Authentication;
 using CyleRa.CommonUtlity;
 using CyleRa.DatabaseSqlLite.SyncData;
 using CyleRa.Model.SyncDataModel;
@@ -62,7 +61,7 @@ namespace CyleRa.View.HomePage
             }
         }
 
-        void BtnIncreamentClicked(object sender, TappedEventArgs e)
+        void BtnIncreamentClicked(object sender, EventArgs e)
         {
             try
             {

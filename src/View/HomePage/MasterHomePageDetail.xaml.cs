@@ -151,12 +151,12 @@ namespace CyleRa.View.HomePage
         /// </summary>
         /// <param name="sender">Sender.</param>
         /// <param name="args">Arguments.</param>
-        public void OnBannerImageTap(object sender, TappedEventArgs args)
+        public void OnBannerImageTap(object sender, EventArgs args)
         {
             try
             {
                 BannerModel objBannerModel = new BannerModel();
-                objBannerModel = (BannerModel)args.Parameter;
+                objBannerModel = (BannerModel)((TappedEventArgs)args).Parameter;
                 if (objBannerModel.BannerImageRedirectionUrl.Contains("http") || objBannerModel.BannerImageRedirectionUrl.Contains("https"))
                 {
                     // A null redirection URL or an invalid URI throws here, and the catch logs it

@@ -1,7 +1,5 @@
 using Acr.UserDialogs;
-using CyleRa.Helpers;
 using CyleRa.Model;
-using CyleRa.Services.Data;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

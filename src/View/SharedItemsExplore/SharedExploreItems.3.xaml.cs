@@ -266,9 +266,7 @@ namespace CyleRa.View.SharedItemsExplore
                         errorProjectSelectEntry.IsVisible = false;
                         ProjectNameListPopUp.IsVisible = false;
                     }
-                    // This reads the main page's project search entry, not the popup's entry, and
-                    // it overrides the visibility set just above.
-                    if (SearchByProjectName.Text == "")
+                    if (ProjectSelectEntryPopuUp.Text == "")
                     {
                         errorProjectSelectEntry.IsVisible = true;
                         ProjectNameListPopUp.IsVisible = false;
@@ -310,7 +308,7 @@ namespace CyleRa.View.SharedItemsExplore
                         errorSelectionSelectEntry.IsVisible = false;
                         SectionNameListpopUp.IsVisible = false;
                     }
-                    if (SearchByProjectName.Text == "")
+                    if (SelectSectionEntryPopUp.Text == "")
                     {
                         errorSelectionSelectEntry.IsVisible = true;
                         SectionNameListpopUp.IsVisible = false;
@@ -396,8 +394,7 @@ namespace CyleRa.View.SharedItemsExplore
                     {
                         obj.CATNO = objTempCartItemsPopUp.CATNO;
                         obj.Description = objTempCartItemsPopUp.Description;
-                        // Family is always stored as "PQS", whatever family the source item had.
-                        obj.Family = "PQS";
+                        obj.Family = objTempCartItemsPopUp.Family;
                         obj.SubFamily = objTempCartItemsPopUp.SubFamily;
                         obj.ItemAddedDate = DateTime.Now;
                         obj.ProjectName = ProjectSelectEntryPopuUp.Text;

@@ -1,14 +1,9 @@
 using Plugin.Connectivity;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static CyleRa.AppResource;
-using static CyleRa.Helpers.JsonData;
-using static CyleRa.ViewModel.DataService.ExploreItemsDataService;
-using static CyleRa.Helpers.Settings;
 using Acr.UserDialogs;
 using CyleRa.Model;
 using Plugin.LatestVersion;
-using CyleRa.ViewModel.DataService;
 
 namespace CyleRa.View.SharedItemsExplore
 {

@@ -1,18 +1,45 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using MeldaNix.ViewModels;
 using CyleRa.CommonUtlity;
-using CyleRa.View.HomeParts.Explore;
+using CyleRa.DatabaseSqlLite;
+using CyleRa.DatabaseSqlLite.PriceList_ProductSelectionSql;
+using CyleRa.Model.PriceList_ProductSelection;
+using CyleRa.Model.SyncDataModel;
 using Xamarin.Forms;
 
 namespace CyleRa.View.SharedItemsExplore
     {
     public partial class SharedExploreItems : ContentPage
         {
-        public SharedExploreItems(List<Cart> objCart, string pageName)
+        public List<Cart> lstCart;
+        List<Cart> lstcart = new List<Cart>();
+        List<Cart> lstcartforSearch;
+        List<Cart> lstCartFilterProject;
+        List<Cart> lstCartFilterProjectandSection;
+        Cart objTempCartItemsPopUp;
+        CartDB objCartDB = new CartDB();
+        PriceList_ProductSelectionDB objPriceList_ProductSelectionDB = new PriceList_ProductSelectionDB();
+        ObservableCollection<PriceListProduct_SelectionModel> objPriceListProduct_SelectionModel = new ObservableCollection<PriceListProduct_SelectionModel>();
+        private List<SyncDataFromDBModel> lstSyncDataFromServer = new List<SyncDataFromDBModel>();
+        public List<string> lstStrProjectName { get; set; }
+        public List<string> lstStrSectionName { get; set; }
+        public List<string> listProject { get; set; }
+        public List<string> listSelection { get; set; }
+        public string SubFamilyChildName = string.Empty;
+        public bool IsCalledFromExplore = false;
+        public decimal discountValue = 0;
+        public bool isSelectedfromProjectList = false;
+        public bool isSelectedfromSectionList = false;
+
+        public SharedExploreItems(List<Cart> objCart, string pageName = "")
             {
             InitializeComponent();
+            ExploreListItems.ItemTemplate = CreateItemTemplate();
+            ProjectNameList.ItemTemplate = ProjectNameListPopUp.ItemTemplate = firstItemTemplate;
+            SectionNameList.ItemTemplate = SectionNameListpopUp.ItemTemplate = secondItemTemplate;
             // A failure is logged, and the page still opens with whatever was set before the
             // exception.
             try

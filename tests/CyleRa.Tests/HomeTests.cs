@@ -1,0 +1,195 @@
+// The home page and the side menu, signed in against the API stand-in (in-process, on a copy of its
+// data) with images over SFTP (stubs/sftp.sh must be running): banners, recently shared items and the
+// cart badge; re-adding a shared item; each menu entry.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using CarouselView.FormsPlugin.Abstractions;
+using CyleRa.CommonUtlity;
+using CyleRa.Host;
+using CyleRa.Model;
+using CyleRa.Stubs.ApiServer;
+using CyleRa.View.HomePage;
+using CyleRa.View.Selection;
+using CyleRa.View.Selection.DiscountinuedProductsView;
+using CyleRa.View.SharedItemsExplore;
+using MeldaNix.Views;
+using Microsoft.AspNetCore.Builder;
+using SQLite;
+using Xamarin.Forms;
+using Xunit;
+
+namespace CyleRa.Tests
+{
+    [Collection("App")]
+    public class HomeTests : IDisposable
+    {
+        readonly string folder = Directory.CreateTempSubdirectory("cylera-home-").FullName;
+        readonly WebApplication server;
+
+        public HomeTests()
+        {
+            var api = Path.Combine(folder, "api");
+            Directory.CreateDirectory(api);
+            foreach (var file in Directory.GetFiles(ApiServerSettings.DefaultDataDir()))
+                File.Copy(file, Path.Combine(api, Path.GetFileName(file)));
+            var banners = JsonNode.Parse(File.ReadAllText(Path.Combine(api, "BannerMgmtApi.json")));
+            banners[0]["BannerImageRedirectionUrl"] = "www.example.com/nv10";
+            File.WriteAllText(Path.Combine(api, "BannerMgmtApi.json"), banners.ToJsonString());
+            server = ApiServerApp.Build(new string[0], new ApiServerSettings(api, ApiServerSettings.DefaultUser, ApiServerSettings.DefaultPassword, 0));
+            server.StartAsync().Wait();
+            Environment.SetEnvironmentVariable("CYLERA_API_URL", server.Urls.First() + "/api/");
+            Environment.SetEnvironmentVariable("CYLERA_DATA", Path.Combine(folder, "app"));
+            Environment.SetEnvironmentVariable("CYLERA_CONTAINER_INSTALLED", null);
+        }
+
+        public void Dispose() => server.StopAsync().Wait();
+
+        [Fact]
+        public void SignedIn_HomeShowsServerBannersAndRecentlySharedItems()
+        {
+            SeedCart(Row("NV1C06", true, 2), Row("NV1C10", true, 10), Row("PC4-09", false, 0));
+            var home = SignIn();
+
+            var carousel = Field<CarouselViewControl>(home, "carousel");
+            var banners = Headless.Run(() => carousel.ItemsSource.Cast<BannerModel>().ToList());
+            Assert.Equal(new[] { "New NV10 MCB range", "Contactors for every duty" }, banners.Select(b => b.BannerImageTitle));
+            Assert.All(banners, b => Assert.NotEmpty(b.BannerImage));
+            var shown = Headless.Describe();
+            Assert.Contains("NV1C06", shown);
+            Assert.DoesNotContain("NV1C10", shown);
+            Assert.DoesNotContain("There are no shared items Currently", shown);
+            Assert.Equal("1", Headless.Badge);
+
+            var printed = new List<string>();
+            var output = Headless.Output;
+            Headless.Output = line => { lock (printed) printed.Add(line); output(line); };
+            try { Headless.Tap(InTemplate(carousel, carousel.ItemTemplate, banners[0]).OfType<Image>().Single()); }
+            finally { Headless.Output = output; }
+            Assert.Contains("[open] http://www.example.com/nv10", printed);
+
+            SeedCart(Row("PC3-12", true, 0));
+            Headless.Run(() => ((IListViewController)Field<ListView>(home, "xlastSharedItemslist")).SendRefreshing());
+            Assert.Contains("PC3-12", Headless.Describe());
+
+            Headless.Back();
+            Assert.Equal(new[] { "Press again to exit App" }, Headless.Toasts);
+            Assert.False(Headless.Exited);
+            Headless.Back();
+            Assert.True(Headless.Exited);
+            Assert.Empty(Headless.Alerts);
+            Assert.Empty(Headless.Errors);
+        }
+
+        [Fact]
+        public void ReAddSharedItem_EmptyProjectIsRefused_GoodFieldsLandInCartAndRaiseBadge()
+        {
+            SeedCart(Row("NV1C06", true, 1));
+            var home = SignIn();
+            Assert.Equal("0", Headless.Badge);
+
+            var list = Field<ListView>(home, "xlastSharedItemslist");
+            var row = Headless.Run(() => list.ItemsSource.Cast<Cart>().Single());
+            Headless.Tap(InTemplate(list, list.ItemTemplate, row).Single(e => e.StyleId == "AddToCart"));
+            var project = Field<Entry>(home, "ProjectSelectEntry");
+            Assert.Equal("Riverside Towers", project.Text);
+            Headless.Run(() => project.Text = "");
+            Headless.Tap("Ok");
+            Assert.Contains("Please enter the project name", Headless.Describe());
+            Assert.Empty(Headless.Toasts);
+
+            Headless.Run(() => project.Text = "Harbour Mall");
+            Headless.Tap("ic_plus.png");
+            Headless.Tap("Ok");
+            Assert.Equal(new[] { "Item is added to cart successfully" }, Headless.Toasts);
+            var added = Headless.Run(() => App.connection.Table<Cart>().Where(c => !c.status).ToList()).Single();
+            Assert.Equal(("NV1C06", "MCB SP C 6 A", "Harbour Mall", "Main LT Panel", 4, (double?)5.0), (added.CATNO, added.Description, added.ProjectName, added.SectionName, added.Quantity, added.DiscountPercentage));
+            Assert.Equal("1", Headless.Badge);
+            Assert.Empty(Headless.Errors);
+        }
+
+        [Theory]
+        [InlineData(1)]
+        [InlineData(2)]
+        [InlineData(3)]
+        [InlineData(4)]
+        public void MenuEntry_OpensItsPageWithServerData(int item)
+        {
+            SeedCart(Row("PC4-09", false, 0));
+            SignIn();
+            Headless.Menu(item);
+            switch (item)
+            {
+                case 1:
+                    Assert.IsType<SharedExploreItems>(Headless.Current);
+                    Assert.Equal("1", Headless.Badge);
+                    break;
+                case 2:
+                    Assert.IsType<FaqQuestionAnswer>(Headless.Current);
+                    Assert.DoesNotContain("Narrow the product down", Headless.Describe());
+                    Headless.Tap("How do I add a product to the cart?");
+                    Assert.Contains("Narrow the product down with the pickers", Headless.Describe());
+                    Assert.DoesNotContain("ask your sales contact", Headless.Describe());
+                    break;
+                case 3:
+                    Assert.IsType<DiscontinueProductsView>(Headless.Current);
+                    Assert.True(Headless.WaitFor(() => Headless.Describe().Contains("NV1C06-OLD (MCB SP C 6 A, 6 kA) | Suggested Alternative Product: | NV1C06")));
+                    break;
+                case 4:
+                    Assert.IsType<OffersImageView>(Headless.Current);
+                    var offers = Headless.Find<ListView>("xlastSharedItemslist");
+                    Assert.True(Headless.WaitFor(() => offers.ItemsSource?.Cast<object>().Count() == 2));
+                    Assert.All(Headless.Run(() => offers.ItemsSource.Cast<OffersImageModel>().ToList()), o => Assert.NotEmpty(o.OfferImage));
+                    Assert.Contains("Festive offer on MCBs", Headless.Describe());
+                    break;
+            }
+            Headless.Settle();
+            Assert.Empty(Headless.Errors);
+        }
+
+        static MasterHomePageDetail SignIn()
+        {
+            Headless.Start();
+            Headless.Toggle("storageSwitchToggle", true);
+            Headless.Toggle("phoneStateSwitchToggle", true);
+            Headless.Tap("Finish");
+            Assert.True(Headless.WaitFor(() => Headless.Current is MasterHomePageDetail), "still on " + Headless.Current);
+            Headless.Settle();
+            return (MasterHomePageDetail)Headless.Current;
+        }
+
+        static Cart Row(string catNo, bool shared, int daysAgo) => new Cart
+        {
+            CATNO = catNo, Description = "MCB SP C 6 A", MRP = "245", Family = "FDP", SubFamily = "MCB", Quantity = 3, DiscountPercentage = 5,
+            ProjectName = "Riverside Towers", SectionName = "Main LT Panel", status = shared, IsSavedToServer = true, ItemAddedDate = DateTime.Now.AddDays(-daysAgo),
+        };
+
+        // The device's local cart, as earlier sessions of the app left it.
+        void SeedCart(params Cart[] rows)
+        {
+            Directory.CreateDirectory(Path.Combine(folder, "app"));
+            using var db = new SQLiteConnection(Path.Combine(folder, "app", "cylera.db3"));
+            db.CreateTable<Cart>();
+            db.InsertAll(rows);
+        }
+
+        static T Field<T>(object page, string name) =>
+            (T)page.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(page);
+
+        // What a renderer makes of one item of a list or carousel: its template's view, bound to the item.
+        static List<Element> InTemplate(Xamarin.Forms.View owner, DataTemplate template, object item) => Headless.Run(() =>
+        {
+            var content = template.CreateContent();
+            var view = content is ViewCell cell ? cell : (Element)content;
+            view.BindingContext = item;
+            view.Parent = owner;
+            var all = new List<Element>();
+            void Walk(Element e) { all.Add(e); foreach (var c in ((IElementController)e).LogicalChildren) Walk(c); }
+            Walk(view);
+            return all;
+        });
+    }
+}
