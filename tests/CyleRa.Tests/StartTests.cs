@@ -20,7 +20,8 @@ namespace CyleRa.Tests
         {
             Environment.SetEnvironmentVariable("CYLERA_API_URL", "http://127.0.0.1:" + FreePort() + "/api/");
             Environment.SetEnvironmentVariable("CYLERA_DATA", Directory.CreateTempSubdirectory("cylera-test-").FullName);
-            Environment.SetEnvironmentVariable("CYLERA_CONTAINER_INSTALLED", null);
+            Environment.SetEnvironmentVariable("CYLERA_CONTAINER_INSTALLED", null); // installed, the default
+            Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null);             // connected
 
             Headless.Start();
             Assert.IsType<grantPermissions>(Headless.Current);
