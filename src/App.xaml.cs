@@ -15,15 +15,15 @@ namespace CyleRa
         public static double Screen_Height;
         public static double Screen_Width;
 
-        // Web API and SFTP settings: this machine's servers unless the environment names others.
-        public static string WebApiBaseUrl = Setting("CYLERA_API_URL", "http://127.0.0.1:5080/api/");
-        public static string userName = Setting("CYLERA_API_USER", "cylera");
-        public static string password = Setting("CYLERA_API_PASSWORD", "cylera-api");
-        public static string FtpBaseUrl = Setting("CYLERA_SFTP_HOST", "127.0.0.1");
-        public static int SFTPport = int.Parse(Setting("CYLERA_SFTP_PORT", "2222"));
-        public static string ftpServerUserName = Setting("CYLERA_SFTP_USER", "cylera");
-        public static string ftpServerUserPassword = Setting("CYLERA_SFTP_PASSWORD", "cylera-sftp");
-        public static string SFTPDir = Setting("CYLERA_SFTP_DIR", "images");
+        // Web API and SFTP settings, read when used: this machine's servers unless the environment names others.
+        public static string WebApiBaseUrl => Setting("CYLERA_API_URL", "http://127.0.0.1:5080/api/");
+        public static string userName => Setting("CYLERA_API_USER", "cylera");
+        public static string password => Setting("CYLERA_API_PASSWORD", "cylera-api");
+        public static string FtpBaseUrl => Setting("CYLERA_SFTP_HOST", "127.0.0.1");
+        public static int SFTPport => int.Parse(Setting("CYLERA_SFTP_PORT", "2222"));
+        public static string ftpServerUserName => Setting("CYLERA_SFTP_USER", "cylera");
+        public static string ftpServerUserPassword => Setting("CYLERA_SFTP_PASSWORD", "cylera-sftp");
+        public static string SFTPDir => Setting("CYLERA_SFTP_DIR", "images");
 
         public static bool IsInternetRequiredForLogin { get; set; }
         public static bool IsContainerAppInstalled { get; set; }

@@ -523,7 +523,7 @@ namespace CyleRa.View.PermissionPage
                         }
                         else
                         {
-                            SetCurrentUserStatusFlages(objUserModel);
+                            SetCurrentUserStatusFlages(objResUserModel);
                         }
                     }
                     else

@@ -1,0 +1,40 @@
+// The app against its web API stand-in: sign-in, sync, uploads.
+using System.IO;
+using CyleRa.Host;
+using CyleRa.View;
+using Xamarin.Forms;
+using Xunit;
+
+namespace CyleRa.Tests
+{
+    [Collection("App")]
+    public class ApiTests
+    {
+        [Fact]
+        public void RegisteredDevice_SignsIn_ToHome()
+        {
+            SignIn.ToHome();
+            Assert.Equal(101, CommonUtlity.SessionManager.GetCurrentUserSession().UserID);
+        }
+
+        [Fact]
+        public void UnknownDevice_IsRefused()
+        {
+            SignIn.StartServer();
+            System.Environment.SetEnvironmentVariable("CYLERA_DEVICE_ID", "cylera-device-unknown");
+            SignIn.Finish();
+            Assert.True(Headless.WaitFor(() => Headless.Current is UnAuthorizedPage), "still on " + Headless.Current);
+            Assert.True(Headless.Find<StackLayout>("ContainerLoginRequired").IsVisible);
+        }
+
+        [Fact]
+        public void BlockedUser_SeesBlockedPanel()
+        {
+            SignIn.StartServer();
+            System.Environment.SetEnvironmentVariable("CYLERA_DEVICE_ID", "cylera-device-blocked");
+            SignIn.Finish();
+            Assert.True(Headless.WaitFor(() => Headless.Current is UnAuthorizedPage), "still on " + Headless.Current);
+            Assert.True(Headless.Find<StackLayout>("userBlockStackID").IsVisible);
+        }
+    }
+}
