@@ -22,7 +22,3 @@ namespace CyleRa.View.Selection
 {
     public class OffersImageView : ContentPage { public OffersImageView() { Title = nameof(OffersImageView); } }
 }
-namespace CyleRa.View.CartView
-{
-    public class CartWindow : ContentPage { public CartWindow() { Title = nameof(CartWindow); } }
-}
