@@ -36,5 +36,18 @@ namespace CyleRa.Tests
             Assert.True(Headless.WaitFor(() => Headless.Current is UnAuthorizedPage), "still on " + Headless.Current);
             Assert.True(Headless.Find<StackLayout>("userBlockStackID").IsVisible);
         }
+
+        [Fact]
+        public void Uploads_ErrorLogAndBrowsingData_ReachTheServer()
+        {
+            SignIn.ToHome();
+            Headless.Run(() => MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError("TestPage", "TestMethod", "boom"));
+            Assert.Contains("boom", File.ReadAllText(Path.Combine(SignIn.ApiData, "AppCrashLogTrackingApi.json")));
+
+            Headless.Run(() => CommonUtlity.BrowsingData.UserBrowsingData.FillData("CAT-1", "FDP", "MCB"));
+            Assert.True(Headless.Run(() => CommonUtlity.BrowsingData.UserBrowsingData.SendBrowsingDataToServer()).Result);
+            Assert.Contains("CAT-1", File.ReadAllText(Path.Combine(SignIn.ApiData, "BrowsingModelBIAPI.json")));
+            Assert.Empty(Headless.Run(() => new DatabaseSqlLite.BrowsingDataBIDB.BrowsingDatadb().GetBrowsingModelList()));
+        }
     }
 }
