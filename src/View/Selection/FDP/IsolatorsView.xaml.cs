@@ -1,6 +1,5 @@
 using CyleRa.CommonUtlity;
 using CyleRa.DatabaseSqlLite;
-using CyleRa.DatabaseSqlLite.BrowsingDataSql;
 using CyleRa.DatabaseSqlLite.FDPDB;
 using CyleRa.DatabaseSqlLite.PriceList_ProductSelectionSql;
 using CyleRa.Interface;

@@ -242,6 +242,7 @@ namespace CyleRa.View.Selection.FDP
                     {
                         FDP_MCCB objFDP_MCCB = filteredFDP_MCCBList.FirstOrDefault();
                         xMRP.Text = objFDP_MCCB.MRP;
+                        xDescription.Text = objFDP_MCCB.Description;
                         xCATNO.Text = objFDP_MCCB.CATNO;
                         // A null Features value throws here, and the catch below logs it.
                         xFeatures.Text = objFDP_MCCB.Features.TrimEnd();

@@ -248,7 +248,7 @@ namespace CyleRa.View.Selection.FDP
                         // The browse is recorded only when a single product is resolved, keyed by
                         // catalogue number under the fixed family and subfamily names used for
                         // cart rows.
-                        BrowsingData.UserBrowsingData.FillData(lsttimeSwitches.CATNO,"FDP","Time Switches");
+                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(lsttimeSwitches.CATNO,"FDP","Time Switches");
 
                     }
                     else

@@ -253,7 +253,7 @@ namespace CyleRa.View.Selection.WireAccessoriesView
 
                         FrameMCD.IsVisible = true;
                         xRecommedProduct.IsVisible = true;
-                        BrowsingData.UserBrowsingData.FillData(objWireAccessoriesData.CATNO, "Wire Accessories", null, null);
+                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(objWireAccessoriesData.CATNO, "Wire Accessories", null, null);
                     }
                     else
                     {

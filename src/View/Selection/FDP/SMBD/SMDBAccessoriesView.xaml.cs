@@ -255,7 +255,7 @@ namespace CyleRa.View.Selection.FDP.SMBD
 
                         // Records the shown catalogue number under fixed family/sub-family/page
                         // labels each time a full selection resolves to at least one item.
-                        BrowsingData.UserBrowsingData.FillData(results.CATNO, "FDP", "SMDB", "SMDB Accessories");
+                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(results.CATNO, "FDP", "SMDB", "SMDB Accessories");
 
                     }
                     else
