@@ -434,7 +434,7 @@ namespace CyleRa.CommonUtlity
             return (await client.DeleteAsync(App.WebApiBaseUrl + apiControllerName + id.ToString())).IsSuccessStatusCode;
         }
         /// <summary>
-        /// Posts error log entries. Failures go to the error logger under the "PutAllAsync" label.
+        /// Posts error log entries. A failed post is dropped: logging it would post it again.
         /// </summary>
         public static bool PostAppErrorLog(string apiControllerName, List<TResponse> objTResponse)
         {
@@ -464,7 +464,7 @@ namespace CyleRa.CommonUtlity
             }
             catch (Exception ex)
             {
-                AppErrorLogManagementViewModel.ApplicationError("RestClient", "PutAllAsync", ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var msg = ex.Message;
             }
             return strResponse;
         }
