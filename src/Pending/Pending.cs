@@ -2,10 +2,6 @@
 // name, the constructors its callers use, and a page titled with its name.
 using Xamarin.Forms;
 
-namespace CyleRa.View.CartView
-{
-    public class CartWindow : ContentPage { public CartWindow() { Title = nameof(CartWindow); } }
-}
 namespace CyleRa.View.Catalog
 {
     public class ExploreCatalog : ContentPage { public ExploreCatalog() { Title = nameof(ExploreCatalog); } }

@@ -11,13 +11,11 @@ using CarouselView.FormsPlugin.Abstractions;
 using CyleRa.CommonUtlity;
 using CyleRa.Host;
 using CyleRa.Model;
-using CyleRa.Stubs.ApiServer;
 using CyleRa.View.HomePage;
 using CyleRa.View.Selection;
 using CyleRa.View.Selection.DiscountinuedProductsView;
 using CyleRa.View.SharedItemsExplore;
 using MeldaNix.Views;
-using Microsoft.AspNetCore.Builder;
 using SQLite;
 using Xamarin.Forms;
 using Xunit;
@@ -25,39 +23,22 @@ using Xunit;
 namespace CyleRa.Tests
 {
     [Collection("App")]
-    public class HomeTests : IDisposable
+    public class HomeTests
     {
-        readonly string folder = Directory.CreateTempSubdirectory("cylera-home-").FullName;
-        readonly WebApplication server;
-
-        public HomeTests()
-        {
-            var api = Path.Combine(folder, "api");
-            Directory.CreateDirectory(api);
-            foreach (var file in Directory.GetFiles(ApiServerSettings.DefaultDataDir()))
-                File.Copy(file, Path.Combine(api, Path.GetFileName(file)));
-            var banners = JsonNode.Parse(File.ReadAllText(Path.Combine(api, "BannerMgmtApi.json")));
-            banners[0]["BannerImageRedirectionUrl"] = "www.example.com/nv10";
-            File.WriteAllText(Path.Combine(api, "BannerMgmtApi.json"), banners.ToJsonString());
-            server = ApiServerApp.Build(new string[0], new ApiServerSettings(api, ApiServerSettings.DefaultUser, ApiServerSettings.DefaultPassword, 0));
-            server.StartAsync().Wait();
-            Environment.SetEnvironmentVariable("CYLERA_API_URL", server.Urls.First() + "/api/");
-            Environment.SetEnvironmentVariable("CYLERA_DATA", Path.Combine(folder, "app"));
-            Environment.SetEnvironmentVariable("CYLERA_CONTAINER_INSTALLED", null);
-        }
-
-        public void Dispose() => server.StopAsync().Wait();
-
         [Fact]
         public void SignedIn_HomeShowsServerBannersAndRecentlySharedItems()
         {
-            SeedCart(Row("NV1C06", true, 2), Row("NV1C10", true, 10), Row("PC4-09", false, 0));
-            var home = SignIn();
+            Device(Row("NV1C06", true, 2), Row("NV1C10", true, 10), Row("PC4-09", false, 0));
+            var banners = Path.Combine(SignIn.ApiData, "BannerMgmtApi.json");
+            var rows = JsonNode.Parse(File.ReadAllText(banners));
+            rows[0]["BannerImageRedirectionUrl"] = "www.example.com/nv10";
+            File.WriteAllText(banners, rows.ToJsonString());
+            var home = Home();
 
             var carousel = Field<CarouselViewControl>(home, "carousel");
-            var banners = Headless.Run(() => carousel.ItemsSource.Cast<BannerModel>().ToList());
-            Assert.Equal(new[] { "New NV10 MCB range", "Contactors for every duty" }, banners.Select(b => b.BannerImageTitle));
-            Assert.All(banners, b => Assert.NotEmpty(b.BannerImage));
+            var shownBanners = Headless.Run(() => carousel.ItemsSource.Cast<BannerModel>().ToList());
+            Assert.Equal(new[] { "New NV10 MCB range", "Contactors for every duty" }, shownBanners.Select(b => b.BannerImageTitle));
+            Assert.All(shownBanners, b => Assert.NotEmpty(b.BannerImage));
             var shown = Headless.Describe();
             Assert.Contains("NV1C06", shown);
             Assert.DoesNotContain("NV1C10", shown);
@@ -67,7 +48,7 @@ namespace CyleRa.Tests
             var printed = new List<string>();
             var output = Headless.Output;
             Headless.Output = line => { lock (printed) printed.Add(line); output(line); };
-            try { Headless.Tap(InTemplate(carousel, carousel.ItemTemplate, banners[0]).OfType<Image>().Single()); }
+            try { Headless.Tap(InTemplate(carousel, carousel.ItemTemplate, shownBanners[0]).OfType<Image>().Single()); }
             finally { Headless.Output = output; }
             Assert.Contains("[open] http://www.example.com/nv10", printed);
 
@@ -87,8 +68,8 @@ namespace CyleRa.Tests
         [Fact]
         public void ReAddSharedItem_EmptyProjectIsRefused_GoodFieldsLandInCartAndRaiseBadge()
         {
-            SeedCart(Row("NV1C06", true, 1));
-            var home = SignIn();
+            Device(Row("NV1C06", true, 1));
+            var home = Home();
             Assert.Equal("0", Headless.Badge);
 
             var list = Field<ListView>(home, "xlastSharedItemslist");
@@ -118,8 +99,8 @@ namespace CyleRa.Tests
         [InlineData(4)]
         public void MenuEntry_OpensItsPageWithServerData(int item)
         {
-            SeedCart(Row("PC4-09", false, 0));
-            SignIn();
+            Device(Row("PC4-09", false, 0));
+            Home();
             Headless.Menu(item);
             switch (item)
             {
@@ -150,15 +131,20 @@ namespace CyleRa.Tests
             Assert.Empty(Headless.Errors);
         }
 
-        static MasterHomePageDetail SignIn()
+        // The user signs in and lands on the home page.
+        static MasterHomePageDetail Home()
         {
-            Headless.Start();
-            Headless.Toggle("storageSwitchToggle", true);
-            Headless.Toggle("phoneStateSwitchToggle", true);
-            Headless.Tap("Finish");
+            SignIn.Finish();
             Assert.True(Headless.WaitFor(() => Headless.Current is MasterHomePageDetail), "still on " + Headless.Current);
             Headless.Settle();
             return (MasterHomePageDetail)Headless.Current;
+        }
+
+        // A fresh server and device, whose local cart holds these rows as earlier sessions left them.
+        static void Device(params Cart[] cart)
+        {
+            SignIn.StartServer();
+            SeedCart(cart);
         }
 
         static Cart Row(string catNo, bool shared, int daysAgo) => new Cart
@@ -167,11 +153,9 @@ namespace CyleRa.Tests
             ProjectName = "Riverside Towers", SectionName = "Main LT Panel", status = shared, IsSavedToServer = true, ItemAddedDate = DateTime.Now.AddDays(-daysAgo),
         };
 
-        // The device's local cart, as earlier sessions of the app left it.
-        void SeedCart(params Cart[] rows)
+        static void SeedCart(params Cart[] rows)
         {
-            Directory.CreateDirectory(Path.Combine(folder, "app"));
-            using var db = new SQLiteConnection(Path.Combine(folder, "app", "cylera.db3"));
+            using var db = new SQLiteConnection(Path.Combine(Headless.DataFolder, "cylera.db3"));
             db.CreateTable<Cart>();
             db.InsertAll(rows);
         }
