@@ -1,6 +1,6 @@
 // The home page and the side menu, signed in against the API stand-in (in-process, on a copy of its
 // data) with images over SFTP (stubs/sftp.sh must be running): banners, recently shared items and the
-// cart badge; re-adding a shared item; each menu entry.
+// cart badge; re-adding a shared item; explored matches; each menu entry.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,12 +10,16 @@ using System.Text.Json.Nodes;
 using CarouselView.FormsPlugin.Abstractions;
 using CyleRa.CommonUtlity;
 using CyleRa.Host;
+using CyleRa.DatabaseSqlLite.FDPDB;
 using CyleRa.Model;
+using CyleRa.Model.FDP;
 using CyleRa.View.HomePage;
 using CyleRa.View.Selection;
 using CyleRa.View.Selection.DiscountinuedProductsView;
+using CyleRa.View.Selection.FDP;
 using CyleRa.View.SharedItemsExplore;
 using MeldaNix.Views;
+using Newtonsoft.Json;
 using SQLite;
 using Xamarin.Forms;
 using Xunit;
@@ -88,6 +92,40 @@ namespace CyleRa.Tests
             Assert.Equal(new[] { "Item is added to cart successfully" }, Headless.Toasts);
             var added = Headless.Run(() => App.connection.Table<Cart>().Where(c => !c.status).ToList()).Single();
             Assert.Equal(("NV1C06", "MCB SP C 6 A", "Harbour Mall", "Main LT Panel", 4, (double?)5.0), (added.CATNO, added.Description, added.ProjectName, added.SectionName, added.Quantity, added.DiscountPercentage));
+            Assert.Equal("1", Headless.Badge);
+            Assert.Empty(Headless.Errors);
+        }
+
+        [Fact]
+        public void ExploredMatches_SearchDetailsAndAddFromRow()
+        {
+            Device();
+            var home = Home();
+            Headless.Run(() =>
+            {
+                new MCBDB();
+                App.connection.InsertAll(JsonConvert.DeserializeObject<List<MCB>>(File.ReadAllText(Path.Combine(SignIn.ApiData, "MCBAPi.json"))));
+                home.Navigation.PushAsync(new MCBView());
+            });
+            Headless.Settle(300);
+            Headless.Tap("Explore");
+            Assert.True(Headless.WaitFor(() => Headless.Current is SharedExploreItems), "still on " + Headless.Current);
+            var list = Headless.Find<ListView>("ExploreListItems");
+
+            Headless.Type("xSearch", "NV1C10");
+            var match = Headless.Run(() => list.ItemsSource.Cast<Cart>().Single());
+            Assert.Contains("Catalog Number : | NV1C10 | MRP: | 215", Headless.Describe());
+            Headless.Tap(InTemplate(list, list.ItemTemplate, match).OfType<StackLayout>().First());
+            Assert.Equal(("NV1C10", "FDP", "MCB"), Headless.Run(() => (Headless.Find<Label>("xLabelAssign1").Text, Headless.Find<Label>("xLabelAssign3").Text, Headless.Find<Label>("xLabelAssign4").Text)));
+            Headless.Tap("closeBtn");
+
+            Headless.Tap(InTemplate(list, list.ItemTemplate, match).Single(e => e.StyleId == "AddToCartIconClick"));
+            Headless.Type("ProjectSelectEntryPopuUp", "P1");
+            Headless.Type("SelectSectionEntryPopUp", "S1");
+            Headless.Tap("btnokayAddtoCart");
+            var row = Headless.Run(() => App.connection.Table<Cart>().Single());
+            Assert.Equal(("NV1C10", "FDP", "MCB", "P1", "S1", 1, false), (row.CATNO, row.Family, row.SubFamily, row.ProjectName, row.SectionName, row.Quantity, row.status));
+            Assert.Equal(new[] { "Item is added to cart successfully" }, Headless.Toasts);
             Assert.Equal("1", Headless.Badge);
             Assert.Empty(Headless.Errors);
         }
