@@ -12,16 +12,9 @@ using CyleRa.DatabaseSqlLite.PowergearDB;
 using CyleRa.DatabaseSqlLite.PowergearDB.ACBDB;
 using CyleRa.DatabaseSqlLite.PowergearDB.MCCBDB;
 using CyleRa.Model;
-using CyleRa.Model.MCBDataModel;
-using CyleRa.Model.PannelAccModel.Accessories;
-using CyleRa.Model.PannelAccModel.AcRotrayModel;
-using CyleRa.Model.PannelAccModel.LoadBrreakSwitchs;
 using CyleRa.Model.WireAccessories;
-using CyleRa.PageRenderer;
 using CyleRa.Services;
 using CyleRa.View.CartView;
-using CyleRa.View.HomeView;
-using CyleRa.View.Popup;
 
 using CyleRa.WebServiceCall;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using GarsaNia.Model;
-using CyleRa.DB;
 using CyleRa.Model;
 using CyleRa.Model.AgriProductsModel;
 using CyleRa.Model.AutomationModel;
@@ -28,25 +27,10 @@ using CyleRa.Model.PowerGear;
 using CyleRa.Model.PowerGear.ACBModel;
 using CyleRa.Model.PowerGear.MCCBModel;
 using CyleRa.Model.RelaysModel;
-using CyleRa.Services.Agriproduct;
-using CyleRa.Services.Automation;
-using CyleRa.Services.ControlGear;
-using CyleRa.Services.EMS;
-using CyleRa.Services.FDP;
-using CyleRa.Services.PanelAcc;
-using CyleRa.Services.Pqs;
-using CyleRa.Services.PowerGear;
-using CyleRa.Services.Relay;
-using CyleRa.Services.Relays;
-using CyleRa.Styles;
 using CyleRa.ViewModel;
 using CyleRa.WebServiceCall;
-using CyleRa.Model.FDP.SMDBAccessories;
 using Plugin.Connectivity;
 using Acr.UserDialogs;
-using CyleRa.Model.FDP.SPD;
-using CyleRa.Model.FDP.ACCLAccessories;
-using CyleRa.Model.FDP.ModularContctors;
 using System.Threading.Tasks;
 using MeldaNix.ViewModels;
 using CyleRa.Model.PannelAcc_Model.SupplyMonitorsModel;
@@ -63,14 +47,10 @@ using CyleRa.Model.PannelAcc_Model.CableDucts;
 using CyleRa.Model.PannelAcc_Model.LoadSwitchesModel;
 using CyleRa.Model.PannelAcc_Model.Timers;
 using CyleRa.Model.PannelAcc_Model.RotratSwitches;
-using CyleRa.DependencyInterfaces;
-using CyleRa.WebServiceCall.PanelAcc;
-using CyleRa.WebServiceCall.FDP;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace CyleRa.View.Catalog
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubcatalogItems : ContentPage
     {
         /// <summary>

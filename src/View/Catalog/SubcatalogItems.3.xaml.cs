@@ -8,26 +8,8 @@ using System.Reflection;
 
 namespace CyleRa.View.Catalog
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubcatalogItems : ContentPage
     {
-        /// <summary>
-        /// This must be assigned before SubFamilyImageData runs. A null here throws only when a
-        /// branch is taken, and the throw ends in the catch and the error log.
-        /// </summary>
-        DatabaseSqlLite.SubFamilyChildTableDB objSubFamilyChildTableDB;
-        /// <summary>
-        /// This must be assigned before SubFamilyImageData runs, for the same reason as the child
-        /// table reference above.
-        /// </summary>
-        DatabaseSqlLite.SubProductFamilyDB objSubProductFamily;
-
-        /// <summary>
-        /// The family name used to filter rows. It is read separately from the FamilyName argument
-        /// that picks the branch.
-        /// </summary>
-        private string FamilyNameTemp;
-
         /// <summary>
         /// Downloads any sub-family and sub-family child images for one family that are not yet
         /// stored locally, and saves them into their database rows. It uses one SFTP session for

@@ -1199,9 +1199,7 @@ namespace CyleRa.View.Catalog
 
                                     if (syncDataFromDBModel != null && syncDataFromServer != null)
                                     {
-                                        // The completeness check for "FDP_MCB" counts rows from
-                                        // objFDP_MCCBDB.GetFDP_MCCBList().
-                                        if (((syncDataFromServer.UpdatedDate <= syncDataFromDBModel.UpdatedDate) && objFDP_MCCBDB.GetFDP_MCCBList().Count() != 0) && ((syncDataFromServer.ItemCount == objFDP_MCCBDB.GetFDP_MCCBList().Count())))
+                                        if (((syncDataFromServer.UpdatedDate <= syncDataFromDBModel.UpdatedDate) && objMCBDB.GetMCBList().Count() != 0) && ((syncDataFromServer.ItemCount == objMCBDB.GetMCBList().Count())))
                                         {
                                         }
                                         else
@@ -2336,15 +2334,12 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                 GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
-                                    // The key is "PanelAcc_IL_LEDIntegrators", but the local count
-                                    // comes from objIndicatingLampsDB, the same holder used for
-                                    // "FDP_IndicatingLamps".
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PanelAcc_IL_LEDIntegrators");
                                     var syncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PanelAcc_IL_LEDIntegrators");
 
                                     if (syncDataFromDBModel != null && syncDataFromServer != null)
                                     {
-                                        if (((syncDataFromServer.UpdatedDate <= syncDataFromDBModel.UpdatedDate) && objIndicatingLampsDB.GetIndicatingLampsList().Count() != 0) && ((syncDataFromServer.ItemCount == objIndicatingLampsDB.GetIndicatingLampsList().Count())))
+                                        if (((syncDataFromServer.UpdatedDate <= syncDataFromDBModel.UpdatedDate) && OBJLEDIntegratorSqlDB.GetLEDIntegratorList().Count() != 0) && ((syncDataFromServer.ItemCount == OBJLEDIntegratorSqlDB.GetLEDIntegratorList().Count())))
                                         {
                                         }
                                         else

@@ -1,6 +1,4 @@
 using MeldaNix.ViewModels;
-using MeldaNix.ViewModels.Databaseobj;
-using MeldaNix.ViewModels.WebServices;
 using CyleRa.Model;
 using CyleRa.Model.SyncDataModel;
 using CyleRa.View.Selection.ControlGear.Contactors;

@@ -2,7 +2,6 @@ using System;
 using Acr.UserDialogs;
 using DLToolkit.Forms.Controls;
 using CyleRa.Model;
-using CyleRa.Service;
 using CyleRa.CommonUtlity;
 using Plugin.Connectivity;
 using Plugin.Connectivity.Abstractions;
@@ -20,6 +19,12 @@ namespace CyleRa.View.Catalog
         /// </summary>
         public static double ScreenWidth = Application.Current.MainPage.Width;
         public static double ScreenHeight = Application.Current.MainPage.Height;
+        Grid Maingrid;
+        StackLayout xNoInterConnectionlbl, StackPopup, BackBtn;
+        AbsoluteLayout AbsoluteLay;
+        FlowListView flowListViewChildItems;
+        Image ImageArrowOnBtn;
+        Label LabelExploreCatalog;
         #endregion
 
         #region Initialize Component

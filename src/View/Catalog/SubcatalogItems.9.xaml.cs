@@ -30,7 +30,7 @@ namespace CyleRa.View.Catalog {
 			return null;
 		}
 		
-		private sealed partial class ItemTemplateLoader {
+		private sealed partial class CatalogueTemplateLoader {
 			internal object LoadDataTemplate() {
 				var itemFrame = new Frame {
 					HasShadow = true,
@@ -80,7 +80,7 @@ namespace CyleRa.View.Catalog {
 		/// Builds a grid tile with the same shape as the list tile, but from the Sub-prefixed
 		/// properties and with a different tap handler.
 		/// </summary>
-		private sealed class FlowItemTemplateLoader {
+		private sealed class ChildItemTemplateLoader {
 			internal object[] parentValues;
 			internal SubcatalogItems root;
 			

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using CyleRa.CommonUtlity;
 using CyleRa.DatabaseSqlLite;
 using CyleRa.DatabaseSqlLite.AgriProducts;
@@ -29,12 +31,8 @@ using CyleRa.DatabaseSqlLite.PowergearDB.MCCBDB;
 using CyleRa.DatabaseSqlLite.RelaysDB;
 using CyleRa.DatabaseSqlLite.SyncData;
 using CyleRa.Model;
-using CyleRa.Model.ACB_Data;
-using CyleRa.Model.Automation;
-using CyleRa.Model.Control_Gear;
-using CyleRa.Model.EMS;
-using CyleRa.Model.FDP_Module;
 using CyleRa.Model.PowerGear;
+using CyleRa.Services;
 using CyleRa.WebServiceCall;
 using Plugin.Connectivity;
 using Xamarin.Forms;
@@ -219,6 +217,44 @@ namespace CyleRa.View.Catalog
             // The title is set after the list refresh and always uses the family name passed to
             // the constructor.
             Title = FamilyNameTemp;
+        }
+
+        /// <summary>
+        /// Builds the sub-family tiles of this family from the local sub-family table and binds
+        /// the page to itself.
+        /// </summary>
+        public void InitializeSubCategoryPage()
+        {
+            mycatalogue = new List<CatalogueView>();
+            lstProductSubFamily = objSubProductFamilyDB.GetProductSubFamilyList().Where(s => s.FamilyName == FamilyNameTemp).ToList();
+            foreach (var item in lstProductSubFamily)
+            {
+                mycatalogue.Add(new CatalogueView
+                {
+                    ExtFrameColour = "#ffffff",
+                    ExtFrameHeight = Convert.ToString(ScreenHeight * .23),
+                    MidFrameSize = Convert.ToString(ScreenHeight * .23 * .7),
+                    ItemImageURL = item.SubFamilyImagURLInByte,
+                    ItemName = item.SubFamilyName
+                });
+            }
+            BindingContext = this;
+            OnPropertyChanged(nameof(mycatalogue));
+        }
+
+        /// <summary>
+        /// Rebuilds the tiles and shows on the cart toolbar icon the number of cart rows whose
+        /// status is false.
+        /// </summary>
+        public void UpdateSubCatalogitems()
+        {
+            InitializeSubCategoryPage();
+            lstcart = objCartDB.GetCartlist().ToList();
+            int count = lstcart.Where(s => s.status.Equals(false)).Count();
+            if (ToolbarItems.Count > 0)
+            {
+                DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}", count), Color.DarkRed, Color.White);
+            }
         }
     }
 }

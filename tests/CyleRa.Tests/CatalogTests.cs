@@ -1,0 +1,105 @@
+// J5, browsing the catalogue: home → Explore (families) → a family (sub-families) → a sub-family's
+// selection page, or its popup of children → a child's selection page. Data from the API stand-in.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using CyleRa.CommonUtlity;
+using CyleRa.DatabaseSqlLite;
+using CyleRa.DatabaseSqlLite.SyncData;
+using CyleRa.Host;
+using CyleRa.Model;
+using CyleRa.Model.SyncDataModel;
+using CyleRa.Stubs.ApiServer;
+using CyleRa.View.Catalog;
+using CyleRa.View.HomePage;
+using DLToolkit.Forms.Controls;
+using Xamarin.Forms;
+using Xunit;
+
+namespace CyleRa.Tests
+{
+    [Collection("App")]
+    public class CatalogTests
+    {
+        [Fact]
+        public async Task Explore_FamilyToSubFamilyToChild_OpensSelectionPages()
+        {
+            var data = Directory.CreateTempSubdirectory("cylera-api-").FullName;
+            foreach (var file in Directory.GetFiles(ApiServerSettings.DefaultDataDir()))
+                File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+            await using var server = ApiServerApp.Build(new string[0], new ApiServerSettings(data, ApiServerSettings.DefaultUser, ApiServerSettings.DefaultPassword, 0));
+            await server.StartAsync();
+            Environment.SetEnvironmentVariable("CYLERA_API_URL", server.Urls.First() + "/api/");
+            Environment.SetEnvironmentVariable("CYLERA_DATA", Directory.CreateTempSubdirectory("cylera-test-").FullName);
+            Environment.SetEnvironmentVariable("CYLERA_CONTAINER_INSTALLED", null);
+
+            Headless.Start();
+            Headless.Toggle("storageSwitchToggle", true);
+            Headless.Toggle("phoneStateSwitchToggle", true);
+            Headless.Tap("Finish");
+            Assert.True(Headless.WaitFor(() => Headless.Current is MasterHomePageDetail), "still on " + Headless.Current);
+
+            // What the home does on start (its sync rows from the server), then its Explore bar.
+            Headless.Run(() =>
+            {
+                foreach (var row in ConsumeRestAPIs<SyncDataFromDBModel>.GetAsync("SyncALLUpdatedDatasApi").Result)
+                    new SyncDataFromLocalDB().AddSyncDataFromDBModel(row);
+                Headless.Current.Navigation.PushAsync(new ExploreCatalog());
+            });
+            Headless.Settle();
+            Assert.IsType<ExploreCatalog>(Headless.Current);
+            Assert.Equal(new[] { "PQS", "Powergear", "Controlgear", "EMS", "FDP", "Wire Accessories", "Protection Relays", "Automation", "Panel Accessories", "Agri Products" }, Tiles());
+            Assert.NotNull(new ProductFamilyDB().GetProductFamilyList().Single(f => f.FamilyName == "FDP").FamilyImagURLBytesData); // over SFTP
+
+            // A sub-family without children opens its page directly.
+            TapTile("FDP");
+            Assert.Equal("FDP", Headless.Current.Title);
+            Assert.Equal(new[] { "MCB" }, Tiles());
+            Assert.NotNull(Headless.Run(() => ((SubcatalogItems)Headless.Current).mycatalogue.Single().ItemImageURL));
+            TapTile("MCB");
+            Assert.IsType<View.Selection.FDP.MCBView>(Headless.Current);
+            Assert.NotEmpty(new DatabaseSqlLite.FDPDB.MCBDB().GetMCBList());
+
+            Headless.Back();
+            Headless.Back();
+            Headless.Settle();
+            Assert.IsType<ExploreCatalog>(Headless.Current);
+
+            // A sub-family with children shows the popup; a child opens its page.
+            TapTile("Controlgear");
+            Assert.Equal(new[] { "Contactors" }, Tiles());
+            TapTile("Contactors");
+            Assert.Equal(new[] { "Power Contactors", "Control Contactors" }, Tiles());
+            TapTile("Power Contactors");
+            Assert.IsType<View.Selection.ControlGear.Contactors.PowerContactorsView>(Headless.Current);
+            Assert.Empty(Headless.Errors);
+        }
+
+        // The tiles of the list a person can touch now (visible, enabled), by name.
+        static List<string> Tiles() => Headless.Run(() => Items(UsableList()).Select(Name).ToList());
+
+        // A touch on a tile: the tap gesture its template carries, with the tile's item bound.
+        static void TapTile(string name)
+        {
+            Headless.Run(() =>
+            {
+                var list = UsableList();
+                var tile = (Xamarin.Forms.View)list.FlowColumnTemplate.CreateContent();
+                tile.BindingContext = Items(list).First(i => Name(i) == name);
+                var view = All(tile).OfType<Xamarin.Forms.View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
+                view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view);
+            });
+            Headless.Settle();
+        }
+
+        static FlowListView UsableList() => All(Headless.Current).OfType<FlowListView>()
+            .Last(l => Ancestors(l).All(e => !(e is VisualElement v) || v.IsVisible && v.IsEnabled));
+
+        static IEnumerable<object> Items(FlowListView list) => list.FlowItemsSource?.Cast<object>() ?? new object[0];
+        static string Name(object item) => item is CatalogueView c ? c.ItemName : ((MySubCatalogView)item).SubItemName;
+        static IEnumerable<Element> All(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
+        static IEnumerable<Element> Ancestors(Element e) { for (; e != null; e = e.Parent) yield return e; }
+    }
+}
