@@ -22,10 +22,6 @@ namespace CyleRa.View.Selection
 {
     public class OffersImageView : ContentPage { public OffersImageView() { Title = nameof(OffersImageView); } }
 }
-namespace CyleRa.View.CartView
-{
-    public class CartWindow : ContentPage { public CartWindow() { Title = nameof(CartWindow); } }
-}
 namespace CyleRa.View.Selection.Agri_Products
 {
     public class CapacitorsView : ContentPage { public CapacitorsView() { Title = nameof(CapacitorsView); } }
@@ -68,39 +64,6 @@ namespace CyleRa.View.Selection.ControlGear
 namespace CyleRa.View.Selection.EMS.DPM
 {
     public class DPMPricingAppView : ContentPage { public DPMPricingAppView() { Title = nameof(DPMPricingAppView); } }
-}
-namespace CyleRa.View.Selection.FDP
-{
-    public class ACCLView : ContentPage { public ACCLView() { Title = nameof(ACCLView); } }
-    public class AccessoriesView : ContentPage { public AccessoriesView() { Title = nameof(AccessoriesView); } }
-    public class COSwitchesView : ContentPage { public COSwitchesView() { Title = nameof(COSwitchesView); } }
-    public class CommSolutionsView : ContentPage { public CommSolutionsView() { Title = nameof(CommSolutionsView); } }
-}
-namespace CyleRa.View.Selection.FDP.DistributionBoards
-{
-    public class DBAccessoriesView : ContentPage { public DBAccessoriesView() { Title = nameof(DBAccessoriesView); } }
-    public class DistributionBoardsView : ContentPage { public DistributionBoardsView() { Title = nameof(DistributionBoardsView); } }
-}
-namespace CyleRa.View.Selection.FDP
-{
-    public class IndicatingLampsView : ContentPage { public IndicatingLampsView() { Title = nameof(IndicatingLampsView); } }
-    public class IsolatorsView : ContentPage { public IsolatorsView() { Title = nameof(IsolatorsView); } }
-    public class LoosePnSView : ContentPage { public LoosePnSView() { Title = nameof(LoosePnSView); } }
-    public class MCBView : ContentPage { public MCBView() { Title = nameof(MCBView); } }
-    public class MCCBsView : ContentPage { public MCCBsView() { Title = nameof(MCCBsView); } }
-    public class Modular_ContactorView : ContentPage { public Modular_ContactorView() { Title = nameof(Modular_ContactorView); } }
-    public class RCBOView : ContentPage { public RCBOView() { Title = nameof(RCBOView); } }
-    public class RCCBView : ContentPage { public RCCBView() { Title = nameof(RCCBView); } }
-}
-namespace CyleRa.View.Selection.FDP.SMBD
-{
-    public class SMBDView : ContentPage { public SMBDView() { Title = nameof(SMBDView); } }
-    public class SMDBAccessoriesView : ContentPage { public SMDBAccessoriesView() { Title = nameof(SMDBAccessoriesView); } }
-}
-namespace CyleRa.View.Selection.FDP
-{
-    public class SPDsView : ContentPage { public SPDsView() { Title = nameof(SPDsView); } }
-    public class TimeSwitchView : ContentPage { public TimeSwitchView() { Title = nameof(TimeSwitchView); } }
 }
 namespace CyleRa.View.Selection.PQS
 {
@@ -184,8 +147,4 @@ namespace CyleRa.View.Selection.PowerGear
 namespace CyleRa.View.Selection.Relays
 {
     public class ProtectionRelayView : ContentPage { public ProtectionRelayView() { Title = nameof(ProtectionRelayView); } }
-}
-namespace CyleRa.View.Selection.WireAccessoriesView
-{
-    public class WireAcc_Data : ContentPage { public WireAcc_Data() { Title = nameof(WireAcc_Data); } }
 }
