@@ -2,18 +2,14 @@
 // selection page, or its popup of children → a child's selection page. Data from the API stand-in.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Threading.Tasks;
 using CyleRa.CommonUtlity;
 using CyleRa.DatabaseSqlLite;
 using CyleRa.DatabaseSqlLite.SyncData;
 using CyleRa.Host;
 using CyleRa.Model;
 using CyleRa.Model.SyncDataModel;
-using CyleRa.Stubs.ApiServer;
 using CyleRa.View.Catalog;
-using CyleRa.View.HomePage;
 using DLToolkit.Forms.Controls;
 using Xamarin.Forms;
 using Xunit;
@@ -24,22 +20,9 @@ namespace CyleRa.Tests
     public class CatalogTests
     {
         [Fact]
-        public async Task Explore_FamilyToSubFamilyToChild_OpensSelectionPages()
+        public void Explore_FamilyToSubFamilyToChild_OpensSelectionPages()
         {
-            var data = Directory.CreateTempSubdirectory("cylera-api-").FullName;
-            foreach (var file in Directory.GetFiles(ApiServerSettings.DefaultDataDir()))
-                File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
-            await using var server = ApiServerApp.Build(new string[0], new ApiServerSettings(data, ApiServerSettings.DefaultUser, ApiServerSettings.DefaultPassword, 0));
-            await server.StartAsync();
-            Environment.SetEnvironmentVariable("CYLERA_API_URL", server.Urls.First() + "/api/");
-            Environment.SetEnvironmentVariable("CYLERA_DATA", Directory.CreateTempSubdirectory("cylera-test-").FullName);
-            Environment.SetEnvironmentVariable("CYLERA_CONTAINER_INSTALLED", null);
-
-            Headless.Start();
-            Headless.Toggle("storageSwitchToggle", true);
-            Headless.Toggle("phoneStateSwitchToggle", true);
-            Headless.Tap("Finish");
-            Assert.True(Headless.WaitFor(() => Headless.Current is MasterHomePageDetail), "still on " + Headless.Current);
+            SignIn.ToHome();
 
             // What the home does on start (its sync rows from the server), then its Explore bar.
             Headless.Run(() =>
@@ -51,16 +34,16 @@ namespace CyleRa.Tests
             Headless.Settle();
             Assert.IsType<ExploreCatalog>(Headless.Current);
             Assert.Equal(new[] { "PQS", "Powergear", "Controlgear", "EMS", "FDP", "Wire Accessories", "Protection Relays", "Automation", "Panel Accessories", "Agri Products" }, Tiles());
-            Assert.NotNull(new ProductFamilyDB().GetProductFamilyList().Single(f => f.FamilyName == "FDP").FamilyImagURLBytesData); // over SFTP
+            Assert.NotNull(Headless.Run(() => new ProductFamilyDB().GetProductFamilyList().Single(f => f.FamilyName == "FDP").FamilyImagURLBytesData)); // over SFTP
 
             // A sub-family without children opens its page directly.
             TapTile("FDP");
             Assert.Equal("FDP", Headless.Current.Title);
             Assert.Equal(new[] { "MCB" }, Tiles());
-            Assert.NotNull(Headless.Run(() => ((SubcatalogItems)Headless.Current).mycatalogue.Single().ItemImageURL));
+            Assert.NotNull(Headless.Run(() => ((CatalogueView)Items(UsableList()).Single()).ItemImageURL)); // over SFTP, after the tiles were first shown
             TapTile("MCB");
             Assert.IsType<View.Selection.FDP.MCBView>(Headless.Current);
-            Assert.NotEmpty(new DatabaseSqlLite.FDPDB.MCBDB().GetMCBList());
+            Assert.NotEmpty(Headless.Run(() => new DatabaseSqlLite.FDPDB.MCBDB().GetMCBList().ToList()));
 
             Headless.Back();
             Headless.Back();
