@@ -142,6 +142,9 @@ namespace CyleRa.Host
         {
             var seen = Screen.Seen(screen.Current).ToList();
             Func<Element, string>[] keys = { e => e.StyleId, e => e is Label l ? Screen.Text(l) : e is Button b ? b.Text : e is Image i ? Screen.File(i.Source) : null };
+            // Then what the rows of the lists in view show (a tile of a FlowListView row too).
+            seen.AddRange(seen.Where(e => e is ListView).ToList().SelectMany(Screen.Items, (list, item) => Screen.RowContent(item, list))
+                .Select(c => c is ViewCell cell ? cell.View : c as Element).Where(v => v != null).SelectMany(Screen.Seen));
             return seen.FirstOrDefault(e => keys.Any(k => string.Equals(k(e)?.Trim(), text, StringComparison.OrdinalIgnoreCase)))
                 ?? seen.FirstOrDefault(e => keys.Any(k => k(e)?.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0));
         }) ?? throw new ArgumentException("nothing shows " + text);

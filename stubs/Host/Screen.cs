@@ -228,25 +228,38 @@ namespace CyleRa.Host
         // The rows of a list, each as the texts of its cell (the first 20).
         public static IEnumerable<string> Rows(Element list)
         {
-            var source = (list as ListView)?.ItemsSource ?? (list as ItemsView)?.ItemsSource;
-            var template = (list as ListView)?.ItemTemplate ?? (list as ItemsView)?.ItemTemplate;
-            var grouped = (list as ListView)?.IsGroupingEnabled == true;
-            var items = source?.Cast<object>().SelectMany(g => grouped && g is IEnumerable group ? group.Cast<object>() : new[] { g }).ToList() ?? new List<object>();
+            var items = Items(list);
             for (int i = 0; i < items.Count && i < 20; i++)
-                yield return "[" + i + "] " + Row(items[i], template, list);
+                yield return "[" + i + "] " + Row(items[i], null, list);
             if (items.Count > 20) yield return "... " + items.Count + " rows";
+        }
+
+        // The cell a list's template makes for one item, bound to it (as a renderer realizes a row).
+        public static object RowContent(object item, Element list)
+        {
+            var template = (list as ListView)?.ItemTemplate ?? (list as ItemsView)?.ItemTemplate;
+            if (template is DataTemplateSelector selector) template = selector.SelectTemplate(item, list);
+            var content = template?.CreateContent();
+            if (content is BindableObject bindable) bindable.BindingContext = item;
+            return content;
+        }
+
+        // The items of a list, flattened over its groups.
+        public static List<object> Items(Element list)
+        {
+            var source = (list as ListView)?.ItemsSource ?? (list as ItemsView)?.ItemsSource;
+            var grouped = (list as ListView)?.IsGroupingEnabled == true;
+            return source?.Cast<object>().SelectMany(g => grouped && g is IEnumerable group ? group.Cast<object>() : new[] { g }).ToList() ?? new List<object>();
         }
 
         static string Row(object item, DataTemplate template, Element list)
         {
             try
             {
-                if (template is DataTemplateSelector selector) template = selector.SelectTemplate(item, list);
-                var content = template?.CreateContent();
-                if (content is TextCell t) { t.BindingContext = item; return t.Text + (string.IsNullOrEmpty(t.Detail) ? "" : " | " + t.Detail); }
+                var content = RowContent(item, list);
+                if (content is TextCell t) return t.Text + (string.IsNullOrEmpty(t.Detail) ? "" : " | " + t.Detail);
                 var view = content is ViewCell cell ? cell.View : content as View;
                 if (view == null) return item?.ToString();
-                view.BindingContext = item;
                 return string.Join(" | ", Seen(view).Select(e => e is Label l ? Text(l) : e is Button b ? "[" + b.Text + "]" : null)
                     .Where(s => !string.IsNullOrWhiteSpace(s)).Select(s => s.Trim()));
             }
