@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using MeldaNix.ViewModels;
 using CyleRa.DatabaseSqlLite;
-using CyleRa.DatabaseSqlLite.CommonSqlDB;
 using CyleRa.CommonUtlity.BrowsingData;
 using CyleRa.Model.PriceList_ProductSelection;
 using System.Collections.ObjectModel;

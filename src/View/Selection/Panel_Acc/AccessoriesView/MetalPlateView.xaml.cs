@@ -220,7 +220,7 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
                         FrameMCD.IsVisible = true;
                         xRecommedProduct.IsVisible = true;
                         // To Store Data to show in Recommended products  
-                        BrowsingData.UserBrowsingData.FillData(item.CATNO, "Panel Accessories", "Accessories", "Metal Plate");
+                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(item.CATNO, "Panel Accessories", "Accessories", "Metal Plate");
                     }
                     else
                     {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using MeldaNix.ViewModels;
-using CyleRa.ApiManager;
 using System.Reflection;
 using CyleRa.DatabaseSqlLite;
 using Plugin.DeviceInfo;
@@ -17,13 +16,11 @@ using Renci.SshNet;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DLToolkit.Forms.Controls;
-using CyleRa.Model.VLF;
 using System.Collections.ObjectModel;
 using System.Text.RegularExpressions;
 using CyleRa.DatabaseSqlLite.PriceList_ProductSelectionSql;
 using CyleRa.Model.PriceList_ProductSelection;
 using CyleRa.Model.PannelAcc_Model.Timers;
-using static CyleRa.DatabaseSqlLite.ApplicationDB;
 using CyleRa.DatabaseSqlLite.Model.PannelAcc_DB.TimersDB;
 
 namespace CyleRa.View.Selection.Panel_Acc.TimerFolder
