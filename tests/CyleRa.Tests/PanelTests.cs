@@ -15,12 +15,14 @@ using CyleRa.Model.PannelAcc_Model.HourMeter;
 using CyleRa.Model.PannelAcc_Model.Indicatinglamps;
 using CyleRa.Model.PannelAcc_Model.LEDHolders;
 using CyleRa.Model.PannelAcc_Model.PushButtonStation;
+using CyleRa.Model.PannelAcc_Model.RotratSwitches;
 using CyleRa.Model.PannelAcc_Model.SupplyMonitorsModel;
 using CyleRa.Model.PannelAcc_Model.TimeSwitches;
 using CyleRa.Model.PannelAcc_Model.Timers;
 using CyleRa.View.HomePage;
 using CyleRa.View.Selection.Panel_Acc;
 using CyleRa.View.Selection.Panel_Acc.AccessoriesView;
+using CyleRa.View.Selection.Panel_Acc.RotratSwitchesView;
 using CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView;
 using CyleRa.View.Selection.Panel_Acc.TimerFolder;
 using CyleRa.View.SharedItemsExplore;
@@ -53,6 +55,7 @@ namespace CyleRa.Tests
             { typeof(TimeSwitches), typeof(TimeSwitchesModel), "Time Switches", "xProduct=ProductFamily xDigitalAnalog=DigitalAnalog xFunction=Functions xOutput=Output" },
             { typeof(Timers_Timer), typeof(TimersModel), "Timers", "xProduct=ProductFamily xFunction=Functions xDeepFamily=DeepFamily xTimingRange=TimingRange xOutput=Output" },
             { typeof(EM1000), typeof(EM1000Model), "Timers", "xProduct=ProductFamily xTimingRange=TimingRange xVoltage=Voltage xContact=Contact xMounting=Mounting xDelay=Delay" },
+            { typeof(RS_DCRotaryView), typeof(RS_DCRotaryModel), "Rotary Switches", "xProduct=Product xFunction=Functions xProgrammeCode=ProgrammeCode xCurrent=Currents xVoltage=Voltage xMounting=Mounting xKnob=Knob xColor=Color" },
         };
 
         [Theory, MemberData(nameof(Pages))]

@@ -5,7 +5,6 @@ using CyleRa.Interface;
 using CyleRa.Model.PannelAcc_Model.RotratSwitches;
 using CyleRa.Services;
 using CyleRa.View.SharedItemsExplore;
-using CyleRa.View.SQLiteDB;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
