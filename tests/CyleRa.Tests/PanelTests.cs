@@ -4,6 +4,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using CyleRa.CommonUtlity;
 using CyleRa.CommonUtlity.BrowsingData;
 using CyleRa.Host;
@@ -55,6 +56,7 @@ namespace CyleRa.Tests
             { typeof(TimeSwitches), typeof(TimeSwitchesModel), "Time Switches", "xProduct=ProductFamily xDigitalAnalog=DigitalAnalog xFunction=Functions xOutput=Output" },
             { typeof(Timers_Timer), typeof(TimersModel), "Timers", "xProduct=ProductFamily xFunction=Functions xDeepFamily=DeepFamily xTimingRange=TimingRange xOutput=Output" },
             { typeof(EM1000), typeof(EM1000Model), "Timers", "xProduct=ProductFamily xTimingRange=TimingRange xVoltage=Voltage xContact=Contact xMounting=Mounting xDelay=Delay" },
+            { typeof(CurrentMonitoringView), typeof(CurrentMonitoringModel), "Supply Monitors", "xProduct=Product xFunction=Functions xPhase=Phase xVoltage=Voltage xFunctionTwo=FunctionTwo xOutput=Output" },
             { typeof(RS_DCRotaryView), typeof(RS_DCRotaryModel), "Rotary Switches", "xProduct=Product xFunction=Functions xProgrammeCode=ProgrammeCode xCurrent=Currents xVoltage=Voltage xMounting=Mounting xKnob=Knob xColor=Color" },
         };
 
@@ -65,9 +67,9 @@ namespace CyleRa.Tests
             Assert.Equal(new[] { "CAT-1", "Description 1", "101", "Features 1" }, card);
 
             Headless.Tap("Add to Cart");
-            Headless.Type("ProjectSelectEntry", "Plant A");
-            Headless.Type("SelectSectionEntry", "Panel 1");
-            Headless.Click(Headless.Find<Button>("btnokayAddtoCart"));
+            Headless.Run(() => El<Entry>("ProjectSelectEntry").Text = "Plant A");
+            Headless.Run(() => El<Entry>("SelectSectionEntry").Text = "Panel 1");
+            Headless.Click(El<Button>("btnokayAddtoCart"));
 
             var row = Assert.Single(Headless.Run(() => App.connection.Table<Cart>().ToList()));
             Assert.Equal(("CAT-1", "Description 1", "101", "Features 1", "Panel Accessories", subFamily, "Plant A", "Panel 1", 1, false),
@@ -85,10 +87,10 @@ namespace CyleRa.Tests
         {
             Narrow(typeof(BuzzerView), typeof(BuzzerModel), "xProduct=Product xVoltage=Voltage xSquare=Square_Round");
             Headless.Tap("Add to Cart");
-            Headless.Type("SelectSectionEntry", "Panel 1");
-            Headless.Click(Headless.Find<Button>("btnokayAddtoCart"));
+            Headless.Run(() => El<Entry>("SelectSectionEntry").Text = "Panel 1");
+            Headless.Click(El<Button>("btnokayAddtoCart"));
 
-            var error = Headless.Find<Label>("errorProjectSelectEntry");
+            var error = El<Label>("errorProjectSelectEntry");
             Assert.True(Headless.Run(() => error.IsVisible));
             Assert.Equal("Please enter the project name", Headless.Run(() => error.Text));
             Assert.Empty(Headless.Run(() => App.connection.Table<Cart>().ToList()));
@@ -98,8 +100,8 @@ namespace CyleRa.Tests
         public void SeveralMatches_ExploreOpensThem()
         {
             Open(typeof(TimeSwitches), typeof(TimeSwitchesModel), "xProduct=ProductFamily xDigitalAnalog=DigitalAnalog xFunction=Functions xOutput=Output");
-            Headless.Run(() => Headless.Find<Picker>("xProduct").SelectedIndex = 0);
-            Assert.Equal("2", Headless.Run(() => Headless.Find<Label>("lstCount").Text));
+            Headless.Run(() => El<Picker>("xProduct").SelectedIndex = 0);
+            Assert.Equal("2", Headless.Run(() => El<Label>("lstCount").Text));
             Headless.Tap("Explore");
             Assert.IsType<SharedExploreItems>(Headless.Current);
         }
@@ -110,19 +112,24 @@ namespace CyleRa.Tests
         static string[] Narrow(Type page, Type model, string pickers)
         {
             var names = Open(page, model, pickers);
-            Headless.Run(() => Headless.Find<Picker>(names[0]).SelectedIndex = 0);
-            Assert.Equal(names.Length == 1 ? "1" : "2", Headless.Run(() => Headless.Find<Label>("lstCount").Text));
+            Headless.Run(() => El<Picker>(names[0]).SelectedIndex = 0);
+            Assert.Equal(names.Length == 1 ? "1" : "2", Headless.Run(() => El<Label>("lstCount").Text));
             if (names.Length > 1)
             {
                 foreach (var name in names.Skip(1).SkipLast(1))
-                    Assert.Equal(0, Headless.Run(() => Headless.Find<Picker>(name).SelectedIndex));
-                Headless.Run(() => Headless.Find<Picker>(names.Last()).SelectedIndex = 0);
+                    Assert.Equal(0, Headless.Run(() => El<Picker>(name).SelectedIndex));
+                Headless.Run(() => El<Picker>(names.Last()).SelectedIndex = 0);
             }
-            Assert.Equal("1", Headless.Run(() => Headless.Find<Label>("lstCount").Text));
-            Assert.True(Headless.Run(() => Headless.Find<Frame>("FrameMCD").IsVisible));
+            Assert.Equal("1", Headless.Run(() => El<Label>("lstCount").Text));
+            Assert.True(Headless.Run(() => El<Frame>("FrameMCD").IsVisible));
             Assert.Equal("CAT-1", Headless.Run(() => App.connection.Table<BrowsingModel>().Single().CATNO));
-            return Headless.Run(() => new[] { "xCATNO", "xDescription", "xMRP", "xFeatures" }.Select(n => Headless.Find<Label>(n).Text).ToArray());
+            return Headless.Run(() => new[] { "xCATNO", "xDescription", "xMRP", "xFeatures" }.Select(n => El<Label>(n).Text).ToArray());
         }
+
+        // A named element of the page: a field of the page class (a layout built in code has no names).
+        static T El<T>(string name) where T : Element => Headless.Run(() =>
+            (T)page.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(page));
+        static Page page;
 
         // The web API stand-in takes the error log the pages post when a handler fails.
         static readonly string Api = Directory.CreateTempSubdirectory("cylera-panel-api-").FullName;
@@ -135,7 +142,7 @@ namespace CyleRa.Tests
             return server;
         }
 
-        static string[] Open(Type page, Type model, string pickers)
+        static string[] Open(Type type, Type model, string pickers)
         {
             Assert.NotNull(Server);
             File.Delete(Path.Combine(Api, "AppCrashLogTrackingApi.json"));
@@ -160,9 +167,10 @@ namespace CyleRa.Tests
                 }
                 Headless.App.MainPage = new MasterHomePage();
                 var home = ((NavigationPage)((MasterHomePage)Headless.App.MainPage).Detail).CurrentPage;
-                home.Navigation.PushAsync((Page)Activator.CreateInstance(page));
+                page = (Page)Activator.CreateInstance(type);
+                home.Navigation.PushAsync(page);
             });
-            Assert.IsType(page, Headless.Current);
+            Assert.IsType(type, Headless.Current);
             return pickers.Split(' ').Select(p => p.Split('=')[0]).ToArray();
         }
     }

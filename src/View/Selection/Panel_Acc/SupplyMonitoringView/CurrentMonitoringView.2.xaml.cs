@@ -16,7 +16,6 @@ using Xamarin.Forms.Xaml;
 
 namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class CurrentMonitoringView : ContentPage
 	{
         private void xVoltage_SelectedIndexChanged(object sender, EventArgs e)
