@@ -57,6 +57,7 @@ namespace CyleRa.Tests
             { typeof(Timers_Timer), typeof(TimersModel), "Timers", "xProduct=ProductFamily xFunction=Functions xDeepFamily=DeepFamily xTimingRange=TimingRange xOutput=Output" },
             { typeof(EM1000), typeof(EM1000Model), "Timers", "xProduct=ProductFamily xTimingRange=TimingRange xVoltage=Voltage xContact=Contact xMounting=Mounting xDelay=Delay" },
             { typeof(CurrentMonitoringView), typeof(CurrentMonitoringModel), "Supply Monitors", "xProduct=Product xFunction=Functions xPhase=Phase xVoltage=Voltage xFunctionTwo=FunctionTwo xOutput=Output" },
+            { typeof(RS_ACRotaryView), typeof(RS_ACRotaryModel), "Rotary Switches", "xRotarySwitch=RotarySwitch xFunction=Functions xProgrammeCode=ProgrameeCode xCurrent=CurrentInA xType=Type xMounting=Mounting xKnob=Knob xColor=Color" },
             { typeof(RS_DCRotaryView), typeof(RS_DCRotaryModel), "Rotary Switches", "xProduct=Product xFunction=Functions xProgrammeCode=ProgrammeCode xCurrent=Currents xVoltage=Voltage xMounting=Mounting xKnob=Knob xColor=Color" },
         };
 

@@ -14,7 +14,6 @@ using CyleRa.Services;
 
 namespace CyleRa.View.Selection.Panel_Acc.RotratSwitchesView
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RS_ACRotaryView : ContentPage
     {
         #region Selection Changed Events

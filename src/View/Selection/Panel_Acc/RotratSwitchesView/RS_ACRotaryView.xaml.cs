@@ -308,5 +308,529 @@ namespace CyleRa.View.Selection.Panel_Acc.RotratSwitchesView
             }
         }
         #endregion  
+
+        private Grid Gridmain;
+        private StackLayout mainStack;
+        private Frame FrameRotarySwitch;
+        private Picker xRotarySwitch;
+        private Frame FrameFunction;
+        private Picker xFunction;
+        private Frame FrameProgrammeCode;
+        private Picker xProgrammeCode;
+        private Frame FrameCurrent;
+        private Picker xCurrent;
+        private Frame FrameType;
+        private Picker xType;
+        private Frame FrameMounting;
+        private Picker xMounting;
+        private Frame FrameKnob;
+        private Picker xKnob;
+        private Frame FrameColor;
+        private Picker xColor;
+        private Frame xRecommedProduct;
+        private Frame FrameMCD;
+        private Label xCATNO;
+        private Label xDescription;
+        private Label xMRP;
+        private Label xFeatures;
+        private StackLayout StackSubmit;
+        private Frame exploreCounts;
+        private Label lstCount;
+        private Label LabelText;
+        private AbsoluteLayout AbsoluteLay;
+        private Frame FramePopup;
+        private Entry ProjectSelectEntry;
+        private Label errorProjectSelectEntry;
+        private ListView ProjectNameList;
+        private Entry SelectSectionEntry;
+        private Label errorSelectionSelectEntry;
+        private ListView SectionNameList;
+        private Label QuantityLabel;
+        private Stepper StepperQty;
+        private Entry xDiscount;
+        private Label errorDiscountLabel;
+        private Button btnokayAddtoCart;
+        private Button btnCancel;
+
+
+        private void InitializeComponent()
+        {
+            Title = "AC Rotary Switches";
+
+            ToolbarItem cartIcon = new ToolbarItem
+            {
+                Name = "CartIcon",
+                Order = ToolbarItemOrder.Primary,
+                Icon = "CartTab",
+                Text = "Cart",
+                Priority = 0
+            };
+            cartIcon.Clicked += CartIcon_Clicked;
+            ToolbarItems.Add(cartIcon);
+
+            Color darkBlue = Color.FromHex("#003F72");
+            Color blue = Color.FromHex("#0077BD");
+            Color lightGray = Color.FromHex("#EEEEEE");
+            double smallSize = Device.GetNamedSize(NamedSize.Small, typeof(Label));
+            double mediumSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label));
+
+            #region Selection frames
+            xRotarySwitch = new Picker { TextColor = Color.Black, Title = "Select Rotary Switch" };
+            xRotarySwitch.SetBinding(Picker.ItemsSourceProperty, "lstRotarySwitch");
+            xRotarySwitch.SetBinding(Picker.SelectedItemProperty, "SingleValue");
+            xRotarySwitch.SelectedIndexChanged += xRotarySwitch_SelectedIndexChanged;
+            FrameRotarySwitch = new Frame
+            {
+                IsVisible = true,
+                Padding = new Thickness(10, 10, 10, 5),
+                CornerRadius = 10,
+                Margin = new Thickness(0, 0, 0, 5),
+                Content = new StackLayout
+                {
+                    Orientation = StackOrientation.Vertical,
+                    Children =
+                    {
+                        new Label { TextColor = Color.Black, Text = "Rotary Switch", FontAttributes = FontAttributes.Bold },
+                        xRotarySwitch
+                    }
+                }
+            };
+
+            xFunction = new Picker { TextColor = Color.Black, Title = "Select Function" };
+            xFunction.SelectedIndexChanged += xFunction_SelectedIndexChanged;
+            FrameFunction = CreatePickerFrame("Function", xFunction);
+
+            xProgrammeCode = new Picker { TextColor = Color.Black, Title = "Select Programme Code" };
+            xProgrammeCode.SelectedIndexChanged += xProgrammeCode_SelectedIndexChanged;
+            FrameProgrammeCode = CreatePickerFrame("Programme Code", xProgrammeCode);
+
+            xCurrent = new Picker { TextColor = Color.Black, Title = "Select Current" };
+            xCurrent.SelectedIndexChanged += xCurrent_SelectedIndexChanged;
+            FrameCurrent = CreatePickerFrame("Current", xCurrent);
+
+            xType = new Picker { TextColor = Color.Black, Title = "Select Type" };
+            xType.SelectedIndexChanged += xType_SelectedIndexChanged;
+            FrameType = CreatePickerFrame("Type", xType);
+
+            xMounting = new Picker { TextColor = Color.Black, Title = "Select Mounting" };
+            xMounting.SelectedIndexChanged += xMounting_SelectedIndexChanged;
+            FrameMounting = CreatePickerFrame("Mounting", xMounting);
+
+            xKnob = new Picker { TextColor = Color.Black, Title = "Select Knob" };
+            xKnob.SelectedIndexChanged += xKnob_SelectedIndexChanged;
+            FrameKnob = CreatePickerFrame("Knob", xKnob);
+
+            xColor = new Picker { TextColor = Color.Black, Title = "Select Color" };
+            xColor.SelectedIndexChanged += xColor_SelectedIndexChanged;
+            FrameColor = CreatePickerFrame("Color", xColor);
+            #endregion
+
+            #region Product details
+            xRecommedProduct = new Frame
+            {
+                BackgroundColor = darkBlue,
+                CornerRadius = 5,
+                IsVisible = false,
+                OutlineColor = Color.White,
+                Content = new Label
+                {
+                    Text = "Recommended Product",
+                    TextColor = Color.White,
+                    FontAttributes = FontAttributes.Bold,
+                    FontSize = mediumSize,
+                    HorizontalOptions = LayoutOptions.CenterAndExpand,
+                    VerticalOptions = LayoutOptions.CenterAndExpand,
+                    HorizontalTextAlignment = TextAlignment.Center,
+                    VerticalTextAlignment = TextAlignment.Center
+                }
+            };
+
+            xCATNO = new Label { FontSize = smallSize, TextColor = Color.Black };
+            xDescription = new Label { TextColor = Color.Black, FontSize = smallSize };
+            xMRP = new Label { TextColor = Color.Black, FontSize = smallSize };
+            xFeatures = new Label { TextColor = Color.Black, FontSize = smallSize };
+
+            FrameMCD = new Frame
+            {
+                IsVisible = false,
+                Padding = new Thickness(5),
+                BackgroundColor = Color.White,
+                CornerRadius = 10,
+                Margin = new Thickness(0, 0, 0, 20),
+                Content = new StackLayout
+                {
+                    Orientation = StackOrientation.Vertical,
+                    Children =
+                    {
+                        new StackLayout
+                        {
+                            Orientation = StackOrientation.Vertical,
+                            Children =
+                            {
+                                new StackLayout
+                                {
+                                    Orientation = StackOrientation.Horizontal,
+                                    HorizontalOptions = LayoutOptions.Start,
+                                    Children = { CreateDetailCaption("CATNO: ", smallSize), xCATNO }
+                                },
+                                new StackLayout
+                                {
+                                    Children = { CreateDetailCaption("Description: ", smallSize), xDescription }
+                                },
+                                new StackLayout
+                                {
+                                    Orientation = StackOrientation.Horizontal,
+                                    HorizontalOptions = LayoutOptions.Start,
+                                    Children = { CreateDetailCaption("MRP: ", smallSize), xMRP }
+                                },
+                                new StackLayout
+                                {
+                                    Children = { CreateDetailCaption("Features: ", smallSize), xFeatures }
+                                }
+                            }
+                        }
+                    }
+                }
+            };
+            #endregion
+
+            mainStack = new StackLayout
+            {
+                Margin = new Thickness(10, 10, 10, 30),
+                Children =
+                {
+                    new ScrollView
+                    {
+                        Content = new Frame
+                        {
+                            BackgroundColor = darkBlue,
+                            CornerRadius = 15,
+                            Padding = new Thickness(10),
+                            Content = new StackLayout
+                            {
+                                Orientation = StackOrientation.Vertical,
+                                Children =
+                                {
+                                    FrameRotarySwitch,
+                                    FrameFunction,
+                                    FrameProgrammeCode,
+                                    FrameCurrent,
+                                    FrameType,
+                                    FrameMounting,
+                                    FrameKnob,
+                                    FrameColor,
+                                    xRecommedProduct,
+                                    FrameMCD
+                                }
+                            }
+                        }
+                    }
+                }
+            };
+
+            #region Explore bar
+            lstCount = new Label
+            {
+                TextColor = Color.Black,
+                BackgroundColor = lightGray,
+                FontAttributes = FontAttributes.Bold,
+                FontSize = mediumSize,
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center,
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                FontFamily = "Regular"
+            };
+
+            exploreCounts = new Frame
+            {
+                CornerRadius = 5,
+                Padding = new Thickness(0),
+                BackgroundColor = lightGray,
+                Content = lstCount
+            };
+
+            LabelText = new Label
+            {
+                TextColor = Color.White,
+                BackgroundColor = blue,
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center,
+                Text = "Explore",
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                FontFamily = "Regular"
+            };
+            lstCount.PropertyChanged += lstCount_PropertyChanged;
+
+            TapGestureRecognizer exploreTapGesture = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
+            exploreTapGesture.Tapped += OnStackGestureExploreTapped;
+
+            StackSubmit = new StackLayout
+            {
+                Orientation = StackOrientation.Horizontal,
+                Padding = new Thickness(0),
+                Margin = new Thickness(0),
+                VerticalOptions = LayoutOptions.EndAndExpand,
+                BackgroundColor = blue,
+                HorizontalOptions = LayoutOptions.StartAndExpand,
+                Children =
+                {
+                    exploreCounts,
+                    LabelText,
+                    new Image
+                    {
+                        Source = "nextArrow.png",
+                        HorizontalOptions = LayoutOptions.End,
+                        WidthRequest = 80,
+                        BackgroundColor = lightGray
+                    }
+                }
+            };
+            StackSubmit.GestureRecognizers.Add(exploreTapGesture);
+            #endregion
+
+            #region Add to cart popup
+            ProjectSelectEntry = new Entry { Placeholder = "Select Project", HorizontalOptions = LayoutOptions.FillAndExpand };
+            ProjectSelectEntry.TextChanged += ProjectSelectEntry_TextChanged;
+            errorProjectSelectEntry = new Label { TextColor = Color.Red, IsVisible = false, HorizontalOptions = LayoutOptions.StartAndExpand };
+            ProjectNameList = CreateNameList();
+            ProjectNameList.ItemTapped += ProjectNameList_ItemTapped;
+
+            SelectSectionEntry = new Entry { Placeholder = "Select Section", HorizontalOptions = LayoutOptions.FillAndExpand };
+            SelectSectionEntry.TextChanged += SelectSectionEntry_TextChanged;
+            errorSelectionSelectEntry = new Label { TextColor = Color.Red, IsVisible = false, HorizontalOptions = LayoutOptions.StartAndExpand };
+            SectionNameList = CreateNameList();
+            SectionNameList.ItemTapped += SectionNameList_ItemTapped;
+
+            QuantityLabel = new Label
+            {
+                BackgroundColor = Color.Transparent,
+                Text = "1",
+                TextColor = Color.Black,
+                FontAttributes = FontAttributes.Bold,
+                FontSize = mediumSize
+            };
+
+            StepperQty = new Stepper
+            {
+                Value = 1,
+                Minimum = 1,
+                Maximum = 199,
+                Increment = 1,
+                BackgroundColor = Color.Transparent,
+                HorizontalOptions = LayoutOptions.EndAndExpand,
+                VerticalOptions = LayoutOptions.EndAndExpand
+            };
+            Grid.SetColumn(StepperQty, 0);
+            StepperQty.ValueChanged += StepperQty_ValueChanged;
+
+            xDiscount = new Entry { Placeholder = "Enter Discount(%)", Keyboard = Keyboard.Numeric };
+            xDiscount.TextChanged += xDiscount_TextChanged;
+            errorDiscountLabel = new Label
+            {
+                Text = "Discount should be in between 0-100%",
+                IsVisible = false,
+                BackgroundColor = Color.Red,
+                FontAttributes = FontAttributes.Bold
+            };
+
+            btnokayAddtoCart = new Button
+            {
+                Text = "Ok",
+                BackgroundColor = blue,
+                TextColor = Color.White,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            btnokayAddtoCart.Clicked += btnokayAddtoCart_Clicked;
+
+            btnCancel = new Button
+            {
+                Text = "Cancel",
+                BackgroundColor = blue,
+                TextColor = Color.White,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            btnCancel.Clicked += btnCancel_Clicked;
+
+            FramePopup = new Frame
+            {
+                Padding = new Thickness(6),
+                OutlineColor = Color.Black,
+                BackgroundColor = Color.White,
+                Content = new ScrollView
+                {
+                    Content = new StackLayout
+                    {
+                        Orientation = StackOrientation.Vertical,
+                        VerticalOptions = LayoutOptions.CenterAndExpand,
+                        HorizontalOptions = LayoutOptions.FillAndExpand,
+                        Children =
+                        {
+                            new Label { Text = "Project", FontSize = 15, TextColor = Color.Black, FontAttributes = FontAttributes.Bold },
+                            ProjectSelectEntry,
+                            errorProjectSelectEntry,
+                            ProjectNameList,
+                            new Label { Text = "Section", FontSize = 15, TextColor = Color.Black, FontAttributes = FontAttributes.Bold },
+                            SelectSectionEntry,
+                            errorSelectionSelectEntry,
+                            SectionNameList,
+                            new StackLayout
+                            {
+                                Orientation = StackOrientation.Horizontal,
+                                Margin = new Thickness(10),
+                                Padding = new Thickness(5),
+                                Children =
+                                {
+                                    new StackLayout
+                                    {
+                                        Orientation = StackOrientation.Horizontal,
+                                        HorizontalOptions = LayoutOptions.Start,
+                                        Children =
+                                        {
+                                            new Label
+                                            {
+                                                BackgroundColor = Color.Transparent,
+                                                Text = "Qty: ",
+                                                TextColor = Color.Black,
+                                                FontAttributes = FontAttributes.Bold,
+                                                FontSize = mediumSize
+                                            },
+                                            QuantityLabel
+                                        }
+                                    },
+                                    new StackLayout
+                                    {
+                                        HorizontalOptions = LayoutOptions.EndAndExpand,
+                                        Children = { StepperQty }
+                                    }
+                                }
+                            },
+                            new StackLayout
+                            {
+                                Orientation = StackOrientation.Vertical,
+                                Children =
+                                {
+                                    new Label { Text = "Discount Required", FontSize = 15, TextColor = Color.Black, FontAttributes = FontAttributes.Bold },
+                                    xDiscount,
+                                    errorDiscountLabel
+                                }
+                            },
+                            new StackLayout
+                            {
+                                Orientation = StackOrientation.Horizontal,
+                                Children = { btnokayAddtoCart, btnCancel }
+                            }
+                        }
+                    }
+                }
+            };
+            AbsoluteLayout.SetLayoutBounds(FramePopup, new Rectangle(0.5, 0.5, -1, -1));
+            AbsoluteLayout.SetLayoutFlags(FramePopup, AbsoluteLayoutFlags.PositionProportional);
+
+            BoxView popupBackground = new BoxView { Color = Color.Black, BackgroundColor = Color.Red };
+            AbsoluteLayout.SetLayoutBounds(popupBackground, new Rectangle(1, 1, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(popupBackground, AbsoluteLayoutFlags.All);
+
+            AbsoluteLay = new AbsoluteLayout
+            {
+                IsVisible = false,
+                Margin = new Thickness(20),
+                Padding = new Thickness(0),
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                Children =
+                {
+                    popupBackground,
+                    new ScrollView
+                    {
+                        Orientation = ScrollOrientation.Vertical,
+                        Content = FramePopup
+                    }
+                }
+            };
+            #endregion
+
+            Gridmain = new Grid
+            {
+                Children =
+                {
+                    new Grid
+                    {
+                        Children =
+                        {
+                            new StackLayout
+                            {
+                                Children = { mainStack, StackSubmit }
+                            }
+                        }
+                    },
+                    AbsoluteLay
+                }
+            };
+
+            Content = Gridmain;
+        }
+
+        /// <summary>
+        /// Every attribute frame except the switch frame starts hidden. A frame becomes visible
+        /// only when an earlier step finds values for it.
+        /// </summary>
+        private static Frame CreatePickerFrame(string caption, Picker picker)
+        {
+            return new Frame
+            {
+                IsVisible = false,
+                Padding = new Thickness(10, 10, 10, 5),
+                BackgroundColor = Color.White,
+                CornerRadius = 10,
+                Margin = new Thickness(0, 0, 0, 5),
+                Content = new StackLayout
+                {
+                    Orientation = StackOrientation.Vertical,
+                    Children =
+                    {
+                        new Label { Text = caption, TextColor = Color.Black, FontAttributes = FontAttributes.Bold },
+                        picker
+                    }
+                }
+            };
+        }
+
+        private static Label CreateDetailCaption(string caption, double fontSize)
+        {
+            return new Label
+            {
+                Text = caption,
+                TextColor = Color.Black,
+                FontSize = fontSize,
+                FontAttributes = FontAttributes.Bold
+            };
+        }
+
+        /// <summary>
+        /// Each row shows the item itself through the "." binding. The list therefore expects plain
+        /// strings.
+        /// </summary>
+        private static ListView CreateNameList()
+        {
+            return new ListView
+            {
+                IsVisible = false,
+                HasUnevenRows = true,
+                BackgroundColor = Color.Gray,
+                SeparatorColor = Color.Black,
+                SeparatorVisibility = SeparatorVisibility.Default,
+                Margin = new Thickness(5),
+                ItemTemplate = new DataTemplate(() =>
+                {
+                    TextCell nameCell = new TextCell();
+                    nameCell.SetBinding(TextCell.TextProperty, ".");
+                    return nameCell;
+                })
+            };
+        }
     }
 }
