@@ -15,6 +15,7 @@ using CyleRa.Model.PannelAcc_Model.ContactBlock;
 using CyleRa.Model.PannelAcc_Model.HourMeter;
 using CyleRa.Model.PannelAcc_Model.Indicatinglamps;
 using CyleRa.Model.PannelAcc_Model.LEDHolders;
+using CyleRa.Model.PannelAcc_Model.LoadSwitchesModel;
 using CyleRa.Model.PannelAcc_Model.PushButtonStation;
 using CyleRa.Model.PannelAcc_Model.RotratSwitches;
 using CyleRa.Model.PannelAcc_Model.SupplyMonitorsModel;
@@ -57,6 +58,7 @@ namespace CyleRa.Tests
             { typeof(Timers_Timer), typeof(TimersModel), "Timers", "xProduct=ProductFamily xFunction=Functions xDeepFamily=DeepFamily xTimingRange=TimingRange xOutput=Output" },
             { typeof(EM1000), typeof(EM1000Model), "Timers", "xProduct=ProductFamily xTimingRange=TimingRange xVoltage=Voltage xContact=Contact xMounting=Mounting xDelay=Delay" },
             { typeof(CurrentMonitoringView), typeof(CurrentMonitoringModel), "Supply Monitors", "xProduct=Product xFunction=Functions xPhase=Phase xVoltage=Voltage xFunctionTwo=FunctionTwo xOutput=Output" },
+            { typeof(LoadBreakSwitches), typeof(PanelAcc_LoadSwitch), "Load Break Switches", "xRotarySwitch=RotarySwitch xFunction=Functions xProgrammeCode=ProgrameeCode xCurrent=CurrentInA xType=Type xMounting=Mounting xKnob=Knob xColor=Color" },
             { typeof(RS_ACRotaryView), typeof(RS_ACRotaryModel), "Rotary Switches", "xRotarySwitch=RotarySwitch xFunction=Functions xProgrammeCode=ProgrameeCode xCurrent=CurrentInA xType=Type xMounting=Mounting xKnob=Knob xColor=Color" },
             { typeof(RS_DCRotaryView), typeof(RS_DCRotaryModel), "Rotary Switches", "xProduct=Product xFunction=Functions xProgrammeCode=ProgrammeCode xCurrent=Currents xVoltage=Voltage xMounting=Mounting xKnob=Knob xColor=Color" },
         };

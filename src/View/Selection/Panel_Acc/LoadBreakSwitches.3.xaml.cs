@@ -7,8 +7,6 @@ using MeldaNix.ViewModels;
 using CyleRa.CommonUtlity;
 using CyleRa.DatabaseSqlLite;
 using CyleRa.Services;
-using CyleRa.View.Product;
-using CyleRa.View.ShoppingList;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
