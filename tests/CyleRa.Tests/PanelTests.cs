@@ -60,6 +60,7 @@ namespace CyleRa.Tests
             { typeof(CurrentMonitoringView), typeof(CurrentMonitoringModel), "Supply Monitors", "xProduct=Product xFunction=Functions xPhase=Phase xVoltage=Voltage xFunctionTwo=FunctionTwo xOutput=Output" },
             { typeof(LoadBreakSwitches), typeof(PanelAcc_LoadSwitch), "Load Break Switches", "xRotarySwitch=RotarySwitch xFunction=Functions xProgrammeCode=ProgrameeCode xCurrent=CurrentInA xType=Type xMounting=Mounting xKnob=Knob xColor=Color" },
             { typeof(RS_ACRotaryView), typeof(RS_ACRotaryModel), "Rotary Switches", "xRotarySwitch=RotarySwitch xFunction=Functions xProgrammeCode=ProgrameeCode xCurrent=CurrentInA xType=Type xMounting=Mounting xKnob=Knob xColor=Color" },
+            { typeof(VoltageMonitoringView), typeof(VoltageMonitoringModel), "Supply Monitors", "xProduct=Product xFunction=Functions xProtectionParameters=ProtectionParameters xTypes=Type xDeepFamily=DeepFamily xVoltage=Voltage xOutput=Output xOnDelay=OnDelay xOffDelay=OffDelay xAsymmetry=Asymmetry" },
             { typeof(RS_DCRotaryView), typeof(RS_DCRotaryModel), "Rotary Switches", "xProduct=Product xFunction=Functions xProgrammeCode=ProgrammeCode xCurrent=Currents xVoltage=Voltage xMounting=Mounting xKnob=Knob xColor=Color" },
         };
 
