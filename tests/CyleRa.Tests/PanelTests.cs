@@ -17,6 +17,7 @@ using CyleRa.Model.PannelAcc_Model.Indicatinglamps;
 using CyleRa.Model.PannelAcc_Model.LEDHolders;
 using CyleRa.Model.PannelAcc_Model.LoadSwitchesModel;
 using CyleRa.Model.PannelAcc_Model.PushButtonStation;
+using CyleRa.Model.PannelAcc_Model.PushButtons;
 using CyleRa.Model.PannelAcc_Model.RotratSwitches;
 using CyleRa.Model.PannelAcc_Model.SupplyMonitorsModel;
 using CyleRa.Model.PannelAcc_Model.TimeSwitches;
@@ -24,6 +25,7 @@ using CyleRa.Model.PannelAcc_Model.Timers;
 using CyleRa.View.HomePage;
 using CyleRa.View.Selection.Panel_Acc;
 using CyleRa.View.Selection.Panel_Acc.AccessoriesView;
+using CyleRa.View.Selection.Panel_Acc.PushButton;
 using CyleRa.View.Selection.Panel_Acc.RotratSwitchesView;
 using CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView;
 using CyleRa.View.Selection.Panel_Acc.TimerFolder;
@@ -59,6 +61,7 @@ namespace CyleRa.Tests
             { typeof(EM1000), typeof(EM1000Model), "Timers", "xProduct=ProductFamily xTimingRange=TimingRange xVoltage=Voltage xContact=Contact xMounting=Mounting xDelay=Delay" },
             { typeof(CurrentMonitoringView), typeof(CurrentMonitoringModel), "Supply Monitors", "xProduct=Product xFunction=Functions xPhase=Phase xVoltage=Voltage xFunctionTwo=FunctionTwo xOutput=Output" },
             { typeof(LoadBreakSwitches), typeof(PanelAcc_LoadSwitch), "Load Break Switches", "xRotarySwitch=RotarySwitch xFunction=Functions xProgrammeCode=ProgrameeCode xCurrent=CurrentInA xType=Type xMounting=Mounting xKnob=Knob xColor=Color" },
+            { typeof(Actuators), typeof(ActuatorsModel), "Push Buttons", "xProduct=Product xFamily=Family xIlluminated=IlluminatedOrNonIlluminated xHead=Head xHandle=Handle xColor=Color" },
             { typeof(RS_ACRotaryView), typeof(RS_ACRotaryModel), "Rotary Switches", "xRotarySwitch=RotarySwitch xFunction=Functions xProgrammeCode=ProgrameeCode xCurrent=CurrentInA xType=Type xMounting=Mounting xKnob=Knob xColor=Color" },
             { typeof(VoltageMonitoringView), typeof(VoltageMonitoringModel), "Supply Monitors", "xProduct=Product xFunction=Functions xProtectionParameters=ProtectionParameters xTypes=Type xDeepFamily=DeepFamily xVoltage=Voltage xOutput=Output xOnDelay=OnDelay xOffDelay=OffDelay xAsymmetry=Asymmetry" },
             { typeof(RS_DCRotaryView), typeof(RS_DCRotaryModel), "Rotary Switches", "xProduct=Product xFunction=Functions xProgrammeCode=ProgrammeCode xCurrent=Currents xVoltage=Voltage xMounting=Mounting xKnob=Knob xColor=Color" },

@@ -57,6 +57,8 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
 
             
             InitializeComponent();
+            ProjectNameList.ItemTemplate = ProjectNameItemTemplate;
+            SectionNameList.ItemTemplate = SectionNameItemTemplate;
             try
             {
 
@@ -319,5 +321,528 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
 
 
 
+
+        private Grid Gridmain;
+        private StackLayout mainStack;
+        private Frame FrameProduct;
+        private Picker xProduct;
+        private Frame Framefamily;
+        private Picker xFamily;
+        private Frame Frameilluminated;
+        private Picker xIlluminated;
+        private Frame FrameHead;
+        private Picker xHead;
+        private Frame FrameHandle;
+        private Picker xHandle;
+        private Frame FrameColor;
+        private Picker xColor;
+        private Frame xRecommedProduct;
+        private Frame FrameMCD;
+        private Label xCATNO;
+        private Label xDescription;
+        private Label xMRP;
+        private Label xFeatures;
+        private StackLayout StackSubmit;
+        private Frame exploreCounts;
+        private Label lstCount;
+        private Label LabelText;
+        private AbsoluteLayout AbsoluteLay;
+        private Frame FramePopup;
+        private Entry ProjectSelectEntry;
+        private Label errorProjectSelectEntry;
+        private ListView ProjectNameList;
+        private Entry SelectSectionEntry;
+        private Label errorSelectionSelectEntry;
+        private ListView SectionNameList;
+        private Label QuantityLabel;
+        private Stepper StepperQty;
+        private Entry xDiscount;
+        private Label errorDiscountLabel;
+        private Button btnokayAddtoCart;
+        private Button btnCancel;
+
+        private void InitializeComponent()
+        {
+            Title = "Actuators & Push Buttons";
+
+            var CartIcon = new ToolbarItem
+            {
+                Name = "CartIcon",
+                Order = ToolbarItemOrder.Primary,
+                Icon = "CartTab",
+                Text = "Cart",
+                Priority = 0
+            };
+            CartIcon.Clicked += CartIcon_Clicked;
+            this.ToolbarItems.Add(CartIcon);
+
+            var darkBlue = Color.FromHex("#003F72");
+            var lightBlue = Color.FromHex("#0077BD");
+            var lightGray = Color.FromHex("#EEEEEE");
+
+            xProduct = new Picker
+            {
+                TextColor = Color.Black,
+                Title = "Select Product"
+            };
+            xProduct.SetBinding(Picker.ItemsSourceProperty, "lstProduct");
+            xProduct.SetBinding(Picker.SelectedItemProperty, "SingleItem");
+            xProduct.SelectedIndexChanged += xProduct_SelectedIndexChanged;
+
+            FrameProduct = new Frame
+            {
+                IsVisible = true,
+                Padding = new Thickness(10, 10, 10, 5),
+                CornerRadius = 10,
+                Margin = new Thickness(0, 0, 0, 5),
+                Content = new StackLayout
+                {
+                    Orientation = StackOrientation.Vertical,
+                    Children =
+                    {
+                        new Label { TextColor = Color.Black, Text = "Product", FontAttributes = FontAttributes.Bold },
+                        xProduct
+                    }
+                }
+            };
+
+            xFamily = new Picker { TextColor = Color.Black, Title = "Select Family" };
+            xFamily.SelectedIndexChanged += xFamily_SelectedIndexChanged;
+            Framefamily = CreateOptionFrame("Family", xFamily);
+
+            xIlluminated = new Picker { TextColor = Color.Black, Title = "Select Illumination/Non-Illumination" };
+            xIlluminated.SelectedIndexChanged += xIlluminated_SelectedIndexChanged;
+            Frameilluminated = CreateOptionFrame("Illumination/Non-Illumination", xIlluminated);
+
+            xHead = new Picker { TextColor = Color.Black, Title = "Select Head" };
+            xHead.SelectedIndexChanged += xHead_SelectedIndexChanged;
+            FrameHead = CreateOptionFrame("Head", xHead);
+
+            xHandle = new Picker { TextColor = Color.Black, Title = "Select Handle" };
+            xHandle.SelectedIndexChanged += xHandle_SelectedIndexChanged;
+            FrameHandle = CreateOptionFrame("Handle", xHandle);
+
+            xColor = new Picker { TextColor = Color.Black, Title = "Select Color" };
+            xColor.SelectedIndexChanged += xColor_SelectedIndexChanged;
+            FrameColor = CreateOptionFrame("Color", xColor);
+
+            xRecommedProduct = new Frame
+            {
+                BackgroundColor = darkBlue,
+                CornerRadius = 5,
+                IsVisible = false,
+                OutlineColor = Color.White,
+                Content = new Label
+                {
+                    Text = "Recommended Product",
+                    TextColor = Color.White,
+                    FontAttributes = FontAttributes.Bold,
+                    FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label)),
+                    HorizontalOptions = LayoutOptions.CenterAndExpand,
+                    VerticalOptions = LayoutOptions.CenterAndExpand,
+                    HorizontalTextAlignment = TextAlignment.Center,
+                    VerticalTextAlignment = TextAlignment.Center
+                }
+            };
+
+            xCATNO = CreateValueLabel();
+            xDescription = CreateValueLabel();
+            xMRP = CreateValueLabel();
+            xFeatures = CreateValueLabel();
+
+            FrameMCD = new Frame
+            {
+                IsVisible = false,
+                Padding = new Thickness(5),
+                BackgroundColor = Color.White,
+                CornerRadius = 10,
+                Margin = new Thickness(0, 0, 0, 20),
+                Content = new StackLayout
+                {
+                    Orientation = StackOrientation.Vertical,
+                    Children =
+                    {
+                        new StackLayout
+                        {
+                            Orientation = StackOrientation.Vertical,
+                            Children =
+                            {
+                                new StackLayout
+                                {
+                                    Orientation = StackOrientation.Horizontal,
+                                    HorizontalOptions = LayoutOptions.Start,
+                                    Children = { CreateCaptionLabel("CATNO: "), xCATNO }
+                                },
+                                new StackLayout
+                                {
+                                    Children = { CreateCaptionLabel("Description: "), xDescription }
+                                },
+                                new StackLayout
+                                {
+                                    Orientation = StackOrientation.Horizontal,
+                                    HorizontalOptions = LayoutOptions.Start,
+                                    Children = { CreateCaptionLabel("MRP: "), xMRP }
+                                },
+                                new StackLayout
+                                {
+                                    Children = { CreateCaptionLabel("Features: "), xFeatures }
+                                }
+                            }
+                        }
+                    }
+                }
+            };
+
+            mainStack = new StackLayout
+            {
+                Margin = new Thickness(10, 10, 10, 30),
+                Children =
+                {
+                    new ScrollView
+                    {
+                        Content = new Frame
+                        {
+                            BackgroundColor = darkBlue,
+                            CornerRadius = 15,
+                            Padding = new Thickness(10),
+                            Content = new StackLayout
+                            {
+                                Orientation = StackOrientation.Vertical,
+                                Children =
+                                {
+                                    FrameProduct,
+                                    Framefamily,
+                                    Frameilluminated,
+                                    FrameHead,
+                                    FrameHandle,
+                                    FrameColor,
+                                    xRecommedProduct,
+                                    FrameMCD
+                                }
+                            }
+                        }
+                    }
+                }
+            };
+
+            lstCount = new Label
+            {
+                TextColor = Color.Black,
+                BackgroundColor = lightGray,
+                FontAttributes = FontAttributes.Bold,
+                FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label)),
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center,
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                FontFamily = "Regular"
+            };
+
+            exploreCounts = new Frame
+            {
+                CornerRadius = 5,
+                Padding = new Thickness(0),
+                BackgroundColor = lightGray,
+                Content = lstCount
+            };
+
+            LabelText = new Label
+            {
+                TextColor = Color.White,
+                BackgroundColor = lightBlue,
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center,
+                Text = "Explore",
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                FontFamily = "Regular"
+            };
+            lstCount.PropertyChanged += lstCount_PropertyChanged;
+
+            var exploreTap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
+            exploreTap.Tapped += OnStackGestureExploreTapped;
+
+            StackSubmit = new StackLayout
+            {
+                Orientation = StackOrientation.Horizontal,
+                Padding = new Thickness(0),
+                Margin = new Thickness(0),
+                VerticalOptions = LayoutOptions.EndAndExpand,
+                BackgroundColor = lightBlue,
+                HorizontalOptions = LayoutOptions.StartAndExpand,
+                Children =
+                {
+                    exploreCounts,
+                    LabelText,
+                    new Image
+                    {
+                        Source = "nextArrow.png",
+                        HorizontalOptions = LayoutOptions.End,
+                        WidthRequest = 80,
+                        BackgroundColor = lightGray
+                    }
+                }
+            };
+            StackSubmit.GestureRecognizers.Add(exploreTap);
+
+            var contentGrid = new Grid
+            {
+                Children =
+                {
+                    new StackLayout
+                    {
+                        Children = { mainStack, StackSubmit }
+                    }
+                }
+            };
+
+            ProjectSelectEntry = new Entry
+            {
+                Placeholder = "Select Project",
+                HorizontalOptions = LayoutOptions.FillAndExpand
+            };
+            ProjectSelectEntry.TextChanged += ProjectSelectEntry_TextChanged;
+
+            errorProjectSelectEntry = CreateErrorLabel();
+
+            ProjectNameList = CreateLookupList();
+            ProjectNameList.ItemTapped += ProjectNameList_ItemTapped;
+
+            SelectSectionEntry = new Entry
+            {
+                Placeholder = "Select Section",
+                HorizontalOptions = LayoutOptions.FillAndExpand
+            };
+            SelectSectionEntry.TextChanged += SelectSectionEntry_TextChanged;
+
+            errorSelectionSelectEntry = CreateErrorLabel();
+
+            SectionNameList = CreateLookupList();
+            SectionNameList.ItemTapped += SectionNameList_ItemTapped;
+
+            QuantityLabel = new Label
+            {
+                BackgroundColor = Color.Transparent,
+                Text = "1",
+                TextColor = Color.Black,
+                FontAttributes = FontAttributes.Bold,
+                FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label))
+            };
+
+            StepperQty = new Stepper
+            {
+                Value = 1,
+                Minimum = 1,
+                Maximum = 199,
+                Increment = 1,
+                BackgroundColor = Color.Transparent,
+                HorizontalOptions = LayoutOptions.EndAndExpand,
+                VerticalOptions = LayoutOptions.EndAndExpand
+            };
+            Grid.SetColumn(StepperQty, 0);
+            StepperQty.ValueChanged += StepperQty_ValueChanged;
+
+            xDiscount = new Entry
+            {
+                Placeholder = "Enter Discount(%)",
+                Keyboard = Keyboard.Numeric
+            };
+            xDiscount.TextChanged += xDiscount_TextChanged;
+
+            errorDiscountLabel = new Label
+            {
+                Text = "Discount should be in between 0-100%",
+                IsVisible = false,
+                BackgroundColor = Color.Red,
+                FontAttributes = FontAttributes.Bold
+            };
+
+            btnokayAddtoCart = new Button
+            {
+                Text = "Ok",
+                BackgroundColor = lightBlue,
+                TextColor = Color.White,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            btnokayAddtoCart.Clicked += btnokayAddtoCart_Clicked;
+
+            btnCancel = new Button
+            {
+                Text = "Cancel",
+                BackgroundColor = lightBlue,
+                TextColor = Color.White,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            btnCancel.Clicked += btnCancel_Clicked;
+
+            var popupStack = new StackLayout
+            {
+                Orientation = StackOrientation.Vertical,
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                Children =
+                {
+                    new Label { Text = "Project", FontSize = 15, TextColor = Color.Black, FontAttributes = FontAttributes.Bold },
+                    ProjectSelectEntry,
+                    errorProjectSelectEntry,
+                    ProjectNameList,
+                    new Label { Text = "Section", FontSize = 15, TextColor = Color.Black, FontAttributes = FontAttributes.Bold },
+                    SelectSectionEntry,
+                    errorSelectionSelectEntry,
+                    SectionNameList,
+                    new StackLayout
+                    {
+                        Orientation = StackOrientation.Horizontal,
+                        Margin = new Thickness(10),
+                        Padding = new Thickness(5),
+                        Children =
+                        {
+                            new StackLayout
+                            {
+                                Orientation = StackOrientation.Horizontal,
+                                HorizontalOptions = LayoutOptions.Start,
+                                Children =
+                                {
+                                    new Label
+                                    {
+                                        BackgroundColor = Color.Transparent,
+                                        Text = "Qty: ",
+                                        TextColor = Color.Black,
+                                        FontAttributes = FontAttributes.Bold,
+                                        FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label))
+                                    },
+                                    QuantityLabel
+                                }
+                            },
+                            new StackLayout
+                            {
+                                HorizontalOptions = LayoutOptions.EndAndExpand,
+                                Children = { StepperQty }
+                            }
+                        }
+                    },
+                    new StackLayout
+                    {
+                        Orientation = StackOrientation.Vertical,
+                        Children =
+                        {
+                            new Label { Text = "Discount Required", FontSize = 15, TextColor = Color.Black, FontAttributes = FontAttributes.Bold },
+                            xDiscount,
+                            errorDiscountLabel
+                        }
+                    },
+                    new StackLayout
+                    {
+                        Orientation = StackOrientation.Horizontal,
+                        Children = { btnokayAddtoCart, btnCancel }
+                    }
+                }
+            };
+
+            FramePopup = new Frame
+            {
+                Padding = new Thickness(6),
+                OutlineColor = Color.Black,
+                BackgroundColor = Color.White,
+                Content = new ScrollView { Content = popupStack }
+            };
+            AbsoluteLayout.SetLayoutBounds(FramePopup, new Rectangle(0.5, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+            AbsoluteLayout.SetLayoutFlags(FramePopup, AbsoluteLayoutFlags.PositionProportional);
+
+            var overlay = new BoxView
+            {
+                Color = Color.Black,
+                BackgroundColor = Color.Red
+            };
+            AbsoluteLayout.SetLayoutBounds(overlay, new Rectangle(1, 1, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(overlay, AbsoluteLayoutFlags.All);
+
+            AbsoluteLay = new AbsoluteLayout
+            {
+                IsVisible = false,
+                Margin = new Thickness(20),
+                Padding = new Thickness(0),
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            AbsoluteLay.Children.Add(overlay);
+            AbsoluteLay.Children.Add(new ScrollView
+            {
+                Orientation = ScrollOrientation.Vertical,
+                Content = FramePopup
+            });
+
+            Gridmain = new Grid();
+            Gridmain.Children.Add(contentGrid);
+            Gridmain.Children.Add(AbsoluteLay);
+
+            Content = Gridmain;
+        }
+
+        private static Frame CreateOptionFrame(string header, Picker picker)
+        {
+            return new Frame
+            {
+                IsVisible = false,
+                Padding = new Thickness(10, 10, 10, 5),
+                BackgroundColor = Color.White,
+                CornerRadius = 10,
+                Margin = new Thickness(0, 0, 0, 5),
+                Content = new StackLayout
+                {
+                    Orientation = StackOrientation.Vertical,
+                    Children =
+                    {
+                        new Label { Text = header, TextColor = Color.Black, FontAttributes = FontAttributes.Bold },
+                        picker
+                    }
+                }
+            };
+        }
+
+        private static Label CreateCaptionLabel(string text)
+        {
+            return new Label
+            {
+                Text = text,
+                TextColor = Color.Black,
+                FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
+                FontAttributes = FontAttributes.Bold
+            };
+        }
+
+        private static Label CreateValueLabel()
+        {
+            return new Label
+            {
+                TextColor = Color.Black,
+                FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label))
+            };
+        }
+
+        private static Label CreateErrorLabel()
+        {
+            return new Label
+            {
+                TextColor = Color.Red,
+                IsVisible = false,
+                HorizontalOptions = LayoutOptions.StartAndExpand
+            };
+        }
+
+        private static ListView CreateLookupList()
+        {
+            return new ListView
+            {
+                IsVisible = false,
+                HasUnevenRows = true,
+                BackgroundColor = Color.Gray,
+                SeparatorColor = Color.Black,
+                SeparatorVisibility = SeparatorVisibility.Default,
+                Margin = new Thickness(5)
+            };
+        }
     }
 }
