@@ -62,6 +62,7 @@ namespace CyleRa.Tests
             { typeof(CurrentMonitoringView), typeof(CurrentMonitoringModel), "Supply Monitors", "xProduct=Product xFunction=Functions xPhase=Phase xVoltage=Voltage xFunctionTwo=FunctionTwo xOutput=Output" },
             { typeof(LoadBreakSwitches), typeof(PanelAcc_LoadSwitch), "Load Break Switches", "xRotarySwitch=RotarySwitch xFunction=Functions xProgrammeCode=ProgrameeCode xCurrent=CurrentInA xType=Type xMounting=Mounting xKnob=Knob xColor=Color" },
             { typeof(Actuators), typeof(ActuatorsModel), "Push Buttons", "xProduct=Product xFamily=Family xIlluminated=IlluminatedOrNonIlluminated xHead=Head xHandle=Handle xColor=Color" },
+            { typeof(Integral), typeof(IntegralModel), "Push Buttons", "xProduct=Product xFamily=Family xIlluminated=Illuminated_NonIlluminated xHead=Head xHandle=Handle xColor=Color xContactArrangement=ContactArrangement" },
             { typeof(RS_ACRotaryView), typeof(RS_ACRotaryModel), "Rotary Switches", "xRotarySwitch=RotarySwitch xFunction=Functions xProgrammeCode=ProgrameeCode xCurrent=CurrentInA xType=Type xMounting=Mounting xKnob=Knob xColor=Color" },
             { typeof(VoltageMonitoringView), typeof(VoltageMonitoringModel), "Supply Monitors", "xProduct=Product xFunction=Functions xProtectionParameters=ProtectionParameters xTypes=Type xDeepFamily=DeepFamily xVoltage=Voltage xOutput=Output xOnDelay=OnDelay xOffDelay=OffDelay xAsymmetry=Asymmetry" },
             { typeof(RS_DCRotaryView), typeof(RS_DCRotaryModel), "Rotary Switches", "xProduct=Product xFunction=Functions xProgrammeCode=ProgrammeCode xCurrent=Currents xVoltage=Voltage xMounting=Mounting xKnob=Knob xColor=Color" },
@@ -76,11 +77,12 @@ namespace CyleRa.Tests
             Headless.Tap("Add to Cart");
             Headless.Run(() => El<Entry>("ProjectSelectEntry").Text = "Plant A");
             Headless.Run(() => El<Entry>("SelectSectionEntry").Text = "Panel 1");
+            Headless.Run(() => El<Entry>("xDiscount").Text = "5");
             Headless.Click(El<Button>("btnokayAddtoCart"));
 
             var row = Assert.Single(Headless.Run(() => App.connection.Table<Cart>().ToList()));
-            Assert.Equal(("CAT-1", "Description 1", "101", "Features 1", "Panel Accessories", subFamily, "Plant A", "Panel 1", 1, false),
-                (row.CATNO, row.Description, row.MRP, row.Features, row.Family, row.SubFamily, row.ProjectName, row.SectionName, row.Quantity, row.status));
+            Assert.Equal(("CAT-1", "Description 1", "101", "Features 1", "Panel Accessories", subFamily, "Plant A", "Panel 1", 1, (double?)5, false),
+                (row.CATNO, row.Description, row.MRP, row.Features, row.Family, row.SubFamily, row.ProjectName, row.SectionName, row.Quantity, row.DiscountPercentage, row.status));
             Assert.Contains("Item is added to cart successfully", Headless.Toasts);
             Assert.Equal("1", Headless.Badge);
             Assert.Empty(Headless.Errors);

@@ -12,7 +12,7 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
 
         private DataTemplate SectionNameItemTemplate => CreateNameItemTemplate();
 
-        private static DataTemplate CreateNameItemTemplate()
+        internal static DataTemplate CreateNameItemTemplate()
         {
             return new DataTemplate(() =>
             {
