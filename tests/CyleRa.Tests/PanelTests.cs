@@ -89,8 +89,6 @@ namespace CyleRa.Tests
             Assert.False(File.Exists(Path.Combine(Api, "AppCrashLogTrackingApi.json")), "error logged: " + ErrorLog);
         }
 
-        static string ErrorLog => File.Exists(Path.Combine(Api, "AppCrashLogTrackingApi.json")) ? File.ReadAllText(Path.Combine(Api, "AppCrashLogTrackingApi.json")) : "";
-
         [Fact]
         public void EmptyProjectName_ShowsError_StoresNothing()
         {
@@ -143,6 +141,7 @@ namespace CyleRa.Tests
         // The web API stand-in takes the error log the pages post when a handler fails.
         static readonly string Api = Directory.CreateTempSubdirectory("cylera-panel-api-").FullName;
         static readonly WebApplication Server = Start();
+        static string ErrorLog => File.Exists(Path.Combine(Api, "AppCrashLogTrackingApi.json")) ? File.ReadAllText(Path.Combine(Api, "AppCrashLogTrackingApi.json")) : "";
         static WebApplication Start()
         {
             var server = ApiServerApp.Build(new string[0], new ApiServerSettings(Api, "cylera", "cylera-api", 0));
