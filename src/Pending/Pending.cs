@@ -74,53 +74,6 @@ namespace CyleRa.View.Selection.PQS
     public class ReactorView : ContentPage { public ReactorView() { Title = nameof(ReactorView); } }
     public class TSMView : ContentPage { public TSMView() { Title = nameof(TSMView); } }
 }
-namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
-{
-    public class LensCapView : ContentPage { public LensCapView() { Title = nameof(LensCapView); } }
-    public class MetalPlateView : ContentPage { public MetalPlateView() { Title = nameof(MetalPlateView); } }
-    public class MiscellaneousView : ContentPage { public MiscellaneousView() { Title = nameof(MiscellaneousView); } }
-    public class ShroudBootActuators : ContentPage { public ShroudBootActuators() { Title = nameof(ShroudBootActuators); } }
-}
-namespace CyleRa.View.Selection.Panel_Acc
-{
-    public class BuzzerView : ContentPage { public BuzzerView() { Title = nameof(BuzzerView); } }
-    public class CableDucts : ContentPage { public CableDucts() { Title = nameof(CableDucts); } }
-    public class ContactBlock : ContentPage { public ContactBlock() { Title = nameof(ContactBlock); } }
-    public class HourMetersAndCounters : ContentPage { public HourMetersAndCounters() { Title = nameof(HourMetersAndCounters); } }
-    public class IndicatingLamps : ContentPage { public IndicatingLamps() { Title = nameof(IndicatingLamps); } }
-    public class LEDHolder : ContentPage { public LEDHolder() { Title = nameof(LEDHolder); } }
-    public class LoadBreakSwitches : ContentPage { public LoadBreakSwitches() { Title = nameof(LoadBreakSwitches); } }
-}
-namespace CyleRa.View.Selection.Panel_Acc.PushButton
-{
-    public class Actuators : ContentPage { public Actuators() { Title = nameof(Actuators); } }
-    public class Integral : ContentPage { public Integral() { Title = nameof(Integral); } }
-}
-namespace CyleRa.View.Selection.Panel_Acc
-{
-    public class PushButtonStation : ContentPage { public PushButtonStation() { Title = nameof(PushButtonStation); } }
-}
-namespace CyleRa.View.Selection.Panel_Acc.RotratSwitchesView
-{
-    public class RS_ACRotaryView : ContentPage { public RS_ACRotaryView() { Title = nameof(RS_ACRotaryView); } }
-    public class RS_DCRotaryView : ContentPage { public RS_DCRotaryView() { Title = nameof(RS_DCRotaryView); } }
-}
-namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
-{
-    public class CurrentMonitoringView : ContentPage { public CurrentMonitoringView() { Title = nameof(CurrentMonitoringView); } }
-    public class ELRCBCTView : ContentPage { public ELRCBCTView() { Title = nameof(ELRCBCTView); } }
-    public class FrequncyAndTempratureView : ContentPage { public FrequncyAndTempratureView() { Title = nameof(FrequncyAndTempratureView); } }
-    public class VoltageMonitoringView : ContentPage { public VoltageMonitoringView() { Title = nameof(VoltageMonitoringView); } }
-}
-namespace CyleRa.View.Selection.Panel_Acc
-{
-    public class TimeSwitches : ContentPage { public TimeSwitches() { Title = nameof(TimeSwitches); } }
-}
-namespace CyleRa.View.Selection.Panel_Acc.TimerFolder
-{
-    public class EM1000 : ContentPage { public EM1000() { Title = nameof(EM1000); } }
-    public class Timers_Timer : ContentPage { public Timers_Timer() { Title = nameof(Timers_Timer); } }
-}
 namespace CyleRa.View.Selection.PowerGear.ACB
 {
     public class DataAccView : ContentPage { public DataAccView() { Title = nameof(DataAccView); } }
