@@ -76,9 +76,7 @@ namespace CyleRa.Tests
             var home = Home();
             Assert.Equal("0", Headless.Badge);
 
-            var list = Field<ListView>(home, "xlastSharedItemslist");
-            var row = Headless.Run(() => list.ItemsSource.Cast<Cart>().Single());
-            Headless.Tap(InTemplate(list, list.ItemTemplate, row).Single(e => e.StyleId == "AddToCart"));
+            Headless.Tap("AddtoCart.png");
             var project = Field<Entry>(home, "ProjectSelectEntry");
             Assert.Equal("Riverside Towers", project.Text);
             Headless.Run(() => project.Text = "");
@@ -113,13 +111,13 @@ namespace CyleRa.Tests
             var list = Headless.Find<ListView>("ExploreListItems");
 
             Headless.Type("xSearch", "NV1C10");
-            var match = Headless.Run(() => list.ItemsSource.Cast<Cart>().Single());
+            Assert.Single(Headless.Run(() => list.ItemsSource.Cast<Cart>().ToList()));
             Assert.Contains("Catalog Number : | NV1C10 | MRP: | 215", Headless.Describe());
-            Headless.Tap(InTemplate(list, list.ItemTemplate, match).OfType<StackLayout>().First());
+            Headless.Tap("NV1C10");
             Assert.Equal(("NV1C10", "FDP", "MCB"), Headless.Run(() => (Headless.Find<Label>("xLabelAssign1").Text, Headless.Find<Label>("xLabelAssign3").Text, Headless.Find<Label>("xLabelAssign4").Text)));
             Headless.Tap("closeBtn");
 
-            Headless.Tap(InTemplate(list, list.ItemTemplate, match).Single(e => e.StyleId == "AddToCartIconClick"));
+            Headless.Tap("AddtoCart.png");
             Headless.Type("ProjectSelectEntryPopuUp", "P1");
             Headless.Type("SelectSectionEntryPopUp", "S1");
             Headless.Tap("btnokayAddtoCart");
@@ -201,7 +199,7 @@ namespace CyleRa.Tests
         static T Field<T>(object page, string name) =>
             (T)page.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(page);
 
-        // What a renderer makes of one item of a list or carousel: its template's view, bound to the item.
+        // What a renderer makes of one item of a carousel: its template's view, bound to the item.
         static List<Element> InTemplate(Xamarin.Forms.View owner, DataTemplate template, object item) => Headless.Run(() =>
         {
             var content = template.CreateContent();
