@@ -65,6 +65,7 @@ namespace CyleRa.Host
             return Run(() =>
             {
                 Generation++;
+                SynchronizationContext.SetSynchronizationContext(ui.App = new AppContext(ui));
                 foreach (var list in new[] { Alerts, Toasts, Shares, Errors }) lock (list) list.Clear();
                 Badge = null;
                 Exited = false;

@@ -24,6 +24,7 @@ namespace CyleRa.Host
         readonly Thread thread;
         int busy;
         public DateTime LastWork = DateTime.UtcNow;
+        public SynchronizationContext App; // the context of the app running now (see AppContext)
 
         public UiThread()
         {
@@ -40,6 +41,7 @@ namespace CyleRa.Host
             foreach (var (work, state) in queue.GetConsumingEnumerable())
             {
                 Interlocked.Exchange(ref busy, 1);
+                SetSynchronizationContext(App ?? this);
                 try { work(state); }
                 catch (Exception e) { Headless.Error(e); } // an async void handler threw: on a phone, a crash
                 finally { Interlocked.Exchange(ref busy, 0); LastWork = DateTime.UtcNow; }
@@ -64,6 +66,18 @@ namespace CyleRa.Host
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
+        public override SynchronizationContext CreateCopy() => this;
+    }
+
+    // The UI thread as one started app sees it: what that app's awaits post back after a later Start
+    // replaced it is dropped, as its process would be gone.
+    sealed class AppContext : SynchronizationContext
+    {
+        readonly UiThread ui;
+        readonly int generation = Headless.Generation;
+        public AppContext(UiThread ui) { this.ui = ui; }
+        public override void Post(SendOrPostCallback d, object state) => ui.Post(s => { if (generation == Headless.Generation) d(s); }, state);
+        public override void Send(SendOrPostCallback d, object state) => ui.Send(d, state);
         public override SynchronizationContext CreateCopy() => this;
     }
 

@@ -3,12 +3,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CyleRa.CommonUtlity;
 using CyleRa.DatabaseSqlLite;
-using CyleRa.DatabaseSqlLite.SyncData;
 using CyleRa.Host;
 using CyleRa.Model;
-using CyleRa.Model.SyncDataModel;
 using CyleRa.View.Catalog;
 using DLToolkit.Forms.Controls;
 using Xamarin.Forms;
@@ -24,13 +21,9 @@ namespace CyleRa.Tests
         {
             SignIn.ToHome();
 
-            // What the home does on start (its sync rows from the server), then its Explore bar.
-            Headless.Run(() =>
-            {
-                foreach (var row in ConsumeRestAPIs<SyncDataFromDBModel>.GetAsync("SyncALLUpdatedDatasApi").Result)
-                    new SyncDataFromLocalDB().AddSyncDataFromDBModel(row);
-                Headless.Current.Navigation.PushAsync(new ExploreCatalog());
-            });
+            // The home's Explore bar (the home has stored the server's sync rows on start).
+            Headless.Settle();
+            Headless.Tap("Explore");
             Headless.Settle();
             Assert.IsType<ExploreCatalog>(Headless.Current);
             Assert.Equal(new[] { "PQS", "Powergear", "Controlgear", "EMS", "FDP", "Wire Accessories", "Protection Relays", "Automation", "Panel Accessories", "Agri Products" }, Tiles());
