@@ -281,7 +281,7 @@ namespace CyleRa.View.Selection.PQS
                         FrameRecommedProduct.IsVisible = true;
                         // Browsing history is recorded only for a unique match, under fixed "PQS"
                         // / "APFC Relay" labels.
-                        BrowsingData.UserBrowsingData.FillData(objAPFC_Relay.CATNO, "PQS", "APFC Relay");
+                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(objAPFC_Relay.CATNO, "PQS", "APFC Relay");
                     }
                     else
                     {

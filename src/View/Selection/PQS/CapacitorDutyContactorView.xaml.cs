@@ -570,7 +570,7 @@ namespace CyleRa.View.Selection.PQS
                                 objCart.MRP = item.MRP;
                                 objCart.Features = item.Features;
                                 objCart.Family = "PQS";
-                                objCart.SubFamily = "CapacitorDutyContactor";
+                                objCart.SubFamily = "Capacitor Duty Contactor";
                                 // Each row is stored as unchecked and not yet saved to the server.
                                 objCart.ItemAddedDate = DateTime.Now;
                                 objCart.ProjectName = ProjectSelectEntry.Text;

@@ -194,11 +194,9 @@ namespace CyleRa.View.Selection.PQS
                 object selectedOption = (sender as Picker).SelectedItem;
                 if (selectedOption != null)
                 {
-                    // The count and filteredTsmList use both category and voltage. The kVAr
-                    // choices just below filter on voltage alone, so they can list ratings that
-                    // belong only to other categories at this voltage.
+                    // The count, the kVAr choices and filteredTsmList use both category and voltage.
                     lstCount.Text = lstTsm.Where(s => s.SubFamily.Equals(xCategory.SelectedItem) && s.Voltage.Equals(selectedOption)).Select(s => s.Voltage).ToList().Count().ToString();
-                    lststrKVAr = lstTsm.Where(s => s.Voltage.Equals(selectedOption)).Select(s => s.RatingKVAr).OrderBy(s => s).Distinct().ToList();
+                    lststrKVAr = lstTsm.Where(s => s.SubFamily.Equals(xCategory.SelectedItem) && s.Voltage.Equals(selectedOption)).Select(s => s.RatingKVAr).OrderBy(s => s).Distinct().ToList();
                     filteredTsmList = lstTsm.Where(s => s.Voltage.Equals(selectedOption) && s.SubFamily.Equals(xCategory.SelectedItem)).ToList();
                     xKVAr.ItemsSource = lststrKVAr;
                     FrameKVAr.IsVisible = true;

@@ -526,7 +526,7 @@ namespace CyleRa.View.Selection.PowerGear
                             objCart.Description = item.Description;
                             objCart.MRP = item.MRP;
                             objCart.Features = item.Features;
-                            objCart.Family = "Controlgear";
+                            objCart.Family = "Powergear";
                             objCart.SubFamily = "Fuses";
                             objCart.ItemAddedDate = DateTime.Now;
                             objCart.ProjectName = ProjectSelectEntry.Text;

@@ -1,7 +1,5 @@
-using ZenveVex.Services.PowerGear;
 using MeldaNix.ViewModels;
 using CyleRa.CommonUtlity;
-using CyleRa.Filters;
 using CyleRa.Model.PowerGear.ACBModel;
 using CyleRa.Model.PriceList_ProductSelection;
 using CyleRa.Services;
