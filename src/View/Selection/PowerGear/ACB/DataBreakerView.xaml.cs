@@ -1,5 +1,17 @@
-using CyleRa.Controller.Selection.PowerGear.ACBC;
-
+using MeldaNix.ViewModels;
+using CyleRa.CommonUtlity;
+using CyleRa.CommonUtlity.BrowsingData;
+using CyleRa.DatabaseSqlLite;
+using CyleRa.DatabaseSqlLite.PowergearDB.ACBDB;
+using CyleRa.DatabaseSqlLite.PriceList_ProductSelectionSql;
+using CyleRa.Interface;
+using CyleRa.Model.PowerGear.ACBModel;
+using CyleRa.Services;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Threading;
 using CyleRa.View.Selection.PowerGear.ACB;
 
 using Newtonsoft.Json;
@@ -23,6 +35,61 @@ namespace CyleRa.View.Selection.PowerGear.ACB
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class DataBreakerView : ContentPage
 	{
+		private AbsoluteLayout AbsoluteLay;
+		private Button btnCancel, btnokayAddtoCart;
+		private Label errorDiscountLabel, errorProjectSelectEntry, errorSelectionSelectEntry, LabelText, lstCount, QuantityLabel, xCATNO, xDescription, xFeatures, xMRP;
+		private Frame exploreCounts, FrameBreakCap, FrameControlVoltage, FrameFrame, FrameMake, FrameMCD, FramePole, FramePopup, FrameRating, frameRelease, FrameType, Frameversion, xRecommedProduct;
+		private Grid Gridmain;
+		private StackLayout mainStack, StackSubmit;
+		private ListView ProjectNameList, SectionNameList;
+		private Entry ProjectSelectEntry, SelectSectionEntry, xDiscount;
+		private Stepper StepperQty;
+		private Picker xbreakCap, xControlVoltage, xFrame, xMake, xPole, xRating, xRelease, xType, xVersion;
+
+		public decimal discountValue;
+		public List<string> lststrRating { get; set; }
+		public List<string> lstStrProjectName { get; set; }
+		public List<string> lstStrSectionName { get; set; }
+		public List<DataBreaker> filteredDataBreakerList = new List<DataBreaker>();
+		private List<DataBreaker> lstDataBreaker = new List<DataBreaker>();
+		private ACBDataBreakerDB objACBDataBreakerDB = new ACBDataBreakerDB();
+		private PriceList_ProductSelectionDB objPriceList_ProductSelectionDB = new PriceList_ProductSelectionDB();
+		private CartDB objCartDB = new CartDB();
+		private List<Cart> lstcart = new List<Cart>();
+
+		public DataBreakerView()
+		{
+			InitializeComponent();
+			StackSubmit.HeightRequest = ScreenheightWidth.Instance.GetScreenHeight() * 0.07;
+			Gridmain.HeightRequest = App.Screen_Height;
+			mainStack.HeightRequest = App.Screen_Height;
+			SectionNameList.HeightRequest = App.Screen_Height * 0.5;
+			ProjectNameList.HeightRequest = App.Screen_Height * 0.5;
+			FramePopup.WidthRequest = ScreenheightWidth.Instance.GetScreenWidth() * 0.8;
+			FramePopup.HeightRequest = ScreenheightWidth.Instance.GetScreenHeight() * 0.5;
+			btnokayAddtoCart.WidthRequest = ScreenheightWidth.Instance.GetScreenWidth() * 0.2;
+			btnCancel.WidthRequest = ScreenheightWidth.Instance.GetScreenWidth() * 0.2;
+			StackSubmit.WidthRequest = App.Screen_Width;
+			exploreCounts.WidthRequest = App.Screen_Width * 0.2;
+			LabelText.WidthRequest = App.Screen_Width * 0.7;
+
+			lstDataBreaker = objACBDataBreakerDB.GetDataBreakerList().ToList();
+			lststrRating = lstDataBreaker.Select(s => s.Rating).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+			filteredDataBreakerList = lstDataBreaker;
+			lstCount.Text = lstDataBreaker.Count.ToString();
+			lstcart = objCartDB.GetCartlist().ToList();
+			// Project and section suggestions: the cart's names and the saved selections, when the cart has rows.
+			if (lstcart.Count > 0)
+			{
+				var selections = objPriceList_ProductSelectionDB.GetPriceList_ProductSelectionlist();
+				lstStrProjectName = lstcart.Select(s => s.ProjectName).Concat(selections.Select(d => d.IdProjectName)).Distinct().ToList();
+				lstStrSectionName = lstcart.Select(s => s.SectionName).Concat(selections.Select(d => d.IdSectionName)).Distinct().ToList();
+				SectionNameList.ItemsSource = lstStrSectionName;
+				ProjectNameList.ItemsSource = lstStrProjectName;
+			}
+			BindingContext = this;
+		}
+
 		/// <summary>
 		/// Builds the page in code; only the rating frame starts visible, later frames stay hidden
 		/// until shown.
@@ -578,6 +645,270 @@ namespace CyleRa.View.Selection.PowerGear.ACB
 			Gridmain.Children.Add(AbsoluteLay);
 
 			Content = Gridmain;
+		}
+
+		private object LoadProjectNameTemplate() { return LoadNameTemplate(); }
+		private object LoadSectionNameTemplate() { return LoadNameTemplate(); }
+		private object LoadNameTemplate()
+		{
+			var name = new Label { TextColor = Color.Black, FontAttributes = FontAttributes.Bold, FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label)), VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center };
+			name.SetBinding(Label.TextProperty, ".");
+			return new ViewCell { View = new StackLayout { BackgroundColor = Color.White, Margin = new Thickness(5), Padding = new Thickness(10), Children = { name } } };
+		}
+
+		public static string PadNumbers(string input)
+		{
+			return Regex.Replace(input, "[0-9]+", match => match.Value.PadLeft(10, '0'));
+		}
+
+		private void CartIcon_Clicked(object sender, EventArgs e)
+		{
+			Navigation.PushAsync(new CyleRa.View.CartView.CartWindow());
+		}
+
+		private void xRating_SelectedIndexChanged(object sender, EventArgs e) { Narrow(0); }
+		private void xPole_SelectedIndexChanged(object sender, EventArgs e) { Narrow(1); }
+		private void xVersion_SelectedIndexChanged(object sender, EventArgs e) { Narrow(2); }
+		private void xbreakCap_SelectedIndexChanged(object sender, EventArgs e) { Narrow(3); }
+		private void xMake_SelectedIndexChanged(object sender, EventArgs e) { Narrow(4); }
+		private void xType_SelectedIndexChanged(object sender, EventArgs e) { Narrow(5); }
+		private void xRelease_SelectedIndexChanged(object sender, EventArgs e) { Narrow(6); }
+		private void xControlVoltage_SelectedIndexChanged(object sender, EventArgs e) { Narrow(7); }
+		private void xFrame_SelectedIndexChanged(object sender, EventArgs e) { Narrow(8); }
+
+		/// <summary>
+		/// Rating > Pole > Version > Break Cap > Make > Type > Release > Control Voltage > Frame: a
+		/// choice filters the full list by every picker up to it, fills and shows the next picker (a
+		/// lone option is chosen by itself) and hides the later ones; the last one shows the product
+		/// when one row matches.
+		/// </summary>
+		private void Narrow(int step)
+		{
+			try
+			{
+				var pickers = new[] { xRating, xPole, xVersion, xbreakCap, xMake, xType, xRelease, xControlVoltage, xFrame };
+				var frames = new[] { FramePole, Frameversion, FrameBreakCap, FrameMake, FrameType, frameRelease, FrameControlVoltage, FrameFrame };
+				Func<DataBreaker, string>[] columns = { s => s.Rating, s => s.Pole, s => s.Version, s => s.BreakCap, s => s.Make, s => s.Type, s => s.Release, s => s.Control_Voltage, s => s.Frame };
+				if (pickers[step].SelectedItem == null)
+				{
+					return;
+				}
+				filteredDataBreakerList = lstDataBreaker.Where(s => Enumerable.Range(0, step + 1).All(i => columns[i](s) == (string)pickers[i].SelectedItem)).ToList();
+				lstCount.Text = filteredDataBreakerList.Count.ToString();
+				FrameMCD.IsVisible = false;
+				xRecommedProduct.IsVisible = false;
+				for (int i = step + 1; i < frames.Length; i++)
+				{
+					frames[i].IsVisible = false;
+				}
+				if (step < columns.Length - 1)
+				{
+					var options = filteredDataBreakerList.Select(columns[step + 1]).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+					pickers[step + 1].ItemsSource = options;
+					frames[step].IsVisible = true;
+					if (options.Count == 1)
+					{
+						pickers[step + 1].SelectedItem = options.FirstOrDefault();
+					}
+				}
+				else if (filteredDataBreakerList.Count == 1)
+				{
+					DataBreaker item = filteredDataBreakerList.FirstOrDefault();
+					xMRP.Text = item.MRP;
+					xCATNO.Text = item.CATNO;
+					xFeatures.Text = item.Features;
+					xDescription.Text = item.Description;
+					FrameMCD.IsVisible = true;
+					xRecommedProduct.IsVisible = true;
+					UserBrowsingData.FillData(item.CATNO, "PowerGear", "ACB", "Breaker");
+				}
+			}
+			catch (Exception error)
+			{
+				string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, error.Message, error.StackTrace, Convert.ToString(error.InnerException));
+			}
+		}
+
+		private void OnStackGestureExploreTapped(object sender, EventArgs e)
+		{
+			try
+			{
+				if (LabelText.Text == "Explore")
+				{
+					var items = filteredDataBreakerList.Select(item => new Cart { CATNO = item.CATNO, Description = item.Description, MRP = item.MRP, Features = item.Features, SubFamily = "ACB", Family = "Powergear", Quantity = Convert.ToInt32(QuantityLabel.Text) }).ToList();
+					Navigation.PushAsync(new CyleRa.View.SharedItemsExplore.SharedExploreItems(items, "Breaker"));
+				}
+				else
+				{
+					AbsoluteLay.IsVisible = true;
+					FramePopup.IsVisible = true;
+					mainStack.IsEnabled = false;
+					mainStack.Opacity = 0.1;
+				}
+			}
+			catch (Exception error)
+			{
+				string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, error.Message, error.StackTrace, Convert.ToString(error.InnerException));
+			}
+		}
+		private void lstCount_PropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			if (lstCount != null && LabelText != null)
+			{
+				LabelText.Text = lstCount.Text == "1" ? "Add to Cart" : "Explore";
+			}
+		}
+		private void ProjectSelectEntry_TextChanged(object sender, TextChangedEventArgs e)
+		{
+			if (lstStrProjectName != null)
+			{
+				errorProjectSelectEntry.IsVisible = false;
+				var projects = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
+				ProjectNameList.ItemsSource = projects;
+				ProjectNameList.IsVisible = projects.Count > 0 && ProjectSelectEntry.Text != "";
+			}
+		}
+		private void SelectSectionEntry_TextChanged(object sender, TextChangedEventArgs e)
+		{
+			if (lstStrSectionName != null)
+			{
+				errorSelectionSelectEntry.IsVisible = false;
+				var sections = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+				SectionNameList.ItemsSource = sections;
+				SectionNameList.IsVisible = sections.Count > 0 && SelectSectionEntry.Text != "";
+			}
+		}
+		private void ProjectNameList_ItemTapped(object sender, ItemTappedEventArgs e)
+		{
+			ProjectSelectEntry.Text = e.Item.ToString();
+			ProjectNameList.IsVisible = false;
+		}
+		private void SectionNameList_ItemTapped(object sender, ItemTappedEventArgs e)
+		{
+			SelectSectionEntry.Text = e.Item.ToString();
+			SectionNameList.IsVisible = false;
+		}
+		private void StepperQty_ValueChanged(object sender, ValueChangedEventArgs e)
+		{
+			QuantityLabel.Text = e.NewValue.ToString();
+		}
+		private void xDiscount_TextChanged(object sender, TextChangedEventArgs e)
+		{
+			try
+			{
+				if (string.IsNullOrEmpty(xDiscount.Text))
+				{
+					discountValue = 0;
+					errorDiscountLabel.IsVisible = false;
+				}
+				else if (Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?"))
+				{
+					discountValue = Convert.ToDecimal(xDiscount.Text);
+					errorDiscountLabel.IsVisible = discountValue < 0 || discountValue >= 100;
+				}
+				else
+				{
+					errorDiscountLabel.IsVisible = true;
+				}
+			}
+			catch (Exception error)
+			{
+				string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, error.Message, error.StackTrace, Convert.ToString(error.InnerException));
+			}
+		}
+		private void btnokayAddtoCart_Clicked(object sender, EventArgs e)
+		{
+			try
+			{
+				if (ValidateFieldsInput())
+				{
+					DataBreaker item = filteredDataBreakerList.FirstOrDefault();
+					List<Cart> checkNonSavedItem = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
+					if (checkNonSavedItem.Find(s => s.CATNO.Equals(item.CATNO) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text)) != null)
+					{
+						DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
+						return;
+					}
+					var objCart = new Cart { CATNO = item.CATNO, Description = item.Description, MRP = item.MRP, Features = item.Features, Family = "Powergear", SubFamily = "ACB", ItemAddedDate = DateTime.Now, ProjectName = ProjectSelectEntry.Text, SectionName = SelectSectionEntry.Text, IsSavedToServer = false, status = false, Quantity = Convert.ToInt32(QuantityLabel.Text) };
+					if (!string.IsNullOrEmpty(xDiscount.Text))
+					{
+						objCart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
+					}
+					objCartDB.AddToCart(objCart);
+					AbsoluteLay.IsVisible = false;
+					mainStack.IsEnabled = true;
+					mainStack.Opacity = 0.9;
+					lstcart = objCartDB.GetCartlist().ToList();
+					int cartcounts = lstcart.Where(s => s.status.Equals(false)).Count();
+					if (ToolbarItems.Count > 0)
+					{
+						DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}", cartcounts), Color.DarkRed, Color.White);
+					}
+					DependencyService.Get<ToastMessage>().Show("Item is added to cart successfully");
+				}
+			}
+			catch (Exception error)
+			{
+				string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, error.Message, error.StackTrace, Convert.ToString(error.InnerException));
+			}
+		}
+		private void btnCancel_Clicked(object sender, EventArgs e)
+		{
+			AbsoluteLay.IsVisible = false;
+			FramePopup.IsVisible = false;
+			mainStack.IsEnabled = true;
+			mainStack.Opacity = 1;
+		}
+		public bool ValidateFieldsInput()
+		{
+			errorProjectSelectEntry.IsVisible = errorSelectionSelectEntry.IsVisible = errorDiscountLabel.IsVisible = false;
+			if (string.IsNullOrEmpty(ProjectSelectEntry.Text))
+			{
+				errorProjectSelectEntry.Text = "Please enter the project name";
+				errorProjectSelectEntry.IsVisible = true;
+				return false;
+			}
+			if (string.IsNullOrEmpty(SelectSectionEntry.Text))
+			{
+				errorSelectionSelectEntry.Text = "Please enter the Selection name";
+				errorSelectionSelectEntry.IsVisible = true;
+				return false;
+			}
+			if (discountValue < 0 || discountValue >= 100)
+			{
+				errorDiscountLabel.IsVisible = true;
+				return false;
+			}
+			return true;
+		}
+
+		protected override void OnAppearing()
+		{
+			try
+			{
+				if (lstDataBreaker == null || lstDataBreaker.Count == 0)
+				{
+					DisplayAlert("Warning", "No Data in Breaker", "Ok");
+					Navigation.PopAsync();
+					return;
+				}
+				lstcart = objCartDB.GetCartlist().ToList();
+				int cartcounts = lstcart.Where(s => s.status.Equals(false)).Count();
+				if (ToolbarItems.Count > 0)
+				{
+					Thread.Sleep(300);
+					DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}", cartcounts), Color.DarkRed, Color.White);
+				}
+			}
+			catch (Exception error)
+			{
+				string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, error.Message, error.StackTrace, Convert.ToString(error.InnerException));
+			}
 		}
 	}
 }
