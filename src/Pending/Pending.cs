@@ -65,15 +65,6 @@ namespace CyleRa.View.Selection.EMS.DPM
 {
     public class DPMPricingAppView : ContentPage { public DPMPricingAppView() { Title = nameof(DPMPricingAppView); } }
 }
-namespace CyleRa.View.Selection.PQS
-{
-    public class AHFView : ContentPage { public AHFView() { Title = nameof(AHFView); } }
-    public class APFC_RelayView : ContentPage { public APFC_RelayView() { Title = nameof(APFC_RelayView); } }
-    public class CapacitorDutyContactorView : ContentPage { public CapacitorDutyContactorView() { Title = nameof(CapacitorDutyContactorView); } }
-    public class CapacitorView : ContentPage { public CapacitorView() { Title = nameof(CapacitorView); } }
-    public class ReactorView : ContentPage { public ReactorView() { Title = nameof(ReactorView); } }
-    public class TSMView : ContentPage { public TSMView() { Title = nameof(TSMView); } }
-}
 namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
 {
     public class LensCapView : ContentPage { public LensCapView() { Title = nameof(LensCapView); } }
@@ -120,29 +111,6 @@ namespace CyleRa.View.Selection.Panel_Acc.TimerFolder
 {
     public class EM1000 : ContentPage { public EM1000() { Title = nameof(EM1000); } }
     public class Timers_Timer : ContentPage { public Timers_Timer() { Title = nameof(Timers_Timer); } }
-}
-namespace CyleRa.View.Selection.PowerGear.ACB
-{
-    public class DataAccView : ContentPage { public DataAccView() { Title = nameof(DataAccView); } }
-    public class DataBreakerView : ContentPage { public DataBreakerView() { Title = nameof(DataBreakerView); } }
-}
-namespace CyleRa.View.Selection.PowerGear
-{
-    public class ATCView : ContentPage { public ATCView() { Title = nameof(ATCView); } }
-    public class ChangeoverView : ContentPage { public ChangeoverView() { Title = nameof(ChangeoverView); } }
-    public class EnclosedATSView : ContentPage { public EnclosedATSView() { Title = nameof(EnclosedATSView); } }
-    public class FusesView : ContentPage { public FusesView() { Title = nameof(FusesView); } }
-}
-namespace CyleRa.View.Selection.PowerGear.MCCB
-{
-    public class MCCB_AccView : ContentPage { public MCCB_AccView() { Title = nameof(MCCB_AccView); } }
-    public class PGMCCBView : ContentPage { public PGMCCBView() { Title = nameof(PGMCCBView); } }
-}
-namespace CyleRa.View.Selection.PowerGear
-{
-    public class PG_SparesAcc : ContentPage { public PG_SparesAcc() { Title = nameof(PG_SparesAcc); } }
-    public class SDFView : ContentPage { public SDFView() { Title = nameof(SDFView); } }
-    public class SwitchDisconect : ContentPage { public SwitchDisconect() { Title = nameof(SwitchDisconect); } }
 }
 namespace CyleRa.View.Selection.Relays
 {

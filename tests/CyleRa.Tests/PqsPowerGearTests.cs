@@ -18,7 +18,7 @@ using Xunit;
 namespace CyleRa.Tests
 {
     [Collection("App")]
-    public class PqsPowerGearTests : IDisposable
+    public class PqsPowerGearTests
     {
         // page (under CyleRa.View.Selection), model, cart Family, SubFamily, pickers as x:Name=column in cascade order
         static readonly string[][] Pages =
@@ -42,14 +42,6 @@ namespace CyleRa.Tests
             new[] { "PowerGear.SwitchDisconect", "CyleRa.Model.PowerGear.SwitchDisconnectModel", "Powergear", "Switch Disconnectors", "xProduct=Product", "xVersion=Version", "xCurrentRating=CurrentRating", "xNoOf_Poles=NoOfPoles" },
         };
         public static TheoryData<string> PageNames => new TheoryData<string>(Pages.Select(p => p[0]));
-
-        public PqsPowerGearTests()
-        {
-            Environment.SetEnvironmentVariable("CYLERA_DATA", Directory.CreateTempSubdirectory("cylera-test-").FullName);
-            Environment.SetEnvironmentVariable("CYLERA_OFFLINE", "1"); // the pages read only their local tables
-        }
-
-        public void Dispose() => Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null);
 
         [Theory, MemberData(nameof(PageNames))]
         public void NarrowToOne_CardShown_AddedToCart(string name)
@@ -89,6 +81,7 @@ namespace CyleRa.Tests
             Headless.Click(ok);
             Assert.Equal("This item is already added to cart.", Headless.Toasts.Last());
             Assert.Single(Get(() => App.connection.Table<Cart>().ToList()));
+            Assert.False(File.Exists(Path.Combine(SignIn.ApiData, "AppCrashLogTrackingApi.json")), "an error was logged");
         }
 
         [Fact]
@@ -115,11 +108,12 @@ namespace CyleRa.Tests
             Assert.IsType<SharedExploreItems>(Headless.Current);
         }
 
-        // Starts the app signed in, seeds three rows (C0 and C1 differ only in the last picker's column,
+        // Starts the app signed in (as the permission page leaves it), seeds three rows (C0 and C1 differ only in the last picker's column,
         // C2 in the first and the last) and opens the page on the home page's navigation.
         static (Page, string[]) Open(string name)
         {
             var spec = Pages.Single(p => p[0] == name);
+            SignIn.StartServer(); // the API stand-in receives the errors the app logs
             Headless.Start();
             var model = Type.GetType(spec[1] + ", CyleRa");
             var page = Headless.Run(() =>
