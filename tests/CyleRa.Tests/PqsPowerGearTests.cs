@@ -126,7 +126,7 @@ namespace CyleRa.Tests
                 {
                     var row = Activator.CreateInstance(model);
                     foreach (var c in columns)
-                        Set(row, c, r == 2 && c == columns.Last() ? 3 : r == 1 && c == columns.Last() || r == 2 && c == columns[0] ? 2 : 1);
+                        Set(row, c, c == columns.Last() ? r + 1 : r == 2 && c == columns[0] ? 2 : 1);
                     Set(row, "CATNO", "C" + r);
                     Set(row, "Description", "Description C" + r);
                     Set(row, "MRP", "100");
