@@ -26,3 +26,139 @@ namespace CyleRa.View.CartView
 {
     public class CartWindow : ContentPage { public CartWindow() { Title = nameof(CartWindow); } }
 }
+namespace CyleRa.View.Selection.Agri_Products
+{
+    public class CapacitorsView : ContentPage { public CapacitorsView() { Title = nameof(CapacitorsView); } }
+    public class CommunicationDeviceView : ContentPage { public CommunicationDeviceView() { Title = nameof(CommunicationDeviceView); } }
+    public class OnePhaseView : ContentPage { public OnePhaseView() { Title = nameof(OnePhaseView); } }
+    public class SCPDView : ContentPage { public SCPDView() { Title = nameof(SCPDView); } }
+    public class SPPRView : ContentPage { public SPPRView() { Title = nameof(SPPRView); } }
+    public class SparesView : ContentPage { public SparesView() { Title = nameof(SparesView); } }
+    public class SubmerisbleView : ContentPage { public SubmerisbleView() { Title = nameof(SubmerisbleView); } }
+    public class ThreePhaseView : ContentPage { public ThreePhaseView() { Title = nameof(ThreePhaseView); } }
+    public class TimersView : ContentPage { public TimersView() { Title = nameof(TimersView); } }
+    public class WaterLevelView : ContentPage { public WaterLevelView() { Title = nameof(WaterLevelView); } }
+}
+namespace CyleRa.View.Selection.Automation
+{
+    public class ACDriversView : ContentPage { public ACDriversView() { Title = nameof(ACDriversView); } }
+    public class HMIView : ContentPage { public HMIView() { Title = nameof(HMIView); } }
+    public class PLCView : ContentPage { public PLCView() { Title = nameof(PLCView); } }
+    public class SoftStartersView : ContentPage { public SoftStartersView() { Title = nameof(SoftStartersView); } }
+}
+namespace CyleRa.View.Selection.ControlGear
+{
+    public class MPCBView : ContentPage { public MPCBView() { Title = nameof(MPCBView); } }
+    public class MS_ISView : ContentPage { public MS_ISView() { Title = nameof(MS_ISView); } }
+    public class OLR_RelayView : ContentPage { public OLR_RelayView() { Title = nameof(OLR_RelayView); } }
+}
+namespace CyleRa.View.Selection.ControlGear.Contactors
+{
+    public class ControlContactorsView : ContentPage { public ControlContactorsView() { Title = nameof(ControlContactorsView); } }
+    public class PowerContactorsView : ContentPage { public PowerContactorsView() { Title = nameof(PowerContactorsView); } }
+}
+namespace CyleRa.View.Selection.EMS.DPM
+{
+    public class DPMPricingAppView : ContentPage { public DPMPricingAppView() { Title = nameof(DPMPricingAppView); } }
+}
+namespace CyleRa.View.Selection.FDP
+{
+    public class ACCLView : ContentPage { public ACCLView() { Title = nameof(ACCLView); } }
+    public class AccessoriesView : ContentPage { public AccessoriesView() { Title = nameof(AccessoriesView); } }
+    public class COSwitchesView : ContentPage { public COSwitchesView() { Title = nameof(COSwitchesView); } }
+    public class CommSolutionsView : ContentPage { public CommSolutionsView() { Title = nameof(CommSolutionsView); } }
+    public class IndicatingLampsView : ContentPage { public IndicatingLampsView() { Title = nameof(IndicatingLampsView); } }
+    public class IsolatorsView : ContentPage { public IsolatorsView() { Title = nameof(IsolatorsView); } }
+    public class LoosePnSView : ContentPage { public LoosePnSView() { Title = nameof(LoosePnSView); } }
+    public class MCBView : ContentPage { public MCBView() { Title = nameof(MCBView); } }
+    public class MCCBsView : ContentPage { public MCCBsView() { Title = nameof(MCCBsView); } }
+    public class Modular_ContactorView : ContentPage { public Modular_ContactorView() { Title = nameof(Modular_ContactorView); } }
+    public class RCBOView : ContentPage { public RCBOView() { Title = nameof(RCBOView); } }
+    public class RCCBView : ContentPage { public RCCBView() { Title = nameof(RCCBView); } }
+    public class SPDsView : ContentPage { public SPDsView() { Title = nameof(SPDsView); } }
+    public class TimeSwitchView : ContentPage { public TimeSwitchView() { Title = nameof(TimeSwitchView); } }
+}
+namespace CyleRa.View.Selection.FDP.DistributionBoards
+{
+    public class DBAccessoriesView : ContentPage { public DBAccessoriesView() { Title = nameof(DBAccessoriesView); } }
+    public class DistributionBoardsView : ContentPage { public DistributionBoardsView() { Title = nameof(DistributionBoardsView); } }
+}
+namespace CyleRa.View.Selection.FDP.SMBD
+{
+    public class SMBDView : ContentPage { public SMBDView() { Title = nameof(SMBDView); } }
+    public class SMDBAccessoriesView : ContentPage { public SMDBAccessoriesView() { Title = nameof(SMDBAccessoriesView); } }
+}
+namespace CyleRa.View.Selection.PQS
+{
+    public class AHFView : ContentPage { public AHFView() { Title = nameof(AHFView); } }
+    public class APFC_RelayView : ContentPage { public APFC_RelayView() { Title = nameof(APFC_RelayView); } }
+    public class CapacitorDutyContactorView : ContentPage { public CapacitorDutyContactorView() { Title = nameof(CapacitorDutyContactorView); } }
+    public class CapacitorView : ContentPage { public CapacitorView() { Title = nameof(CapacitorView); } }
+    public class ReactorView : ContentPage { public ReactorView() { Title = nameof(ReactorView); } }
+    public class TSMView : ContentPage { public TSMView() { Title = nameof(TSMView); } }
+}
+namespace CyleRa.View.Selection.Panel_Acc
+{
+    public class BuzzerView : ContentPage { public BuzzerView() { Title = nameof(BuzzerView); } }
+    public class CableDucts : ContentPage { public CableDucts() { Title = nameof(CableDucts); } }
+    public class ContactBlock : ContentPage { public ContactBlock() { Title = nameof(ContactBlock); } }
+    public class HourMetersAndCounters : ContentPage { public HourMetersAndCounters() { Title = nameof(HourMetersAndCounters); } }
+    public class IndicatingLamps : ContentPage { public IndicatingLamps() { Title = nameof(IndicatingLamps); } }
+    public class LEDHolder : ContentPage { public LEDHolder() { Title = nameof(LEDHolder); } }
+    public class LoadBreakSwitches : ContentPage { public LoadBreakSwitches() { Title = nameof(LoadBreakSwitches); } }
+    public class PushButtonStation : ContentPage { public PushButtonStation() { Title = nameof(PushButtonStation); } }
+    public class TimeSwitches : ContentPage { public TimeSwitches() { Title = nameof(TimeSwitches); } }
+}
+namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
+{
+    public class LensCapView : ContentPage { public LensCapView() { Title = nameof(LensCapView); } }
+    public class MetalPlateView : ContentPage { public MetalPlateView() { Title = nameof(MetalPlateView); } }
+    public class MiscellaneousView : ContentPage { public MiscellaneousView() { Title = nameof(MiscellaneousView); } }
+    public class ShroudBootActuators : ContentPage { public ShroudBootActuators() { Title = nameof(ShroudBootActuators); } }
+}
+namespace CyleRa.View.Selection.Panel_Acc.PushButton
+{
+    public class Actuators : ContentPage { public Actuators() { Title = nameof(Actuators); } }
+    public class Integral : ContentPage { public Integral() { Title = nameof(Integral); } }
+}
+namespace CyleRa.View.Selection.Panel_Acc.RotratSwitchesView
+{
+    public class RS_ACRotaryView : ContentPage { public RS_ACRotaryView() { Title = nameof(RS_ACRotaryView); } }
+    public class RS_DCRotaryView : ContentPage { public RS_DCRotaryView() { Title = nameof(RS_DCRotaryView); } }
+}
+namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
+{
+    public class CurrentMonitoringView : ContentPage { public CurrentMonitoringView() { Title = nameof(CurrentMonitoringView); } }
+    public class ELRCBCTView : ContentPage { public ELRCBCTView() { Title = nameof(ELRCBCTView); } }
+    public class FrequncyAndTempratureView : ContentPage { public FrequncyAndTempratureView() { Title = nameof(FrequncyAndTempratureView); } }
+    public class VoltageMonitoringView : ContentPage { public VoltageMonitoringView() { Title = nameof(VoltageMonitoringView); } }
+}
+namespace CyleRa.View.Selection.Panel_Acc.TimerFolder
+{
+    public class EM1000 : ContentPage { public EM1000() { Title = nameof(EM1000); } }
+    public class Timers_Timer : ContentPage { public Timers_Timer() { Title = nameof(Timers_Timer); } }
+}
+namespace CyleRa.View.Selection.PowerGear
+{
+    public class ChangeoverView : ContentPage { public ChangeoverView() { Title = nameof(ChangeoverView); } }
+    public class FusesView : ContentPage { public FusesView() { Title = nameof(FusesView); } }
+    public class SDFView : ContentPage { public SDFView() { Title = nameof(SDFView); } }
+}
+namespace CyleRa.View.Selection.PowerGear.ACB
+{
+    public class DataAccView : ContentPage { public DataAccView() { Title = nameof(DataAccView); } }
+    public class DataBreakerView : ContentPage { public DataBreakerView() { Title = nameof(DataBreakerView); } }
+}
+namespace CyleRa.View.Selection.PowerGear.MCCB
+{
+    public class MCCB_AccView : ContentPage { public MCCB_AccView() { Title = nameof(MCCB_AccView); } }
+    public class PGMCCBView : ContentPage { public PGMCCBView() { Title = nameof(PGMCCBView); } }
+}
+namespace CyleRa.View.Selection.Relays
+{
+    public class ProtectionRelayView : ContentPage { public ProtectionRelayView() { Title = nameof(ProtectionRelayView); } }
+}
+namespace CyleRa.View.Selection.WireAccessoriesView
+{
+    public class WireAcc_Data : ContentPage { public WireAcc_Data() { Title = nameof(WireAcc_Data); } }
+}

@@ -1,11 +1,8 @@
-using CyleRa.Common;
 using CyleRa.Model;
 using CyleRa.Model.FDP;
 using CyleRa.Model.FDP.DBAccessoriesModel;
 using CyleRa.Model.FDP.SMBD;
 using CyleRa.Model.SyncDataModel;
-using CyleRa.Utility;
-using CyleRa.View.Factory;
 using CyleRa.ViewModel;
 using CyleRa.WebServiceCall;
 using SQLite;
@@ -13,10 +10,8 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static CyleRa.Common.Enums;
 namespace CyleRa.View.Search
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SearchProducts : ContentPage
     {
         #region Get FDP 

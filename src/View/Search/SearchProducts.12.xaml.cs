@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using CyleRa.Common;
 using CyleRa.CommonUtlity;
 using CyleRa.DatabaseSqlLite;
 using CyleRa.DatabaseSqlLite.EMSDB;
@@ -11,10 +10,7 @@ using CyleRa.Model.EMSModel;
 using CyleRa.Model.RelaysModel;
 using CyleRa.Model.SyncDataModel;
 using CyleRa.Model.WireAccessories;
-using CyleRa.ViewModel.RESTApi;
 using CyleRa.WebServiceCall;
-using CyleRa.WebServiceCall.EMSProjects;
-using CyleRa.WebServiceCall.EMSProjects.Authentication;
 using System;
 using System.Linq;
 using Xamarin.Forms;
@@ -23,7 +19,6 @@ using Xamarin.Essentials;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
 using static CyleRa.WebServiceCall.EMSWebServiceCall;
-using CyleRa.View.Test;
 
 namespace CyleRa.View.Search
 {

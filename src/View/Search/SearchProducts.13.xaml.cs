@@ -138,14 +138,14 @@ namespace CyleRa.View.Search
                 FlowColumnCount = 3,
                 SeparatorVisibility = SeparatorVisibility.None,
                 HasUnevenRows = true,
-                FlowColumnTemplate = new DataTemplate(new ProductFlowCellTemplate { root = this }.LoadDataTemplate)
+                FlowColumnTemplate = CreateProductItemTemplate()
             };
 
             SearchListitems = new ListView(ListViewCachingStrategy.RecycleElement)
             {
                 IsVisible = false,
                 HasUnevenRows = true,
-                ItemTemplate = new DataTemplate(new SearchItemCellTemplate { root = this }.LoadDataTemplate)
+                ItemTemplate = new DataTemplate(new ProductItemTemplate { root = this }.LoadDataTemplate)
             };
 
             var mainStack = new StackLayout

@@ -2,12 +2,10 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using CyleRa.View.Cart;
 using SQLite;
 using CyleRa.CommonUtlity;
 using CyleRa.Model;
 using Xamarin.Essentials;
-using CyleRa.Model.CustomerDetail;
 using Plugin.Connectivity;
 using Acr.UserDialogs;
 using CyleRa.Model.SearchKeyword;
@@ -15,7 +13,6 @@ using static DLToolkit.Forms.Controls.FlowListView;
 
 namespace CyleRa.View.Search
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SearchProducts : ContentPage
     {
         #region Global data type values

@@ -3,8 +3,6 @@ using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using Acr.UserDialogs;
 using CyleRa.Model;
-using CyleRa.DataBaseModel;
-using CyleRa.GlobalSearch;
 using CyleRa.ViewModel;
 
 namespace CyleRa.View.Search
@@ -13,6 +11,7 @@ namespace CyleRa.View.Search
     {
         private sealed partial class ProductItemTemplate
         {
+            internal SearchProducts root;
             /// <summary>
             /// Builds one search-result card as a ViewCell: a header bound to Family, SubFamily and
             /// Color, a body bound to CATNO, Description and MRP, and an add-to-cart image. Called

@@ -10,8 +10,6 @@ namespace CyleRa.View.Search
     using global::Xamarin.Forms;
     using global::Xamarin.Forms.Xaml;
     using MeldaNix.ViewModels;
-    using CyleRa.Behaviors.Validations;
-    using CyleRa.Class;
     using CyleRa.CommonUtlity;
     using CyleRa.DatabaseSqlLite;
     using CyleRa.DatabaseSqlLite.SyncData;

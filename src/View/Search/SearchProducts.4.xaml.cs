@@ -11,7 +11,6 @@ using Acr.UserDialogs;
 using Plugin.DeviceInfo;
 using SQLite;
 using static SQLite.SQLite3;
-using CyleRa.Models;
 using System.Diagnostics.CodeAnalysis;
 using Renci.SshNet;
 using Newtonsoft.Json;
@@ -69,7 +68,7 @@ namespace CyleRa.View.Search
 
                         // When the discount entry is empty, DiscountPercentage keeps its default
                         // value.
-                        if(xDiscount.Text!="" || xDiscount.Text != string.Empty)
+                        if(xDiscount.Text!="" && xDiscount.Text != string.Empty)
                         {
                             cart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
 

@@ -5,23 +5,12 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using CarouselView.FormsPlugin.Abstractions;
 using CyleRa.Model.AgriProductsModel;
-using CyleRa.ViewModel.Search;
-using CyleRa.Model.MasterModel;
-using CyleRa.ViewModel.Product;
-using CyleRa.Helper;
-using CyleRa.DatabaseSqlLite.MasterDetails;
 using CyleRa.DatabaseSqlLite.SyncData;
-using CyleRa.View.CustomPopUp;
-using CyleRa.View.Menu;
 using Acr.UserDialogs;
 using CyleRa.WebServiceCall;
 using CyleRa.Model.SyncDataModel;
 using CyleRa.DatabaseSqlLite.AgriProducts;
 using CyleRa.CommonUtlity;
-using CyleRa.View.Forecast;
-using DLToolkit.Forms.Controls.FlowListView;
-using CyleRa.DatabaseSqlLite.ForeCast;
-using CyleRa.Model.ForeCastModel;
 
 namespace CyleRa.View.Search
 {
@@ -30,19 +19,6 @@ namespace CyleRa.View.Search
     {
         List<SyncDataFromDBModel> lstSyncDataFromDBModel;
         bool IsInternetConnected;
-        List<SyncDataFromDBModel> lstSyncDataFromServer;
-        SyncDataFromLocalDB objSyncDataFromLocalDB;
-        AgriTimersDB ObjagriTimersDB;
-        CapacitorsDB objCapacitorsDB;
-        CommunicationDeviceDB objCommunicationDeviceDB;
-        FlatCableDB objFlatCableDB;
-        Phase1DB objPhase1DB;
-        Phase3DB objPhase3DB;
-        SCPDDB objSCPDDB;
-        WaterLevelDB objWaterLevelDB;
-        SparesDB objSparesDB;
-        SPPRDB objSPPRDB;
-        public CheckInternetConnection objCheckInternetConnection = new CheckInternetConnection();
 
         /// <summary>
         /// Walks ten product tables in a fixed order, comparing each local sync record with the

@@ -1,9 +1,4 @@
-using CyleRa.APIAuthentication;
-using CyleRa.Model.APIAuthentication;
-using CyleRa.Model.FCMNotificationModel;
 using CyleRa.Model.PannelAcc_Model.Accessories;
-using CyleRa.Model.PannelAcc_Model.Assembly;
-using CyleRa.Model.PannelAcc_Model.Borne;
 using CyleRa.Model.PannelAcc_Model.Buzzer;
 using CyleRa.Model.PannelAcc_Model.CableDucts;
 using CyleRa.Model.PannelAcc_Model.ContactBlock;
@@ -18,19 +13,6 @@ using CyleRa.Model.PannelAcc_Model.SupplyMonitorsModel;
 using CyleRa.Model.PannelAcc_Model.TimeSwitches;
 using CyleRa.Model.PannelAcc_Model.Timers;
 using CyleRa.Model.SyncDataModel;
-using CyleRa.SQLiteDB.SQLiteDB_Service.CoreAccSqlDB;
-using CyleRa.SQLiteDB.SQLiteDB_Service.PannelAcc_SqlDB;
-using CyleRa.SQLiteDB.SQLiteDB_Service.PannelAcc_SqlDB.Accessories;
-using CyleRa.SQLiteDB.SQLiteDB_Service.PannelAcc_SqlDB.CableDucts;
-using CyleRa.SQLiteDB.SQLiteDB_Service.PannelAcc_SqlDB.Indicatinglamps;
-using CyleRa.SQLiteDB.SQLiteDB_Service.PannelAcc_SqlDB.LEDHolders;
-using CyleRa.SQLiteDB.SQLiteDB_Service.PannelAcc_SqlDB.LoadBreakSwitches;
-using CyleRa.SQLiteDB.SQLiteDB_Service.PannelAcc_SqlDB.PushButtons;
-using CyleRa.SQLiteDB.SQLiteDB_Service.PannelAcc_SqlDB.RotratSwitches;
-using CyleRa.SQLiteDB.SQLiteDB_Service.PannelAcc_SqlDB.SupplyMonitorSqlDB;
-using CyleRa.SQLiteDB.SQLiteDB_Service.PannelAcc_SqlDB.Timers;
-using CyleRa.SQLiteDB.SQLiteDB_Service.SyncDataDB;
-using CyleRa.Utils;
 using CyleRa.WebServiceCall;
 using Newtonsoft.Json;
 using SQLite;
@@ -46,7 +28,6 @@ namespace CyleRa.View.Search
     /// <summary>
     /// SearchProducts class
     /// </summary>
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SearchProducts : ContentPage
     {
 

@@ -1,5 +1,4 @@
 using CyleRa.CommonUtlity;
-using CyleRa.Controls;
 using CyleRa.DatabaseSqlLite;
 using CyleRa.DatabaseSqlLite.AgriProducts;
 using CyleRa.DatabaseSqlLite.AutomationDB;
@@ -31,39 +30,11 @@ using CyleRa.DatabaseSqlLite.SyncData;
 using CyleRa.DatabaseSqlLite.WireAccessoriesDB;
 using CyleRa.Model;
 using CyleRa.Model.AutomationModel;
-using CyleRa.Model.ControlGearModel;
-using CyleRa.Model.DB;
-using CyleRa.Model.DB.ACB;
-using CyleRa.Model.DB.EMS;
-using CyleRa.Model.DB.FDP;
-using CyleRa.Model.DB.FDP.DBAccessories;
-using CyleRa.Model.DB.FDP.SubDistrictionBoard;
-using CyleRa.Model.DB.PannelAcc_DB;
-using CyleRa.Model.DB.PannelAcc_DB.AccessoriesDB;
-using CyleRa.Model.DB.PannelAcc_DB.Buzzer_DB;
-using CyleRa.Model.DB.PannelAcc_DB.CableDucts;
-using CyleRa.Model.DB.PannelAcc_DB.ContactBlock_DB;
-using CyleRa.Model.DB.PannelAcc_DB.HoursMeter;
-using CyleRa.Model.DB.PannelAcc_DB.IndicatingLamps;
-using CyleRa.Model.DB.PannelAcc_DB.LEDHolders;
-using CyleRa.Model.DB.PannelAcc_DB.LoadBreakSwitch;
-using CyleRa.Model.DB.PannelAcc_DB.PushButton_DB;
-using CyleRa.Model.DB.PannelAcc_DB.PushButtonStation_DB;
-using CyleRa.Model.DB.PannelAcc_DB.RotarySwitch;
-using CyleRa.Model.DB.PannelAcc_DB.SupplyMonitoringDevice_DB;
-using CyleRa.Model.DB.PannelAcc_DB.Timer;
-using CyleRa.Model.DB.PannelAcc_DB.Timer_Switch_DB;
-using CyleRa.Model.DB.Powergear;
-using CyleRa.Model.ModelFor_EM;
-using CyleRa.Model.ModelPQS_DBContxt;
-using CyleRa.Model.PQSModel;
 using CyleRa.Model.PriceList_ProductSelection;
 using CyleRa.Model.SearchKeyword;
 using CyleRa.Model.SyncDataModel;
-using CyleRa.Model.TimerModel;
-using CyleRa.View.Search_Item;
 using CyleRa.WebServiceCall;
-using CyleRa.WebServiceCall.SyncDataAPI;
+using MeldaNix.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -203,6 +174,12 @@ namespace CyleRa.View.Search
 
         private SubProductFamilyDB objSubProductFamily=new SubProductFamilyDB();
         private SubFamilyChildTableDB objSubFamilyChildTableDB = new SubFamilyChildTableDB();
+        private List<string> listProject, listSelection, lstStrProjectName, lstStrSectionName;
+        private List<KeywordSearchModel> lstKeywordSearchModel;
+        private ObservableCollection<SearchModel> objAllListItems, objNotNullListItems;
+        // The CATNO row whose add-to-cart image was tapped last; btnokayAddtoCart_Clicked stores it.
+        private SearchModel FilteredSearchModel;
+        public decimal discountValue = new decimal();
         public SearchProducts()
         {
             InitializeComponent();
@@ -299,5 +276,113 @@ namespace CyleRa.View.Search
         {
             GetAllData();
         }
+
+        /// <summary>
+        /// Narrows the list of the chosen search type to the typed text: CATNO rows whose catalogue
+        /// number contains it (ignoring case), or one tile per keyword that matches it.
+        /// </summary>
+        private void xSearchBarProducts_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            try
+            {
+                string strSearchType = Convert.ToString(xSelectsearchType.SelectedItem);
+                if (strSearchType == "Search by CATNO")
+                {
+                    lstSearchModel = new ObservableCollection<SearchModel>(lstSearchToAdd.Where(s => s.CATNO != null && s.CATNO.ToLower().Contains(xSearchBarProducts.Text.ToLower())));
+                    SearchListitems.ItemsSource = lstSearchModel;
+                    xTotalCount.Text = "Total Items: " + lstSearchModel.Count.ToString();
+                }
+                else if (strSearchType == "Search by Keyword")
+                {
+                    // A tile is named by the deepest catalogue level its keyword names, the name
+                    // OnPQImageTap_Tapped opens the selection page by.
+                    List<CatalogueView> lstTiles = lstKeywordSearchModel.Where(IsKeywordMatch).Select(k => new CatalogueView
+                    {
+                        FamilyName = k.Family, SubFamilyName = k.SubFamily, ItemName = k.SubFamilyChild ?? k.SubFamily,
+                        ItemImageURL = objSubFamilyChildTableDB.GetSubFamilyChildTableList().FirstOrDefault(c => c.SubFamilyChildName == k.SubFamilyChild)?.SubFamilyChildImagURLInByte
+                            ?? objSubProductFamily.GetProductSubFamilyList().FirstOrDefault(c => c.SubFamilyName == k.SubFamily)?.SubFamilyImagURLInByte,
+                        ExtFrameHeight = Convert.ToString(ScreenHeight * .23), MidFrameSize = Convert.ToString(ScreenHeight * .23 * .7), InternalFrameWidth = Convert.ToString(ScreenWidth * .28)
+                    }).ToList();
+                    FlowListviewList.FlowItemsSource = lstTiles;
+                    xTotalCount.Text = "Total Items: " + lstTiles.Count.ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                var strMethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, strMethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+            }
+        }
+
+        /// <summary>
+        /// Opens the add-to-cart popup for the row whose catalogue number the tap carries.
+        /// </summary>
+        private void AddtoCart_Tapped(object sender, EventArgs e)
+        {
+            CATNO = Convert.ToString(((TappedEventArgs)e).Parameter);
+            FilteredSearchModel = lstSearchToAdd.FirstOrDefault(s => s.CATNO == CATNO);
+            AbsoluteLayPopup.IsVisible = true; FramePopupCart.IsVisible = true;
+            MainGrid.IsEnabled = false; MainGrid.Opacity = 0.1;
+        }
+
+        private void ProjectSelectEntry_TextChanged(object sender, TextChangedEventArgs e) => FillNameList(ProjectSelectEntry, lstStrProjectName, ProjectNameList, errorProjectSelectEntry);
+        private void SelectSectionEntry_TextChanged(object sender, TextChangedEventArgs e) => FillNameList(SelectSectionEntry, lstStrSectionName, SectionNameList, errorSelectionSelectEntry);
+
+        /// <summary>
+        /// Suggests the known names that contain the typed text, ignoring case. An exact match
+        /// changes nothing, so a chosen suggestion does not open the list again; empty text shows
+        /// the error label.
+        /// </summary>
+        private void FillNameList(Entry entry, List<string> lstNames, ListView nameList, Label errorLabel)
+        {
+            if (lstNames == null || lstNames.Any(s => s.ToLower().Equals(entry.Text.ToLower()))) return;
+            List<string> lstMatches = lstNames.Where(s => s.ToLower().Contains(entry.Text.ToLower())).ToList();
+            nameList.ItemsSource = lstMatches;
+            nameList.IsVisible = lstMatches.Count > 0 && entry.Text != "";
+            errorLabel.IsVisible = entry.Text == "";
+        }
+
+        private void ProjectNameList_ItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            ProjectSelectEntry.Text = e.Item.ToString();
+            ProjectNameList.IsVisible = false;
+        }
+
+        private void SectionNameList_ItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            SelectSectionEntry.Text = e.Item.ToString();
+            SectionNameList.IsVisible = false;
+        }
+
+        private void StepperQty_ValueChanged(object sender, ValueChangedEventArgs e)
+        {
+            QuantityLabel.Text = e.NewValue.ToString();
+        }
+
+        /// <summary>
+        /// A discount from 0 up to, not including, 100 is accepted; anything else shows the error
+        /// label. Empty text means no discount.
+        /// </summary>
+        private void xDiscount_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            discountValue = 0;
+            errorDiscountLabel.IsVisible = !string.IsNullOrEmpty(xDiscount.Text) && (!decimal.TryParse(xDiscount.Text, out discountValue) || discountValue < 0 || discountValue >= 100);
+        }
+
+        /// <summary>
+        /// A project or section name row: the name in bold on a white stack.
+        /// </summary>
+        private class ProjectNameCellTemplate
+        {
+            internal SearchProducts root;
+            internal object LoadDataTemplate()
+            {
+                var nameLabel = new Label { TextColor = Color.Black, FontAttributes = FontAttributes.Bold, FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label)), VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center };
+                nameLabel.SetBinding(Label.TextProperty, ".");
+                return new ViewCell { View = new StackLayout { BackgroundColor = Color.White, Margin = new Thickness(5), Padding = new Thickness(10), Children = { nameLabel } } };
+            }
+        }
+
+        private class SectionNameCellTemplate : ProjectNameCellTemplate { }
     }
 }

@@ -1,0 +1,132 @@
+// Product search (SearchProducts, opened from the home page's Search toolbar item): by CATNO over the
+// local product tables, with add to cart from a row; by keyword (AdvanceSearchKeywordsApi) as tiles
+// that open their selection page.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using CyleRa.CommonUtlity;
+using CyleRa.DatabaseSqlLite;
+using CyleRa.DatabaseSqlLite.ControlGearDB;
+using CyleRa.DatabaseSqlLite.FDPDB;
+using CyleRa.Host;
+using CyleRa.Model.ControlGear;
+using CyleRa.Model.FDP;
+using CyleRa.Model.SearchKeyword;
+using CyleRa.Stubs.ApiServer;
+using CyleRa.View.HomePage;
+using CyleRa.View.Search;
+using CyleRa.View.Selection.FDP;
+using DLToolkit.Forms.Controls;
+using Microsoft.AspNetCore.Builder;
+using Xamarin.Forms;
+using Xunit;
+
+namespace CyleRa.Tests
+{
+    [Collection("App")]
+    public sealed class SearchTests : IDisposable
+    {
+        readonly WebApplication server;
+        SearchProducts page;
+
+        // The API server in-process on a copy of its data, the app started on a fresh data folder
+        // with two products in the local tables, and the search page pushed on the home page.
+        public SearchTests()
+        {
+            var data = Directory.CreateTempSubdirectory("cylera-api-").FullName;
+            foreach (var file in Directory.GetFiles(ApiServerSettings.DefaultDataDir())) File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+            server = ApiServerApp.Build(new string[0], new ApiServerSettings(data, ApiServerSettings.DefaultUser, ApiServerSettings.DefaultPassword, 0));
+            server.StartAsync().GetAwaiter().GetResult();
+            Environment.SetEnvironmentVariable("CYLERA_API_URL", server.Urls.First() + "/api/");
+            Environment.SetEnvironmentVariable("CYLERA_DATA", Directory.CreateTempSubdirectory("cylera-search-").FullName);
+            Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null);
+            Headless.Start();
+            App.WebApiBaseUrl = server.Urls.First() + "/api/"; // Start does not re-read App's settings in a process that started it before
+            // The keywords as the home page's sync stores them.
+            var keywords = ConsumeRestAPIs<KeywordSearchModel>.GetAsync("AdvanceSearchKeywordsApi").GetAwaiter().GetResult();
+            Headless.Run(() =>
+            {
+                keywords.ForEach(new KeywordSearchDB().AddKeywordSearchModel);
+                new MCBDB().AddMCB(new MCB { CATNO = "NV1C06", Description = "MCB NV10 SP C-curve 6 A", MRP = "215" });
+                new PowerContactorsDB().AddPowerContactors(new PowerContactors { CATNO = "PC4-09", Description = "Power contactor PC4 3P 9 A", MRP = "1450" });
+                var home = new MasterHomePage();
+                Headless.App.MainPage = home;
+                page = new SearchProducts();
+                home.Detail.Navigation.PushAsync(page);
+            });
+            Headless.Settle();
+        }
+
+        public void Dispose() => server.DisposeAsync().AsTask().GetAwaiter().GetResult();
+
+        T Field<T>(string name) => (T)typeof(SearchProducts).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+
+        void Search(int type, string text)
+        {
+            Headless.Run(() => Field<Picker>("xSelectsearchType").SelectedIndex = type);
+            Assert.True(Headless.WaitFor(() => Field<Grid>("MainGrid").IsEnabled), "search type not applied");
+            Headless.Run(() => Field<SearchBar>("xSearchBarProducts").Text = text);
+        }
+
+        // The view a list shows for an item, and its descendants.
+        static IEnumerable<Element> Cell(ListView list, object item) => Headless.Run(() =>
+        {
+            var cell = (ViewCell)list.ItemTemplate.CreateContent();
+            cell.BindingContext = item;
+            return Tree(cell.View).ToList();
+        });
+
+        static IEnumerable<Element> Tree(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(Tree));
+
+        [Fact]
+        public void CatnoSearch_ListsMatches_AndAddsRowToCart()
+        {
+            Search(0, "nv1");
+
+            var list = Field<ListView>("SearchListitems");
+            var row = Assert.Single(Headless.Run(() => list.ItemsSource.Cast<SearchModel>().ToList()));
+            Assert.Equal("NV1C06", row.CATNO);
+            Assert.Equal("Total Items: 1", Field<Label>("xTotalCount").Text);
+            Headless.Run(() => Field<SearchBar>("xSearchBarProducts").Text = "0");
+            Assert.Equal("Total Items: 2", Field<Label>("xTotalCount").Text);
+
+            Headless.Tap(Cell(list, row).First(e => e.StyleId == "AddToCart"));
+            Assert.True(Field<AbsoluteLayout>("AbsoluteLayPopup").IsVisible);
+            Headless.Click(Field<Button>("btnokayAddtoCart"));
+            Assert.Equal("Please enter the project name", Field<Label>("errorProjectSelectEntry").Text);
+            Assert.True(Field<Label>("errorProjectSelectEntry").IsVisible);
+
+            Headless.Run(() =>
+            {
+                Field<Entry>("ProjectSelectEntry").Text = "Riverside Towers";
+                Field<Entry>("SelectSectionEntry").Text = "Main LT Panel";
+                Field<Stepper>("StepperQty").Value = 3;
+            });
+            Headless.Click(Field<Button>("btnokayAddtoCart"));
+
+            var stored = Assert.Single(Headless.Run(() => new CartDB().GetCartlist().ToList()));
+            Assert.Equal(("NV1C06", "FDP", "MCB", "Riverside Towers", "Main LT Panel", 3, false),
+                (stored.CATNO, stored.Family, stored.SubFamily, stored.ProjectName, stored.SectionName, stored.Quantity, stored.status));
+            Assert.Contains("Item is added to cart successfully", Headless.Toasts);
+            Assert.False(Field<AbsoluteLayout>("AbsoluteLayPopup").IsVisible);
+            Assert.Empty(Headless.Errors);
+        }
+
+        [Fact]
+        public void KeywordSearch_ShowsMatchingTiles_TileOpensItsPage()
+        {
+            Search(1, "circuit");
+
+            Assert.Equal("Total Items: 1", Field<Label>("xTotalCount").Text);
+            var list = Field<FlowListView>("FlowListviewList");
+            var tiles = Cell(list, Headless.Run(() => list.ItemsSource.Cast<object>().Single()));
+            Assert.Equal(new[] { "MCB" }, tiles.OfType<Label>().Select(l => l.Text));
+
+            Headless.Tap(tiles.OfType<Image>().First(i => i.GestureRecognizers.Any()));
+            Assert.True(Headless.WaitFor(() => Headless.Current is MCBView), "still on " + Headless.Current);
+            Assert.Empty(Headless.Errors);
+        }
+    }
+}
