@@ -3,7 +3,6 @@
 // that open their selection page.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using CyleRa.CommonUtlity;
@@ -14,52 +13,36 @@ using CyleRa.Host;
 using CyleRa.Model.ControlGear;
 using CyleRa.Model.FDP;
 using CyleRa.Model.SearchKeyword;
-using CyleRa.Stubs.ApiServer;
-using CyleRa.View.HomePage;
 using CyleRa.View.Search;
 using CyleRa.View.Selection.FDP;
 using DLToolkit.Forms.Controls;
-using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
 using Xunit;
 
 namespace CyleRa.Tests
 {
     [Collection("App")]
-    public sealed class SearchTests : IDisposable
+    public class SearchTests
     {
-        readonly WebApplication server;
         SearchProducts page;
 
-        // The API server in-process on a copy of its data, the app started on a fresh data folder
-        // with two products in the local tables, and the search page pushed on the home page.
+        // Signed in on a fresh server and device, two products in the local tables and the keywords
+        // as the home page's sync stores them, then the search page pushed as the home page's
+        // Search toolbar item does.
         public SearchTests()
         {
-            var data = Directory.CreateTempSubdirectory("cylera-api-").FullName;
-            foreach (var file in Directory.GetFiles(ApiServerSettings.DefaultDataDir())) File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
-            server = ApiServerApp.Build(new string[0], new ApiServerSettings(data, ApiServerSettings.DefaultUser, ApiServerSettings.DefaultPassword, 0));
-            server.StartAsync().GetAwaiter().GetResult();
-            Environment.SetEnvironmentVariable("CYLERA_API_URL", server.Urls.First() + "/api/");
-            Environment.SetEnvironmentVariable("CYLERA_DATA", Directory.CreateTempSubdirectory("cylera-search-").FullName);
-            Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null);
-            Headless.Start();
-            App.WebApiBaseUrl = server.Urls.First() + "/api/"; // Start does not re-read App's settings in a process that started it before
-            // The keywords as the home page's sync stores them.
+            SignIn.ToHome();
             var keywords = ConsumeRestAPIs<KeywordSearchModel>.GetAsync("AdvanceSearchKeywordsApi").GetAwaiter().GetResult();
             Headless.Run(() =>
             {
                 keywords.ForEach(new KeywordSearchDB().AddKeywordSearchModel);
-                new MCBDB().AddMCB(new MCB { CATNO = "NV1C06", Description = "MCB NV10 SP C-curve 6 A", MRP = "215" });
+                new MCBDB().AddMCB(new MCB { MCB_Rating_A = "6", Poles = "SP", Curve = "C", Family = "NV10", CATNO = "NV1C06", Description = "MCB NV10 SP C-curve 6 A", MRP = "215", Features = "10 kA breaking capacity" });
                 new PowerContactorsDB().AddPowerContactors(new PowerContactors { CATNO = "PC4-09", Description = "Power contactor PC4 3P 9 A", MRP = "1450" });
-                var home = new MasterHomePage();
-                Headless.App.MainPage = home;
                 page = new SearchProducts();
-                home.Detail.Navigation.PushAsync(page);
+                SignIn.Home.Detail.Navigation.PushAsync(page);
             });
             Headless.Settle();
         }
-
-        public void Dispose() => server.DisposeAsync().AsTask().GetAwaiter().GetResult();
 
         T Field<T>(string name) => (T)typeof(SearchProducts).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
 
