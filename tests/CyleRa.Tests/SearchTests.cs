@@ -66,16 +66,14 @@ namespace CyleRa.Tests
         [Fact]
         public void CatnoSearch_ListsMatches_AndAddsRowToCart()
         {
-            Search(0, "nv1");
-
-            var list = Field<ListView>("SearchListitems");
-            var row = Assert.Single(Headless.Run(() => list.ItemsSource.Cast<SearchModel>().ToList()));
-            Assert.Equal("NV1C06", row.CATNO);
-            Assert.Equal("Total Items: 1", Field<Label>("xTotalCount").Text);
-            Headless.Run(() => Field<SearchBar>("xSearchBarProducts").Text = "0");
+            Search(0, "0");
             Assert.Equal("Total Items: 2", Field<Label>("xTotalCount").Text);
+            Headless.Run(() => Field<SearchBar>("xSearchBarProducts").Text = "nv1");
+            Assert.Equal("Total Items: 1", Field<Label>("xTotalCount").Text);
+            var row = Assert.Single(Headless.Run(() => Field<ListView>("SearchListitems").ItemsSource.Cast<SearchModel>().ToList()));
+            Assert.Equal("NV1C06", row.CATNO);
 
-            Headless.Tap(Cell(list, row).First(e => e.StyleId == "AddToCart"));
+            Headless.Tap("AddToCart");
             Assert.True(Field<AbsoluteLayout>("AbsoluteLayPopup").IsVisible);
             Headless.Click(Field<Button>("btnokayAddtoCart"));
             Assert.Equal("Please enter the project name", Field<Label>("errorProjectSelectEntry").Text);
