@@ -134,7 +134,10 @@ namespace CyleRa.Host
         static object ByName(Page page, string name)
         {
             try { return page.FindByName(name); }
-            catch (InvalidOperationException) { return null; } // a page made in code has no namescope
+            catch (InvalidOperationException) // a page made in code has no namescope: its field of that name
+            {
+                return page.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(page);
+            }
         }
 
         // A visible element on the current page by x:Name or by what it shows (text, image file).

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
@@ -71,6 +72,9 @@ namespace CyleRa.Host
         {
             if (page == null || !attached.Add(page)) return;
             page.IsPlatformEnabled = true; // public (EditorBrowsable never) in 5.0.0.2662
+            // A page laid out in code names its controls by its fields, as compiled XAML does by x:Name.
+            foreach (var field in page.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                if (field.GetValue(page) is Element element && element.StyleId == null) element.StyleId = field.Name;
             if (page is FlyoutPage f)
             {
                 Attach(f.Flyout);
