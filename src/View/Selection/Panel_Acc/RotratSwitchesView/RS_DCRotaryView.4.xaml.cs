@@ -1,13 +1,5 @@
 using CyleRa.ViewModel.Selection.Panel_Acc.RotratSwitchesViewModel;
 using System.Collections.Generic;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-
-namespace CyleRa.View.Selection.Panel_Acc.RotratSwitchesView
-{
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class RS_DCRotaryView : ContentPage
-    {
         /// <summary>
         /// Code-behind for the DC rotary switch page; the view model owns the selection logic and
         /// is given this page's Navigation.

@@ -9,12 +9,6 @@ using CyleRa.ViewModel.SelectionSaveViewModel;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-
-namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
-{
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class CurrentMonitoringView : ContentPage
-    {
         /// <summary>
         /// Picker handlers and the add-to-cart flow read and write this instance directly,
         /// independent of whatever the page is bound to.
