@@ -2,7 +2,6 @@ using CyleRa.CommonUtlity;
 using CyleRa.CommonUtlity.BrowsingData;
 using CyleRa.DatabaseSqlLite;
 using CyleRa.DatabaseSqlLite.ControlGearDB;
-using CyleRa.DatabaseSqlLite.HomeDB;
 using CyleRa.DatabaseSqlLite.PriceList_ProductSelectionSql;
 using CyleRa.Interface;
 using CyleRa.Model.ControlGear;
@@ -263,6 +262,7 @@ namespace CyleRa.View.Selection.ControlGear {
                     if (lstCount.Text == "1") {
                         var selectedMCD = filteredMPCBList.FirstOrDefault();
                         xCATNO.Text = selectedMCD.CATNO;
+                        xDescription.Text = selectedMCD.Description;
                         var xMrpVall = selectedMCD.MRP;
                         xFeatures.Text = selectedMCD.Features;
                         xMRP.Text = xMrpVall.ToString();

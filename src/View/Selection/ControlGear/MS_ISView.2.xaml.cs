@@ -6,7 +6,6 @@ using CyleRa.Interface;
 using CyleRa.Model.ControlGear;
 using CyleRa.Services;
 using CyleRa.View.SharedItemsExplore;
-using CyleRa.Web_Api;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -120,6 +119,7 @@ namespace CyleRa.View.Selection.ControlGear
                         var data = filteredMS_ISList.FirstOrDefault();
                         xCATNO.Text = data.CATNO;
                         xFeatures.Text = data.Features;
+                        xDescription.Text = data.Description;
                         xMRP.Text = data.MRP.ToString();
                         FrameMCD.IsVisible = true;
                         xRecommedProduct.IsVisible = true;
@@ -191,6 +191,14 @@ namespace CyleRa.View.Selection.ControlGear
             isSelectedfromProjectList = true;
             ProjectSelectEntry.Text = (e.Item).ToString();
             ProjectNameList.IsVisible = false;
+        }
+        // The name lists' "Delete" action: the name leaves that list's suggestions.
+        private void OnDelete(object sender, EventArgs e)
+        {
+            var name = ((MenuItem)sender).CommandParameter as string;
+            var list = (ListView)((MenuItem)sender).Parent.Parent;
+            (list == ProjectNameList ? lstStrProjectName : lstStrSectionName)?.Remove(name);
+            list.ItemsSource = ((IEnumerable<string>)list.ItemsSource).Where(s => s != name).ToList();
         }
         private void ProjectSelectEntry_TextChanged(object sender, TextChangedEventArgs e)
         {

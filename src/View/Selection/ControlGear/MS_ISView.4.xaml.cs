@@ -1,7 +1,5 @@
-using CyleRa.Utity;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static CyleRa.Utity.CommonClass;
 
 namespace CyleRa.View.Selection.ControlGear
 {

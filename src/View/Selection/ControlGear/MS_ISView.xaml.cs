@@ -13,9 +13,7 @@ using CyleRa.Model.ControlGear;
 using CyleRa.DatabaseSqlLite.ControlGearDB;
 using Acr.UserDialogs;
 using System.Reflection;
-using CyleRa.ViewModels;
 using CyleRa.CommonUtlity;
-using CyleRa.View.Selection.AutomationDevices;
 using CyleRa.View.CartView;
 using CyleRa.DatabaseSqlLite;
 using Xamarin.Essentials;
@@ -64,6 +62,7 @@ namespace CyleRa.View.Selection.ControlGear
         public MS_ISView()
         {
             InitializeComponent();
+            InitializeNameListTemplates();
             StackSubmit.HeightRequest = ScreenheightWidth.Instance.GetScreenHeight() * 0.07;
             FramePopup.WidthRequest = ScreenheightWidth.Instance.GetScreenWidth() * 0.8;
             FramePopup.HeightRequest = ScreenheightWidth.Instance.GetScreenHeight() * 0.5;

@@ -254,6 +254,7 @@ namespace CyleRa.View.Selection.ControlGear
                     {
                         OLR_Relay objOLR_RelayModel = filteredOLR_RelayList.FirstOrDefault();
                         xCATNO.Text = objOLR_RelayModel.CATNO;
+                        xDescription.Text = objOLR_RelayModel.Description;
                         xFeatures.Text = objOLR_RelayModel.Features;
                         xMRP.Text = objOLR_RelayModel.MRP.ToString();
                         FrameMCD.IsVisible = true;

@@ -303,6 +303,7 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
                     {
                         var controlContactor = filteredControlContactorsList.FirstOrDefault();
                         xCATNO.Text = controlContactor.CATNO;
+                        xDescription.Text = controlContactor.Description;
                         xMRP.Text = controlContactor.MRP.ToString();
                         FrameMCD.IsVisible = true;
                         xFeatures.Text = controlContactor.Features;
