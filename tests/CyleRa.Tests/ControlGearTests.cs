@@ -29,6 +29,7 @@ namespace CyleRa.Tests
         static readonly Dictionary<string, Case> Cases = new[]
         {
             new Case(typeof(ControlContactorsView), typeof(ControlContactors), "xGroups=Groups xAuxiliaryContact=Auxiliary_Contact xAC_DC=AC_DC xCoilVoltage=Coil_Voltage xSubFamily=SubFamily", "Controlgear", "Control Contactors"),
+            new Case(typeof(PowerContactorsView), typeof(PowerContactors), "xGroups=Groups xPole=Poles xAmpere_Rating=Ampere_Rating xAC_DC=AC_DC xCoilVoltage=Coil_Voltage xSubFamily=SubFamily xAuxContacts=AuxContacts", "Controlgear", "Power Contactors"),
             new Case(typeof(ControlGear_MPCBAccView), typeof(ControlGear_MPCBAccModel), "xSubFamily=SubFamily xMPCBType=MPCBAcc_Type xTypeOfAcc=TypeOfAcc xTypeOfMonting=TypeOfMonting xSlot=Slot xVoltage=Voltage", "Controlgear", "MPCB Accessories"),
             new Case(typeof(ControlGear_SparesView), typeof(ControlGear_SparesModel), "xGroups=Groups xSubFamily=SubFamily xProductType=TypeOfProduct xFrames=Frames xCoilVoltage=CoilVoltage", "Controlgear", "Controlgear Spares"),
             new Case(typeof(MPCBView), typeof(MPCB), "xGroups=Groups xProtection=Protection xRating=Rating xType=Type xFrames=Frames", "Controlgear", "MPCB"),
@@ -106,6 +107,7 @@ namespace CyleRa.Tests
             var c = Cases[name];
             var (page, pickers) = Open(c);
 
+            Assert.Equal("2", Text(page, "lstCount"));
             Assert.Equal(new[] { "1", "2" }, Headless.Run(() => Get<Picker>(page, pickers[^1].name).ItemsSource.Cast<object>().Select(o => o.ToString()).ToArray()));
             Pick(page, pickers[^1].name, 1);
 

@@ -83,7 +83,7 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
                 if (selectedOption != null)
                 {
 
-                    filteredPowerContactorsList = lstPowerContactors.Where(s => s.SubFamily.Equals(selectedOption) && s.Poles.Equals(xPole.SelectedItem) && s.Ampere_Rating.Equals(xAmpere_Rating.SelectedItem) && s.AC_DC.Equals(xAC_DC.SelectedItem) && s.Coil_Voltage.Equals(xCoilVoltage.SelectedItem)).ToList();
+                    filteredPowerContactorsList = lstPowerContactors.Where(s => s.Groups.Equals(xGroups.SelectedItem) && s.SubFamily.Equals(selectedOption) && s.Poles.Equals(xPole.SelectedItem) && s.Ampere_Rating.Equals(xAmpere_Rating.SelectedItem) && s.AC_DC.Equals(xAC_DC.SelectedItem) && s.Coil_Voltage.Equals(xCoilVoltage.SelectedItem)).ToList();
 
                     lstCount.Text = filteredPowerContactorsList.Count().ToString();
                     lststrAuxContacts = filteredPowerContactorsList.Select(s => s.AuxContacts).OrderBy(s => PadNumbers(s)).Distinct().ToList();
@@ -123,7 +123,7 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
 
                 if (selectedOption != null)
                 {
-                    filteredPowerContactorsList = lstPowerContactors.Where(s => s.AuxContacts.Equals(selectedOption) && s.SubFamily.Equals(xSubFamily.SelectedItem) && s.Poles.Equals(xPole.SelectedItem) && s.Ampere_Rating.Equals(xAmpere_Rating.SelectedItem) && s.AC_DC.Equals(xAC_DC.SelectedItem) && s.Coil_Voltage.Equals(xCoilVoltage.SelectedItem)).ToList();
+                    filteredPowerContactorsList = lstPowerContactors.Where(s => s.Groups.Equals(xGroups.SelectedItem) && s.AuxContacts.Equals(selectedOption) && s.SubFamily.Equals(xSubFamily.SelectedItem) && s.Poles.Equals(xPole.SelectedItem) && s.Ampere_Rating.Equals(xAmpere_Rating.SelectedItem) && s.AC_DC.Equals(xAC_DC.SelectedItem) && s.Coil_Voltage.Equals(xCoilVoltage.SelectedItem)).ToList();
 
                     lstCount.Text = filteredPowerContactorsList.Count().ToString();
 

@@ -5,6 +5,17 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
 {
     public partial class PowerContactorsView : ContentPage
     {
+        Picker xGroups, xPole, xAmpere_Rating, xAC_DC, xCoilVoltage, xSubFamily, xAuxContacts;
+        Frame FrameGroups, FramePole, FrameAmpere_Rating, FrameAC_DC, FrameCoilVoltage, FrameSubFamily, FrameAuxContacts, xRecommedProduct, FrameMCD, exploreCounts, FramePopup;
+        Label xCATNO, xDescription, xMRP, xFeatures, lstCount, LabelText, QuantityLabel, errorProjectSelectEntry, errorSelectionSelectEntry, errorDiscountLabel;
+        StackLayout mainStack, StackSubmit;
+        Entry ProjectSelectEntry, SelectSectionEntry, xDiscount;
+        ListView ProjectNameList, SectionNameList;
+        Stepper StepperQty;
+        Button btnokayAddtoCart, btnCancel;
+        AbsoluteLayout AbsoluteLay;
+        Grid Gridmain;
+
         #region InitializeComponent
         /// <summary>
         /// Builds the page layout: the filter pickers, the recommended product card, the explore bar and the add to cart popup.
@@ -197,7 +208,6 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 FontFamily = "Regular"
             };
-            lstCount.PropertyChanged += lstCount_PropertyChanged;
             exploreCounts = new Frame
             {
                 CornerRadius = 5,
@@ -219,6 +229,7 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
                 FontFamily = "Regular"
             };
             StackSubmit.Children.Add(LabelText);
+            lstCount.PropertyChanged += lstCount_PropertyChanged;
 
             StackSubmit.Children.Add(new Image
             {
@@ -279,7 +290,7 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
                 Margin = new Thickness(5)
             };
             ProjectNameList.ItemTapped += ProjectNameList_ItemTapped;
-            ProjectNameList.ItemTemplate = new DataTemplate(new ProjectNameTemplate { root = this }.LoadDataTemplate);
+            ProjectNameList.ItemTemplate = ProjectNameItemTemplate;
             popupStack.Children.Add(ProjectNameList);
 
             popupStack.Children.Add(new Label { TextColor = Color.Black, Text = "Section Name", FontAttributes = FontAttributes.Bold, FontSize = 15 });
@@ -298,7 +309,7 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
                 Margin = new Thickness(5)
             };
             SectionNameList.ItemTapped += SectionNameList_ItemTapped;
-            SectionNameList.ItemTemplate = new DataTemplate(new SectionNameTemplate { root = this }.LoadDataTemplate);
+            SectionNameList.ItemTemplate = SectionNameItemTemplate;
             popupStack.Children.Add(SectionNameList);
 
             var quantityStack = new StackLayout

@@ -1,4 +1,3 @@
-using CyleRa.View.Selection.ControlGear.MCCB;
 using Plugin.LatestVersion;
 using System.Net.Http;
 using Xamarin.Essentials;

@@ -12,7 +12,6 @@ using CyleRa.DatabaseSqlLite;
 using CyleRa.DatabaseSqlLite.PriceList_ProductSelectionSql;
 using CyleRa.DatabaseSqlLite.ControlGearDB;
 using Acr.UserDialogs;
-using CyleRa.ViewModel.SelectionViewModel;
 using MeldaNix.ViewModels;
 using CyleRa.Model.ControlGear;
 
