@@ -12,7 +12,9 @@ using CyleRa.Host;
 using CyleRa.Model;
 using CyleRa.Model.ControlGear;
 using CyleRa.View.Selection.ControlGear;
+using CyleRa.Model.RelaysModel;
 using CyleRa.View.Selection.ControlGear.Contactors;
+using CyleRa.View.Selection.Relays;
 using CyleRa.View.SharedItemsExplore;
 using Xamarin.Forms;
 using Xunit;
@@ -35,6 +37,7 @@ namespace CyleRa.Tests
             new Case(typeof(MPCBView), typeof(MPCB), "xGroups=Groups xProtection=Protection xRating=Rating xType=Type xFrames=Frames", "Controlgear", "MPCB"),
             new Case(typeof(MS_ISView), typeof(MS_IS), "xGroups=Groups xHPRating=HP_Rating xRelayRange=Relay_Range xCoilVoltage=Coil_Voltage xFeeder=Feeder xContactorType=Contactor_Type xStarterType=Starter_Type", "Controlgear", "Motor Starters"),
             new Case(typeof(OLR_RelayView), typeof(OLR_Relay), "xGroups=Groups xSubFamily=SubFamily xFrames=Frames xAmpereRating=Ampere_Rating", "Controlgear", "OLR"),
+            new Case(typeof(ProtectionRelayView), typeof(Relays_PRModel), "xType=Type xProtections=Protections xPhase=Phase xCommunication=Communication xDisplay=Display xAuxiliarySupply=AuxiliarySupply xCurrentRating=CurrentRating xOutputContacts=OutputContacts xProduct=Product", "Protection Relays", "Protection Relays"),
         }.ToDictionary(c => c.Page.Name);
 
         public static IEnumerable<object[]> Pages => Cases.Keys.Select(k => new object[] { k });

@@ -1,11 +1,9 @@
 using MeldaNix.ViewModels;
 using CyleRa.CommonUtlity;
 using CyleRa.CommonUtlity.BrowsingData;
-using CyleRa.CommonUtlity.CustomException;
 using CyleRa.Interface;
 using CyleRa.Model.RelaysModel;
 using CyleRa.Services;
-using CyleRa.View.ConfigurationInterface;
 using CyleRa.View.SharedItemsExplore;
 using Newtonsoft.Json;
 using Plugin.Connectivity;
@@ -427,6 +425,8 @@ namespace CyleRa.View.Selection.Relays
                         foreach (var objIndex in filteredRelays_PRList)
                         {
                             objCart.CATNO = objIndex.CATNO;
+                            objCart.Description = objIndex.Description;
+                            objCart.Features = objIndex.Features;
                             objCart.ItemAddedDate = DateTime.Now;
                             objCart.Family = "Protection Relays";
                             objCart.SubFamily = "Protection Relays";

@@ -1,4 +1,3 @@
-using CyleRa.Common;
 using CyleRa.View.SharedItemsExplore;
 using MeldaNix.ViewModels;
 using System;

@@ -6,7 +6,6 @@ using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using CyleRa.Model;
-using CyleRa.Data;
 using Acr.UserDialogs;
 using CyleRa.View.Selection;
 
@@ -14,6 +13,17 @@ namespace CyleRa.View.Selection.Relays
 {
     public partial class ProtectionRelayView : ContentPage
     {
+        Picker xType, xProtections, xPhase, xCommunication, xDisplay, xAuxiliarySupply, xCurrentRating, xOutputContacts, xProduct;
+        Frame FrameProtections, FramePhase, FrameCommunication, FrameDisplay, FrameAuxiliarySupply, FrameCurrentRating, FrameOutputContacts, FrameProduct, xRecommedProduct, FrameMCD, exploreCounts, FramePopup;
+        Label xCATNO, xDescription, xMRP, xFeatures, lstCount, LabelText, QuantityLabel, errorProjectSelectEntry, errorSelectionSelectEntry, errorDiscountLabel;
+        StackLayout mainStack, StackSubmit;
+        Entry ProjectSelectEntry, SelectSectionEntry, xDiscount;
+        ListView ProjectNameList, SectionNameList;
+        Stepper StepperQty;
+        Button btnokayAddtoCart, btnCancel;
+        AbsoluteLayout AbsoluteLay;
+        Grid Gridmain;
+
         /// <summary>
         /// Builds the page in code; every picker frame except Type starts hidden, and the popup
         /// overlay starts hidden in a layer above the form.
@@ -378,10 +388,6 @@ namespace CyleRa.View.Selection.Relays
             ProjectNameList.Margin = new Thickness(5);
 
             ProjectNameList.ItemTapped += ProjectNameList_ItemTapped;
-            ProjectNameListTemplate projectTemplate = new ProjectNameListTemplate();
-            projectTemplate.root = this;
-            DataTemplate datatemp = new DataTemplate(projectTemplate.LoadDataTemplate);
-            ProjectNameList.ItemTemplate = datatemp;
             layOut2.Children.Add(ProjectNameList);
 
             Label labelSelectSection = new Label() { TextColor = Color.Black,Text="Section Name", FontAttributes = FontAttributes.Bold, FontSize = 15 };
@@ -403,10 +409,6 @@ namespace CyleRa.View.Selection.Relays
             SectionNameList.Margin = new Thickness(5);
 
             SectionNameList.ItemTapped += SectionNameList_ItemTapped;
-            SectionNameListTemplate sectionTemplate = new SectionNameListTemplate();
-            sectionTemplate.root = this;
-            DataTemplate datatemp2 = new DataTemplate(sectionTemplate.LoadDataTemplate);
-            SectionNameList.ItemTemplate = datatemp2;
             layOut2.Children.Add(SectionNameList);
              
             StackLayout HStackLay = new StackLayout();
@@ -505,6 +507,41 @@ namespace CyleRa.View.Selection.Relays
             Gridmain.Children.Add(AbsoluteLay);
 
             this.Content = Gridmain;
+        }
+
+        private void ApplyListTemplates()
+        {
+            ProjectNameList.ItemTemplate = new DataTemplate(CreateNameCell);
+            SectionNameList.ItemTemplate = new DataTemplate(CreateNameCell);
+        }
+
+        /// <summary>
+        /// Builds one cell per call, so each row gets its own label and layout; shared between the
+        /// project and section lists because both show plain name strings.
+        /// </summary>
+        private static object CreateNameCell()
+        {
+            var nameLabel = new Label
+            {
+                TextColor = Color.Black,
+                FontAttributes = FontAttributes.Bold,
+                FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label)),
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center
+            };
+            // Binding path "." binds the label to the item itself, so list items must be strings
+            // or have a useful ToString.
+            nameLabel.SetBinding(Label.TextProperty, ".");
+
+            var layout = new StackLayout
+            {
+                BackgroundColor = Color.White,
+                Margin = new Thickness(5),
+                Padding = new Thickness(10)
+            };
+            layout.Children.Add(nameLabel);
+
+            return new ViewCell { View = layout };
         }
     }
 }

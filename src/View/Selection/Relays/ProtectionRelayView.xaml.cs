@@ -48,6 +48,7 @@ namespace CyleRa.View.Selection.Relays
         public ProtectionRelayView()
         {
             InitializeComponent();
+            ApplyListTemplates();
             // Sizes are fractions of the screen size so the layout scales with the device. For
             // example, a 1000-unit-tall screen gives a 70-unit submit bar and 500-unit name lists.
             StackSubmit.HeightRequest = ScreenheightWidth.Instance.GetScreenHeight() * 0.07;
