@@ -32,6 +32,7 @@ namespace CyleRa.Tests
         {
             new Case(typeof(ControlContactorsView), typeof(ControlContactors), "xGroups=Groups xAuxiliaryContact=Auxiliary_Contact xAC_DC=AC_DC xCoilVoltage=Coil_Voltage xSubFamily=SubFamily", "Controlgear", "Control Contactors"),
             new Case(typeof(PowerContactorsView), typeof(PowerContactors), "xGroups=Groups xPole=Poles xAmpere_Rating=Ampere_Rating xAC_DC=AC_DC xCoilVoltage=Coil_Voltage xSubFamily=SubFamily xAuxContacts=AuxContacts", "Controlgear", "Power Contactors"),
+            new Case(typeof(ControlGear_AccView), typeof(ControlGear_AccModel), "xGroups=Groups xSubFamily=SubFamily xProduct=TypeOfProduct xTypeOfAcc=TypeOfAcc xTypeOfMonting=TypeOfMonting xFrame=Frame xCoilVoltage=CoilVoltage xADDOnCombinations=AddOnCombination", "Controlgear", "Controlgear Accessories"),
             new Case(typeof(ControlGear_MPCBAccView), typeof(ControlGear_MPCBAccModel), "xSubFamily=SubFamily xMPCBType=MPCBAcc_Type xTypeOfAcc=TypeOfAcc xTypeOfMonting=TypeOfMonting xSlot=Slot xVoltage=Voltage", "Controlgear", "MPCB Accessories"),
             new Case(typeof(ControlGear_SparesView), typeof(ControlGear_SparesModel), "xGroups=Groups xSubFamily=SubFamily xProductType=TypeOfProduct xFrames=Frames xCoilVoltage=CoilVoltage", "Controlgear", "Controlgear Spares"),
             new Case(typeof(MPCBView), typeof(MPCB), "xGroups=Groups xProtection=Protection xRating=Rating xType=Type xFrames=Frames", "Controlgear", "MPCB"),

@@ -45,7 +45,7 @@ namespace CyleRa.View.Selection.ControlGear
                     // keeps first-occurrence order, so the list stays sorted.
                     this.lststrTypeOfMonting = this.filteredControlGear_AccModel
                                                 .Select((ControlGear_AccModel s) => s.TypeOfMonting)
-                                                .OrderBy((string s) => this.PadNumbers(s))
+                                                .OrderBy((string s) => PadNumbers(s))
                                                 .Distinct<string>().ToList<string>();
                     // If nothing matches, the pickers and frames are left as they were. The count
                     // label still shows 0.
@@ -100,7 +100,7 @@ namespace CyleRa.View.Selection.ControlGear
                     this.lstCount.Text = this.filteredControlGear_AccModel.Count<ControlGear_AccModel>().ToString();
                     this.lststrFrames = this.filteredControlGear_AccModel
                                          .Select((ControlGear_AccModel s) => s.Frame)
-                                         .OrderBy((string s) => this.PadNumbers(s))
+                                         .OrderBy((string s) => PadNumbers(s))
                                          .Distinct<string>().ToList<string>();
                     // The same empty-result rule applies here. Auto-selecting a single option
                     // chains on to xFrame_SelectedIndexChanged.
@@ -146,7 +146,7 @@ namespace CyleRa.View.Selection.ControlGear
                     this.lstCount.Text = this.filteredControlGear_AccModel.Count<ControlGear_AccModel>().ToString();
                     this.lststrCoilVoltage = this.filteredControlGear_AccModel
                                               .Select((ControlGear_AccModel s) => s.CoilVoltage)
-                                              .OrderBy((string s) => this.PadNumbers(s))
+                                              .OrderBy((string s) => PadNumbers(s))
                                               .Distinct<string>().ToList<string>();
                     bool flag = this.lststrCoilVoltage != null && this.lststrCoilVoltage.Count > 0;
                     if (flag)
@@ -190,7 +190,7 @@ namespace CyleRa.View.Selection.ControlGear
                     this.lstCount.Text = this.filteredControlGear_AccModel.Count<ControlGear_AccModel>().ToString();
                     this.lststrAddOnCombinations = this.filteredControlGear_AccModel
                                                     .Select((ControlGear_AccModel s) => s.AddOnCombination)
-                                                    .OrderBy((string s) => this.PadNumbers(s))
+                                                    .OrderBy((string s) => PadNumbers(s))
                                                     .Distinct<string>().ToList<string>();
                     bool flag = this.lststrAddOnCombinations != null && this.lststrAddOnCombinations.Count > 0;
                     if (flag)

@@ -5,7 +5,6 @@ using CyleRa.CommonUtlity;
 using CyleRa.DatabaseSqlLite;
 using CyleRa.Model.ControlGear;
 using CyleRa.Services;
-using CyleRa.Utility;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -45,6 +45,7 @@ namespace CyleRa.View.Selection.ControlGear
         public ControlGear_AccView()
         {
             InitializeComponent();
+            SetListItemTemplates();
             // Popup and bar sizes are fractions of the device screen. For example, on a
             // 700-unit-high screen, StackSubmit is 49 units high and the popup is 350 units high.
             StackSubmit.HeightRequest = ScreenheightWidth.Instance.GetScreenHeight() * 0.07;
