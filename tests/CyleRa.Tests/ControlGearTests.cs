@@ -12,8 +12,10 @@ using CyleRa.Host;
 using CyleRa.Model;
 using CyleRa.Model.ControlGear;
 using CyleRa.View.Selection.ControlGear;
+using CyleRa.Model.EMSModel;
 using CyleRa.Model.RelaysModel;
 using CyleRa.View.Selection.ControlGear.Contactors;
+using CyleRa.View.Selection.EMS.DPM;
 using CyleRa.View.Selection.Relays;
 using CyleRa.View.SharedItemsExplore;
 using Xamarin.Forms;
@@ -39,10 +41,12 @@ namespace CyleRa.Tests
             new Case(typeof(MS_ISView), typeof(MS_IS), "xGroups=Groups xHPRating=HP_Rating xRelayRange=Relay_Range xCoilVoltage=Coil_Voltage xFeeder=Feeder xContactorType=Contactor_Type xStarterType=Starter_Type", "Controlgear", "Motor Starters"),
             new Case(typeof(OLR_RelayView), typeof(OLR_Relay), "xGroups=Groups xSubFamily=SubFamily xFrames=Frames xAmpereRating=Ampere_Rating", "Controlgear", "OLR"),
             new Case(typeof(ProtectionRelayView), typeof(Relays_PRModel), "xType=Type xProtections=Protections xPhase=Phase xCommunication=Communication xDisplay=Display xAuxiliarySupply=AuxiliarySupply xCurrentRating=CurrentRating xOutputContacts=OutputContacts xProduct=Product", "Protection Relays", "Protection Relays"),
+            new Case(typeof(DPMPricingAppView), typeof(DPMPricingApp), "xFamily=Family xSubFamily=SubFamily xDisplay=Display xSeriesName=Series_Name xClass=Class xCommunicationPort=Communication_Port xPulseOutput=Pulse_Output xAnalogInput=Analog_Input xAnalogOutput=Analog_Output xDigitalInput=Digital_Input xDigitalOutput=Digital_Output", "EMS", "DPM"),
         }.ToDictionary(c => c.Page.Name);
 
         public static IEnumerable<object[]> Pages => Cases.Keys.Select(k => new object[] { k });
 
+        // A pending cart row of another product gives the popup its project and section suggestions.
         // Three rows: C1 and C2 share the first choice and differ only in the last; C3 has another
         // first choice. The first picker's "1" leaves C1 and C2, the middle pickers have one option
         // each and choose themselves, and the last picker's second option leaves C2.
@@ -65,6 +69,7 @@ namespace CyleRa.Tests
                     App.connection.CreateTable(c.Model);
                     App.connection.Insert(row);
                 }
+                new CartDB().AddToCart(new Cart { CATNO = "OLD", ProjectName = "Plant A", SectionName = "Panel 1", ItemAddedDate = DateTime.Now });
                 SignIn.Home.Detail.Navigation.PushAsync((Page)Activator.CreateInstance(c.Page)); // new XView(), as its tile does
             });
             Headless.Settle();
@@ -93,9 +98,14 @@ namespace CyleRa.Tests
         static void AddToCart(Page page, string project, string section)
         {
             Headless.Tap("Add to Cart");
+            Headless.Run(() => Get<Entry>(page, "ProjectSelectEntry").Text = project);
+            Confirm(page, section);
+        }
+
+        static void Confirm(Page page, string section)
+        {
             Headless.Run(() =>
             {
-                Get<Entry>(page, "ProjectSelectEntry").Text = project;
                 Get<Entry>(page, "SelectSectionEntry").Text = section;
                 Get<Entry>(page, "xDiscount").Text = "10";
                 Get<Button>(page, "btnokayAddtoCart").SendClicked();
@@ -103,7 +113,7 @@ namespace CyleRa.Tests
             Headless.Settle();
         }
 
-        static Cart[] Stored() => Headless.Run(() => new CartDB().GetCartlist().ToArray());
+        static Cart[] Stored() => Headless.Run(() => new CartDB().GetCartlist().Where(r => r.CATNO != "OLD").ToArray());
 
         [Theory, MemberData(nameof(Pages))]
         public void NarrowToOne_ShowsCard_AddsCartRow(string name)
@@ -122,13 +132,18 @@ namespace CyleRa.Tests
             Assert.True(Headless.Run(() => Get<Frame>(page, "FrameMCD").IsVisible));
             Assert.Contains(Headless.Run(() => App.connection.Table<BrowsingModel>().ToList()), b => b.CATNO == "C2");
 
-            AddToCart(page, "Plant A", "Panel 1");
+            Headless.Tap("Add to Cart");
+            Headless.Run(() => Get<Entry>(page, "ProjectSelectEntry").Text = "plant");
+            Assert.Contains("[0] Plant A", Headless.Describe());
+            Headless.Run(() => Get<ListView>(page, "ProjectNameList").NotifyRowTapped(0, null));
+            Assert.Equal("Plant A", Headless.Run(() => Get<Entry>(page, "ProjectSelectEntry").Text));
+            Confirm(page, "Panel 1");
 
             var row = Assert.Single(Stored());
             Assert.Equal(("C2", "Description of C2", "1,250", "Features of C2", c.Family, c.SubFamily, "Plant A", "Panel 1", 1, 10.0, false),
                 (row.CATNO, row.Description, row.MRP, row.Features, row.Family, row.SubFamily, row.ProjectName, row.SectionName, row.Quantity, row.DiscountPercentage, row.status));
             Assert.Contains("Item is added to cart successfully", Headless.Toasts);
-            Assert.Equal("1", Headless.Badge);
+            Assert.Equal("2", Headless.Badge);
 
             AddToCart(page, "Plant A", "Panel 1");
             Assert.Single(Stored());
@@ -139,7 +154,7 @@ namespace CyleRa.Tests
         [Fact]
         public void EmptyProjectName_ShowsError_StoresNothing()
         {
-            var (page, pickers) = Open(Cases[nameof(MPCBView)]);
+            var (page, pickers) = Open(Cases[nameof(ControlGear_AccView)]);
             Pick(page, pickers[^1].name, 1);
 
             AddToCart(page, "", "Panel 1");
@@ -152,7 +167,7 @@ namespace CyleRa.Tests
         [Fact]
         public void SeveralMatches_ExploreOpensThem()
         {
-            var (page, _) = Open(Cases[nameof(MPCBView)]);
+            var (page, _) = Open(Cases[nameof(ProtectionRelayView)]);
 
             Assert.Equal("2", Text(page, "lstCount"));
             Headless.Tap("Explore");

@@ -4,7 +4,6 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Plugin.Settings;
-using CyleRa.Utility;
 using CyleRa.Model.EMSModel;
 using MeldaNix.ViewModels;
 using CyleRa.Model;
@@ -395,7 +394,7 @@ namespace CyleRa.View.Selection.EMS.DPM
                         // The view is recorded only for a single resolved item, under the fixed
                         // "EMS" and "DPM" family labels. This runs on every arrival here, so
                         // picking the same value again records it again.
-                        BrowsingData.UserBrowsingData.FillData(selectedDPMItem.CATNO, "EMS", "DPM", null);
+                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(selectedDPMItem.CATNO, "EMS", "DPM", null);
                     }
                     else
                     {

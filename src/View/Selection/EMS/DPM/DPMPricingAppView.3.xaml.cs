@@ -4,7 +4,6 @@ using CyleRa.DatabaseSqlLite;
 using CyleRa.Interface;
 using CyleRa.Model.EMSModel;
 using CyleRa.Services;
-using CyleRa.View.Home;
 using System;
 using System.Collections.Generic;
 using System.Linq;
