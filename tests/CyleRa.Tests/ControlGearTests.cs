@@ -11,9 +11,9 @@ using CyleRa.DatabaseSqlLite;
 using CyleRa.Host;
 using CyleRa.Model;
 using CyleRa.Model.ControlGear;
-using CyleRa.View.Selection.ControlGear;
 using CyleRa.Model.EMSModel;
 using CyleRa.Model.RelaysModel;
+using CyleRa.View.Selection.ControlGear;
 using CyleRa.View.Selection.ControlGear.Contactors;
 using CyleRa.View.Selection.EMS.DPM;
 using CyleRa.View.Selection.Relays;
@@ -26,7 +26,7 @@ namespace CyleRa.Tests
     [Collection("App")]
     public class ControlGearTests
     {
-        // A page: how its tile makes it, its model, its pickers (x:Name = model property) in cascade
+        // A page (made with new X(), as its tile does), its model, its pickers (x:Name = model property) in cascade
         // order, and the Family / SubFamily its Add to Cart stores.
         public record Case(Type Page, Type Model, string Pickers, string Family, string SubFamily);
 
