@@ -22,3 +22,60 @@ namespace CyleRa.View.Selection
 {
     public class OffersImageView : ContentPage { public OffersImageView() { Title = nameof(OffersImageView); } }
 }
+namespace CyleRa.View.Selection.Agri_Products
+{
+    public class CapacitorsView : ContentPage { public CapacitorsView() { Title = nameof(CapacitorsView); } }
+    public class CommunicationDeviceView : ContentPage { public CommunicationDeviceView() { Title = nameof(CommunicationDeviceView); } }
+    public class OnePhaseView : ContentPage { public OnePhaseView() { Title = nameof(OnePhaseView); } }
+    public class SCPDView : ContentPage { public SCPDView() { Title = nameof(SCPDView); } }
+    public class SPPRView : ContentPage { public SPPRView() { Title = nameof(SPPRView); } }
+    public class SparesView : ContentPage { public SparesView() { Title = nameof(SparesView); } }
+    public class SubmerisbleView : ContentPage { public SubmerisbleView() { Title = nameof(SubmerisbleView); } }
+    public class ThreePhaseView : ContentPage { public ThreePhaseView() { Title = nameof(ThreePhaseView); } }
+    public class TimersView : ContentPage { public TimersView() { Title = nameof(TimersView); } }
+    public class WaterLevelView : ContentPage { public WaterLevelView() { Title = nameof(WaterLevelView); } }
+}
+namespace CyleRa.View.Selection.Automation
+{
+    public class ACDriversView : ContentPage { public ACDriversView() { Title = nameof(ACDriversView); } }
+    public class Automation_DrivesView : ContentPage { public Automation_DrivesView() { Title = nameof(Automation_DrivesView); } }
+    public class HMIView : ContentPage { public HMIView() { Title = nameof(HMIView); } }
+    public class PLCView : ContentPage { public PLCView() { Title = nameof(PLCView); } }
+    public class SoftStartersView : ContentPage { public SoftStartersView() { Title = nameof(SoftStartersView); } }
+}
+namespace CyleRa.View.Selection.Automation.SoftstartersSecondView
+{
+    public class SoftStart : ContentPage { public SoftStart() { Title = nameof(SoftStart); } }
+}
+namespace CyleRa.View.Selection.PQS
+{
+    public class AHFView : ContentPage { public AHFView() { Title = nameof(AHFView); } }
+    public class APFC_RelayView : ContentPage { public APFC_RelayView() { Title = nameof(APFC_RelayView); } }
+    public class CapacitorDutyContactorView : ContentPage { public CapacitorDutyContactorView() { Title = nameof(CapacitorDutyContactorView); } }
+    public class CapacitorView : ContentPage { public CapacitorView() { Title = nameof(CapacitorView); } }
+    public class ReactorView : ContentPage { public ReactorView() { Title = nameof(ReactorView); } }
+    public class TSMView : ContentPage { public TSMView() { Title = nameof(TSMView); } }
+}
+namespace CyleRa.View.Selection.PowerGear.ACB
+{
+    public class DataAccView : ContentPage { public DataAccView() { Title = nameof(DataAccView); } }
+    public class DataBreakerView : ContentPage { public DataBreakerView() { Title = nameof(DataBreakerView); } }
+}
+namespace CyleRa.View.Selection.PowerGear
+{
+    public class ATCView : ContentPage { public ATCView() { Title = nameof(ATCView); } }
+    public class ChangeoverView : ContentPage { public ChangeoverView() { Title = nameof(ChangeoverView); } }
+    public class EnclosedATSView : ContentPage { public EnclosedATSView() { Title = nameof(EnclosedATSView); } }
+    public class FusesView : ContentPage { public FusesView() { Title = nameof(FusesView); } }
+}
+namespace CyleRa.View.Selection.PowerGear.MCCB
+{
+    public class MCCB_AccView : ContentPage { public MCCB_AccView() { Title = nameof(MCCB_AccView); } }
+    public class PGMCCBView : ContentPage { public PGMCCBView() { Title = nameof(PGMCCBView); } }
+}
+namespace CyleRa.View.Selection.PowerGear
+{
+    public class PG_SparesAcc : ContentPage { public PG_SparesAcc() { Title = nameof(PG_SparesAcc); } }
+    public class SDFView : ContentPage { public SDFView() { Title = nameof(SDFView); } }
+    public class SwitchDisconect : ContentPage { public SwitchDisconect() { Title = nameof(SwitchDisconect); } }
+}
