@@ -2,10 +2,6 @@
 // name, the constructors its callers use, and a page titled with its name.
 using Xamarin.Forms;
 
-namespace CyleRa.View.Search
-{
-    public class SearchProducts : ContentPage { public SearchProducts() { Title = nameof(SearchProducts); } }
-}
 namespace CyleRa.View.Selection.Agri_Products
 {
     public class CapacitorsView : ContentPage { public CapacitorsView() { Title = nameof(CapacitorsView); } }
@@ -30,58 +26,4 @@ namespace CyleRa.View.Selection.Automation
 namespace CyleRa.View.Selection.Automation.SoftstartersSecondView
 {
     public class SoftStart : ContentPage { public SoftStart() { Title = nameof(SoftStart); } }
-}
-namespace CyleRa.View.Selection.ControlGear.Contactors
-{
-    public class ControlContactorsView : ContentPage { public ControlContactorsView() { Title = nameof(ControlContactorsView); } }
-    public class PowerContactorsView : ContentPage { public PowerContactorsView() { Title = nameof(PowerContactorsView); } }
-}
-namespace CyleRa.View.Selection.ControlGear
-{
-    public class ControlGear_AccView : ContentPage { public ControlGear_AccView() { Title = nameof(ControlGear_AccView); } }
-    public class ControlGear_MPCBAccView : ContentPage { public ControlGear_MPCBAccView() { Title = nameof(ControlGear_MPCBAccView); } }
-    public class ControlGear_SparesView : ContentPage { public ControlGear_SparesView() { Title = nameof(ControlGear_SparesView); } }
-    public class MPCBView : ContentPage { public MPCBView() { Title = nameof(MPCBView); } }
-    public class MS_ISView : ContentPage { public MS_ISView() { Title = nameof(MS_ISView); } }
-    public class OLR_RelayView : ContentPage { public OLR_RelayView() { Title = nameof(OLR_RelayView); } }
-}
-namespace CyleRa.View.Selection.EMS.DPM
-{
-    public class DPMPricingAppView : ContentPage { public DPMPricingAppView() { Title = nameof(DPMPricingAppView); } }
-}
-namespace CyleRa.View.Selection.PQS
-{
-    public class AHFView : ContentPage { public AHFView() { Title = nameof(AHFView); } }
-    public class APFC_RelayView : ContentPage { public APFC_RelayView() { Title = nameof(APFC_RelayView); } }
-    public class CapacitorDutyContactorView : ContentPage { public CapacitorDutyContactorView() { Title = nameof(CapacitorDutyContactorView); } }
-    public class CapacitorView : ContentPage { public CapacitorView() { Title = nameof(CapacitorView); } }
-    public class ReactorView : ContentPage { public ReactorView() { Title = nameof(ReactorView); } }
-    public class TSMView : ContentPage { public TSMView() { Title = nameof(TSMView); } }
-}
-namespace CyleRa.View.Selection.PowerGear.ACB
-{
-    public class DataAccView : ContentPage { public DataAccView() { Title = nameof(DataAccView); } }
-    public class DataBreakerView : ContentPage { public DataBreakerView() { Title = nameof(DataBreakerView); } }
-}
-namespace CyleRa.View.Selection.PowerGear
-{
-    public class ATCView : ContentPage { public ATCView() { Title = nameof(ATCView); } }
-    public class ChangeoverView : ContentPage { public ChangeoverView() { Title = nameof(ChangeoverView); } }
-    public class EnclosedATSView : ContentPage { public EnclosedATSView() { Title = nameof(EnclosedATSView); } }
-    public class FusesView : ContentPage { public FusesView() { Title = nameof(FusesView); } }
-}
-namespace CyleRa.View.Selection.PowerGear.MCCB
-{
-    public class MCCB_AccView : ContentPage { public MCCB_AccView() { Title = nameof(MCCB_AccView); } }
-    public class PGMCCBView : ContentPage { public PGMCCBView() { Title = nameof(PGMCCBView); } }
-}
-namespace CyleRa.View.Selection.PowerGear
-{
-    public class PG_SparesAcc : ContentPage { public PG_SparesAcc() { Title = nameof(PG_SparesAcc); } }
-    public class SDFView : ContentPage { public SDFView() { Title = nameof(SDFView); } }
-    public class SwitchDisconect : ContentPage { public SwitchDisconect() { Title = nameof(SwitchDisconect); } }
-}
-namespace CyleRa.View.Selection.Relays
-{
-    public class ProtectionRelayView : ContentPage { public ProtectionRelayView() { Title = nameof(ProtectionRelayView); } }
 }
