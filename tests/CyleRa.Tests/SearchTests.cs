@@ -7,12 +7,7 @@ using System.Linq;
 using System.Reflection;
 using CyleRa.CommonUtlity;
 using CyleRa.DatabaseSqlLite;
-using CyleRa.DatabaseSqlLite.ControlGearDB;
-using CyleRa.DatabaseSqlLite.FDPDB;
 using CyleRa.Host;
-using CyleRa.Model.ControlGear;
-using CyleRa.Model.FDP;
-using CyleRa.Model.SearchKeyword;
 using CyleRa.View.Search;
 using CyleRa.View.Selection.FDP;
 using DLToolkit.Forms.Controls;
@@ -26,18 +21,15 @@ namespace CyleRa.Tests
     {
         SearchProducts page;
 
-        // Signed in on a fresh server and device, two products in the local tables and the keywords
-        // as the home page's sync stores them, then the search page pushed as the home page's
-        // Search toolbar item does.
+        // Signed in on a fresh server and device (the home page's sync stores the keywords; the search
+        // page fetches the product tables), then the search page pushed as the home page's Search
+        // toolbar item does.
         public SearchTests()
         {
             SignIn.ToHome();
-            var keywords = ConsumeRestAPIs<KeywordSearchModel>.GetAsync("AdvanceSearchKeywordsApi").GetAwaiter().GetResult();
+            Headless.Settle();
             Headless.Run(() =>
             {
-                keywords.ForEach(new KeywordSearchDB().AddKeywordSearchModel);
-                new MCBDB().AddMCB(new MCB { MCB_Rating_A = "6", Poles = "SP", Curve = "C", Family = "NV10", CATNO = "NV1C06", Description = "MCB NV10 SP C-curve 6 A", MRP = "215", Features = "10 kA breaking capacity" });
-                new PowerContactorsDB().AddPowerContactors(new PowerContactors { CATNO = "PC4-09", Description = "Power contactor PC4 3P 9 A", MRP = "1450" });
                 page = new SearchProducts();
                 SignIn.Home.Detail.Navigation.PushAsync(page);
             });
@@ -66,9 +58,9 @@ namespace CyleRa.Tests
         [Fact]
         public void CatnoSearch_ListsMatches_AndAddsRowToCart()
         {
-            Search(0, "0");
+            Search(0, "NV1C");
             Assert.Equal("Total Items: 2", Field<Label>("xTotalCount").Text);
-            Headless.Run(() => Field<SearchBar>("xSearchBarProducts").Text = "nv1");
+            Headless.Run(() => Field<SearchBar>("xSearchBarProducts").Text = "nv1c06");
             Assert.Equal("Total Items: 1", Field<Label>("xTotalCount").Text);
             var row = Assert.Single(Headless.Run(() => Field<ListView>("SearchListitems").ItemsSource.Cast<SearchModel>().ToList()));
             Assert.Equal("NV1C06", row.CATNO);
