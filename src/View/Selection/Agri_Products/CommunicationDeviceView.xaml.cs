@@ -6,7 +6,6 @@ using CyleRa.DatabaseSqlLite.AgriProducts;
 using CyleRa.DatabaseSqlLite.PriceList_ProductSelectionSql;
 using CyleRa.Interface;
 using CyleRa.Model.AgriProductsModel;
-using CyleRa.Model.CartModel;
 using CyleRa.Model.PriceList_ProductSelection;
 using CyleRa.Services;
 using CyleRa.View.CartView;

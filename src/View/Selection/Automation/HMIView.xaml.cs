@@ -16,7 +16,6 @@ using CyleRa.DatabaseSqlLite.PriceList_ProductSelectionSql;
 using CyleRa.Interface;
 using CyleRa.Model.AutomationModel;
 using CyleRa.Model.PriceList_ProductSelection;
-using CyleRa.Resources.Images;
 using CyleRa.Services;
 using CyleRa.View.CartView;
 using CyleRa.View.SharedItemsExplore;

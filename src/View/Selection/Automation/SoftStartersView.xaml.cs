@@ -192,7 +192,7 @@ namespace CyleRa.View.Selection.Automation
                         xRecommedProduct.IsVisible = true;
                         // Records the viewed catalogue number under fixed family, sub-family and
                         // page labels.
-                        BrowsingData.UserBrowsingData.FillData(selectedItem.CATNO, "Automation", "Soft Starters", "Soft Starters Acc");
+                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(selectedItem.CATNO, "Automation", "Soft Starters", "Soft Starters Acc");
                     }
                     else
                     {

@@ -378,7 +378,7 @@ namespace CyleRa.View.Selection.Automation.SoftstartersSecondView
                         FrameMCD.IsVisible = true;
                         xRecommedProduct.IsVisible = true;
 
-                        BrowsingData.UserBrowsingData.FillData(temp.CATNO, "Automation", "Soft Starters", "Soft Starters");
+                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(temp.CATNO, "Automation", "Soft Starters", "Soft Starters");
                     }
                     else
                     {

@@ -1,0 +1,166 @@
+// The Agri products and Automation selection pages, opened on the home navigation as the catalogue
+// tile does: the pickers narrow the seeded rows to one product, its card shows, and the popup
+// stores it in the cart.
+using System;
+using System.IO;
+using System.Linq;
+using CyleRa.CommonUtlity;
+using CyleRa.CommonUtlity.BrowsingData;
+using CyleRa.Host;
+using CyleRa.Model.AgriProductsModel;
+using CyleRa.Model.AutomationModel;
+using CyleRa.Stubs.ApiServer;
+using CyleRa.View.HomePage;
+using CyleRa.View.SharedItemsExplore;
+using Agri = CyleRa.View.Selection.Agri_Products;
+using Auto = CyleRa.View.Selection.Automation;
+using Xamarin.Forms;
+using Xunit;
+
+namespace CyleRa.Tests
+{
+    [Collection("App")]
+    public class AgriAutomationTests
+    {
+        // page, model, the cart's Family and SubFamily, the pickers in cascade order (x:Name=property)
+        static readonly (Type Page, Type Model, string Family, string SubFamily, string Pickers)[] Cases =
+        {
+            (typeof(Agri.CapacitorsView), typeof(CapacitorsModel), "Agri Products", "Capacitors", "xProduct=Product xType=Type xRating=Rating xVoltage=Voltage"),
+            (typeof(Agri.CommunicationDeviceView), typeof(CommunicationDeviceModel), "Agri Products", "Communication Device", "xProduct=Product xRegion=Region"),
+            (typeof(Agri.SCPDView), typeof(SCPDModel), "Agri Products", "SCPD", "xSCPD=SCPD xCurve=Curve xPole=Pole xRating=Rating"),
+            (typeof(Agri.SPPRView), typeof(SPPRModel), "Agri Products", "SPPR", "xMethod=Method xType=Type xProduct=Product xVoltage=Voltage xConnector=Connector"),
+            (typeof(Agri.SubmerisbleView), typeof(FlatCableModel), "Agri Products", "Submersible cables", "xType=Type xRating=Rating xMeter=Meter"),
+            (typeof(Agri.TimersView), typeof(AgriTimersModel), "Agri Products", "Timers", "xProduct=Product xOnDelayTime=On_Delay_Time"),
+            (typeof(Agri.WaterLevelView), typeof(WaterLevelModel), "Agri Products", "Water Level Controller", "xApplication=Application xVoltage=Voltage"),
+            (typeof(Auto.ACDriversView), typeof(Automation_ACDrives), "Automation", "AC Drives", "xAccessoryOptionType=Accessory_OptionType xSuitableforDrive=SuitableForDrive"),
+            (typeof(Auto.Automation_DrivesView), typeof(Automation_AC_Drives), "Automation", "AC Drives", "xMotorKW=MotorKw xDriveType=DriveType xKeypadSelection=KeypadSelection xSeries=Series xInputVoltage=InputVoltage xEnclosure=Enclosure"),
+            (typeof(Auto.HMIView), typeof(Automation_HMI), "Automation", "HML", "xType=Type xSize=Size"),
+            (typeof(Auto.PLCView), typeof(Automation_PLC), "Automation", "PLC", "xModuleType=Module_Type xModel=Model"),
+            (typeof(Auto.SoftStartersView), typeof(Automation_SoftStartersAcc), "Automation", "Soft Starters", "xAccessoryOption=Accessory_OptionType xSuitableSoft=SuitableForSoftStarter"),
+            (typeof(Auto.SoftstartersSecondView.SoftStart), typeof(Automation_SoftStarters), "Automation", "Soft Starters", "xInstallation=Installation xByPassContactor=ByPassContactor xModel=Model xAM3Times=AM3Times xAM3Point5Times=AM35_Times xAM4Times=AM4_Times"),
+        };
+
+        public static TheoryData<string> Pages() => new TheoryData<string>(Cases.Select(c => c.Page.Name));
+
+        // Rows A and B differ only at the last picker, D only at the first. The first choice leaves
+        // A and B (the middle pickers then hold one option each and choose it themselves); the last
+        // choice leaves A.
+        [Theory, MemberData(nameof(Pages))]
+        public void Page_NarrowsToOne_ShowsCard_StoresCartRow(string page)
+        {
+            var c = Cases.Single(x => x.Page.Name == page);
+            var pickers = c.Pickers.Split(' ').Select(p => p.Split('=')).ToArray();
+            Open(c.Page, c.Model, pickers, ("A", 1, 1), ("B", 1, 2), ("D", 3, 1));
+
+            Choose(pickers[0][0], pickers[0][1] + " 1");
+            Assert.Equal("2", Text("lstCount"));
+            foreach (var p in pickers.Skip(1).SkipLast(1))
+                Assert.Equal(p[1] + " 1", Headless.Run(() => Headless.Find<Picker>(p[0]).SelectedItem));
+            Choose(pickers[^1][0], pickers[^1][1] + " 1");
+
+            Assert.Equal("1", Text("lstCount"));
+            Assert.Equal("Add to Cart", Text("LabelText"));
+            Assert.True(Headless.Run(() => Headless.Find<Frame>("FrameMCD").IsVisible));
+            Assert.Equal(new[] { "A-" + page, "Desc A", "1000", "Feat A" }, new[] { "xCATNO", "xDescription", "xMRP", "xFeatures" }.Select(Text));
+            Assert.Contains(Headless.Run(() => App.connection.Table<BrowsingModel>().ToList()), b => b.CATNO == "A-" + page && b.FamilyName == c.Family);
+
+            AddToCart("Farm", "Pump house", 3, "5");
+            var row = Assert.Single(Headless.Run(() => App.connection.Table<Cart>().ToList()));
+            Assert.Equal(("A-" + page, "Desc A", "1000", "Feat A", c.Family, c.SubFamily), (row.CATNO, row.Description, row.MRP, row.Features, row.Family, row.SubFamily));
+            Assert.Equal(("Farm", "Pump house", 3, 5.0, false), (row.ProjectName, row.SectionName, row.Quantity, row.DiscountPercentage, row.status));
+            Assert.Equal("Item is added to cart successfully", Headless.Toasts.Last());
+            Assert.Equal("1", Headless.Badge);
+        }
+
+        [Fact]
+        public void EmptyProjectName_ShowsError_StoresNothing()
+        {
+            var pickers = new[] { new[] { "xApplication", "Application" }, new[] { "xVoltage", "Voltage" } };
+            Open(typeof(Agri.WaterLevelView), typeof(WaterLevelModel), pickers, ("A", 1, 1), ("D", 3, 1));
+            Choose("xApplication", "Application 1");
+            AddToCart("", "Pump house", 1, "");
+            Assert.Equal("Please enter the project name", Text("errorProjectSelectEntry"));
+            Assert.True(Headless.Run(() => Headless.Find<Label>("errorProjectSelectEntry").IsVisible));
+            Assert.Empty(Headless.Run(() => App.connection.Table<Cart>().ToList()));
+        }
+
+        [Fact]
+        public void SeveralMatches_Explore_OpensSharedItems()
+        {
+            var pickers = new[] { new[] { "xType", "Type" }, new[] { "xSize", "Size" } };
+            Open(typeof(Auto.HMIView), typeof(Automation_HMI), pickers, ("A", 1, 1), ("B", 1, 1), ("D", 3, 1));
+            Choose("xType", "Type 1");
+            Assert.Equal("Size 1", Headless.Run(() => Headless.Find<Picker>("xSize").SelectedItem));
+            Assert.Equal("2", Text("lstCount"));
+            Assert.Equal("Explore", Text("LabelText"));
+            Headless.Tap(Headless.Find<StackLayout>("StackSubmit"));
+            Assert.True(Headless.WaitFor(() => Headless.Current is SharedExploreItems), "still on " + Headless.Current);
+        }
+
+        // A row of the model: every text property "<property> <n>", n = first for the first picker,
+        // last for the last, else 1; the card fields named after the row.
+        static object Row(Type page, Type model, string name, string[][] pickers, int first, int last)
+        {
+            var row = Activator.CreateInstance(model);
+            foreach (var p in model.GetProperties().Where(p => p.PropertyType == typeof(string)))
+                p.SetValue(row, p.Name + " " + (p.Name == pickers[0][1] ? first : p.Name == pickers[^1][1] ? last : 1));
+            foreach (var (p, value) in new[] { ("CATNO", name + "-" + page.Name), ("Description", "Desc " + name), ("MRP", "1000"), ("Features", "Feat " + name) })
+                model.GetProperty(p).SetValue(row, value);
+            model.GetProperty("IsMRPShown").SetValue(row, true);
+            return row;
+        }
+
+        // Seeds the page's table and opens the page on the home navigation, as the catalogue tile does.
+        static void Open(Type page, Type model, string[][] pickers, params (string Name, int First, int Last)[] rows)
+        {
+            StartAtHome();
+            Headless.Run(() =>
+            {
+                App.connection.CreateTable(model);
+                App.connection.InsertAll(rows.Select(r => Row(page, model, r.Name, pickers, r.First, r.Last)));
+                Headless.Current.Navigation.PushAsync((Page)Activator.CreateInstance(page));
+            });
+            Headless.Settle(300);
+            Assert.IsType(page, Headless.Current);
+        }
+
+        static void Choose(string picker, string value) =>
+            Headless.Pick(picker, Headless.Run(() => Headless.Find<Picker>(picker).Items.IndexOf(value)));
+
+        static void AddToCart(string project, string section, int quantity, string discount)
+        {
+            Headless.Tap(Headless.Find<StackLayout>("StackSubmit"));
+            Assert.True(Headless.Run(() => Headless.Find<AbsoluteLayout>("AbsoluteLay").IsVisible));
+            Headless.Type("ProjectSelectEntry", project);
+            Headless.Type("SelectSectionEntry", section);
+            Headless.Run(() => Headless.Find<Stepper>("StepperQty").Value = quantity);
+            Headless.Type("xDiscount", discount);
+            Headless.Click(Headless.Find<Button>("btnokayAddtoCart"));
+        }
+
+        static string Text(string label) => Headless.Run(() => Headless.Find<Label>(label).Text);
+
+        static readonly Lazy<string> Server = new Lazy<string>(() =>
+        {
+            var data = Directory.CreateTempSubdirectory("cylera-api-").FullName;
+            foreach (var file in Directory.GetFiles(ApiServerSettings.DefaultDataDir())) File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+            var app = ApiServerApp.Build(new string[0], new ApiServerSettings(data, ApiServerSettings.DefaultUser, ApiServerSettings.DefaultPassword, 0));
+            app.StartAsync().GetAwaiter().GetResult();
+            return app.Urls.First() + "/api/";
+        });
+
+        // The README's start with a registered device: permissions, Finish, the home page.
+        static void StartAtHome()
+        {
+            Environment.SetEnvironmentVariable("CYLERA_API_URL", Server.Value);
+            Environment.SetEnvironmentVariable("CYLERA_DATA", Directory.CreateTempSubdirectory("cylera-test-").FullName);
+            Environment.SetEnvironmentVariable("CYLERA_CONTAINER_INSTALLED", null);
+            Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null);
+            Headless.Start();
+            Headless.Toggle("storageSwitchToggle", true);
+            Headless.Toggle("phoneStateSwitchToggle", true);
+            Headless.Tap("Finish");
+            Assert.True(Headless.WaitFor(() => Headless.Current is MasterHomePageDetail), "still on " + Headless.Current);
+        }
+    }
+}
