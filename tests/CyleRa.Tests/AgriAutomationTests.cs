@@ -4,6 +4,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using CyleRa.CommonUtlity;
 using CyleRa.CommonUtlity.BrowsingData;
 using CyleRa.Host;
@@ -29,6 +30,7 @@ namespace CyleRa.Tests
             (typeof(Agri.CommunicationDeviceView), typeof(CommunicationDeviceModel), "Agri Products", "Communication Device", "xProduct=Product xRegion=Region"),
             (typeof(Agri.SCPDView), typeof(SCPDModel), "Agri Products", "SCPD", "xSCPD=SCPD xCurve=Curve xPole=Pole xRating=Rating"),
             (typeof(Agri.SPPRView), typeof(SPPRModel), "Agri Products", "SPPR", "xMethod=Method xType=Type xProduct=Product xVoltage=Voltage xConnector=Connector"),
+            (typeof(Agri.SparesView), typeof(SparesModel), "Agri Products", "Spares", "xProduct=Product xFamily=Family xSubFamily=Sub_Family xSpare=Spare xRelayRange=Relay_Range xContact=Contact xVoltage=Voltage xRange=Range"),
             (typeof(Agri.SubmerisbleView), typeof(FlatCableModel), "Agri Products", "Submersible cables", "xType=Type xRating=Rating xMeter=Meter"),
             (typeof(Agri.TimersView), typeof(AgriTimersModel), "Agri Products", "Timers", "xProduct=Product xOnDelayTime=On_Delay_Time"),
             (typeof(Agri.WaterLevelView), typeof(WaterLevelModel), "Agri Products", "Water Level Controller", "xApplication=Application xVoltage=Voltage"),
@@ -55,12 +57,12 @@ namespace CyleRa.Tests
             Choose(pickers[0][0], pickers[0][1] + " 1");
             Assert.Equal("2", Text("lstCount"));
             foreach (var p in pickers.Skip(1).SkipLast(1))
-                Assert.Equal(p[1] + " 1", Headless.Run(() => Headless.Find<Picker>(p[0]).SelectedItem));
+                Assert.Equal(p[1] + " 1", Headless.Run(() => F<Picker>(p[0]).SelectedItem));
             Choose(pickers[^1][0], pickers[^1][1] + " 1");
 
             Assert.Equal("1", Text("lstCount"));
             Assert.Equal("Add to Cart", Text("LabelText"));
-            Assert.True(Headless.Run(() => Headless.Find<Frame>("FrameMCD").IsVisible));
+            Assert.True(Shown(F<Frame>("FrameMCD")));
             Assert.Equal(new[] { "A-" + page, "Desc A", "1000", "Feat A" }, new[] { "xCATNO", "xDescription", "xMRP", "xFeatures" }.Select(Text));
             Assert.Contains(Headless.Run(() => App.connection.Table<BrowsingModel>().ToList()), b => b.CATNO == "A-" + page && b.FamilyName == c.Family);
 
@@ -80,7 +82,7 @@ namespace CyleRa.Tests
             Choose("xApplication", "Application 1");
             AddToCart("", "Pump house", 1, "");
             Assert.Equal("Please enter the project name", Text("errorProjectSelectEntry"));
-            Assert.True(Headless.Run(() => Headless.Find<Label>("errorProjectSelectEntry").IsVisible));
+            Assert.True(Shown(F<Label>("errorProjectSelectEntry")));
             Assert.Empty(Headless.Run(() => App.connection.Table<Cart>().ToList()));
         }
 
@@ -90,10 +92,10 @@ namespace CyleRa.Tests
             var pickers = new[] { new[] { "xType", "Type" }, new[] { "xSize", "Size" } };
             Open(typeof(Auto.HMIView), typeof(Automation_HMI), pickers, ("A", 1, 1), ("B", 1, 1), ("D", 3, 1));
             Choose("xType", "Type 1");
-            Assert.Equal("Size 1", Headless.Run(() => Headless.Find<Picker>("xSize").SelectedItem));
+            Assert.Equal("Size 1", Headless.Run(() => F<Picker>("xSize").SelectedItem));
             Assert.Equal("2", Text("lstCount"));
             Assert.Equal("Explore", Text("LabelText"));
-            Headless.Tap(Headless.Find<StackLayout>("StackSubmit"));
+            Headless.Tap(F<StackLayout>("StackSubmit"));
             Assert.True(Headless.WaitFor(() => Headless.Current is SharedExploreItems), "still on " + Headless.Current);
         }
 
@@ -124,21 +126,32 @@ namespace CyleRa.Tests
             Assert.IsType(page, Headless.Current);
         }
 
-        static void Choose(string picker, string value) =>
-            Headless.Pick(picker, Headless.Run(() => Headless.Find<Picker>(picker).Items.IndexOf(value)));
+        // A picker's choice, as the person makes it: the picker must be in view.
+        static void Choose(string name, string value)
+        {
+            var picker = F<Picker>(name);
+            Assert.True(Shown(picker), name + " is hidden");
+            Headless.Run(() => picker.SelectedIndex = picker.Items.IndexOf(value));
+        }
 
         static void AddToCart(string project, string section, int quantity, string discount)
         {
-            Headless.Tap(Headless.Find<StackLayout>("StackSubmit"));
-            Assert.True(Headless.Run(() => Headless.Find<AbsoluteLayout>("AbsoluteLay").IsVisible));
-            Headless.Type("ProjectSelectEntry", project);
-            Headless.Type("SelectSectionEntry", section);
-            Headless.Run(() => Headless.Find<Stepper>("StepperQty").Value = quantity);
-            Headless.Type("xDiscount", discount);
-            Headless.Click(Headless.Find<Button>("btnokayAddtoCart"));
+            Headless.Tap(F<StackLayout>("StackSubmit"));
+            Assert.True(Shown(F<Entry>("ProjectSelectEntry")));
+            Headless.Run(() =>
+            {
+                F<Entry>("ProjectSelectEntry").Text = project;
+                F<Entry>("SelectSectionEntry").Text = section;
+                F<Stepper>("StepperQty").Value = quantity;
+                F<Entry>("xDiscount").Text = discount;
+            });
+            Headless.Click(F<Button>("btnokayAddtoCart"));
         }
 
-        static string Text(string label) => Headless.Run(() => Headless.Find<Label>(label).Text);
+        // The current page's element by its field (x:Name, or the field of a layout built in code).
+        static T F<T>(string name) => Headless.Run(() => (T)Headless.Current.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Headless.Current));
+        static string Text(string label) => Headless.Run(() => F<Label>(label).Text);
+        static bool Shown(Element e) => Headless.Run(() => { for (; e != null; e = e.Parent) if (e is VisualElement v && !v.IsVisible) return false; return true; });
 
         static readonly Lazy<string> Server = new Lazy<string>(() =>
         {

@@ -10,7 +10,6 @@ using System.Reflection;
 using CyleRa.Model;
 using CyleRa.Services;
 using CyleRa.Interface;
-using CyleRa.CommonUtlity.Session;
 using CyleRa.CommonUtlity;
 using MeldaNix.ViewModels;
 using CyleRa.CommonUtlity.BrowsingData;

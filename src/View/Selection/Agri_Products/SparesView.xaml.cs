@@ -289,5 +289,567 @@ namespace CyleRa.View.Selection.Agri_Products
                 AppErrorLogManagementViewModel.ApplicationError(GetType().Name, errorCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
+
+        // The layout, from SparesView.2.xaml.cs (the rest of that piece is another app's page).
+        #region Declaration
+
+        private Grid Gridmain;
+        private StackLayout mainStack;
+        private Frame FrameProduct;
+        private Picker xProduct;
+        private Frame FrameFamily;
+        private Picker xFamily;
+        private Frame FrameSubFamily;
+        private Picker xSubFamily;
+        private Frame FrameSpare;
+        private Picker xSpare;
+        private Frame FrameRelayRange;
+        private Picker xRelayRange;
+        private Frame FrameContact;
+        private Picker xContact;
+        private Frame FrameVoltage;
+        private Picker xVoltage;
+        private Frame FrameRange;
+        private Picker xRange;
+        private Frame xRecommedProduct;
+        private Frame FrameMCD;
+        private Label xCATNO;
+        private Label xDescription;
+        private Label xMRP;
+        private Label xFeatures;
+        private StackLayout StackSubmit;
+        private Frame exploreCounts;
+        private Label lstCount;
+        private Label LabelText;
+        private AbsoluteLayout AbsoluteLay;
+        private Frame FramePopup;
+        private Entry ProjectSelectEntry;
+        private Label errorProjectSelectEntry;
+        private ListView ProjectNameList;
+        private Entry SelectSectionEntry;
+        private Label errorSelectionSelectEntry;
+        private ListView SectionNameList;
+        private Label QuantityLabel;
+        private Stepper StepperQty;
+        private Entry xDiscount;
+        private Label errorDiscountLabel;
+        private Button btnokayAddtoCart;
+        private Button btnCancel;
+
+        #endregion
+
+        #region Layout
+
+        /// <summary>
+        /// Builds the page layout.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            Color darkBlue = Color.FromHex("#003F72");
+            Color lightBlue = Color.FromHex("#0077BD");
+            Color lightGray = Color.FromHex("#EEEEEE");
+            double smallFont = Device.GetNamedSize(NamedSize.Small, typeof(Label));
+            double mediumFont = Device.GetNamedSize(NamedSize.Medium, typeof(Label));
+
+            Gridmain = new Grid();
+            AbsoluteLay = new AbsoluteLayout();
+            FramePopup = new Frame();
+            ScrollView popupScroll = new ScrollView();
+            StackLayout popupStack = new StackLayout();
+
+            Title = "Spares";
+
+            ToolbarItem cartIcon = new ToolbarItem
+            {
+                Name = "CartIcon",
+                Order = ToolbarItemOrder.Primary,
+                Icon = "CartTab",
+                Text = "Cart",
+                Priority = 0
+            };
+            cartIcon.Clicked += CartIcon_Clicked;
+            ToolbarItems.Add(cartIcon);
+
+            xProduct = new Picker();
+            xProduct.SetBinding(Picker.ItemsSourceProperty, "lstProduct");
+            xProduct.SetBinding(Picker.SelectedItemProperty, "FirstItem");
+            xProduct.SelectedIndexChanged += xProduct_SelectedIndexChanged;
+            xProduct.TextColor = Color.Black;
+            xProduct.Title = "Select Contact";
+
+            FrameProduct = new Frame
+            {
+                IsVisible = true,
+                Padding = new Thickness(10, 10, 10, 5),
+                CornerRadius = 10,
+                Margin = new Thickness(0, 0, 0, 5),
+                Content = new StackLayout
+                {
+                    Orientation = StackOrientation.Vertical,
+                    Children =
+                    {
+                        new Label { TextColor = Color.Black, Text = "Product", FontAttributes = FontAttributes.Bold },
+                        xProduct
+                    }
+                }
+            };
+
+            xFamily = new Picker();
+            FrameFamily = CreateFilterFrame("Family", xFamily, "Select Family", xFamily_SelectedIndexChanged);
+
+            xSubFamily = new Picker();
+            FrameSubFamily = CreateFilterFrame("Sub Family", xSubFamily, "Select Sub Family", xSubFamily_SelectedIndexChanged);
+
+            xSpare = new Picker();
+            FrameSpare = CreateFilterFrame(" Spare", xSpare, "Select Spare", xSpare_SelectedIndexChanged);
+
+            xRelayRange = new Picker();
+            FrameRelayRange = CreateFilterFrame("Relay Range", xRelayRange, "Select Relay Range", xRelayRange_SelectedIndexChanged);
+
+            xContact = new Picker();
+            FrameContact = CreateFilterFrame("Contact", xContact, "Select Contact", xContact_SelectedIndexChanged);
+
+            xVoltage = new Picker();
+            FrameVoltage = CreateFilterFrame("Voltage", xVoltage, "Select Voltage", xVoltage_SelectedIndexChanged);
+
+            xRange = new Picker();
+            FrameRange = CreateFilterFrame("Range", xRange, "Select Range", xRange_SelectedIndexChanged);
+
+            xRecommedProduct = new Frame
+            {
+                BackgroundColor = darkBlue,
+                CornerRadius = 5,
+                IsVisible = false,
+                OutlineColor = Color.White,
+                Content = new Label
+                {
+                    Text = "Recommended Product",
+                    TextColor = Color.White,
+                    FontAttributes = FontAttributes.Bold,
+                    FontSize = mediumFont,
+                    HorizontalOptions = LayoutOptions.CenterAndExpand,
+                    VerticalOptions = LayoutOptions.CenterAndExpand,
+                    HorizontalTextAlignment = TextAlignment.Center,
+                    VerticalTextAlignment = TextAlignment.Center
+                }
+            };
+
+            xCATNO = new Label { FontSize = smallFont, TextColor = Color.Black };
+            xDescription = new Label { TextColor = Color.Black, FontSize = smallFont };
+            xMRP = new Label { TextColor = Color.Black, FontSize = smallFont };
+            xFeatures = new Label { TextColor = Color.Black, FontSize = smallFont };
+
+            FrameMCD = new Frame
+            {
+                IsVisible = false,
+                Padding = new Thickness(5),
+                BackgroundColor = Color.White,
+                CornerRadius = 10,
+                Margin = new Thickness(0, 0, 0, 20),
+                Content = new StackLayout
+                {
+                    Orientation = StackOrientation.Vertical,
+                    Children =
+                    {
+                        new StackLayout
+                        {
+                            Orientation = StackOrientation.Vertical,
+                            Children =
+                            {
+                                new StackLayout
+                                {
+                                    Orientation = StackOrientation.Horizontal,
+                                    HorizontalOptions = LayoutOptions.Start,
+                                    Children = { CreateDetailCaption("CATNO: ", smallFont), xCATNO }
+                                },
+                                new StackLayout
+                                {
+                                    Children = { CreateDetailCaption("Description: ", smallFont), xDescription }
+                                },
+                                new StackLayout
+                                {
+                                    Orientation = StackOrientation.Horizontal,
+                                    HorizontalOptions = LayoutOptions.Start,
+                                    Children = { CreateDetailCaption("MRP: ", smallFont), xMRP }
+                                },
+                                new StackLayout
+                                {
+                                    Children = { CreateDetailCaption("Features: ", smallFont), xFeatures }
+                                }
+                            }
+                        }
+                    }
+                }
+            };
+
+            mainStack = new StackLayout
+            {
+                Margin = new Thickness(10, 10, 10, 30),
+                Children =
+                {
+                    new ScrollView
+                    {
+                        Content = new Frame
+                        {
+                            BackgroundColor = darkBlue,
+                            CornerRadius = 15,
+                            Padding = new Thickness(10),
+                            Content = new StackLayout
+                            {
+                                Orientation = StackOrientation.Vertical,
+                                Children =
+                                {
+                                    FrameProduct,
+                                    FrameFamily,
+                                    FrameSubFamily,
+                                    FrameSpare,
+                                    FrameRelayRange,
+                                    FrameContact,
+                                    FrameVoltage,
+                                    FrameRange,
+                                    xRecommedProduct,
+                                    FrameMCD
+                                }
+                            }
+                        }
+                    }
+                }
+            };
+
+            exploreCounts = new Frame
+            {
+                CornerRadius = 5,
+                Padding = new Thickness(0),
+                BackgroundColor = lightGray
+            };
+
+            lstCount = new Label { TextColor = Color.Black, BackgroundColor = lightGray };
+            lstCount.PropertyChanged += lstCount_PropertyChanged;
+            lstCount.FontAttributes = FontAttributes.Bold;
+            lstCount.FontSize = mediumFont;
+            lstCount.VerticalTextAlignment = TextAlignment.Center;
+            lstCount.HorizontalTextAlignment = TextAlignment.Center;
+            lstCount.VerticalOptions = LayoutOptions.CenterAndExpand;
+            lstCount.HorizontalOptions = LayoutOptions.CenterAndExpand;
+            lstCount.FontFamily = "Regular";
+            exploreCounts.Content = lstCount;
+
+            LabelText = new Label
+            {
+                TextColor = Color.White,
+                BackgroundColor = lightBlue,
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center,
+                Text = "Explore",
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                FontFamily = "Regular"
+            };
+
+            TapGestureRecognizer exploreTap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
+            exploreTap.Tapped += OnStackGestureExploreTapped;
+
+            StackSubmit = new StackLayout
+            {
+                Orientation = StackOrientation.Horizontal,
+                Padding = new Thickness(0),
+                Margin = new Thickness(0),
+                VerticalOptions = LayoutOptions.EndAndExpand,
+                BackgroundColor = lightBlue,
+                HorizontalOptions = LayoutOptions.StartAndExpand,
+                Children =
+                {
+                    exploreCounts,
+                    LabelText,
+                    new Image
+                    {
+                        Source = "nextArrow.png",
+                        HorizontalOptions = LayoutOptions.End,
+                        WidthRequest = 80,
+                        BackgroundColor = lightGray
+                    }
+                }
+            };
+            StackSubmit.GestureRecognizers.Add(exploreTap);
+
+            Grid contentGrid = new Grid
+            {
+                Children =
+                {
+                    new StackLayout
+                    {
+                        Orientation = StackOrientation.Vertical,
+                        Children = { mainStack, StackSubmit }
+                    }
+                }
+            };
+            Gridmain.Children.Add(contentGrid);
+
+            AbsoluteLay.IsVisible = false;
+            AbsoluteLay.Margin = new Thickness(20);
+            AbsoluteLay.Padding = new Thickness(0);
+            AbsoluteLay.HorizontalOptions = LayoutOptions.CenterAndExpand;
+            AbsoluteLay.VerticalOptions = LayoutOptions.CenterAndExpand;
+
+            BoxView popupShade = new BoxView
+            {
+                Color = Color.Black,
+                HeightRequest = 10,
+                BackgroundColor = Color.Red
+            };
+            AbsoluteLayout.SetLayoutBounds(popupShade, new Rectangle(1, 1, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(popupShade, AbsoluteLayoutFlags.All);
+            AbsoluteLay.Children.Add(popupShade);
+
+            FramePopup.Padding = new Thickness(6);
+            FramePopup.OutlineColor = Color.Black;
+            FramePopup.BackgroundColor = Color.White;
+            AbsoluteLayout.SetLayoutBounds(FramePopup, new Rectangle(0.5, 0.5, -1, -1));
+            AbsoluteLayout.SetLayoutFlags(FramePopup, AbsoluteLayoutFlags.PositionProportional);
+
+            popupStack.Orientation = StackOrientation.Vertical;
+            popupStack.VerticalOptions = LayoutOptions.CenterAndExpand;
+            popupStack.HorizontalOptions = LayoutOptions.FillAndExpand;
+
+            popupStack.Children.Add(new Label
+            {
+                TextColor = Color.Black,
+                Text = "Project Name",
+                FontAttributes = FontAttributes.Bold,
+                FontSize = 15
+            });
+
+            ProjectSelectEntry = new Entry
+            {
+                Placeholder = "Select Project",
+                HorizontalOptions = LayoutOptions.FillAndExpand
+            };
+            ProjectSelectEntry.TextChanged += ProjectSelectEntry_TextChanged;
+            popupStack.Children.Add(ProjectSelectEntry);
+
+            errorProjectSelectEntry = new Label
+            {
+                TextColor = Color.Red,
+                IsVisible = false,
+                HorizontalOptions = LayoutOptions.StartAndExpand
+            };
+            popupStack.Children.Add(errorProjectSelectEntry);
+
+            ProjectNameList = CreateLookupList();
+            ProjectNameList.ItemTapped += ProjectNameList_ItemTapped;
+            ProjectNameList.ItemTemplate = CreateProjectNameTemplate();
+            popupStack.Children.Add(ProjectNameList);
+
+            popupStack.Children.Add(new Label
+            {
+                TextColor = Color.Black,
+                Text = "Section Name",
+                FontAttributes = FontAttributes.Bold,
+                FontSize = 15
+            });
+
+            SelectSectionEntry = new Entry
+            {
+                Placeholder = "Select Section",
+                HorizontalOptions = LayoutOptions.FillAndExpand
+            };
+            SelectSectionEntry.TextChanged += SelectSectionEntry_TextChanged;
+            popupStack.Children.Add(SelectSectionEntry);
+
+            errorSelectionSelectEntry = new Label
+            {
+                TextColor = Color.Red,
+                IsVisible = false,
+                HorizontalOptions = LayoutOptions.StartAndExpand
+            };
+            popupStack.Children.Add(errorSelectionSelectEntry);
+
+            SectionNameList = CreateLookupList();
+            SectionNameList.ItemTapped += SectionNameList_ItemTapped;
+            SectionNameList.ItemTemplate = CreateSectionNameTemplate();
+            popupStack.Children.Add(SectionNameList);
+
+            QuantityLabel = new Label
+            {
+                BackgroundColor = Color.Transparent,
+                Text = "1",
+                TextColor = Color.Black,
+                FontAttributes = FontAttributes.Bold,
+                FontSize = mediumFont
+            };
+
+            StepperQty = new Stepper
+            {
+                Value = 1,
+                Minimum = 1,
+                Maximum = 199,
+                Increment = 1,
+                BackgroundColor = Color.Transparent,
+                HorizontalOptions = LayoutOptions.EndAndExpand,
+                VerticalOptions = LayoutOptions.EndAndExpand
+            };
+            Grid.SetColumn(StepperQty, 0);
+            StepperQty.ValueChanged += StepperQty_ValueChanged;
+
+            popupStack.Children.Add(new StackLayout
+            {
+                Orientation = StackOrientation.Horizontal,
+                Margin = new Thickness(10),
+                Padding = new Thickness(5),
+                Children =
+                {
+                    new StackLayout
+                    {
+                        Orientation = StackOrientation.Horizontal,
+                        HorizontalOptions = LayoutOptions.Start,
+                        Children =
+                        {
+                            new Label
+                            {
+                                BackgroundColor = Color.Transparent,
+                                Text = "Qty: ",
+                                TextColor = Color.Black,
+                                FontAttributes = FontAttributes.Bold,
+                                FontSize = mediumFont
+                            },
+                            QuantityLabel
+                        }
+                    },
+                    new StackLayout
+                    {
+                        HorizontalOptions = LayoutOptions.EndAndExpand,
+                        Children = { StepperQty }
+                    }
+                }
+            });
+
+            xDiscount = new Entry
+            {
+                Placeholder = "Enter Discount(%)",
+                Keyboard = Keyboard.Numeric
+            };
+            xDiscount.TextChanged += xDiscount_TextChanged;
+
+            errorDiscountLabel = new Label
+            {
+                Text = "Discount should be in between 0-100%",
+                IsVisible = false,
+                BackgroundColor = Color.Red,
+                FontAttributes = FontAttributes.Bold
+            };
+
+            popupStack.Children.Add(new StackLayout
+            {
+                Orientation = StackOrientation.Vertical,
+                Children =
+                {
+                    new Label
+                    {
+                        Text = "Discount Requested :",
+                        FontAttributes = FontAttributes.Bold,
+                        TextColor = Color.Black,
+                        FontSize = 15
+                    },
+                    xDiscount,
+                    errorDiscountLabel
+                }
+            });
+
+            btnokayAddtoCart = new Button
+            {
+                Text = "Ok",
+                BackgroundColor = lightBlue,
+                TextColor = Color.White,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            btnokayAddtoCart.Clicked += btnokayAddtoCart_Clicked;
+
+            btnCancel = new Button
+            {
+                Text = "Cancel",
+                BackgroundColor = lightBlue,
+                TextColor = Color.White,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            btnCancel.Clicked += btnCancel_Clicked;
+
+            popupStack.Children.Add(new StackLayout
+            {
+                Orientation = StackOrientation.Horizontal,
+                Children = { btnokayAddtoCart, btnCancel }
+            });
+
+            popupScroll.Content = popupStack;
+            FramePopup.Content = popupScroll;
+            AbsoluteLay.Children.Add(FramePopup);
+            Gridmain.Children.Add(AbsoluteLay);
+
+            Content = Gridmain;
+        }
+
+        /// <summary>
+        /// Creates a hidden frame holding a caption and a filter picker.
+        /// </summary>
+        private static Frame CreateFilterFrame(string caption, Picker picker, string pickerTitle, EventHandler selectedIndexChanged)
+        {
+            // Each filter picker starts hidden inside its frame. The selection handlers reveal
+            // frames step by step as the choice narrows.
+            picker.TextColor = Color.Black;
+            picker.Title = pickerTitle;
+            picker.SelectedIndexChanged += selectedIndexChanged;
+
+            return new Frame
+            {
+                IsVisible = false,
+                Padding = new Thickness(10, 10, 10, 5),
+                BackgroundColor = Color.White,
+                CornerRadius = 10,
+                Margin = new Thickness(0, 0, 0, 5),
+                Content = new StackLayout
+                {
+                    Orientation = StackOrientation.Vertical,
+                    Children =
+                    {
+                        new Label { Text = caption, TextColor = Color.Black, FontAttributes = FontAttributes.Bold },
+                        picker
+                    }
+                }
+            };
+        }
+
+        /// <summary>
+        /// Creates a bold caption label for the product details.
+        /// </summary>
+        private static Label CreateDetailCaption(string text, double fontSize)
+        {
+            return new Label
+            {
+                Text = text,
+                TextColor = Color.Black,
+                FontSize = fontSize,
+                FontAttributes = FontAttributes.Bold
+            };
+        }
+
+        /// <summary>
+        /// Creates a hidden lookup list for the popup.
+        /// </summary>
+        private static ListView CreateLookupList()
+        {
+            // Lookup lists stay hidden until search text is typed into their entry.
+            return new ListView
+            {
+                IsVisible = false,
+                HasUnevenRows = true,
+                BackgroundColor = Color.Gray,
+                SeparatorColor = Color.Black,
+                SeparatorVisibility = SeparatorVisibility.Default,
+                Margin = new Thickness(5)
+            };
+        }
+
+        #endregion
     }
 }
