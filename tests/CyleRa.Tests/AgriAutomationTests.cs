@@ -32,6 +32,7 @@ namespace CyleRa.Tests
             (typeof(Agri.SPPRView), typeof(SPPRModel), "Agri Products", "SPPR", "xMethod=Method xType=Type xProduct=Product xVoltage=Voltage xConnector=Connector"),
             (typeof(Agri.SparesView), typeof(SparesModel), "Agri Products", "Spares", "xProduct=Product xFamily=Family xSubFamily=Sub_Family xSpare=Spare xRelayRange=Relay_Range xContact=Contact xVoltage=Voltage xRange=Range"),
             (typeof(Agri.SubmerisbleView), typeof(FlatCableModel), "Agri Products", "Submersible cables", "xType=Type xRating=Rating xMeter=Meter"),
+            (typeof(Agri.ThreePhaseView), typeof(Phase3Model), "Agri Products", "3 Phase Starters/Controllers", "xPhase=Phase xStartingMethod=Starting_Method xHP=HP xType=Type xDuty=Duty xFamily=Family xRelay=Relay xCoil=Coil"),
             (typeof(Agri.TimersView), typeof(AgriTimersModel), "Agri Products", "Timers", "xProduct=Product xOnDelayTime=On_Delay_Time"),
             (typeof(Agri.WaterLevelView), typeof(WaterLevelModel), "Agri Products", "Water Level Controller", "xApplication=Application xVoltage=Voltage"),
             (typeof(Auto.ACDriversView), typeof(Automation_ACDrives), "Automation", "AC Drives", "xAccessoryOptionType=Accessory_OptionType xSuitableforDrive=SuitableForDrive"),

@@ -1,13 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MeldaNix.CommonUtlity;
+using System.Collections.ObjectModel;
+using System.Text.RegularExpressions;
 using MeldaNix.ViewModels;
 using CyleRa.CommonUtlity;
 using CyleRa.CommonUtlity.BrowsingData;
-using CyleRa.CommonUtlity.Services;
+using CyleRa.DatabaseSqlLite;
+using CyleRa.DatabaseSqlLite.AgriProducts;
+using CyleRa.DatabaseSqlLite.PriceList_ProductSelectionSql;
 using CyleRa.Interface;
 using CyleRa.Model.AgriProductsModel;
+using CyleRa.Model.PriceList_ProductSelection;
+using CyleRa.View.CartView;
 using CyleRa.Services;
 using CyleRa.View.SharedItemsExplore;
 using Xamarin.Forms;
@@ -19,6 +24,234 @@ namespace CyleRa.View.Selection.Agri_Products
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ThreePhaseView : ContentPage
     {
+        public List<Phase3Model> lstPhase3Model = new List<Phase3Model>();
+        PriceList_ProductSelectionDB objPriceList_ProductSelectionDB = new PriceList_ProductSelectionDB();
+        ObservableCollection<PriceListProduct_SelectionModel> objPriceListProduct_SelectionModel = new ObservableCollection<PriceListProduct_SelectionModel>();
+        public List<Phase3Model> filteredPhase3Model = new List<Phase3Model>();
+        public Phase3DB objPhase3DB = new Phase3DB();
+        public CartDB objCartDB = new CartDB();
+        public List<Cart> lstcart = new List<Cart>();
+        public decimal discountValue;
+        public bool isSelectedfromProjectList;
+        public bool isSelectedfromSectionList;
+
+        public List<string> lstPhase { get; set; }
+        public List<string> lstStartingMethod { get; set; }
+        public List<string> lstHp { get; set; }
+        public List<string> lstType { get; set; }
+        public List<string> lstDuty { get; set; }
+        public List<string> lstFamily { get; set; }
+        public List<string> lstRelay { get; set; }
+        public List<string> lstCoil { get; set; }
+        public List<string> listProject { get; set; }
+        public List<string> listSelection { get; set; }
+        public List<string> lstStrProjectName { get; set; }
+        public List<string> lstStrSectionName { get; set; }
+
+        public string SingleItem { get; set; }
+        public ThreePhaseView()
+        {
+            InitializeComponent();
+            try
+            {
+                StackSubmit.HeightRequest = ScreenheightWidth.Instance.GetScreenHeight() * 0.07;
+                FramePopup.WidthRequest = ScreenheightWidth.Instance.GetScreenWidth() * 0.8;
+                FramePopup.HeightRequest = ScreenheightWidth.Instance.GetScreenHeight() * 0.50;
+                btnokayAddtoCart.WidthRequest = ScreenheightWidth.Instance.GetScreenWidth() * 0.2;
+                btnCancel.WidthRequest = ScreenheightWidth.Instance.GetScreenWidth() * 0.2;
+                Gridmain.HeightRequest = App.Screen_Height;
+                mainStack.HeightRequest = App.Screen_Height;
+                SectionNameList.HeightRequest = App.Screen_Height * 0.5;
+                ProjectNameList.HeightRequest = App.Screen_Height * 0.5;
+                StackSubmit.WidthRequest = App.Screen_Width;
+                exploreCounts.WidthRequest = App.Screen_Width * 0.2;
+                LabelText.WidthRequest = App.Screen_Width * 0.7;
+                lstPhase3Model = objPhase3DB.GetPhase3List().ToList();
+
+                lstPhase = lstPhase3Model.Select(s => s.Phase).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+                if (lstPhase.Count == 1)
+                {
+                    SingleItem = lstPhase.FirstOrDefault();
+                }
+                filteredPhase3Model = lstPhase3Model;
+                lstCount.Text = lstPhase3Model.Count.ToString();
+
+                lstcart = objCartDB.GetCartlist().ToList();
+                if (lstcart.Count > 0)
+                {
+                    objPriceListProduct_SelectionModel = objPriceList_ProductSelectionDB.GetPriceList_ProductSelectionlist();
+
+                    listProject = objPriceListProduct_SelectionModel.Select(d => d.IdProjectName).Distinct().ToList();
+                    listSelection = objPriceListProduct_SelectionModel.Select(d => d.IdSectionName).Distinct().ToList();
+                    lstStrProjectName = objCartDB.GetCartlist().Select(s => s.ProjectName).Distinct().ToList();
+                    lstStrSectionName = objCartDB.GetCartlist().Select(s => s.SectionName).Distinct().ToList();
+
+                    lstStrProjectName.AddRange(listProject);
+                    lstStrProjectName = lstStrProjectName.Distinct().ToList();
+                    lstStrSectionName.AddRange(listSelection);
+                    lstStrSectionName = lstStrSectionName.Distinct().ToList();
+                    SectionNameList.ItemsSource = lstStrSectionName;
+                    ProjectNameList.ItemsSource = lstStrProjectName;
+                }
+                BindingContext = this;
+            }
+            catch (Exception ex)
+            {
+                String ExcepMethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, ExcepMethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+            }
+        }
+        public static string PadNumbers(string input)
+        {
+            return Regex.Replace(input, "[0-9]+", match => match.Value.PadLeft(10, '0'));
+        }
+        private void CartIcon_Clicked(object sender, EventArgs e)
+        {
+            Navigation.PushAsync(new CartWindow());
+        }
+
+        private void xPhase_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            object selectedOption = null;
+            try
+            {
+                selectedOption = (sender as Picker).SelectedItem;
+                if (selectedOption != null)
+                {
+                    filteredPhase3Model = lstPhase3Model.Where(s => s.Phase.Equals(selectedOption)).ToList();
+                    lstCount.Text = filteredPhase3Model.Count.ToString();
+
+                    lstStartingMethod = filteredPhase3Model.Select(s => s.Starting_Method).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+                    xStartingMethod.ItemsSource = lstStartingMethod;
+                    FrameStartingMethod.IsVisible = true;
+
+                    FrameHP.IsVisible = false;
+                    FrameType.IsVisible = false;
+                    FrameDuty.IsVisible = false;
+                    FrameFamily.IsVisible = false;
+                    FrameRelay.IsVisible = false;
+                    FrameCoil.IsVisible = false;
+                    xRecommedProduct.IsVisible = false;
+                    FrameMCD.IsVisible = false;
+
+                    if (lstStartingMethod.Count == 1)
+                    {
+                        xStartingMethod.SelectedItem = lstStartingMethod.FirstOrDefault();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                String ExcepMethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, ExcepMethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+            }
+        }
+
+        private void xStartingMethod_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            object selectedOption = null;
+            try
+            {
+                selectedOption = (sender as Picker).SelectedItem;
+                if (selectedOption != null)
+                {
+                    filteredPhase3Model = lstPhase3Model.Where(s => s.Starting_Method.Equals(selectedOption) && s.Phase.Equals(xPhase.SelectedItem)).ToList();
+                    lstCount.Text = filteredPhase3Model.Count.ToString();
+
+                    lstHp = filteredPhase3Model.Select(s => s.HP).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+                    xHP.ItemsSource = lstHp;
+                    FrameHP.IsVisible = true;
+
+                    FrameType.IsVisible = false;
+                    FrameDuty.IsVisible = false;
+                    FrameFamily.IsVisible = false;
+                    FrameRelay.IsVisible = false;
+                    FrameCoil.IsVisible = false;
+                    xRecommedProduct.IsVisible = false;
+                    FrameMCD.IsVisible = false;
+
+                    if (lstHp.Count == 1)
+                    {
+                        xHP.SelectedItem = lstHp.FirstOrDefault();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                String ExcepMethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, ExcepMethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+            }
+        }
+
+        private void xHP_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            object selectedOption = null;
+            try
+            {
+                selectedOption = (sender as Picker).SelectedItem;
+                if (selectedOption != null)
+                {
+                    filteredPhase3Model = lstPhase3Model.Where(s => s.HP.Equals(selectedOption) && s.Starting_Method.Equals(xStartingMethod.SelectedItem) && s.Phase.Equals(xPhase.SelectedItem)).ToList();
+                    lstCount.Text = filteredPhase3Model.Count.ToString();
+
+                    lstType = filteredPhase3Model.Select(s => s.Type).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+                    xType.ItemsSource = lstType;
+                    FrameType.IsVisible = true;
+
+                    FrameDuty.IsVisible = false;
+                    FrameFamily.IsVisible = false;
+                    FrameRelay.IsVisible = false;
+                    FrameCoil.IsVisible = false;
+                    xRecommedProduct.IsVisible = false;
+                    FrameMCD.IsVisible = false;
+
+                    if (lstType.Count == 1)
+                    {
+                        xType.SelectedItem = lstType.FirstOrDefault();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                String ExcepMethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, ExcepMethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+            }
+        }
+
+        private void xType_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            object selectedOption = null;
+            try
+            {
+                selectedOption = (sender as Picker).SelectedItem;
+                if (selectedOption != null)
+                {
+                    filteredPhase3Model = lstPhase3Model.Where(s => s.Type.Equals(selectedOption) && s.HP.Equals(xHP.SelectedItem) && s.Starting_Method.Equals(xStartingMethod.SelectedItem) && s.Phase.Equals(xPhase.SelectedItem)).ToList();
+                    lstCount.Text = filteredPhase3Model.Count.ToString();
+
+                    lstDuty = filteredPhase3Model.Select(s => s.Duty).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+                    xDuty.ItemsSource = lstDuty;
+                    FrameDuty.IsVisible = true;
+
+                    FrameFamily.IsVisible = false;
+                    FrameRelay.IsVisible = false;
+                    FrameCoil.IsVisible = false;
+                    xRecommedProduct.IsVisible = false;
+                    FrameMCD.IsVisible = false;
+
+                    if (lstDuty.Count == 1)
+                    {
+                        xDuty.SelectedItem = lstDuty.FirstOrDefault();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                String ExcepMethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, ExcepMethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+            }
+        }
+
         private void xDuty_SelectedIndexChanged(object sender, EventArgs e)
         {
             object selectedOption = null;
@@ -158,6 +391,7 @@ namespace CyleRa.View.Selection.Agri_Products
                         xDescription.Text = obj.Description;
                         xMRP.Text = obj.MRP.ToString();
                         xCATNO.Text = obj.CATNO;
+                        xFeatures.Text = obj.Features;
                         FrameMCD.IsVisible = true;
                         xRecommedProduct.IsVisible = true;
 
@@ -421,7 +655,7 @@ namespace CyleRa.View.Selection.Agri_Products
                             // The quantity is parsed from the label text set by the stepper.
                             objcart.Quantity = Convert.ToInt32(QuantityLabel.Text);
 
-                            if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
+                            if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                             {
                                 objcart.DiscountPercentage = (double?)Convert.ToDouble(xDiscount.Text);
                             }
@@ -551,7 +785,7 @@ namespace CyleRa.View.Selection.Agri_Products
             try
             {
                 bool s = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
-                if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
+                if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (s)
                     {
@@ -583,5 +817,483 @@ namespace CyleRa.View.Selection.Agri_Products
                 AppErrorLogManagementViewModel.ApplicationError(GetType().Name, ExcepMethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
+
+        // The layout, from ThreePhaseView.2.xaml.cs (the rest of that piece is another app's page), and the fields it assigns.
+        private Picker xPhase, xStartingMethod, xHP, xType, xDuty, xFamily, xRelay, xCoil;
+        private Frame FramePhase, FrameStartingMethod, FrameHP, FrameType, FrameDuty, FrameFamily, FrameRelay, FrameCoil, xRecommedProduct, FrameMCD, exploreCounts, FramePopup;
+        private Label xCATNO, xDescription, xMRP, xFeatures, lstCount, LabelText, QuantityLabel, errorProjectSelectEntry, errorSelectionSelectEntry, errorDiscountLabel;
+        private StackLayout mainStack, StackSubmit;
+        private Entry ProjectSelectEntry, SelectSectionEntry, xDiscount;
+        private ListView ProjectNameList, SectionNameList;
+        private Stepper StepperQty;
+        private Button btnokayAddtoCart, btnCancel;
+        private AbsoluteLayout AbsoluteLay;
+        private Grid Gridmain;
+
+		#region Layout
+		private void InitializeComponent()
+		{
+			Title = "3 Phase Starters/Controllers";
+
+			var cartIcon = new ToolbarItem
+			{
+				Name = "CartIcon",
+				Order = ToolbarItemOrder.Primary,
+				IconImageSource = "CartTab",
+				Text = "Cart",
+				Priority = 0
+			};
+			cartIcon.Clicked += CartIcon_Clicked;
+			ToolbarItems.Add(cartIcon);
+
+			xPhase = new Picker { TextColor = Color.Black, Title = "Select Phase" };
+			xPhase.SetBinding(Picker.ItemsSourceProperty, "lstPhase");
+			xPhase.SetBinding(Picker.SelectedItemProperty, "SingleItem");
+			xPhase.SelectedIndexChanged += xPhase_SelectedIndexChanged;
+			FramePhase = new Frame
+			{
+				IsVisible = true,
+				Padding = new Thickness(10, 10, 10, 5),
+				CornerRadius = 10,
+				Margin = new Thickness(0, 0, 0, 5),
+				Content = new StackLayout
+				{
+					Orientation = StackOrientation.Vertical,
+					Children =
+					{
+						new Label { TextColor = Color.Black, Text = "Phase", FontAttributes = FontAttributes.Bold },
+						xPhase
+					}
+				}
+			};
+
+			xStartingMethod = CreatePicker("Select Starting Method");
+			xStartingMethod.SelectedIndexChanged += xStartingMethod_SelectedIndexChanged;
+			FrameStartingMethod = CreateSelectionFrame("Starting Method", xStartingMethod);
+
+			xHP = CreatePicker("Select HP");
+			xHP.SelectedIndexChanged += xHP_SelectedIndexChanged;
+			FrameHP = CreateSelectionFrame("HP", xHP);
+
+			xType = CreatePicker("Select Type");
+			xType.SelectedIndexChanged += xType_SelectedIndexChanged;
+			FrameType = CreateSelectionFrame("Type", xType);
+
+			xDuty = CreatePicker("Select Duty");
+			xDuty.SelectedIndexChanged += xDuty_SelectedIndexChanged;
+			FrameDuty = CreateSelectionFrame("Duty", xDuty);
+
+			xFamily = CreatePicker("Select Family");
+			xFamily.SelectedIndexChanged += xFamily_SelectedIndexChanged;
+			FrameFamily = CreateSelectionFrame("Family", xFamily);
+
+			xRelay = CreatePicker("Select Relay");
+			xRelay.SelectedIndexChanged += xRelay_SelectedIndexChanged;
+			FrameRelay = CreateSelectionFrame("Relay", xRelay);
+
+			xCoil = CreatePicker("Select Coil");
+			xCoil.SelectedIndexChanged += xCoil_SelectedIndexChanged;
+			FrameCoil = CreateSelectionFrame("Coil", xCoil);
+
+			xRecommedProduct = new Frame
+			{
+				BackgroundColor = Color.FromHex("#003F72"),
+				CornerRadius = 5,
+				IsVisible = false,
+				BorderColor = Color.White,
+				Content = new Label
+				{
+					Text = "Recommended Product",
+					TextColor = Color.White,
+					FontAttributes = FontAttributes.Bold,
+					FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label)),
+					HorizontalOptions = LayoutOptions.CenterAndExpand,
+					VerticalOptions = LayoutOptions.CenterAndExpand,
+					HorizontalTextAlignment = TextAlignment.Center,
+					VerticalTextAlignment = TextAlignment.Center
+				}
+			};
+
+			xCATNO = CreateDetailValue();
+			xDescription = CreateDetailValue();
+			xMRP = CreateDetailValue();
+			xFeatures = CreateDetailValue();
+			FrameMCD = new Frame
+			{
+				IsVisible = false,
+				Padding = new Thickness(5),
+				BackgroundColor = Color.White,
+				CornerRadius = 10,
+				Margin = new Thickness(0, 0, 0, 20),
+				Content = new StackLayout
+				{
+					Orientation = StackOrientation.Vertical,
+					Children =
+					{
+						new StackLayout
+						{
+							Orientation = StackOrientation.Vertical,
+							Children =
+							{
+								new StackLayout
+								{
+									Orientation = StackOrientation.Horizontal,
+									HorizontalOptions = LayoutOptions.Start,
+									Children = { CreateDetailCaption("CATNO: "), xCATNO }
+								},
+								new StackLayout
+								{
+									Children = { CreateDetailCaption("Description: "), xDescription }
+								},
+								new StackLayout
+								{
+									Orientation = StackOrientation.Horizontal,
+									HorizontalOptions = LayoutOptions.Start,
+									Children = { CreateDetailCaption("MRP: "), xMRP }
+								},
+								new StackLayout
+								{
+									Children = { CreateDetailCaption("Features: "), xFeatures }
+								}
+							}
+						}
+					}
+				}
+			};
+
+			mainStack = new StackLayout
+			{
+				Margin = new Thickness(10, 10, 10, 30),
+				Children =
+				{
+					new ScrollView
+					{
+						Content = new Frame
+						{
+							BackgroundColor = Color.FromHex("#003F72"),
+							CornerRadius = 15,
+							Padding = new Thickness(10),
+							Content = new StackLayout
+							{
+								Orientation = StackOrientation.Vertical,
+								Children =
+								{
+									FramePhase,
+									FrameStartingMethod,
+									FrameHP,
+									FrameType,
+									FrameDuty,
+									FrameFamily,
+									FrameRelay,
+									FrameCoil,
+									xRecommedProduct,
+									FrameMCD
+								}
+							}
+						}
+					}
+				}
+			};
+
+			lstCount = new Label
+			{
+				TextColor = Color.Black,
+				BackgroundColor = Color.FromHex("#EEEEEE"),
+				FontAttributes = FontAttributes.Bold,
+				FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label)),
+				VerticalTextAlignment = TextAlignment.Center,
+				HorizontalTextAlignment = TextAlignment.Center,
+				VerticalOptions = LayoutOptions.CenterAndExpand,
+				HorizontalOptions = LayoutOptions.CenterAndExpand,
+				FontFamily = "Regular"
+			};
+			lstCount.PropertyChanged += lstCount_PropertyChanged;
+			exploreCounts = new Frame
+			{
+				CornerRadius = 5,
+				Padding = new Thickness(0),
+				BackgroundColor = Color.FromHex("#EEEEEE"),
+				Content = lstCount
+			};
+			LabelText = new Label
+			{
+				TextColor = Color.White,
+				BackgroundColor = Color.FromHex("#0077BD"),
+				VerticalTextAlignment = TextAlignment.Center,
+				HorizontalTextAlignment = TextAlignment.Center,
+				Text = "Explore",
+				VerticalOptions = LayoutOptions.CenterAndExpand,
+				HorizontalOptions = LayoutOptions.CenterAndExpand,
+				FontFamily = "Regular"
+			};
+			var exploreTap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
+			exploreTap.Tapped += OnStackGestureExploreTapped;
+			StackSubmit = new StackLayout
+			{
+				Orientation = StackOrientation.Horizontal,
+				Padding = new Thickness(0),
+				Margin = new Thickness(0),
+				VerticalOptions = LayoutOptions.EndAndExpand,
+				BackgroundColor = Color.FromHex("#0077BD"),
+				HorizontalOptions = LayoutOptions.StartAndExpand,
+				Children =
+				{
+					exploreCounts,
+					LabelText,
+					new Image
+					{
+						Source = "nextArrow.png",
+						HorizontalOptions = LayoutOptions.End,
+						WidthRequest = 80,
+						BackgroundColor = Color.FromHex("#EEEEEE")
+					}
+				}
+			};
+			StackSubmit.GestureRecognizers.Add(exploreTap);
+
+			ProjectSelectEntry = new Entry { Placeholder = "Select Project", HorizontalOptions = LayoutOptions.FillAndExpand };
+			ProjectSelectEntry.TextChanged += ProjectSelectEntry_TextChanged;
+			errorProjectSelectEntry = new Label { TextColor = Color.Red, IsVisible = false, HorizontalOptions = LayoutOptions.StartAndExpand };
+			ProjectNameList = CreateSuggestionList("SinglePhase");
+			ProjectNameList.ItemTemplate = ProjectNameItemTemplate;
+			ProjectNameList.ItemTapped += ProjectNameList_ItemTapped;
+
+			SelectSectionEntry = new Entry { Placeholder = "Select Section", HorizontalOptions = LayoutOptions.FillAndExpand };
+			SelectSectionEntry.TextChanged += SelectSectionEntry_TextChanged;
+			errorSelectionSelectEntry = new Label { TextColor = Color.Red, IsVisible = false, HorizontalOptions = LayoutOptions.StartAndExpand };
+			SectionNameList = CreateSuggestionList("SingleSection");
+			SectionNameList.ItemTemplate = SectionNameItemTemplate;
+			SectionNameList.ItemTapped += SectionNameList_ItemTapped;
+
+			QuantityLabel = new Label
+			{
+				BackgroundColor = Color.Transparent,
+				Text = "1",
+				TextColor = Color.Black,
+				FontAttributes = FontAttributes.Bold,
+				FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label))
+			};
+			StepperQty = new Stepper
+			{
+				Value = 1,
+				Minimum = 1,
+				Maximum = 199,
+				Increment = 1,
+				BackgroundColor = Color.Transparent,
+				HorizontalOptions = LayoutOptions.EndAndExpand,
+				VerticalOptions = LayoutOptions.EndAndExpand
+			};
+			Grid.SetColumn(StepperQty, 0);
+			StepperQty.ValueChanged += StepperQty_ValueChanged;
+
+			xDiscount = new Entry { Placeholder = "Enter Discount(%)", Keyboard = Keyboard.Numeric };
+			xDiscount.TextChanged += xDiscount_TextChanged;
+			errorDiscountLabel = new Label
+			{
+				Text = "Discount should be in between 0-100%",
+				IsVisible = false,
+				BackgroundColor = Color.Red,
+				FontAttributes = FontAttributes.Bold
+			};
+
+			btnokayAddtoCart = new Button
+			{
+				Text = "Ok",
+				BackgroundColor = Color.FromHex("#0077BD"),
+				TextColor = Color.White,
+				HorizontalOptions = LayoutOptions.CenterAndExpand,
+				VerticalOptions = LayoutOptions.CenterAndExpand
+			};
+			btnokayAddtoCart.Clicked += btnokayAddtoCart_Clicked;
+			btnCancel = new Button
+			{
+				Text = "Cancel",
+				BackgroundColor = Color.FromHex("#0077BD"),
+				TextColor = Color.White,
+				HorizontalOptions = LayoutOptions.CenterAndExpand,
+				VerticalOptions = LayoutOptions.CenterAndExpand
+			};
+			btnCancel.Clicked += btnCancel_Clicked;
+
+			FramePopup = new Frame
+			{
+				Padding = new Thickness(6),
+				BorderColor = Color.Black,
+				BackgroundColor = Color.White,
+				Content = new ScrollView
+				{
+					Content = new StackLayout
+					{
+						Orientation = StackOrientation.Vertical,
+						VerticalOptions = LayoutOptions.CenterAndExpand,
+						HorizontalOptions = LayoutOptions.FillAndExpand,
+						Children =
+						{
+							new Label { TextColor = Color.Black, Text = "Project Name", FontAttributes = FontAttributes.Bold, FontSize = 15 },
+							ProjectSelectEntry,
+							errorProjectSelectEntry,
+							ProjectNameList,
+							new Label { TextColor = Color.Black, Text = "Section Name", FontAttributes = FontAttributes.Bold, FontSize = 15 },
+							SelectSectionEntry,
+							errorSelectionSelectEntry,
+							SectionNameList,
+							new StackLayout
+							{
+								Orientation = StackOrientation.Horizontal,
+								Margin = new Thickness(10),
+								Padding = new Thickness(5),
+								Children =
+								{
+									new StackLayout
+									{
+										Orientation = StackOrientation.Horizontal,
+										HorizontalOptions = LayoutOptions.Start,
+										Children =
+										{
+											new Label
+											{
+												BackgroundColor = Color.Transparent,
+												Text = "Qty: ",
+												TextColor = Color.Black,
+												FontAttributes = FontAttributes.Bold,
+												FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label))
+											},
+											QuantityLabel
+										}
+									},
+									new StackLayout
+									{
+										HorizontalOptions = LayoutOptions.EndAndExpand,
+										Children = { StepperQty }
+									}
+								}
+							},
+							new StackLayout
+							{
+								Orientation = StackOrientation.Vertical,
+								Children =
+								{
+									new Label { Text = "Discount Requested :", FontAttributes = FontAttributes.Bold, TextColor = Color.Black, FontSize = 15 },
+									xDiscount,
+									errorDiscountLabel
+								}
+							},
+							new StackLayout
+							{
+								Orientation = StackOrientation.Horizontal,
+								Children = { btnokayAddtoCart, btnCancel }
+							}
+						}
+					}
+				}
+			};
+			AbsoluteLayout.SetLayoutBounds(FramePopup, new Rectangle(0.5, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+			AbsoluteLayout.SetLayoutFlags(FramePopup, AbsoluteLayoutFlags.PositionProportional);
+
+			var popupShade = new BoxView { Color = Color.Black, HeightRequest = 10, BackgroundColor = Color.Red };
+			AbsoluteLayout.SetLayoutBounds(popupShade, new Rectangle(1, 1, 1, 1));
+			AbsoluteLayout.SetLayoutFlags(popupShade, AbsoluteLayoutFlags.All);
+
+			AbsoluteLay = new AbsoluteLayout
+			{
+				IsVisible = false,
+				Margin = new Thickness(20),
+				Padding = new Thickness(0),
+				HorizontalOptions = LayoutOptions.CenterAndExpand,
+				VerticalOptions = LayoutOptions.CenterAndExpand,
+				Children = { popupShade, FramePopup }
+			};
+
+			Gridmain = new Grid
+			{
+				Children =
+				{
+					new Grid
+					{
+						Children =
+						{
+							new StackLayout
+							{
+								Orientation = StackOrientation.Vertical,
+								Children = { mainStack, StackSubmit }
+							}
+						}
+					},
+					AbsoluteLay
+				}
+			};
+
+			Content = Gridmain;
+		}
+
+		private static Picker CreatePicker(string title)
+		{
+			return new Picker { TextColor = Color.Black, Title = title };
+		}
+
+		/// <summary>
+		/// Selection frames start hidden; only the Phase frame is visible when the page opens.
+		/// </summary>
+		private static Frame CreateSelectionFrame(string caption, Picker picker)
+		{
+			return new Frame
+			{
+				IsVisible = false,
+				Padding = new Thickness(10, 10, 10, 5),
+				BackgroundColor = Color.White,
+				CornerRadius = 10,
+				Margin = new Thickness(0, 0, 0, 5),
+				Content = new StackLayout
+				{
+					Orientation = StackOrientation.Vertical,
+					Children =
+					{
+						new Label { Text = caption, TextColor = Color.Black, FontAttributes = FontAttributes.Bold },
+						picker
+					}
+				}
+			};
+		}
+
+		private static Label CreateDetailCaption(string text)
+		{
+			return new Label
+			{
+				Text = text,
+				TextColor = Color.Black,
+				FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
+				FontAttributes = FontAttributes.Bold
+			};
+		}
+
+		private static Label CreateDetailValue()
+		{
+			return new Label
+			{
+				TextColor = Color.Black,
+				FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label))
+			};
+		}
+
+		/// <summary>
+		/// Builds a hidden suggestion list whose rows show the property named by displayPath from
+		/// each bound item.
+		/// </summary>
+		private static ListView CreateSuggestionList(string displayPath)
+		{
+			var itemTemplate = new DataTemplate(typeof(TextCell));
+			itemTemplate.SetBinding(TextCell.TextProperty, displayPath);
+			return new ListView
+			{
+				IsVisible = false,
+				HasUnevenRows = true,
+				BackgroundColor = Color.Gray,
+				SeparatorColor = Color.Black,
+				SeparatorVisibility = SeparatorVisibility.Default,
+				Margin = new Thickness(5),
+				ItemTemplate = itemTemplate
+			};
+		}
+		#endregion
     }
 }
