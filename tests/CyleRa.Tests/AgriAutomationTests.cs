@@ -28,6 +28,7 @@ namespace CyleRa.Tests
         {
             (typeof(Agri.CapacitorsView), typeof(CapacitorsModel), "Agri Products", "Capacitors", "xProduct=Product xType=Type xRating=Rating xVoltage=Voltage"),
             (typeof(Agri.CommunicationDeviceView), typeof(CommunicationDeviceModel), "Agri Products", "Communication Device", "xProduct=Product xRegion=Region"),
+            (typeof(Agri.OnePhaseView), typeof(Phase1Model), "Agri Products", "1 Phase Starters/Controllers", "xPhase=Phase xHP=HP xType=Type xFamily=Family xRelay=Relay xCoil=Coil xStartCap=Start_Cap xRunCap=Run_Cap xMeter=Meter"),
             (typeof(Agri.SCPDView), typeof(SCPDModel), "Agri Products", "SCPD", "xSCPD=SCPD xCurve=Curve xPole=Pole xRating=Rating"),
             (typeof(Agri.SPPRView), typeof(SPPRModel), "Agri Products", "SPPR", "xMethod=Method xType=Type xProduct=Product xVoltage=Voltage xConnector=Connector"),
             (typeof(Agri.SparesView), typeof(SparesModel), "Agri Products", "Spares", "xProduct=Product xFamily=Family xSubFamily=Sub_Family xSpare=Spare xRelayRange=Relay_Range xContact=Contact xVoltage=Voltage xRange=Range"),
@@ -171,6 +172,7 @@ namespace CyleRa.Tests
             Environment.SetEnvironmentVariable("CYLERA_CONTAINER_INSTALLED", null);
             Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null);
             Headless.Start();
+            App.WebApiBaseUrl = Server.Value; // Start does not re-read App's settings in a process that already ran it
             Headless.Toggle("storageSwitchToggle", true);
             Headless.Toggle("phoneStateSwitchToggle", true);
             Headless.Tap("Finish");

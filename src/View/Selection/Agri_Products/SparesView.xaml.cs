@@ -524,7 +524,6 @@ namespace CyleRa.View.Selection.Agri_Products
             };
 
             lstCount = new Label { TextColor = Color.Black, BackgroundColor = lightGray };
-            lstCount.PropertyChanged += lstCount_PropertyChanged;
             lstCount.FontAttributes = FontAttributes.Bold;
             lstCount.FontSize = mediumFont;
             lstCount.VerticalTextAlignment = TextAlignment.Center;
@@ -546,6 +545,7 @@ namespace CyleRa.View.Selection.Agri_Products
                 FontFamily = "Regular"
             };
 
+            lstCount.PropertyChanged += lstCount_PropertyChanged;
             TapGestureRecognizer exploreTap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
             exploreTap.Tapped += OnStackGestureExploreTapped;
 

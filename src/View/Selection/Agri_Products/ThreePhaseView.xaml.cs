@@ -1007,7 +1007,6 @@ namespace CyleRa.View.Selection.Agri_Products
 				HorizontalOptions = LayoutOptions.CenterAndExpand,
 				FontFamily = "Regular"
 			};
-			lstCount.PropertyChanged += lstCount_PropertyChanged;
 			exploreCounts = new Frame
 			{
 				CornerRadius = 5,
@@ -1026,6 +1025,7 @@ namespace CyleRa.View.Selection.Agri_Products
 				HorizontalOptions = LayoutOptions.CenterAndExpand,
 				FontFamily = "Regular"
 			};
+			lstCount.PropertyChanged += lstCount_PropertyChanged;
 			var exploreTap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
 			exploreTap.Tapped += OnStackGestureExploreTapped;
 			StackSubmit = new StackLayout
