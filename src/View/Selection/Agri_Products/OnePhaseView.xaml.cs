@@ -687,7 +687,7 @@ namespace CyleRa.View.Selection.Agri_Products
                             objcart.status = false;
                             objcart.Quantity = Convert.ToInt32(QuantityLabel.Text);
 
-                            if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
+                            if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                             {
                                 objcart.DiscountPercentage = (double?)Convert.ToDouble(xDiscount.Text);
                             }
@@ -794,7 +794,7 @@ namespace CyleRa.View.Selection.Agri_Products
             try
             {
                 bool s = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
-                if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
+                if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (s)
                     {

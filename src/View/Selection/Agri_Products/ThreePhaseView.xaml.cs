@@ -655,7 +655,7 @@ namespace CyleRa.View.Selection.Agri_Products
                             // The quantity is parsed from the label text set by the stepper.
                             objcart.Quantity = Convert.ToInt32(QuantityLabel.Text);
 
-                            if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
+                            if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                             {
                                 objcart.DiscountPercentage = (double?)Convert.ToDouble(xDiscount.Text);
                             }
@@ -785,7 +785,7 @@ namespace CyleRa.View.Selection.Agri_Products
             try
             {
                 bool s = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
-                if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
+                if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (s)
                     {
