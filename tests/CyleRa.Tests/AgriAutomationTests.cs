@@ -2,7 +2,6 @@
 // tile does: the pickers narrow the seeded rows to one product, its card shows, and the popup
 // stores it in the cart.
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using CyleRa.CommonUtlity;
@@ -10,8 +9,6 @@ using CyleRa.CommonUtlity.BrowsingData;
 using CyleRa.Host;
 using CyleRa.Model.AgriProductsModel;
 using CyleRa.Model.AutomationModel;
-using CyleRa.Stubs.ApiServer;
-using CyleRa.View.HomePage;
 using CyleRa.View.SharedItemsExplore;
 using Agri = CyleRa.View.Selection.Agri_Products;
 using Auto = CyleRa.View.Selection.Automation;
@@ -114,10 +111,11 @@ namespace CyleRa.Tests
             return row;
         }
 
-        // Seeds the page's table and opens the page on the home navigation, as the catalogue tile does.
+        // Signs in, seeds the page's table and opens the page on the home navigation, as the catalogue
+        // tile does.
         static void Open(Type page, Type model, string[][] pickers, params (string Name, int First, int Last)[] rows)
         {
-            StartAtHome();
+            SignIn.ToHome();
             Headless.Run(() =>
             {
                 App.connection.CreateTable(model);
@@ -154,29 +152,5 @@ namespace CyleRa.Tests
         static T F<T>(string name) => Headless.Run(() => (T)Headless.Current.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Headless.Current));
         static string Text(string label) => Headless.Run(() => F<Label>(label).Text);
         static bool Shown(Element e) => Headless.Run(() => { for (; e != null; e = e.Parent) if (e is VisualElement v && !v.IsVisible) return false; return true; });
-
-        static readonly Lazy<string> Server = new Lazy<string>(() =>
-        {
-            var data = Directory.CreateTempSubdirectory("cylera-api-").FullName;
-            foreach (var file in Directory.GetFiles(ApiServerSettings.DefaultDataDir())) File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
-            var app = ApiServerApp.Build(new string[0], new ApiServerSettings(data, ApiServerSettings.DefaultUser, ApiServerSettings.DefaultPassword, 0));
-            app.StartAsync().GetAwaiter().GetResult();
-            return app.Urls.First() + "/api/";
-        });
-
-        // The README's start with a registered device: permissions, Finish, the home page.
-        static void StartAtHome()
-        {
-            Environment.SetEnvironmentVariable("CYLERA_API_URL", Server.Value);
-            Environment.SetEnvironmentVariable("CYLERA_DATA", Directory.CreateTempSubdirectory("cylera-test-").FullName);
-            Environment.SetEnvironmentVariable("CYLERA_CONTAINER_INSTALLED", null);
-            Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null);
-            Headless.Start();
-            App.WebApiBaseUrl = Server.Value; // Start does not re-read App's settings in a process that already ran it
-            Headless.Toggle("storageSwitchToggle", true);
-            Headless.Toggle("phoneStateSwitchToggle", true);
-            Headless.Tap("Finish");
-            Assert.True(Headless.WaitFor(() => Headless.Current is MasterHomePageDetail), "still on " + Headless.Current);
-        }
     }
 }
