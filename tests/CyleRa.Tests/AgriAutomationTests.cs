@@ -98,6 +98,18 @@ namespace CyleRa.Tests
             Assert.True(Headless.WaitFor(() => Headless.Current is SharedExploreItems), "still on " + Headless.Current);
         }
 
+        // A first picker with one option has it chosen when the page opens, and the cascade goes on.
+        [Fact]
+        public void LoneFirstOption_ChosenByItself()
+        {
+            var pickers = new[] { new[] { "xProduct", "Product" }, new[] { "xVoltage", "Voltage" } };
+            Open(typeof(Agri.CapacitorsView), typeof(CapacitorsModel), pickers, ("A", 1, 1), ("B", 1, 2));
+            Assert.Equal("Product 1", Headless.Run(() => F<Picker>("xProduct").SelectedItem));
+            Assert.Equal("Rating 1", Headless.Run(() => F<Picker>("xRating").SelectedItem));
+            Choose("xVoltage", "Voltage 2");
+            Assert.Equal("B-CapacitorsView", Text("xCATNO"));
+        }
+
         // A row of the model: every text property "<property> <n>", n = first for the first picker,
         // last for the last, else 1; the card fields named after the row.
         static object Row(Type page, Type model, string name, string[][] pickers, int first, int last)
