@@ -22,25 +22,3 @@ namespace CyleRa.View.Selection
 {
     public class OffersImageView : ContentPage { public OffersImageView() { Title = nameof(OffersImageView); } }
 }
-namespace CyleRa.View.Selection.ControlGear.Contactors
-{
-    public class ControlContactorsView : ContentPage { public ControlContactorsView() { Title = nameof(ControlContactorsView); } }
-    public class PowerContactorsView : ContentPage { public PowerContactorsView() { Title = nameof(PowerContactorsView); } }
-}
-namespace CyleRa.View.Selection.ControlGear
-{
-    public class ControlGear_AccView : ContentPage { public ControlGear_AccView() { Title = nameof(ControlGear_AccView); } }
-    public class ControlGear_MPCBAccView : ContentPage { public ControlGear_MPCBAccView() { Title = nameof(ControlGear_MPCBAccView); } }
-    public class ControlGear_SparesView : ContentPage { public ControlGear_SparesView() { Title = nameof(ControlGear_SparesView); } }
-    public class MPCBView : ContentPage { public MPCBView() { Title = nameof(MPCBView); } }
-    public class MS_ISView : ContentPage { public MS_ISView() { Title = nameof(MS_ISView); } }
-    public class OLR_RelayView : ContentPage { public OLR_RelayView() { Title = nameof(OLR_RelayView); } }
-}
-namespace CyleRa.View.Selection.EMS.DPM
-{
-    public class DPMPricingAppView : ContentPage { public DPMPricingAppView() { Title = nameof(DPMPricingAppView); } }
-}
-namespace CyleRa.View.Selection.Relays
-{
-    public class ProtectionRelayView : ContentPage { public ProtectionRelayView() { Title = nameof(ProtectionRelayView); } }
-}
