@@ -1,5 +1,9 @@
 // The app against its web API stand-in: sign-in, sync, uploads.
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using CyleRa.Model.PriceList_ProductSelection;
 using CyleRa.Host;
 using CyleRa.View;
 using Xamarin.Forms;
@@ -48,6 +52,28 @@ namespace CyleRa.Tests
             Assert.True(Headless.Run(() => CommonUtlity.BrowsingData.UserBrowsingData.SendBrowsingDataToServer()).Result);
             Assert.Contains("CAT-1", File.ReadAllText(Path.Combine(SignIn.ApiData, "BrowsingModelBIAPI.json")));
             Assert.Empty(Headless.Run(() => new DatabaseSqlLite.BrowsingDataBIDB.BrowsingDatadb().GetBrowsingModelList()));
+        }
+
+        [Fact]
+        public void Sync_FetchesATableOnce_AndAgainWhenTheServerChangesIt()
+        {
+            SignIn.ToHome();
+            Func<List<PriceListProduct_SelectionModel>> rows = () => Headless.Run(() => App.connection.Table<PriceListProduct_SelectionModel>().ToList());
+            Assert.True(Headless.WaitFor(() => rows().Count == 2), "not synced");
+
+            var edited = rows()[0];
+            edited.IdSectionName = "edited here";
+            Headless.Run(() => App.connection.Update(edited));
+            SignIn.Finish();                                    // the app again, the server unchanged: no fetch
+            Assert.True(Headless.WaitFor(() => SignIn.Home != null));
+            Headless.Settle();
+            Assert.Contains(rows(), r => r.IdSectionName == "edited here");
+
+            var file = Path.Combine(SignIn.ApiData, "PricelistProduct_SectionAPI.json");
+            File.WriteAllText(file, File.ReadAllText(file).TrimEnd().TrimEnd(']') + ",{\"Id\":3,\"IdProjectName\":\"Harbour Mall\",\"IdSectionName\":\"PCC\"}]");
+            File.SetLastWriteTime(file, DateTime.Now.AddMinutes(1));
+            SignIn.Finish();                                    // the server's table is newer: fetched again
+            Assert.True(Headless.WaitFor(() => rows().Count == 3 && rows().All(r => r.IdSectionName != "edited here")), "not fetched again");
         }
     }
 }
