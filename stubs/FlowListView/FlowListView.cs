@@ -3,33 +3,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using Xamarin.Forms;
 
 namespace DLToolkit.Forms.Controls
 {
-    public class FlowItemTappedEventArgs : EventArgs
-    {
-        public FlowItemTappedEventArgs(object item)
-        {
-            Item = item;
-        }
-
-        public object Item { get; }
-    }
-
-    public class FlowObservableCollection<T> : ObservableCollection<T>
-    {
-        public void AddRange(IEnumerable<T> items)
-        {
-            foreach (var item in items) Items.Add(item);
-            OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(nameof(Count)));
-            OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs("Item[]"));
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
-        }
-    }
-
     public class FlowListView : ListView
     {
         public static readonly BindableProperty FlowItemsSourceProperty =
@@ -43,8 +21,6 @@ namespace DLToolkit.Forms.Controls
         {
             ItemTemplate = new DataTemplate(() => new RowCell(this));
         }
-
-        public event EventHandler<FlowItemTappedEventArgs> FlowItemTapped;
 
         public IList FlowItemsSource
         {
@@ -99,9 +75,6 @@ namespace DLToolkit.Forms.Controls
             if (view == null) view = new ContentView();
             if (content is ViewCell viewCell) viewCell.View = null;
             view.BindingContext = item;
-            var tap = new TapGestureRecognizer();
-            tap.Tapped += (s, e) => FlowItemTapped?.Invoke(this, new FlowItemTappedEventArgs(item));
-            view.GestureRecognizers.Add(tap);
             return view;
         }
 

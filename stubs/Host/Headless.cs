@@ -159,12 +159,16 @@ namespace CyleRa.Host
         public static void Tap(Element element) => Run(() =>
         {
             if (element is Button button) { Click(button); return; }
-            var view = Screen.Tappable(element) ?? throw new InvalidOperationException("nothing to tap at " + Name(element));
+            // No tap of its own or its ancestors': the tappable part of the nearest tile holding it (its image, say).
+            var view = Screen.Tappable(element) ?? Ancestors(element).Select(a => Screen.Seen(a).Select(Screen.Tappable).FirstOrDefault(t => t != null)).FirstOrDefault(t => t != null)
+                ?? throw new InvalidOperationException("nothing to tap at " + Name(element));
             CheckUsable(view);
             foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList()) tap.SendTapped(view);
             if (view is Label label && label.FormattedText != null)
                 foreach (var tap in label.FormattedText.Spans.SelectMany(s => s.GestureRecognizers).OfType<TapGestureRecognizer>().ToList()) tap.SendTapped(view);
         });
+
+        static IEnumerable<Element> Ancestors(Element e) { for (; e != null && !(e is Page); e = e.Parent) yield return e; }
 
         public static void Click(Button button) => Run(() => { CheckUsable(button); button.SendClicked(); });
 
