@@ -70,25 +70,4 @@ namespace Xamarin.Essentials
             return Task.CompletedTask;
         }
     }
-
-    public static class MainThread
-    {
-        // The host runs main-thread calls inline, so these do too.
-        public static Task InvokeOnMainThreadAsync(Func<Task> funcTask) => funcTask();
-
-        public static Task InvokeOnMainThreadAsync(Action action)
-        {
-            action();
-            return Task.CompletedTask;
-        }
-    }
-
-    public static class Launcher
-    {
-        public static Task OpenAsync(Uri uri)
-        {
-            Console.WriteLine("[launch] " + uri);
-            return Task.CompletedTask;
-        }
-    }
 }
