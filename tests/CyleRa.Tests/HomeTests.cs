@@ -135,7 +135,7 @@ namespace CyleRa.Tests
         [InlineData(4)]
         public void MenuEntry_OpensItsPageWithServerData(int item)
         {
-            Device(Row("PC4-09", false, 0));
+            Device(Row("PC4-09", false, 0), Row("NV1C06", true, 1), Row("NV1C10", true, 10));
             Home();
             Headless.Menu(item);
             switch (item)
@@ -143,6 +143,9 @@ namespace CyleRa.Tests
                 case 1:
                     Assert.IsType<SharedExploreItems>(Headless.Current);
                     Assert.Equal("1", Headless.Badge);
+                    // Every shared row, newest first (the home's seven-day limit is the home's own).
+                    Assert.Equal(new[] { "NV1C06", "NV1C10" }, Headless.Run(() => Headless.Find<ListView>("ExploreListItems").ItemsSource.Cast<Cart>().Select(c => c.CATNO).ToList()));
+                    Assert.True(Headless.Find<SearchBar>("SearchByProjectName").IsVisible);
                     break;
                 case 2:
                     Assert.IsType<FaqQuestionAnswer>(Headless.Current);

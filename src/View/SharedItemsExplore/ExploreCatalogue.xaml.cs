@@ -1,4 +1,6 @@
+using System.Linq;
 using Acr.UserDialogs;
+using CyleRa.DatabaseSqlLite;
 using CyleRa.Model;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -8,9 +10,9 @@ namespace CyleRa.View.SharedItemsExplore
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SharedExploreItems : ContentPage
     {
-        public SharedExploreItems()
+        // The side menu's Shared Items: the shared cart rows, newest first, in the page's "HomePage" mode.
+        public SharedExploreItems() : this(new CartDB().GetCartlist().Where(s => s.status.Equals(true)).OrderByDescending(s => s.ItemAddedDate).ToList(), "HomePage")
         {
-            InitializeComponent();
         }
 
         // Card template for each shared item: catalog number, MRP, description and an add-to-cart icon.
