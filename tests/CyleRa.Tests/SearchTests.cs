@@ -58,7 +58,9 @@ namespace CyleRa.Tests
         [Fact]
         public void CatnoSearch_ListsMatches_AndAddsRowToCart()
         {
-            Search(0, "NV1C");
+            Search(0, "ss30ib"); // a soft starter (Automation_SoftStarters), not an accessory
+            Assert.Equal("SS30IB", Assert.Single(Headless.Run(() => Field<ListView>("SearchListitems").ItemsSource.Cast<SearchModel>().ToList())).CATNO);
+            Headless.Run(() => Field<SearchBar>("xSearchBarProducts").Text = "NV1C");
             Assert.Equal("Total Items: 2", Field<Label>("xTotalCount").Text);
             Headless.Run(() => Field<SearchBar>("xSearchBarProducts").Text = "nv1c06");
             Assert.Equal("Total Items: 1", Field<Label>("xTotalCount").Text);

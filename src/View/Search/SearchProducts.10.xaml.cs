@@ -154,8 +154,8 @@ namespace CyleRa.View.Search
             }
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                // "Automation_SoftStarters" is compared against its own local list, but it
-                // triggers the same download call as "Automation_SoftStartersAcc" above.
+                // "Automation_SoftStarters" is compared against its own local list and fetches
+                // that table, as "Automation_SoftStartersAcc" above fetches the accessories.
                 SyncDataFromDBModel objSyncDataTimeingFromLocalDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStarters");
                 SyncDataFromDBModel objSyncDataFromLocalDB = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStarters");
 
@@ -170,7 +170,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objAutomationWebServiceCall.GetSoftStartersAcc();
+                            objAutomationWebServiceCall.GetSoftStarters();
                         }
                         else
                         {
