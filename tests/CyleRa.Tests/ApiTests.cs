@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using CyleRa.Model.PriceList_ProductSelection;
 using CyleRa.Host;
 using CyleRa.View;
@@ -39,6 +40,19 @@ namespace CyleRa.Tests
             SignIn.Finish();
             Assert.True(Headless.WaitFor(() => Headless.Current is UnAuthorizedPage), "still on " + Headless.Current);
             Assert.True(Headless.Find<StackLayout>("userBlockStackID").IsVisible);
+        }
+
+        [Fact]
+        public void ContainerAppNotInstalled_RegisteredDeviceIsSignedOutOnTheServer()
+        {
+            SignIn.StartServer();
+            System.Environment.SetEnvironmentVariable("CYLERA_CONTAINER_INSTALLED", "false");
+            SignIn.Finish();
+            Assert.True(Headless.WaitFor(() => Headless.Current is UnAuthorizedPage), "still on " + Headless.Current);
+            Assert.True(Headless.Find<StackLayout>("userContainerAppNotInstalled").IsVisible);
+            // The device's sign-in is cleared on the server, as for a device no longer authorised.
+            var users = Path.Combine(SignIn.ApiData, "AllMobileAppAuthenticationApi.json");
+            Assert.True(Headless.WaitFor(() => JsonNode.Parse(File.ReadAllText(users)).AsArray().Any(u => (int)u["UserID"] == 101 && (string)u["MobileUniqueID"] == "" && (int)u["IsContainerLoggedIN"] == 0)));
         }
 
         [Fact]

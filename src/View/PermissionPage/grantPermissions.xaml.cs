@@ -131,7 +131,7 @@ namespace CyleRa.View.PermissionPage
                             await Task.Delay(500);
                             App.IsLocationPermissionAllowed = true;
                             App.IsPhonePermissionAllowed = true;
-                            AuthenticateMobileApp();
+                            OnStart();
                             UserDialogs.Instance.HideLoading();
                         }
                     }
