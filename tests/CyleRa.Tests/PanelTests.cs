@@ -93,6 +93,7 @@ namespace CyleRa.Tests
         public void EmptyProjectName_ShowsError_StoresNothing()
         {
             Narrow(typeof(BuzzerView), typeof(BuzzerModel), "xProduct=Product xVoltage=Voltage xSquare=Square_Round");
+            Assert.Equal("ProductFamily 1", Headless.Run(() => El<Label>("xProductFamily").Text));
             Headless.Tap("Add to Cart");
             Headless.Run(() => El<Entry>("SelectSectionEntry").Text = "Panel 1");
             Headless.Click(El<Button>("btnokayAddtoCart"));

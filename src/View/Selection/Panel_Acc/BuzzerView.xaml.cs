@@ -288,6 +288,7 @@ namespace CyleRa.View.Selection.Panel_Acc
                         xDescription.Text = SelectedItem.Description;
                         xMRP.Text = SelectedItem.MRP.ToString();
                         xCATNO.Text = SelectedItem.CATNO;
+                        xProductFamily.Text = SelectedItem.ProductFamily;
                         // TrimEnd throws if Features is null. The catch below logs the error, and
                         // the detail frame is left as it was.
                         xFeatures.Text = SelectedItem.Features.TrimEnd();
