@@ -118,10 +118,6 @@ public static class ApiServerApp
         api.MapGet("/{controller}/{key}", (string controller, string key) => GetByKey(store, controller, key));
         api.MapPost("/{controller}", async (string controller, HttpRequest request) =>
             Post(store, controller, await ReadBody(request)));
-        api.MapPut("/{controller}", async (string controller, HttpRequest request) =>
-            Put(store, controller, await ReadBody(request)));
-        api.MapPut("/{controller}/{id}", async (string controller, string id, HttpRequest request) =>
-            Put(store, controller, await ReadBody(request)));
     }
 
     static bool TryDecodeBasic(string header, out string user, out string password)
@@ -279,7 +275,7 @@ public static class ApiServerApp
     static bool IsUnderAppleReview(JsonTableStore store) =>
         (store.Read("AppReviewApi") ?? new JsonArray()).Any(r => Scalar(r, "IsAppUnderReview") == "true");
 
-    // ---------- POST / PUT ----------
+    // ---------- POST ----------
 
     /// <summary>
     /// POST {controller}: stores what is sent. A list (PostAsync, PostAsyncData, PostAppErrorLog) is
@@ -328,42 +324,6 @@ public static class ApiServerApp
             }
             store.Write(controller, rows);
             return body is JsonArray ? JsonTrue() : Json(answer?.DeepClone() ?? body.DeepClone());
-        }
-    }
-
-    /// <summary>PUT {controller}[/{id}]: PutAllAsync sends a list and reads a bool; PutAsync sends one
-    /// object and reads it back. Rows replace the stored row with the same ID/Id/id, others are added.</summary>
-    static IResult Put(JsonTableStore store, string controller, JsonNode? body)
-    {
-        if (!JsonTableStore.IsValidName(controller))
-        {
-            return Results.NotFound();
-        }
-        if (body is not JsonArray && body is not JsonObject)
-        {
-            return Results.BadRequest("the body must be a JSON object or array");
-        }
-        lock (store.Gate)
-        {
-            JsonArray rows = store.Read(controller) ?? new JsonArray();
-            JsonObject? last = null;
-            foreach (JsonObject row in Rows(body))
-            {
-                string? id = IdOf(row);
-                int index = id == null || id == "0" ? -1 : IndexOf(rows, r => IdOf(r) == id);
-                if (index >= 0)
-                {
-                    rows[index] = row;
-                }
-                else
-                {
-                    AssignIdIfMissing(rows, row);
-                    rows.Add(row);
-                }
-                last = row;
-            }
-            store.Write(controller, rows);
-            return body is JsonArray ? JsonTrue() : Json(last?.DeepClone());
         }
     }
 
