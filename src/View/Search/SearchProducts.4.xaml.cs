@@ -68,7 +68,7 @@ namespace CyleRa.View.Search
 
                         // When the discount entry is empty, DiscountPercentage keeps its default
                         // value.
-                        if(xDiscount.Text!="" && xDiscount.Text != string.Empty)
+                        if(xDiscount.Text!="" || xDiscount.Text != string.Empty)
                         {
                             cart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
 
