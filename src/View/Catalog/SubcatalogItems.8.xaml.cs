@@ -20,7 +20,9 @@ namespace CyleRa.View.Catalog
         public static double ScreenWidth = Application.Current.MainPage.Width;
         public static double ScreenHeight = Application.Current.MainPage.Height;
         Grid Maingrid;
-        StackLayout xNoInterConnectionlbl, StackPopup, BackBtn;
+        StackLayout xNoInterConnectionlbl;
+        StackLayout StackPopup;
+        StackLayout BackBtn;
         AbsoluteLayout AbsoluteLay;
         FlowListView flowListViewChildItems;
         Image ImageArrowOnBtn;

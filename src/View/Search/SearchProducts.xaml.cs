@@ -174,9 +174,13 @@ namespace CyleRa.View.Search
 
         private SubProductFamilyDB objSubProductFamily=new SubProductFamilyDB();
         private SubFamilyChildTableDB objSubFamilyChildTableDB = new SubFamilyChildTableDB();
-        private List<string> listProject, listSelection, lstStrProjectName, lstStrSectionName;
+        private List<string> listProject;
+        private List<string> listSelection;
+        private List<string> lstStrProjectName;
+        private List<string> lstStrSectionName;
         private List<KeywordSearchModel> lstKeywordSearchModel;
-        private ObservableCollection<SearchModel> objAllListItems, objNotNullListItems;
+        private ObservableCollection<SearchModel> objAllListItems;
+        private ObservableCollection<SearchModel> objNotNullListItems;
         // The CATNO row whose add-to-cart image was tapped last; btnokayAddtoCart_Clicked stores it.
         private SearchModel FilteredSearchModel;
         public decimal discountValue = new decimal();

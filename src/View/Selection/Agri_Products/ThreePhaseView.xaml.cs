@@ -819,14 +819,46 @@ namespace CyleRa.View.Selection.Agri_Products
         }
 
         // The layout, from ThreePhaseView.2.xaml.cs (the rest of that piece is another app's page), and the fields it assigns.
-        private Picker xPhase, xStartingMethod, xHP, xType, xDuty, xFamily, xRelay, xCoil;
-        private Frame FramePhase, FrameStartingMethod, FrameHP, FrameType, FrameDuty, FrameFamily, FrameRelay, FrameCoil, xRecommedProduct, FrameMCD, exploreCounts, FramePopup;
-        private Label xCATNO, xDescription, xMRP, xFeatures, lstCount, LabelText, QuantityLabel, errorProjectSelectEntry, errorSelectionSelectEntry, errorDiscountLabel;
-        private StackLayout mainStack, StackSubmit;
-        private Entry ProjectSelectEntry, SelectSectionEntry, xDiscount;
-        private ListView ProjectNameList, SectionNameList;
+        private Picker xPhase;
+        private Picker xStartingMethod;
+        private Picker xHP;
+        private Picker xType;
+        private Picker xDuty;
+        private Picker xFamily;
+        private Picker xRelay;
+        private Picker xCoil;
+        private Frame FramePhase;
+        private Frame FrameStartingMethod;
+        private Frame FrameHP;
+        private Frame FrameType;
+        private Frame FrameDuty;
+        private Frame FrameFamily;
+        private Frame FrameRelay;
+        private Frame FrameCoil;
+        private Frame xRecommedProduct;
+        private Frame FrameMCD;
+        private Frame exploreCounts;
+        private Frame FramePopup;
+        private Label xCATNO;
+        private Label xDescription;
+        private Label xMRP;
+        private Label xFeatures;
+        private Label lstCount;
+        private Label LabelText;
+        private Label QuantityLabel;
+        private Label errorProjectSelectEntry;
+        private Label errorSelectionSelectEntry;
+        private Label errorDiscountLabel;
+        private StackLayout mainStack;
+        private StackLayout StackSubmit;
+        private Entry ProjectSelectEntry;
+        private Entry SelectSectionEntry;
+        private Entry xDiscount;
+        private ListView ProjectNameList;
+        private ListView SectionNameList;
         private Stepper StepperQty;
-        private Button btnokayAddtoCart, btnCancel;
+        private Button btnokayAddtoCart;
+        private Button btnCancel;
         private AbsoluteLayout AbsoluteLay;
         private Grid Gridmain;
 

@@ -381,14 +381,46 @@ namespace CyleRa.View.Selection.Panel_Acc
         #endregion
 
         #region Layout
-        private Picker xRotarySwitch, xFunction, xProgrammeCode, xCurrent, xType, xMounting, xKnob, xColor;
-        private Frame FrameRotarySwitch, FrameFunction, FrameProgrammeCode, FrameCurrent, FrameType, FrameMounting, FrameKnob, FrameColor, xRecommedProduct, FrameMCD, exploreCounts, FramePopup;
-        private Label xCATNO, xDescription, xMRP, xFeatures, LabelText, lstCount, QuantityLabel, errorProjectSelectEntry, errorSelectionSelectEntry, errorDiscountLabel;
-        private StackLayout mainStack, StackSubmit;
-        private Entry ProjectSelectEntry, SelectSectionEntry, xDiscount;
-        private ListView ProjectNameList, SectionNameList;
+        private Picker xRotarySwitch;
+        private Picker xFunction;
+        private Picker xProgrammeCode;
+        private Picker xCurrent;
+        private Picker xType;
+        private Picker xMounting;
+        private Picker xKnob;
+        private Picker xColor;
+        private Frame FrameRotarySwitch;
+        private Frame FrameFunction;
+        private Frame FrameProgrammeCode;
+        private Frame FrameCurrent;
+        private Frame FrameType;
+        private Frame FrameMounting;
+        private Frame FrameKnob;
+        private Frame FrameColor;
+        private Frame xRecommedProduct;
+        private Frame FrameMCD;
+        private Frame exploreCounts;
+        private Frame FramePopup;
+        private Label xCATNO;
+        private Label xDescription;
+        private Label xMRP;
+        private Label xFeatures;
+        private Label LabelText;
+        private Label lstCount;
+        private Label QuantityLabel;
+        private Label errorProjectSelectEntry;
+        private Label errorSelectionSelectEntry;
+        private Label errorDiscountLabel;
+        private StackLayout mainStack;
+        private StackLayout StackSubmit;
+        private Entry ProjectSelectEntry;
+        private Entry SelectSectionEntry;
+        private Entry xDiscount;
+        private ListView ProjectNameList;
+        private ListView SectionNameList;
         private Stepper StepperQty;
-        private Button btnokayAddtoCart, btnCancel;
+        private Button btnokayAddtoCart;
+        private Button btnCancel;
         private AbsoluteLayout AbsoluteLay;
         private Grid Gridmain;
 

@@ -13,14 +13,47 @@ namespace CyleRa.View.Selection.Relays
 {
     public partial class ProtectionRelayView : ContentPage
     {
-        Picker xType, xProtections, xPhase, xCommunication, xDisplay, xAuxiliarySupply, xCurrentRating, xOutputContacts, xProduct;
-        Frame FrameProtections, FramePhase, FrameCommunication, FrameDisplay, FrameAuxiliarySupply, FrameCurrentRating, FrameOutputContacts, FrameProduct, xRecommedProduct, FrameMCD, exploreCounts, FramePopup;
-        Label xCATNO, xDescription, xMRP, xFeatures, lstCount, LabelText, QuantityLabel, errorProjectSelectEntry, errorSelectionSelectEntry, errorDiscountLabel;
-        StackLayout mainStack, StackSubmit;
-        Entry ProjectSelectEntry, SelectSectionEntry, xDiscount;
-        ListView ProjectNameList, SectionNameList;
+        Picker xType;
+        Picker xProtections;
+        Picker xPhase;
+        Picker xCommunication;
+        Picker xDisplay;
+        Picker xAuxiliarySupply;
+        Picker xCurrentRating;
+        Picker xOutputContacts;
+        Picker xProduct;
+        Frame FrameProtections;
+        Frame FramePhase;
+        Frame FrameCommunication;
+        Frame FrameDisplay;
+        Frame FrameAuxiliarySupply;
+        Frame FrameCurrentRating;
+        Frame FrameOutputContacts;
+        Frame FrameProduct;
+        Frame xRecommedProduct;
+        Frame FrameMCD;
+        Frame exploreCounts;
+        Frame FramePopup;
+        Label xCATNO;
+        Label xDescription;
+        Label xMRP;
+        Label xFeatures;
+        Label lstCount;
+        Label LabelText;
+        Label QuantityLabel;
+        Label errorProjectSelectEntry;
+        Label errorSelectionSelectEntry;
+        Label errorDiscountLabel;
+        StackLayout mainStack;
+        StackLayout StackSubmit;
+        Entry ProjectSelectEntry;
+        Entry SelectSectionEntry;
+        Entry xDiscount;
+        ListView ProjectNameList;
+        ListView SectionNameList;
         Stepper StepperQty;
-        Button btnokayAddtoCart, btnCancel;
+        Button btnokayAddtoCart;
+        Button btnCancel;
         AbsoluteLayout AbsoluteLay;
         Grid Gridmain;
 

@@ -5,14 +5,44 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
 {
     public partial class PowerContactorsView : ContentPage
     {
-        Picker xGroups, xPole, xAmpere_Rating, xAC_DC, xCoilVoltage, xSubFamily, xAuxContacts;
-        Frame FrameGroups, FramePole, FrameAmpere_Rating, FrameAC_DC, FrameCoilVoltage, FrameSubFamily, FrameAuxContacts, xRecommedProduct, FrameMCD, exploreCounts, FramePopup;
-        Label xCATNO, xDescription, xMRP, xFeatures, lstCount, LabelText, QuantityLabel, errorProjectSelectEntry, errorSelectionSelectEntry, errorDiscountLabel;
-        StackLayout mainStack, StackSubmit;
-        Entry ProjectSelectEntry, SelectSectionEntry, xDiscount;
-        ListView ProjectNameList, SectionNameList;
+        Picker xGroups;
+        Picker xPole;
+        Picker xAmpere_Rating;
+        Picker xAC_DC;
+        Picker xCoilVoltage;
+        Picker xSubFamily;
+        Picker xAuxContacts;
+        Frame FrameGroups;
+        Frame FramePole;
+        Frame FrameAmpere_Rating;
+        Frame FrameAC_DC;
+        Frame FrameCoilVoltage;
+        Frame FrameSubFamily;
+        Frame FrameAuxContacts;
+        Frame xRecommedProduct;
+        Frame FrameMCD;
+        Frame exploreCounts;
+        Frame FramePopup;
+        Label xCATNO;
+        Label xDescription;
+        Label xMRP;
+        Label xFeatures;
+        Label lstCount;
+        Label LabelText;
+        Label QuantityLabel;
+        Label errorProjectSelectEntry;
+        Label errorSelectionSelectEntry;
+        Label errorDiscountLabel;
+        StackLayout mainStack;
+        StackLayout StackSubmit;
+        Entry ProjectSelectEntry;
+        Entry SelectSectionEntry;
+        Entry xDiscount;
+        ListView ProjectNameList;
+        ListView SectionNameList;
         Stepper StepperQty;
-        Button btnokayAddtoCart, btnCancel;
+        Button btnokayAddtoCart;
+        Button btnCancel;
         AbsoluteLayout AbsoluteLay;
         Grid Gridmain;
 

@@ -256,14 +256,50 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             }
         }
 
-        private Picker xProduct, xFunction, xProtectionParameters, xTypes, xDeepFamily, xVoltage, xOutput, xOnDelay, xOffDelay, xAsymmetry;
-        private Frame FrameProduct, FrameFunction, FrameProtectionParameters, FrameTypes, FrameDeepFamily, FrameVoltage, FrameOutput, FrameOnDelay, FrameOffDelay, FrameAsymmetry, xRecommedProduct, FrameMCD, exploreCounts, FramePopup;
-        private Label xCATNO, xDescription, xMRP, xFeatures, lstCount, LabelText, QuantityLabel, errorProjectSelectEntry, errorSelectionSelectEntry, errorDiscountLabel;
-        private StackLayout mainStack, StackSubmit;
-        private Entry ProjectSelectEntry, SelectSectionEntry, xDiscount;
-        private ListView ProjectNameList, SectionNameList;
+        private Picker xProduct;
+        private Picker xFunction;
+        private Picker xProtectionParameters;
+        private Picker xTypes;
+        private Picker xDeepFamily;
+        private Picker xVoltage;
+        private Picker xOutput;
+        private Picker xOnDelay;
+        private Picker xOffDelay;
+        private Picker xAsymmetry;
+        private Frame FrameProduct;
+        private Frame FrameFunction;
+        private Frame FrameProtectionParameters;
+        private Frame FrameTypes;
+        private Frame FrameDeepFamily;
+        private Frame FrameVoltage;
+        private Frame FrameOutput;
+        private Frame FrameOnDelay;
+        private Frame FrameOffDelay;
+        private Frame FrameAsymmetry;
+        private Frame xRecommedProduct;
+        private Frame FrameMCD;
+        private Frame exploreCounts;
+        private Frame FramePopup;
+        private Label xCATNO;
+        private Label xDescription;
+        private Label xMRP;
+        private Label xFeatures;
+        private Label lstCount;
+        private Label LabelText;
+        private Label QuantityLabel;
+        private Label errorProjectSelectEntry;
+        private Label errorSelectionSelectEntry;
+        private Label errorDiscountLabel;
+        private StackLayout mainStack;
+        private StackLayout StackSubmit;
+        private Entry ProjectSelectEntry;
+        private Entry SelectSectionEntry;
+        private Entry xDiscount;
+        private ListView ProjectNameList;
+        private ListView SectionNameList;
         private Stepper StepperQty;
-        private Button btnokayAddtoCart, btnCancel;
+        private Button btnokayAddtoCart;
+        private Button btnCancel;
         private AbsoluteLayout AbsoluteLay;
         private Grid Gridmain;
 

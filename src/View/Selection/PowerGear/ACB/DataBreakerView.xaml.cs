@@ -36,15 +36,49 @@ namespace CyleRa.View.Selection.PowerGear.ACB
 	public partial class DataBreakerView : ContentPage
 	{
 		private AbsoluteLayout AbsoluteLay;
-		private Button btnCancel, btnokayAddtoCart;
-		private Label errorDiscountLabel, errorProjectSelectEntry, errorSelectionSelectEntry, LabelText, lstCount, QuantityLabel, xCATNO, xDescription, xFeatures, xMRP;
-		private Frame exploreCounts, FrameBreakCap, FrameControlVoltage, FrameFrame, FrameMake, FrameMCD, FramePole, FramePopup, FrameRating, frameRelease, FrameType, Frameversion, xRecommedProduct;
+		private Button btnCancel;
+		private Button btnokayAddtoCart;
+		private Label errorDiscountLabel;
+		private Label errorProjectSelectEntry;
+		private Label errorSelectionSelectEntry;
+		private Label LabelText;
+		private Label lstCount;
+		private Label QuantityLabel;
+		private Label xCATNO;
+		private Label xDescription;
+		private Label xFeatures;
+		private Label xMRP;
+		private Frame exploreCounts;
+		private Frame FrameBreakCap;
+		private Frame FrameControlVoltage;
+		private Frame FrameFrame;
+		private Frame FrameMake;
+		private Frame FrameMCD;
+		private Frame FramePole;
+		private Frame FramePopup;
+		private Frame FrameRating;
+		private Frame frameRelease;
+		private Frame FrameType;
+		private Frame Frameversion;
+		private Frame xRecommedProduct;
 		private Grid Gridmain;
-		private StackLayout mainStack, StackSubmit;
-		private ListView ProjectNameList, SectionNameList;
-		private Entry ProjectSelectEntry, SelectSectionEntry, xDiscount;
+		private StackLayout mainStack;
+		private StackLayout StackSubmit;
+		private ListView ProjectNameList;
+		private ListView SectionNameList;
+		private Entry ProjectSelectEntry;
+		private Entry SelectSectionEntry;
+		private Entry xDiscount;
 		private Stepper StepperQty;
-		private Picker xbreakCap, xControlVoltage, xFrame, xMake, xPole, xRating, xRelease, xType, xVersion;
+		private Picker xbreakCap;
+		private Picker xControlVoltage;
+		private Picker xFrame;
+		private Picker xMake;
+		private Picker xPole;
+		private Picker xRating;
+		private Picker xRelease;
+		private Picker xType;
+		private Picker xVersion;
 
 		public decimal discountValue;
 		public List<string> lststrRating { get; set; }
