@@ -103,59 +103,120 @@ namespace CyleRa.View.Selection.PQS
             Navigation.PushAsync(new CartWindow());
         }
 
-        private void xCategory_SelectedIndexChanged(object sender, EventArgs e) { Narrow(0); }
-        private void xVoltage_SelectedIndexChanged(object sender, EventArgs e) { Narrow(1); }
-        private void xPercentage_SelectedIndexChanged(object sender, EventArgs e) { Narrow(2); }
-        private void xKVAr_SelectedIndexChanged(object sender, EventArgs e) { Narrow(3); }
-
         /// <summary>
-        /// Category > Voltage > Tunning Percentage > KVAr: a choice filters the full list by every
-        /// picker up to it, fills and shows the next picker (a lone option is chosen by itself) and
-        /// hides the later ones; the last one shows the product when one row matches.
+        /// Category &gt; Voltage &gt; Tunning Percentage &gt; KVAr: each choice filters the full list by every
+        /// picker up to it, fills and shows the next picker (a lone option is chosen by itself) and hides
+        /// the later frames; the KVAr choice shows the product when one row matches.
         /// </summary>
-        private void Narrow(int step)
+        private void xCategory_SelectedIndexChanged(object sender, EventArgs e)
         {
             try
             {
-                var pickers = new[] { xCategory, xVoltage, xPercentage, xKVAr };
-                var frames = new[] { FrameVoltage, FramePercentage, FrameKVAr };
-                if (pickers[step].SelectedItem == null)
+                object selectedOption = (sender as Picker).SelectedItem;
+                if (selectedOption != null)
                 {
-                    return;
-                }
-                filteredReactorList = lstReactor.Where(s => s.SubFamily == (string)xCategory.SelectedItem
-                    && (step < 1 || s.Voltage == (string)xVoltage.SelectedItem)
-                    && (step < 2 || s.TunningPercentage == (string)xPercentage.SelectedItem)
-                    && (step < 3 || s.RatingKVAr == (double?)xKVAr.SelectedItem)).ToList();
-                lstCount.Text = filteredReactorList.Count().ToString();
-                this.FrameMCD.IsVisible = false;
-                this.xRecommedProduct.IsVisible = false;
-                for (int i = step + 1; i < frames.Length; i++)
-                {
-                    frames[i].IsVisible = false;
-                }
-                if (step < 3)
-                {
-                    var options = step == 2
-                        ? filteredReactorList.Select(s => s.RatingKVAr).OrderBy(s => s).Distinct().Cast<object>().ToList()
-                        : filteredReactorList.Select(s => step == 0 ? s.Voltage : s.TunningPercentage).OrderBy(s => PadNumbers(s)).Distinct().Cast<object>().ToList();
-                    pickers[step + 1].ItemsSource = options;
-                    frames[step].IsVisible = true;
-                    if (options.Count == 1)
+                    filteredReactorList = lstReactor.Where(s => s.SubFamily.Equals(selectedOption)).ToList();
+                    lstCount.Text = filteredReactorList.Count().ToString();
+                    List<string> lststrVoltage = filteredReactorList.Select(s => s.Voltage).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+                    xVoltage.ItemsSource = lststrVoltage;
+                    this.FrameVoltage.IsVisible = true;
+                    this.FramePercentage.IsVisible = false;
+                    this.FrameKVAr.IsVisible = false;
+                    this.FrameMCD.IsVisible = false;
+                    this.xRecommedProduct.IsVisible = false;
+                    if (lststrVoltage.Count == 1)
                     {
-                        pickers[step + 1].SelectedItem = options.FirstOrDefault();
+                        xVoltage.SelectedItem = lststrVoltage.FirstOrDefault();
                     }
                 }
-                else if (filteredReactorList.Count == 1)
+            }
+            catch (Exception ex)
+            {
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+            }
+        }
+
+        private void xVoltage_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                object selectedOption = (sender as Picker).SelectedItem;
+                if (selectedOption != null)
                 {
-                    var item = filteredReactorList.First();
-                    this.xCATNO.Text = item.CATNO;
-                    this.xDescription.Text = item.Description;
-                    this.xMRP.Text = item.MRP;
-                    this.xFeatures.Text = item.Features;
-                    this.xRecommedProduct.IsVisible = true;
-                    this.FrameMCD.IsVisible = true;
-                    UserBrowsingData.FillData(item.CATNO, "PQS", "Reactor", null);
+                    filteredReactorList = lstReactor.Where(s => s.SubFamily.Equals(xCategory.SelectedItem) && s.Voltage.Equals(selectedOption)).ToList();
+                    lstCount.Text = filteredReactorList.Count().ToString();
+                    List<string> lststrPercentage = filteredReactorList.Select(s => s.TunningPercentage).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+                    xPercentage.ItemsSource = lststrPercentage;
+                    this.FramePercentage.IsVisible = true;
+                    this.FrameKVAr.IsVisible = false;
+                    this.FrameMCD.IsVisible = false;
+                    this.xRecommedProduct.IsVisible = false;
+                    if (lststrPercentage.Count == 1)
+                    {
+                        xPercentage.SelectedItem = lststrPercentage.FirstOrDefault();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+            }
+        }
+
+        private void xPercentage_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                object selectedOption = (sender as Picker).SelectedItem;
+                if (selectedOption != null)
+                {
+                    filteredReactorList = lstReactor.Where(s => s.SubFamily.Equals(xCategory.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.TunningPercentage.Equals(selectedOption)).ToList();
+                    lstCount.Text = filteredReactorList.Count().ToString();
+                    List<double?> lststrKVAr = filteredReactorList.Select(s => s.RatingKVAr).OrderBy(s => s).Distinct().ToList();
+                    xKVAr.ItemsSource = lststrKVAr;
+                    this.FrameKVAr.IsVisible = true;
+                    this.FrameMCD.IsVisible = false;
+                    this.xRecommedProduct.IsVisible = false;
+                    if (lststrKVAr.Count == 1)
+                    {
+                        xKVAr.SelectedItem = lststrKVAr.FirstOrDefault();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+            }
+        }
+
+        private void xKVAr_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                object selectedOption = (sender as Picker).SelectedItem;
+                if (selectedOption != null)
+                {
+                    filteredReactorList = lstReactor.Where(s => s.SubFamily.Equals(xCategory.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.TunningPercentage.Equals(xPercentage.SelectedItem) && s.RatingKVAr == Convert.ToDouble(selectedOption)).ToList();
+                    lstCount.Text = filteredReactorList.Count().ToString();
+                    if (filteredReactorList.Count == 1)
+                    {
+                        var item = filteredReactorList.First();
+                        this.xCATNO.Text = item.CATNO;
+                        this.xDescription.Text = item.Description;
+                        this.xMRP.Text = item.MRP;
+                        this.xFeatures.Text = item.Features;
+                        this.xRecommedProduct.IsVisible = true;
+                        this.FrameMCD.IsVisible = true;
+                        UserBrowsingData.FillData(item.CATNO, "PQS", "Reactor", null);
+                    }
+                    else
+                    {
+                        this.xRecommedProduct.IsVisible = false;
+                        this.FrameMCD.IsVisible = false;
+                    }
                 }
             }
             catch (Exception ex)

@@ -700,61 +700,281 @@ namespace CyleRa.View.Selection.PowerGear.ACB
 			Navigation.PushAsync(new CyleRa.View.CartView.CartWindow());
 		}
 
-		private void xRating_SelectedIndexChanged(object sender, EventArgs e) { Narrow(0); }
-		private void xPole_SelectedIndexChanged(object sender, EventArgs e) { Narrow(1); }
-		private void xVersion_SelectedIndexChanged(object sender, EventArgs e) { Narrow(2); }
-		private void xbreakCap_SelectedIndexChanged(object sender, EventArgs e) { Narrow(3); }
-		private void xMake_SelectedIndexChanged(object sender, EventArgs e) { Narrow(4); }
-		private void xType_SelectedIndexChanged(object sender, EventArgs e) { Narrow(5); }
-		private void xRelease_SelectedIndexChanged(object sender, EventArgs e) { Narrow(6); }
-		private void xControlVoltage_SelectedIndexChanged(object sender, EventArgs e) { Narrow(7); }
-		private void xFrame_SelectedIndexChanged(object sender, EventArgs e) { Narrow(8); }
-
 		/// <summary>
-		/// Rating > Pole > Version > Break Cap > Make > Type > Release > Control Voltage > Frame: a
-		/// choice filters the full list by every picker up to it, fills and shows the next picker (a
-		/// lone option is chosen by itself) and hides the later ones; the last one shows the product
-		/// when one row matches.
+		/// Rating &gt; Pole &gt; Version &gt; Break Cap &gt; Make &gt; Type &gt; Release &gt; Control Voltage &gt; Frame:
+		/// each choice filters the full list by every picker up to it, fills and shows the next picker
+		/// (a lone option is chosen by itself) and hides the later frames; the Frame choice shows the
+		/// product when one row matches.
 		/// </summary>
-		private void Narrow(int step)
+		private void xRating_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			try
 			{
-				var pickers = new[] { xRating, xPole, xVersion, xbreakCap, xMake, xType, xRelease, xControlVoltage, xFrame };
-				var frames = new[] { FramePole, Frameversion, FrameBreakCap, FrameMake, FrameType, frameRelease, FrameControlVoltage, FrameFrame };
-				Func<DataBreaker, string>[] columns = { s => s.Rating, s => s.Pole, s => s.Version, s => s.BreakCap, s => s.Make, s => s.Type, s => s.Release, s => s.Control_Voltage, s => s.Frame };
-				if (pickers[step].SelectedItem == null)
+				object selectedOption = (sender as Picker).SelectedItem;
+				if (selectedOption != null)
 				{
-					return;
-				}
-				filteredDataBreakerList = lstDataBreaker.Where(s => Enumerable.Range(0, step + 1).All(i => columns[i](s) == (string)pickers[i].SelectedItem)).ToList();
-				lstCount.Text = filteredDataBreakerList.Count.ToString();
-				FrameMCD.IsVisible = false;
-				xRecommedProduct.IsVisible = false;
-				for (int i = step + 1; i < frames.Length; i++)
-				{
-					frames[i].IsVisible = false;
-				}
-				if (step < columns.Length - 1)
-				{
-					var options = filteredDataBreakerList.Select(columns[step + 1]).OrderBy(s => PadNumbers(s)).Distinct().ToList();
-					pickers[step + 1].ItemsSource = options;
-					frames[step].IsVisible = true;
-					if (options.Count == 1)
+					filteredDataBreakerList = lstDataBreaker.Where(s => s.Rating.Equals(selectedOption)).ToList();
+					lstCount.Text = filteredDataBreakerList.Count.ToString();
+					List<string> lststrPole = filteredDataBreakerList.Select(s => s.Pole).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+					xPole.ItemsSource = lststrPole;
+					FramePole.IsVisible = true;
+					Frameversion.IsVisible = false;
+					FrameBreakCap.IsVisible = false;
+					FrameMake.IsVisible = false;
+					FrameType.IsVisible = false;
+					frameRelease.IsVisible = false;
+					FrameControlVoltage.IsVisible = false;
+					FrameFrame.IsVisible = false;
+					FrameMCD.IsVisible = false;
+					xRecommedProduct.IsVisible = false;
+					if (lststrPole.Count == 1)
 					{
-						pickers[step + 1].SelectedItem = options.FirstOrDefault();
+						xPole.SelectedItem = lststrPole.FirstOrDefault();
 					}
 				}
-				else if (filteredDataBreakerList.Count == 1)
+			}
+			catch (Exception error)
+			{
+				string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, error.Message, error.StackTrace, Convert.ToString(error.InnerException));
+			}
+		}
+
+		private void xPole_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				object selectedOption = (sender as Picker).SelectedItem;
+				if (selectedOption != null)
 				{
-					DataBreaker item = filteredDataBreakerList.FirstOrDefault();
-					xMRP.Text = item.MRP;
-					xCATNO.Text = item.CATNO;
-					xFeatures.Text = item.Features;
-					xDescription.Text = item.Description;
-					FrameMCD.IsVisible = true;
-					xRecommedProduct.IsVisible = true;
-					UserBrowsingData.FillData(item.CATNO, "PowerGear", "ACB", "Breaker");
+					filteredDataBreakerList = lstDataBreaker.Where(s => s.Rating.Equals(xRating.SelectedItem) && s.Pole.Equals(selectedOption)).ToList();
+					lstCount.Text = filteredDataBreakerList.Count.ToString();
+					List<string> lststrVersion = filteredDataBreakerList.Select(s => s.Version).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+					xVersion.ItemsSource = lststrVersion;
+					Frameversion.IsVisible = true;
+					FrameBreakCap.IsVisible = false;
+					FrameMake.IsVisible = false;
+					FrameType.IsVisible = false;
+					frameRelease.IsVisible = false;
+					FrameControlVoltage.IsVisible = false;
+					FrameFrame.IsVisible = false;
+					FrameMCD.IsVisible = false;
+					xRecommedProduct.IsVisible = false;
+					if (lststrVersion.Count == 1)
+					{
+						xVersion.SelectedItem = lststrVersion.FirstOrDefault();
+					}
+				}
+			}
+			catch (Exception error)
+			{
+				string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, error.Message, error.StackTrace, Convert.ToString(error.InnerException));
+			}
+		}
+
+		private void xVersion_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				object selectedOption = (sender as Picker).SelectedItem;
+				if (selectedOption != null)
+				{
+					filteredDataBreakerList = lstDataBreaker.Where(s => s.Rating.Equals(xRating.SelectedItem) && s.Pole.Equals(xPole.SelectedItem) && s.Version.Equals(selectedOption)).ToList();
+					lstCount.Text = filteredDataBreakerList.Count.ToString();
+					List<string> lststrBreakCap = filteredDataBreakerList.Select(s => s.BreakCap).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+					xbreakCap.ItemsSource = lststrBreakCap;
+					FrameBreakCap.IsVisible = true;
+					FrameMake.IsVisible = false;
+					FrameType.IsVisible = false;
+					frameRelease.IsVisible = false;
+					FrameControlVoltage.IsVisible = false;
+					FrameFrame.IsVisible = false;
+					FrameMCD.IsVisible = false;
+					xRecommedProduct.IsVisible = false;
+					if (lststrBreakCap.Count == 1)
+					{
+						xbreakCap.SelectedItem = lststrBreakCap.FirstOrDefault();
+					}
+				}
+			}
+			catch (Exception error)
+			{
+				string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, error.Message, error.StackTrace, Convert.ToString(error.InnerException));
+			}
+		}
+
+		private void xbreakCap_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				object selectedOption = (sender as Picker).SelectedItem;
+				if (selectedOption != null)
+				{
+					filteredDataBreakerList = lstDataBreaker.Where(s => s.Rating.Equals(xRating.SelectedItem) && s.Pole.Equals(xPole.SelectedItem) && s.Version.Equals(xVersion.SelectedItem) && s.BreakCap.Equals(selectedOption)).ToList();
+					lstCount.Text = filteredDataBreakerList.Count.ToString();
+					List<string> lststrMake = filteredDataBreakerList.Select(s => s.Make).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+					xMake.ItemsSource = lststrMake;
+					FrameMake.IsVisible = true;
+					FrameType.IsVisible = false;
+					frameRelease.IsVisible = false;
+					FrameControlVoltage.IsVisible = false;
+					FrameFrame.IsVisible = false;
+					FrameMCD.IsVisible = false;
+					xRecommedProduct.IsVisible = false;
+					if (lststrMake.Count == 1)
+					{
+						xMake.SelectedItem = lststrMake.FirstOrDefault();
+					}
+				}
+			}
+			catch (Exception error)
+			{
+				string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, error.Message, error.StackTrace, Convert.ToString(error.InnerException));
+			}
+		}
+
+		private void xMake_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				object selectedOption = (sender as Picker).SelectedItem;
+				if (selectedOption != null)
+				{
+					filteredDataBreakerList = lstDataBreaker.Where(s => s.Rating.Equals(xRating.SelectedItem) && s.Pole.Equals(xPole.SelectedItem) && s.Version.Equals(xVersion.SelectedItem) && s.BreakCap.Equals(xbreakCap.SelectedItem) && s.Make.Equals(selectedOption)).ToList();
+					lstCount.Text = filteredDataBreakerList.Count.ToString();
+					List<string> lststrType = filteredDataBreakerList.Select(s => s.Type).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+					xType.ItemsSource = lststrType;
+					FrameType.IsVisible = true;
+					frameRelease.IsVisible = false;
+					FrameControlVoltage.IsVisible = false;
+					FrameFrame.IsVisible = false;
+					FrameMCD.IsVisible = false;
+					xRecommedProduct.IsVisible = false;
+					if (lststrType.Count == 1)
+					{
+						xType.SelectedItem = lststrType.FirstOrDefault();
+					}
+				}
+			}
+			catch (Exception error)
+			{
+				string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, error.Message, error.StackTrace, Convert.ToString(error.InnerException));
+			}
+		}
+
+		private void xType_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				object selectedOption = (sender as Picker).SelectedItem;
+				if (selectedOption != null)
+				{
+					filteredDataBreakerList = lstDataBreaker.Where(s => s.Rating.Equals(xRating.SelectedItem) && s.Pole.Equals(xPole.SelectedItem) && s.Version.Equals(xVersion.SelectedItem) && s.BreakCap.Equals(xbreakCap.SelectedItem) && s.Make.Equals(xMake.SelectedItem) && s.Type.Equals(selectedOption)).ToList();
+					lstCount.Text = filteredDataBreakerList.Count.ToString();
+					List<string> lststrRelease = filteredDataBreakerList.Select(s => s.Release).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+					xRelease.ItemsSource = lststrRelease;
+					frameRelease.IsVisible = true;
+					FrameControlVoltage.IsVisible = false;
+					FrameFrame.IsVisible = false;
+					FrameMCD.IsVisible = false;
+					xRecommedProduct.IsVisible = false;
+					if (lststrRelease.Count == 1)
+					{
+						xRelease.SelectedItem = lststrRelease.FirstOrDefault();
+					}
+				}
+			}
+			catch (Exception error)
+			{
+				string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, error.Message, error.StackTrace, Convert.ToString(error.InnerException));
+			}
+		}
+
+		private void xRelease_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				object selectedOption = (sender as Picker).SelectedItem;
+				if (selectedOption != null)
+				{
+					filteredDataBreakerList = lstDataBreaker.Where(s => s.Rating.Equals(xRating.SelectedItem) && s.Pole.Equals(xPole.SelectedItem) && s.Version.Equals(xVersion.SelectedItem) && s.BreakCap.Equals(xbreakCap.SelectedItem) && s.Make.Equals(xMake.SelectedItem) && s.Type.Equals(xType.SelectedItem) && s.Release.Equals(selectedOption)).ToList();
+					lstCount.Text = filteredDataBreakerList.Count.ToString();
+					List<string> lststrControlVoltage = filteredDataBreakerList.Select(s => s.Control_Voltage).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+					xControlVoltage.ItemsSource = lststrControlVoltage;
+					FrameControlVoltage.IsVisible = true;
+					FrameFrame.IsVisible = false;
+					FrameMCD.IsVisible = false;
+					xRecommedProduct.IsVisible = false;
+					if (lststrControlVoltage.Count == 1)
+					{
+						xControlVoltage.SelectedItem = lststrControlVoltage.FirstOrDefault();
+					}
+				}
+			}
+			catch (Exception error)
+			{
+				string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, error.Message, error.StackTrace, Convert.ToString(error.InnerException));
+			}
+		}
+
+		private void xControlVoltage_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				object selectedOption = (sender as Picker).SelectedItem;
+				if (selectedOption != null)
+				{
+					filteredDataBreakerList = lstDataBreaker.Where(s => s.Rating.Equals(xRating.SelectedItem) && s.Pole.Equals(xPole.SelectedItem) && s.Version.Equals(xVersion.SelectedItem) && s.BreakCap.Equals(xbreakCap.SelectedItem) && s.Make.Equals(xMake.SelectedItem) && s.Type.Equals(xType.SelectedItem) && s.Release.Equals(xRelease.SelectedItem) && s.Control_Voltage.Equals(selectedOption)).ToList();
+					lstCount.Text = filteredDataBreakerList.Count.ToString();
+					List<string> lststrFrame = filteredDataBreakerList.Select(s => s.Frame).OrderBy(s => PadNumbers(s)).Distinct().ToList();
+					xFrame.ItemsSource = lststrFrame;
+					FrameFrame.IsVisible = true;
+					FrameMCD.IsVisible = false;
+					xRecommedProduct.IsVisible = false;
+					if (lststrFrame.Count == 1)
+					{
+						xFrame.SelectedItem = lststrFrame.FirstOrDefault();
+					}
+				}
+			}
+			catch (Exception error)
+			{
+				string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, error.Message, error.StackTrace, Convert.ToString(error.InnerException));
+			}
+		}
+
+		private void xFrame_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				object selectedOption = (sender as Picker).SelectedItem;
+				if (selectedOption != null)
+				{
+					filteredDataBreakerList = lstDataBreaker.Where(s => s.Rating.Equals(xRating.SelectedItem) && s.Pole.Equals(xPole.SelectedItem) && s.Version.Equals(xVersion.SelectedItem) && s.BreakCap.Equals(xbreakCap.SelectedItem) && s.Make.Equals(xMake.SelectedItem) && s.Type.Equals(xType.SelectedItem) && s.Release.Equals(xRelease.SelectedItem) && s.Control_Voltage.Equals(xControlVoltage.SelectedItem) && s.Frame.Equals(selectedOption)).ToList();
+					lstCount.Text = filteredDataBreakerList.Count.ToString();
+					if (filteredDataBreakerList.Count == 1)
+					{
+						DataBreaker item = filteredDataBreakerList.FirstOrDefault();
+						xMRP.Text = item.MRP;
+						xCATNO.Text = item.CATNO;
+						xFeatures.Text = item.Features;
+						xDescription.Text = item.Description;
+						FrameMCD.IsVisible = true;
+						xRecommedProduct.IsVisible = true;
+						UserBrowsingData.FillData(item.CATNO, "PowerGear", "ACB", "Breaker");
+					}
+					else
+					{
+						FrameMCD.IsVisible = false;
+						xRecommedProduct.IsVisible = false;
+					}
 				}
 			}
 			catch (Exception error)
