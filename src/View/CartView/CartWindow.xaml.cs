@@ -50,7 +50,8 @@ namespace CyleRa.View.CartView
             }
             catch (Exception ex)
             {
-                LogError(nameof(UpdateCartView), ex);
+                string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -64,7 +65,9 @@ namespace CyleRa.View.CartView
             xCATNO.Text = selectedCart.CATNO;
             StepperQty.Value = selectedCart.Quantity;
             QuantityLabel.Text = StepperQty.Value.ToString();
-            AbsoluteLay.IsVisible = true; mainStack.IsEnabled = false; mainStack.Opacity = 0.1;
+            AbsoluteLay.IsVisible = true;
+            mainStack.IsEnabled = false;
+            mainStack.Opacity = 0.1;
         }
 
         private void StepperQty_ValueChanged(object sender, ValueChangedEventArgs e)
@@ -84,7 +87,8 @@ namespace CyleRa.View.CartView
             }
             catch (Exception ex)
             {
-                LogError(nameof(btnOk_Clicked), ex);
+                string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -100,36 +104,16 @@ namespace CyleRa.View.CartView
             }
             catch (Exception ex)
             {
-                LogError(nameof(btnRemove_Clicked), ex);
+                string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
         private void btnCancel_Clicked(object sender, EventArgs e)
         {
-            AbsoluteLay.IsVisible = false; mainStack.IsEnabled = true; mainStack.Opacity = 1;
-        }
-
-        private async void btnClearAll_Clicked(object sender, EventArgs e)
-        {
-            try
-            {
-                if (lstcart.Count == 0 || !await DisplayAlert("Cart", "Remove all items from the cart?", "Yes", "No"))
-                {
-                    return;
-                }
-                // Only the pending rows are deleted: DeleteAllCartItems would also drop the shared
-                // rows, including those not yet posted to the server.
-                foreach (var item in lstcart)
-                {
-                    objCartDB.DeleteFromCartByCATNo(item.Id);
-                }
-                UpdateCartView();
-                DependencyService.Get<ToastMessage>().Show("All items are removed from cart.");
-            }
-            catch (Exception ex)
-            {
-                LogError(nameof(btnClearAll_Clicked), ex);
-            }
+            AbsoluteLay.IsVisible = false;
+            mainStack.IsEnabled = true;
+            mainStack.Opacity = 1;
         }
 
         /// <summary>
@@ -166,14 +150,9 @@ namespace CyleRa.View.CartView
             }
             catch (Exception ex)
             {
-                LogError(nameof(btnShare_Clicked), ex);
+                string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, MethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
-        }
-
-        private void LogError(string methodName, Exception ex)
-        {
-            AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message,
-                ex.StackTrace, Convert.ToString(ex.InnerException));
         }
     }
 }
