@@ -325,12 +325,21 @@ namespace CyleRa.View.Search
         {
             CATNO = Convert.ToString(((TappedEventArgs)e).Parameter);
             FilteredSearchModel = lstSearchToAdd.FirstOrDefault(s => s.CATNO == CATNO);
-            AbsoluteLayPopup.IsVisible = true; FramePopupCart.IsVisible = true;
-            MainGrid.IsEnabled = false; MainGrid.Opacity = 0.1;
+            AbsoluteLayPopup.IsVisible = true;
+            FramePopupCart.IsVisible = true;
+            MainGrid.IsEnabled = false;
+            MainGrid.Opacity = 0.1;
         }
 
-        private void ProjectSelectEntry_TextChanged(object sender, TextChangedEventArgs e) => FillNameList(ProjectSelectEntry, lstStrProjectName, ProjectNameList, errorProjectSelectEntry);
-        private void SelectSectionEntry_TextChanged(object sender, TextChangedEventArgs e) => FillNameList(SelectSectionEntry, lstStrSectionName, SectionNameList, errorSelectionSelectEntry);
+        private void ProjectSelectEntry_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            FillNameList(ProjectSelectEntry, lstStrProjectName, ProjectNameList, errorProjectSelectEntry);
+        }
+
+        private void SelectSectionEntry_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            FillNameList(SelectSectionEntry, lstStrSectionName, SectionNameList, errorSelectionSelectEntry);
+        }
 
         /// <summary>
         /// Suggests the known names that contain the typed text, ignoring case. An exact match
@@ -339,7 +348,10 @@ namespace CyleRa.View.Search
         /// </summary>
         private void FillNameList(Entry entry, List<string> lstNames, ListView nameList, Label errorLabel)
         {
-            if (lstNames == null || lstNames.Any(s => s.ToLower().Equals(entry.Text.ToLower()))) return;
+            if (lstNames == null || lstNames.Any(s => s.ToLower().Equals(entry.Text.ToLower())))
+            {
+                return;
+            }
             List<string> lstMatches = lstNames.Where(s => s.ToLower().Contains(entry.Text.ToLower())).ToList();
             nameList.ItemsSource = lstMatches;
             nameList.IsVisible = lstMatches.Count > 0 && entry.Text != "";
@@ -387,6 +399,8 @@ namespace CyleRa.View.Search
             }
         }
 
-        private class SectionNameCellTemplate : ProjectNameCellTemplate { }
+        private class SectionNameCellTemplate : ProjectNameCellTemplate
+        {
+        }
     }
 }
