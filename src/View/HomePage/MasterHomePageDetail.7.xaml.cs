@@ -10,21 +10,5 @@ namespace CyleRa.View.HomePage
         {
             InitializeComponent();
         }
-
-        private sealed partial class PrimaryItemTemplate
-        {
-            internal object LoadDataTemplate()
-            {
-                return CreateItemCell();
-            }
-        }
-
-        private sealed class SecondaryItemTemplate
-        {
-            internal object LoadDataTemplate()
-            {
-                return CreateItemCell();
-            }
-        }
     }
 }

@@ -7,7 +7,8 @@ using Xamarin.Forms.Internals;
 namespace CyleRa.View.HomePage
 {
     // The page's layout, built in code (moved from MasterHomePageDetail.4), and its list templates
-    // (from .6 and .7); the rest of those pieces is another app's page and stays out of the build.
+    // (from .6 and .7, with .7's two template classes); the rest of those pieces (another app's page
+    // in .4, the constructor .6 and .7 repeat) stays out of the build.
     public partial class MasterHomePageDetail : ContentPage
     {
         private ToolbarItem xSearchProducts;
@@ -643,6 +644,22 @@ namespace CyleRa.View.HomePage
             layout.Children.Add(label);
 
             return new ViewCell { View = layout };
+        }
+
+        private sealed partial class PrimaryItemTemplate
+        {
+            internal object LoadDataTemplate()
+            {
+                return CreateItemCell();
+            }
+        }
+
+        private sealed class SecondaryItemTemplate
+        {
+            internal object LoadDataTemplate()
+            {
+                return CreateItemCell();
+            }
         }
     }
 }
