@@ -1,4 +1,4 @@
-// J5, browsing the catalogue: home → Explore (families) → a family (sub-families) → a sub-family's
+// Browsing the catalogue: home → Explore (families) → a family (sub-families) → a sub-family's
 // selection page, or its popup of children → a child's selection page. Data from the API stand-in.
 using System;
 using System.Collections.Generic;

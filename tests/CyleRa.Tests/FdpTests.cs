@@ -1,4 +1,4 @@
-// The FDP and Wire accessories selection pages (SELECTION.md), each opened on the home navigation
+// The FDP and Wire accessories selection pages, each opened on the home navigation
 // as its catalogue tile does, over rows seeded in its local table.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// The PQS and Power gear selection pages (SELECTION.md): each opened on the home navigation as its
+// The PQS and Power gear selection pages: each opened on the home navigation as its
 // catalogue tile opens it, over rows seeded in its local table, narrowed to one product by its
 // pickers, its card read, and the product added to the cart through the popup.
 using System;
