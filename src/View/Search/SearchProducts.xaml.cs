@@ -174,9 +174,13 @@ namespace CyleRa.View.Search
 
         private SubProductFamilyDB objSubProductFamily=new SubProductFamilyDB();
         private SubFamilyChildTableDB objSubFamilyChildTableDB = new SubFamilyChildTableDB();
-        private List<string> listProject, listSelection, lstStrProjectName, lstStrSectionName;
+        private List<string> listProject;
+        private List<string> listSelection;
+        private List<string> lstStrProjectName;
+        private List<string> lstStrSectionName;
         private List<KeywordSearchModel> lstKeywordSearchModel;
-        private ObservableCollection<SearchModel> objAllListItems, objNotNullListItems;
+        private ObservableCollection<SearchModel> objAllListItems;
+        private ObservableCollection<SearchModel> objNotNullListItems;
         // The CATNO row whose add-to-cart image was tapped last; btnokayAddtoCart_Clicked stores it.
         private SearchModel FilteredSearchModel;
         public decimal discountValue = new decimal();
@@ -321,12 +325,21 @@ namespace CyleRa.View.Search
         {
             CATNO = Convert.ToString(((TappedEventArgs)e).Parameter);
             FilteredSearchModel = lstSearchToAdd.FirstOrDefault(s => s.CATNO == CATNO);
-            AbsoluteLayPopup.IsVisible = true; FramePopupCart.IsVisible = true;
-            MainGrid.IsEnabled = false; MainGrid.Opacity = 0.1;
+            AbsoluteLayPopup.IsVisible = true;
+            FramePopupCart.IsVisible = true;
+            MainGrid.IsEnabled = false;
+            MainGrid.Opacity = 0.1;
         }
 
-        private void ProjectSelectEntry_TextChanged(object sender, TextChangedEventArgs e) => FillNameList(ProjectSelectEntry, lstStrProjectName, ProjectNameList, errorProjectSelectEntry);
-        private void SelectSectionEntry_TextChanged(object sender, TextChangedEventArgs e) => FillNameList(SelectSectionEntry, lstStrSectionName, SectionNameList, errorSelectionSelectEntry);
+        private void ProjectSelectEntry_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            FillNameList(ProjectSelectEntry, lstStrProjectName, ProjectNameList, errorProjectSelectEntry);
+        }
+
+        private void SelectSectionEntry_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            FillNameList(SelectSectionEntry, lstStrSectionName, SectionNameList, errorSelectionSelectEntry);
+        }
 
         /// <summary>
         /// Suggests the known names that contain the typed text, ignoring case. An exact match
@@ -335,7 +348,10 @@ namespace CyleRa.View.Search
         /// </summary>
         private void FillNameList(Entry entry, List<string> lstNames, ListView nameList, Label errorLabel)
         {
-            if (lstNames == null || lstNames.Any(s => s.ToLower().Equals(entry.Text.ToLower()))) return;
+            if (lstNames == null || lstNames.Any(s => s.ToLower().Equals(entry.Text.ToLower())))
+            {
+                return;
+            }
             List<string> lstMatches = lstNames.Where(s => s.ToLower().Contains(entry.Text.ToLower())).ToList();
             nameList.ItemsSource = lstMatches;
             nameList.IsVisible = lstMatches.Count > 0 && entry.Text != "";
@@ -383,6 +399,8 @@ namespace CyleRa.View.Search
             }
         }
 
-        private class SectionNameCellTemplate : ProjectNameCellTemplate { }
+        private class SectionNameCellTemplate : ProjectNameCellTemplate
+        {
+        }
     }
 }
