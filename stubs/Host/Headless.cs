@@ -3,6 +3,7 @@
 // Everything that touches the app runs on the host's UI thread (see Run); the lists can be read
 // from any thread.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -122,10 +123,17 @@ namespace CyleRa.Host
             var now = text.Split(Environment.NewLine);
             if (!ifChanged || last.Length == 0 || last[0] != now[0]) Print(text);
             else if (text != LastShown)
-                Print(string.Join(Environment.NewLine, last.Except(now).Select(l => "-" + l.Substring(1)).Concat(now.Except(last).Select(l => "+" + l.Substring(1)))));
+                Print(string.Join(Environment.NewLine, Minus(last, now).Select(l => "-" + l.Substring(1)).Concat(Minus(now, last).Select(l => "+" + l.Substring(1)))));
             LastShown = text;
         });
         internal static string LastShown;
+
+        // The lines of a not in b, each line of b matching one line of a.
+        static IEnumerable<string> Minus(string[] a, string[] b)
+        {
+            var rest = b.ToList();
+            return a.Where(l => !rest.Remove(l)).ToList();
+        }
 
         // An element by x:Name: on the visible page first, then every page in the app's stacks.
         public static T Find<T>(string name) where T : Element => Run(() =>
@@ -134,31 +142,34 @@ namespace CyleRa.Host
 
         static object ByName(Page page, string name)
         {
-            try { return page.FindByName(name); }
-            catch (InvalidOperationException) // a page made in code has no namescope: its field of that name
-            {
-                return page.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(page);
-            }
+            object found = null;
+            try { found = page.FindByName(name); }
+            catch (InvalidOperationException) { } // no namescope
+            // A page made in code (in no namescope, or in its parent's): its field of that name.
+            return found ?? page.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(page);
         }
 
-        // A visible element on the current page by x:Name or by what it shows (text, image file).
+        // A usable element on the current page (neither hidden nor disabled, nor inside what is) by
+        // x:Name or by what it shows (text, image file), its toolbar items first.
         public static Element FindText(string text) => Run(() =>
         {
-            var seen = Screen.Seen(screen.Current).ToList();
-            Func<Element, string>[] keys = { e => e.StyleId, e => e is Label l ? Screen.Text(l) : e is Button b ? b.Text : e is Image i ? Screen.File(i.Source) : null };
-            // Then what the rows of the lists in view show (a tile of a FlowListView row too).
-            seen.AddRange(seen.Where(e => e is ListView).ToList().SelectMany(Screen.Items, (list, item) => Screen.RowContent(item, list))
-                .Select(c => c is ViewCell cell ? cell.View : c as Element).Where(v => v != null).SelectMany(Screen.Seen));
+            var seen = screen.Current.ToolbarItems.Where(t => t.IsEnabled).Concat(Screen.Seen(screen.Current).Where(Usable)).ToList();
+            Func<Element, string>[] keys = { e => e.StyleId, e => e is Label l ? Screen.Text(l) : e is Button b ? b.Text : e is Image i ? Screen.File(i.Source) : e is ToolbarItem t ? t.Text : null,
+                e => e is ToolbarItem t ? Screen.File(t.IconImageSource) : null };
+            // Then what the headers and rows of the usable lists show (a tile of a FlowListView row too).
+            seen.AddRange(seen.OfType<ListView>().ToList().SelectMany(list => new[] { Screen.Header(list) }.Concat(Screen.Items(list).Select(item => Screen.RowContent(item, list))))
+                .Select(c => c is ViewCell cell ? cell.View : c as Element).Where(v => v != null).SelectMany(Screen.Seen).Where(Usable));
             return seen.FirstOrDefault(e => keys.Any(k => string.Equals(k(e)?.Trim(), text, StringComparison.OrdinalIgnoreCase)))
                 ?? seen.FirstOrDefault(e => keys.Any(k => k(e)?.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0));
         }) ?? throw new ArgumentException("nothing shows " + text);
 
-        // A touch: a button is clicked; anything else fires the tap gestures of it or its nearest
-        // tappable ancestor (a label's tappable spans too).
+        // A touch: a button is clicked, a toolbar item activated (its Clicked and Command); anything
+        // else fires the tap gestures of it or its nearest tappable ancestor (a label's tappable spans too).
         public static void Tap(string nameOrText) => Tap(FindText(nameOrText));
         public static void Tap(Element element) => Run(() =>
         {
             if (element is Button button) { Click(button); return; }
+            if (element is ToolbarItem item) { ((IMenuItemController)item).Activate(); return; }
             // No tap of its own or its ancestors': the tappable part of the nearest tile holding it (its image, say).
             var view = Screen.Tappable(element) ?? Ancestors(element).Select(a => Screen.Seen(a).Select(Screen.Tappable).FirstOrDefault(t => t != null)).FirstOrDefault(t => t != null)
                 ?? throw new InvalidOperationException("nothing to tap at " + Name(element));
@@ -181,14 +192,48 @@ namespace CyleRa.Host
             else throw new ArgumentException(name + " is no switch");
         });
 
-        public static void Type(string name, string text) => Run(() => { var input = Find<InputView>(name); CheckUsable(input); input.Text = text; });
-        public static void Pick(string name, int index) => Run(() => { var picker = Find<Picker>(name); CheckUsable(picker); picker.SelectedIndex = index; });
+        // The text of an entry, editor or search bar; the value of a stepper.
+        public static void Type(string name, string text) => Run(() =>
+        {
+            var view = Find<VisualElement>(name);
+            CheckUsable(view);
+            if (view is Stepper stepper) stepper.Value = double.Parse(text);
+            else if (view is InputView input) input.Text = text;
+            else throw new ArgumentException(name + " takes no text");
+        });
 
-        // A tap on row `index` of a list (within group `group` when the list is grouped).
+        // A choice in a picker, or in the dialog of the picker the app opened (see OpenDialog).
+        public static void Pick(string name, int index) => Run(() =>
+        {
+            var picker = Find<Picker>(name);
+            if (picker != dialog) CheckUsable(picker);
+            dialog = null;
+            picker.SelectedIndex = index;
+        });
+
+        // The app asked a picker for focus: its dialog opens (and is printed) until a pick.
+        internal static bool OpenDialog(Picker picker)
+        {
+            dialog = picker;
+            Print("[picker] " + Name(picker) + ": " + picker.Title + " [" + string.Join(", ", picker.Items) + "]");
+            return true;
+        }
+        static Picker dialog;
+
+        // A tap on row `index` of a list (within group `group` when the list is grouped; without
+        // one, `index` counts the rows of all groups, as they are printed).
         public static void Row(string name, int index, int group = -1) => Row(Find<ListView>(name), index, group);
         static void Row(ListView list, int index, int group) => Run(() =>
         {
             CheckUsable(list);
+            if (group < 0 && list.IsGroupingEnabled)
+                foreach (IEnumerable rows in list.ItemsSource)
+                {
+                    group++;
+                    var count = rows.Cast<object>().Count();
+                    if (index < count) break;
+                    index -= count;
+                }
             if (group >= 0) list.NotifyRowTapped(group, index, null); else list.NotifyRowTapped(index, null);
         });
 
@@ -209,16 +254,26 @@ namespace CyleRa.Host
         // else the app is left.
         public static void Back() => Run(() =>
         {
-            if (screen.Top.SendBackButtonPressed()) return;
+            if (Exited) return; // a closed app takes no press
+            if (screen.Top.SendBackButtonPressed() || Exited) return; // handled, or the app closed itself
             if (screen.ModalStack.Count > 0) App.NavigationProxy.PopModalAsync();
             else { Exited = true; Print("[back] leaves the app"); }
         });
 
         static void CheckUsable(VisualElement view)
         {
-            for (Element e = view; e != null; e = e.Parent)
-                if (e is VisualElement v && (!v.IsVisible || !v.IsEnabled))
-                    throw new InvalidOperationException(Name(view) + " is " + (v.IsVisible ? "disabled" : "hidden"));
+            var v = Blocker(view);
+            if (v != null) throw new InvalidOperationException(Name(view) + " is " + (v.IsVisible ? "disabled" : "hidden"));
+        }
+
+        static bool Usable(Element element) => Blocker(element) == null;
+
+        // The hidden or disabled element that element is or sits in, if any.
+        static VisualElement Blocker(Element element)
+        {
+            for (var e = element; e != null; e = e.Parent)
+                if (e is VisualElement v && (!v.IsVisible || !v.IsEnabled)) return v;
+            return null;
         }
 
         static string Name(Element e) => string.IsNullOrEmpty(e?.StyleId) ? e?.GetType().Name : e.StyleId;

@@ -10,11 +10,12 @@ namespace CyleRa.Host
     {
         const string Help =
 @"show                     print the current page
-tap <x:Name or text>     tap a button, or a label/layout/frame/image with a tap gesture
+tap <x:Name or text>     tap a toolbar item (by text or icon file), a button, or a label/layout/frame/image
+                         with a tap gesture (a list's header and rows, a carousel's item in view too)
 toggle <x:Name>          flip a switch or check box
-type <x:Name> <text>     set the text of an entry, editor or search bar
-pick <x:Name> <index>    choose item <index> (from 0) of a picker
-row <x:Name> <index>     tap row <index> (from 0) of a list
+type <x:Name> <text>     set the text of an entry, editor or search bar, or the value of a stepper
+pick <x:Name> <index>    choose item <index> (from 0) of a picker, or of the [picker] dialog the app opened
+row <x:Name> <index>     tap row <index> (from 0, as printed) of a list
 menu [<n>]               open the side menu, or tap its item <n> (from 0)
 answer <yes|no|button>   the answer to the next dialog (default: accept / first button)
 back                     the phone's back button

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
+using CarouselView.FormsPlugin.Abstractions;
 using Xamarin.Forms;
 
 namespace CyleRa.Host
@@ -18,6 +19,7 @@ namespace CyleRa.Host
         readonly Application app;
         readonly List<Page> modals = new List<Page>();
         readonly HashSet<Page> attached = new HashSet<Page>();
+        readonly HashSet<Picker> pickers = new HashSet<Picker>();
         Page root, shown;
 
         public Screen(Application app)
@@ -75,6 +77,8 @@ namespace CyleRa.Host
             // A page laid out in code names its controls by its fields, as compiled XAML does by x:Name.
             foreach (var field in page.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 if (field.GetValue(page) is Element element && element.StyleId == null) element.StyleId = field.Name;
+            WatchPickers(page);
+            page.DescendantAdded += (s, e) => WatchPickers(e.Element);
             if (page is FlyoutPage f)
             {
                 Attach(f.Flyout);
@@ -112,6 +116,14 @@ namespace CyleRa.Host
             }
         }
 
+        // A picker's renderer opens the picker's dialog when the app asks it for focus (Focus()).
+        void WatchPickers(Element element)
+        {
+            if (element is Picker picker && pickers.Add(picker))
+                picker.FocusChangeRequested += (s, e) => { if (e.Focus) e.Result = Headless.OpenDialog(picker); };
+            foreach (var child in ((IElementController)element).LogicalChildren) WatchPickers(child);
+        }
+
         static void Appear(Page page)
         {
             if (page == null) return;
@@ -126,11 +138,11 @@ namespace CyleRa.Host
             if (page is FlyoutPage f) { Disappear(f.Flyout); Disappear(f.Detail); }
         }
 
-        // Prints the visible page when it changes.
+        // Prints the visible page when it changes (nothing once the app has closed itself).
         public void Show()
         {
             var page = Current;
-            if (page == shown) return;
+            if (page == shown || Headless.Exited) return;
             shown = page;
             Headless.Print(Headless.LastShown = Describe(page));
         }
@@ -171,11 +183,14 @@ namespace CyleRa.Host
 
         // ---- what the page shows, as text ----
 
-        // The elements a person can see: hidden subtrees are skipped, lists are not entered.
+        // The elements a person can see: hidden subtrees are skipped, lists are not entered, a
+        // carousel shows the page in view.
         public static IEnumerable<Element> Seen(Element element)
         {
             if (element is VisualElement v && !v.IsVisible) yield break;
             yield return element;
+            if (element is CarouselViewControl carousel && carousel.CurrentView != null)
+                foreach (var e in Seen(carousel.CurrentView)) yield return e;
             if (element is ListView || element is ItemsView) yield break;
             foreach (var child in ((IElementController)element).LogicalChildren)
                 foreach (var e in Seen(child)) yield return e;
@@ -191,6 +206,7 @@ namespace CyleRa.Host
             {
                 var line = Line(e);
                 if (line != null) lines.Add("  " + line);
+                if (Header(e) != null) lines.AddRange(Seen(Header(e)).Select(Line).Where(l => l != null).Select(l => "    " + l));
                 if (e is ListView || e is ItemsView) lines.AddRange(Rows(e).Select(r => "    " + r));
             }
             return string.Join(Environment.NewLine, lines);
@@ -206,6 +222,7 @@ namespace CyleRa.Host
                 case Button b: return "[" + b.Text + "]" + (b.IsEnabled ? "" : " (disabled)");
                 case InputView i: return name + ": \"" + i.Text + "\"" + (string.IsNullOrEmpty(i.Placeholder) ? "" : " (" + i.Placeholder + ")");
                 case Switch s: return name + ": " + (s.IsToggled ? "on" : "off");
+                case Stepper st: return name + ": " + st.Value + " (" + st.Minimum + "-" + st.Maximum + ")";
                 case CheckBox c: return name + ": " + (c.IsChecked ? "checked" : "unchecked");
                 case Picker p:
                     return name + ": " + (p.SelectedIndex >= 0 && p.SelectedIndex < p.Items.Count ? p.Items[p.SelectedIndex] : "-")
@@ -237,6 +254,9 @@ namespace CyleRa.Host
                 yield return "[" + i + "] " + Row(items[i], null, list);
             if (items.Count > 20) yield return "... " + items.Count + " rows";
         }
+
+        // The view a list shows above its rows.
+        public static Element Header(Element list) => (list as IListViewController)?.HeaderElement;
 
         // The cell a list's template makes for one item, bound to it (as a renderer realizes a row).
         public static object RowContent(object item, Element list)
