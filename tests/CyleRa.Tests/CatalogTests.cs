@@ -32,8 +32,9 @@ namespace CyleRa.Tests
             // A sub-family without children opens its page directly.
             TapTile("FDP");
             Assert.Equal("FDP", Headless.Current.Title);
-            Assert.Equal(new[] { "MCB" }, Tiles());
-            Assert.NotNull(Headless.Run(() => ((CatalogueView)Items(UsableList()).Single()).ItemImageURL)); // over SFTP, after the tiles were first shown
+            Assert.Equal(new[] { "MCB", "Isolators", "RCCB", "RCBO", "MCCB", "Distribution Boards", "SMDB", "Changeover Switches", "ACCL", "Modular Contactor",
+                "Time Switches", "SPDs", "Indicating Lights", "Loose Plug & Socket", "Communication Solutions", "Accessories" }, Tiles());
+            Assert.NotNull(Headless.Run(() => ((CatalogueView)Items(UsableList()).First()).ItemImageURL)); // over SFTP, after the tiles were first shown
             TapTile("MCB");
             Assert.IsType<View.Selection.FDP.MCBView>(Headless.Current);
             Assert.NotEmpty(Headless.Run(() => new DatabaseSqlLite.FDPDB.MCBDB().GetMCBList().ToList()));
@@ -45,7 +46,7 @@ namespace CyleRa.Tests
 
             // A sub-family with children shows the popup; a child opens its page.
             TapTile("Controlgear");
-            Assert.Equal(new[] { "Contactors" }, Tiles());
+            Assert.Equal(new[] { "Contactors", "Motor Starters", "MPCB", "OLR", "MPCB Accessories", "Accessories", "Spares" }, Tiles());
             TapTile("Contactors");
             Assert.Equal(new[] { "Power Contactors", "Control Contactors" }, Tiles());
             TapTile("Power Contactors");
