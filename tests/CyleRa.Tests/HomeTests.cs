@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text.Json.Nodes;
 using CarouselView.FormsPlugin.Abstractions;
 using CyleRa.CommonUtlity;
 using CyleRa.Host;
@@ -33,10 +32,6 @@ namespace CyleRa.Tests
         public void SignedIn_HomeShowsServerBannersAndRecentlySharedItems()
         {
             Device(Row("NV1C06", true, 2), Row("NV1C10", true, 10), Row("PC4-09", false, 0));
-            var banners = Path.Combine(SignIn.ApiData, "BannerMgmtApi.json");
-            var rows = JsonNode.Parse(File.ReadAllText(banners));
-            rows[0]["BannerImageRedirectionUrl"] = "www.example.com/nv10";
-            File.WriteAllText(banners, rows.ToJsonString());
             var home = Home();
 
             var carousel = Field<CarouselViewControl>(home, "carousel");
@@ -54,7 +49,7 @@ namespace CyleRa.Tests
             Headless.Output = line => { lock (printed) printed.Add(line); output(line); };
             try { Headless.Tap(InTemplate(carousel, carousel.ItemTemplate, shownBanners[0]).OfType<Image>().Single()); }
             finally { Headless.Output = output; }
-            Assert.Contains("[open] http://www.example.com/nv10", printed);
+            Assert.Contains("[open] http://www.pricelist.example/nv10", printed);
 
             SeedCart(Row("PC3-12", true, 0));
             Headless.Run(() => ((IListViewController)Field<ListView>(home, "xlastSharedItemslist")).SendRefreshing());
