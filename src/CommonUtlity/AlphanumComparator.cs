@@ -35,6 +35,15 @@ namespace CyleRa.CommonUtlity
                 return true;
         }
 
+        private static int CompareDigits(string a, string b)
+        {
+            a = a.TrimStart('0');
+            b = b.TrimStart('0');
+            if (a.Length != b.Length)
+                return a.Length < b.Length ? -1 : 1;
+            return Math.Sign(string.CompareOrdinal(a, b));
+        }
+
 
         public int Compare(object x, object y)
         {
@@ -111,10 +120,9 @@ namespace CyleRa.CommonUtlity
                 {
                    
 
-                    // A digit run too long for an int makes Convert.ToInt32 throw an
-                    // OverflowException.
-                    thisNumericChunk = Convert.ToInt32(thisChunk.ToString());
-                    thatNumericChunk = Convert.ToInt32(thatChunk.ToString());
+                    // Digit runs are compared by value without converting to int, so runs of
+                    // any length work.
+                    result = CompareDigits(thisChunk.ToString(), thatChunk.ToString());
 
                     if (thisNumericChunk < thatNumericChunk)
                     {
