@@ -22,8 +22,9 @@ namespace MeldaNix.Models
         [TextBlob(nameof(faqAnswersDTO))]
         public List<FaqAnswersDTO> lstFaqAnswersDTO { get; set; }
         public string faqAnswersDTO { get; set; }
-        [TextBlob(nameof(objFaqAnswersDTO))]
+        [TextBlob(nameof(objFaqAnswersDTOText))]
         public FaqAnswersDTO objFaqAnswersDTO { get; set; }
+        public string objFaqAnswersDTOText { get; set; }
         public bool IsUpdated { get; set; }
     }
 }
