@@ -73,6 +73,7 @@ namespace MeldaNix.Models
             var propChanged = PropertyChanged;
             if (propChanged != null)
                 propChanged(this, new PropertyChangedEventArgs(propertyName));
+            base.OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
         }
 
 
