@@ -67,11 +67,22 @@ namespace MeldaNix.ViewModels
                 }
                 else
                 {
-                    // This call is not awaited, so the next two lines run on whatever list exists
-                    // before the download ends; the fetched data is not shown by this constructor.
-                    GetFaqQuestionsDTODataFromService();
-                    FillAllFaqQuestionAndAnsDataToQuestionModel();
-                    UpdateListContent();
+                    // The lists are built on the main thread once the download has ended.
+                    GetFaqQuestionsDTODataFromService().ContinueWith(t =>
+                    {
+                        Device.BeginInvokeOnMainThread(() =>
+                        {
+                            try
+                            {
+                                FillAllFaqQuestionAndAnsDataToQuestionModel();
+                                UpdateListContent();
+                            }
+                            catch (Exception)
+                            {
+
+                            }
+                        });
+                    });
                 }
             }
             catch (Exception ex)
