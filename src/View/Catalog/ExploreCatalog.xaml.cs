@@ -173,7 +173,7 @@ namespace CyleRa.View.Catalog
             {
                 lstSyncDataFromDBModel = new List<SyncDataModel.SyncDataFromDBModel>();
                 lstSyncDataFromDBModel = objSyncDataFromLocalDB.GetSyncDataFromLocalDBList().ToList();
-                GetSyncUpdatedList();
+                await GetSyncUpdatedListAsync();
                 for (int i = 1; i < 20; i++)
                 {
                     dialog.PercentComplete = i;
@@ -208,7 +208,7 @@ namespace CyleRa.View.Catalog
                             // unchanged.
                             if (IsInternetConnected)
                             {
-                                GetAllProductFamilyList();
+                                await GetAllProductFamilyListAsync();
                                 // These progress steps only animate the dialog and do not track
                                 // the fetch. The delay grows with i, from 20 ms to 40 ms.
                                 for (int i = 20; i <= 40; i++)
@@ -620,6 +620,11 @@ namespace CyleRa.View.Catalog
         /// </summary>
         public async void GetSyncUpdatedList()
         {
+            await GetSyncUpdatedListAsync();
+        }
+
+        private async Task GetSyncUpdatedListAsync()
+        {
             try
             {
                 // Also sets IsInternetConnected, which the sync steps and the Protection Relays
@@ -713,7 +718,7 @@ namespace CyleRa.View.Catalog
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedListAsync();
                             
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromServer != null)
                             {
@@ -747,9 +752,9 @@ namespace CyleRa.View.Catalog
                                         else
                                         {
                                             // Offline at this point returns without opening the
-                                            // page. The grid stays disabled until the page appears
-                                            // again.
+                                            // page, so the grid is enabled again here.
                                             xNoInterConnectionlbl.IsVisible = true;
+                                            Maingrid.IsEnabled = true;
                                             return;
                                         }
                                     }
@@ -782,7 +787,7 @@ namespace CyleRa.View.Catalog
                     // Uses the connectivity result from the most recent check, not a new one.
                     if (IsInternetConnected)
                     {
-                        GetSyncUpdatedList();
+                        await GetSyncUpdatedListAsync();
                         
                         if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                         {
@@ -839,6 +844,7 @@ namespace CyleRa.View.Catalog
             {
                 string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
                 AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                Maingrid.IsEnabled = true;
             }
         }
 
@@ -848,12 +854,17 @@ namespace CyleRa.View.Catalog
         /// </summary>
         public async void GetAllProductFamilyList()
         {
+            await GetAllProductFamilyListAsync();
+        }
+
+        private async Task GetAllProductFamilyListAsync()
+        {
             try
             {
                 ConsumeRestAPIs<ProductFamily> obja = new ConsumeRestAPIs<ProductFamily>();
                 var list = new List<ProductFamily>();
                 lstProductFamilyresponse = await ConsumeRestAPIs<ProductFamily>.GetAsync("ProductFamilyAPI");
-                if (lstProductFamilyresponse != null || lstProductFamilyresponse.Count > 0)
+                if (lstProductFamilyresponse != null && lstProductFamilyresponse.Count > 0)
                 {
                     // The delete comes before the inserts, so a failure partway leaves the table
                     // with only the rows inserted so far.
@@ -883,7 +894,7 @@ namespace CyleRa.View.Catalog
                 ConsumeRestAPIs<SubFamilyChildTable> obja = new ConsumeRestAPIs<SubFamilyChildTable>();
                 var list = new List<SubFamilyChildTable>();
                 lstSubFamilyChildTable = await ConsumeRestAPIs<SubFamilyChildTable>.GetAsync("SubFamilyChildTableAPI");
-                if (lstSubFamilyChildTable != null || lstSubFamilyChildTable.Count<0)
+                if (lstSubFamilyChildTable != null && lstSubFamilyChildTable.Count > 0)
                 {
                     objSubFamilyChildTableDB.DeleteAllSubFamilyChildTable();
                     foreach (var item in lstSubFamilyChildTable)
@@ -910,7 +921,7 @@ namespace CyleRa.View.Catalog
                 var url = "SubFamilyAPI";
                 var list = new List<ProductSubFamily>();
                 lstSubFamilyresponse = await ConsumeRestAPIs<ProductSubFamily>.GetAsync(url);
-                if (lstSubFamilyresponse != null || lstSubFamilyresponse.Count<0)
+                if (lstSubFamilyresponse != null && lstSubFamilyresponse.Count > 0)
                 {
                     // After this delete, the subfamily table stays empty until every row has been
                     // inserted again.
