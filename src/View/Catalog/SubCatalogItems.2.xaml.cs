@@ -1797,9 +1797,10 @@ namespace CyleRa.View.Catalog
                 // Records the name of the declaring type for this method alongside the page type
                 // name.
                 var CurrentClassName1 = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                // Errors are logged, not rethrown. The loading indicator is not hidden on this
+                // Errors are logged, not rethrown. The loading indicator is hidden on this
                 // path, and the page is not rebuilt.
                 AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, CurrentClassName1, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                Acr.UserDialogs.UserDialogs.Instance.HideLoading();
             }
         }
 
