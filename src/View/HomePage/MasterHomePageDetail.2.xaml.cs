@@ -63,10 +63,9 @@ namespace CyleRa.View.HomePage
         {
             try
             {
-                // The pattern has no anchors, so any text holding a digit matches, such as "5x".
-                // Convert.ToDecimal then throws, and the catch below logs the error and leaves the
-                // label unchanged.
-                bool flag = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only a plain number such as "5" or "12.5" matches;
+                // text such as "5x" or "1.2.3" goes to the error branch below.
+                bool flag = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (!(xDiscount.Text == "" || xDiscount.Text == string.Empty))
                 {
                     if (flag)
@@ -85,13 +84,14 @@ namespace CyleRa.View.HomePage
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
-                    // An empty field hides the error, but discountValue keeps the last value it
-                    // parsed.
+                    // An empty field hides the error and counts as no discount.
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
@@ -120,8 +120,8 @@ namespace CyleRa.View.HomePage
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            // This repeats the range check on the last parsed value, because the text field may no
-            // longer hold a number.
+            // This repeats the range check on the value the discount field last set; text that is
+            // not a number has set it to -1, so it is refused here too.
             if ((discountValue < 0) || (discountValue >= 100))
             {
                 errorProjectSelectEntry.IsVisible = false;
@@ -163,7 +163,7 @@ namespace CyleRa.View.HomePage
                         lstSyncDataFromDBModel = objSyncDataFromLocalDB.GetSyncDataFromLocalDBList().ToList();
                         // This fills lstSyncDataFromServer, which all three sync blocks compare
                         // against the local rows.
-                        GetSyncUpdatedListonly();
+                        await GetSyncUpdatedListonly();
                         for (int i = 1; i <= 5; i++)
                         {
                             dialog.PercentComplete = i;
@@ -195,9 +195,9 @@ namespace CyleRa.View.HomePage
                                     // Fetch Projects from service
                                     if (CrossConnectivity.Current.IsConnected)
                                     {
-                                        // The call is not awaited, so the progress continues while
-                                        // the sections load.
-                                        objPriceList_PSWebServiceCall.GetPriceList_PSList();
+                                        // The sections are loaded before the progress continues,
+                                        // so the home's project names below come from them.
+                                        await objPriceList_PSWebServiceCall.GetPriceList_PSList();
                                         IsProjectLoading = true;
                                         for (int i = 5; i <= 10; i++)
                                         {
@@ -240,10 +240,9 @@ namespace CyleRa.View.HomePage
                                         // banner URL.
                                         IsBannerLoading = true;
                                         AppInformation();
-                                        // FillBannerDb is async void and not awaited. Its SFTP
-                                        // downloads can still be running when DisplayBannerImages
-                                        // is called below.
-                                        FillBannerDb();
+                                        // FillBannerDb is awaited, so its SFTP downloads have
+                                        // ended when DisplayBannerImages is called below.
+                                        await FillBannerDb();
                                         for (int i = 10; i <= 15; i++)
                                         {
                                             dialog.PercentComplete = i;
@@ -279,7 +278,7 @@ namespace CyleRa.View.HomePage
                                     if (CrossConnectivity.Current.IsConnected)
                                     {
                                         IsKeywordLoading = true;
-                                        // This is also async void and not awaited, so keyword rows
+                                        // This is async void and not awaited, so keyword rows
                                         // may still be replaced after this method moves on.
                                         GetKeywordList();
 
@@ -305,7 +304,7 @@ namespace CyleRa.View.HomePage
                         {
                             if (CrossConnectivity.Current.IsConnected)
                             {
-                                GetCartItems();
+                                await GetCartItems();
                             }
                             else
                             {
@@ -337,8 +336,8 @@ namespace CyleRa.View.HomePage
 
 
                         UpdateHomePage();
-                        // This step is awaited, unlike the sync calls above, so the bar only
-                        // reaches 100 after the browsing data is sent.
+                        // This step is awaited, so the bar only reaches 100 after the browsing
+                        // data is sent.
                         await UserBrowsingData.SendBrowsingDataToServer();
 
                         for (int i = 40; i <= 100; i++)
@@ -368,7 +367,7 @@ namespace CyleRa.View.HomePage
         /// <summary>
         /// Replaces the local banner table with the server list and downloads each image over SFTP.
         /// </summary>
-        public async void FillBannerDb()
+        public async Task FillBannerDb()
         {
             try
             {
@@ -520,7 +519,7 @@ namespace CyleRa.View.HomePage
         /// <summary>
         /// Get Cart Items from Web Service
         /// </summary>
-        public async void GetCartItems()
+        public async Task GetCartItems()
         {
             List<Cart> lstCart = new List<Cart>();
             UserModel user = new UserModel();
@@ -615,6 +614,8 @@ namespace CyleRa.View.HomePage
             {
                 FillBannerDb();
             }
+            try
+            {
             if (bannerLst != null && bannerLst.Count > 0)
             {
                 byte[] buffer = new byte[2048];
@@ -644,6 +645,12 @@ namespace CyleRa.View.HomePage
                     }
                     sftp.Disconnect();
                 }
+            }
+            }
+            catch (Exception ex)
+            {
+                var currMethod = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, currMethod, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
             UpdateHomePage();
             MainGrid.IsEnabled = true;
