@@ -500,6 +500,7 @@ namespace CyleRa.View.HomePage
                 errorSelectionSelectEntry.Text = "Please select Section";
                 errorProjectSelectEntry.IsVisible = true;
                 errorSelectionSelectEntry.IsVisible = true;
+                AbsoluteLay.IsVisible = true;
             }
             else if (ProjectSelectEntry.Text == null)
             {
