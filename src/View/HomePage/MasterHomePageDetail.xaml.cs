@@ -468,6 +468,10 @@ namespace CyleRa.View.HomePage
                         {
                             objCartTemp.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
                         }
+                        else
+                        {
+                            objCartTemp.DiscountPercentage = 0;
+                        }
                         // The same objCartTemp instance is filled and passed on every add, so
                         // fields left unset carry over from the previous add.
                         objCartDB.AddToCart(objCartTemp);
