@@ -295,6 +295,7 @@ namespace CyleRa.View.PermissionPage
                                 }
                                 if (objResUserModel != null && objResUserModel.UserID > 0 && objResUserModel.Status > 0 && objResUserModel.IsContainerLoggedIN > 0)
                                 {
+                                    SessionManager.SetCurrentUserSession(Convert.ToString(objResUserModel.UserID));
                                     if (objUserModel.ID > 0)
                                     {
                                         objResUserModel.ID = objUserModel.ID;
@@ -338,6 +339,10 @@ namespace CyleRa.View.PermissionPage
                 else
                 {
                     string[] checkClipboard = await checkClipBoard();
+                    if (checkClipboard == null)
+                    {
+                        return result;
+                    }
                     packageNameClipBoard = checkClipboard[0];
                     UserAppUniqueID = checkClipboard[1];
                     UserIDClipBoard = checkClipboard[2];
@@ -360,9 +365,9 @@ namespace CyleRa.View.PermissionPage
                     }
                     else if (Device.RuntimePlatform == "Android")
                     {
-                        if (!String.IsNullOrEmpty(UniqueID) && !String.IsNullOrEmpty(UniqueID))
+                        if (!String.IsNullOrEmpty(UniqueID) && !String.IsNullOrEmpty(UserIDClipBoard))
                         {
-                            if (objUserModel.UserID == Convert.ToInt32(UniqueID))
+                            if (objUserModel.UserID == Convert.ToInt32(UserIDClipBoard))
                             {
                                 await Navigation.PushModalAsync(new CyleRa.View.HomePage.MasterHomePage());
                             }
@@ -379,6 +384,9 @@ namespace CyleRa.View.PermissionPage
             }
             catch (Exception ex)
             {
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                await DisplayAlert("Error", "Unable to verify your account. Please try again.", "OK");
                 return false;
             }
         }
@@ -499,6 +507,10 @@ namespace CyleRa.View.PermissionPage
                     else if (Device.RuntimePlatform == "iOS")
                     {
                         string[] checkClipboard = await checkClipBoard();
+                        if (checkClipboard == null)
+                        {
+                            return result;
+                        }
                         packageNameClipBoard = checkClipboard[0];
                         UserAppUniqueID = checkClipboard[1];
                         UserIDClipBoard = checkClipboard[2];
@@ -541,6 +553,9 @@ namespace CyleRa.View.PermissionPage
             }
             catch (Exception ex)
             {
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                await DisplayAlert("Error", "Unable to verify your account. Please try again.", "OK");
                 return false;
             }
         }
