@@ -53,20 +53,21 @@ namespace CyleRa.View.Search
                         // Only a strictly newer server date is written to the local sync record. A
                         // count mismatch with equal dates downloads again but keeps the local date
                         // as it is.
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            // The newer date is saved before the download is attempted. If the
-                            // device is offline and the method returns below, the local record
-                            // already shows the new date, so on the next call only the count check
-                            // can trigger this category's download.
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         // Connectivity is checked afresh for each category that needs data, so a
                         // connection lost partway through stops at the first category that needs
                         // it.
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLMCBList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                // The newer date is saved only after the download is requested. If
+                                // the device is offline and the method returns below, the local
+                                // record keeps its old date, so the next call compares dates again.
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             // Returning here leaves every later category unchecked and not
