@@ -218,6 +218,7 @@ namespace CyleRa.View.Search
                     _flowListViewPanelSearch.IsVisible = true;
 
                     List<SearchProduct> itemList = _globalCategioryDataSearch.FindAll(x => x.Name.ToString().Contains(itemTapped.Name));
+                    flowList.Clear();
                     flowList.AddRange(itemList);
 
                     // The column template shows the item's ToString through the "." binding. The
