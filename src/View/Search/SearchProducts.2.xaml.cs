@@ -79,6 +79,7 @@ namespace CyleRa.View.Search
                     {
                         objSubFamilyChildTableDB.AddSubFamilyChildTable(obj);
                     }
+                    UpdateSyncStampIfNewer("PriceList_SubFamilyChildTable");
                 }
             }
             catch (Exception ex)
@@ -111,17 +112,10 @@ namespace CyleRa.View.Search
                         // match.
                         if (objNewSubFamilyObj.UpdatedDate > objNewFamilyObj.UpdatedDate || objSubProductFamily.GetProductSubFamilyList().Count() == 0 || (objNewFamilyObj.ItemCount != objSubProductFamily.GetProductSubFamilyList().Count()))
                         {
-                            // The local sync stamp is advanced only when the server date is newer.
-                            // A reload triggered by an empty table or a count mismatch leaves the
+                            // The local sync stamp is advanced only when the server date is newer,
+                            // and only after the download has stored the new rows. A reload
+                            // triggered by an empty table or a count mismatch leaves the
                             // stored date and ItemCount unchanged.
-                            if (objNewSubFamilyObj.UpdatedDate > objNewFamilyObj.UpdatedDate)
-                            {
-                                // The stamp is written before the download starts and is not
-                                // rolled back if the download fails. A failed fetch therefore
-                                // leaves the newer date stored, and later passes rely on the
-                                // empty-table or count checks to retry.
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objNewSubFamilyObj);
-                            }
 
                             if (IsInternetConnected)
                             {
@@ -155,11 +149,6 @@ namespace CyleRa.View.Search
                         // applied to the child table and its own sync entry.
                         if (objServerObj.UpdatedDate > objLocalObj.UpdatedDate || objSubFamilyChildTableDB.GetSubFamilyChildTableList().Count() == 0 || (objLocalObj.ItemCount != objSubFamilyChildTableDB.GetSubFamilyChildTableList().Count()))
                         {
-
-                            if (objServerObj.UpdatedDate > objLocalObj.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerObj);
-                            }
 
                             if (IsInternetConnected)
                             {
@@ -202,6 +191,7 @@ namespace CyleRa.View.Search
                     {
                         objSubProductFamily.AddProductSubFamily(obj);
                     }
+                    UpdateSyncStampIfNewer("PriceList_SubFamily");
                 }
             }
             catch (Exception ex)
@@ -314,6 +304,16 @@ namespace CyleRa.View.Search
             {
                 var strMethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
                 AppErrorLogManagementViewModel.ApplicationError(GetType().Name, strMethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+            }
+        }
+
+        private void UpdateSyncStampIfNewer(string strTableName)
+        {
+            SyncDataFromDBModel objServer = lstSyncDataFromServer?.FirstOrDefault(s => s.SyncTableName == strTableName);
+            SyncDataFromDBModel objLocal = objSyncDataFromLocalDB.GetSyncDataFromLocalDBList()?.FirstOrDefault(s => s.SyncTableName == strTableName);
+            if (objServer != null && objLocal != null && objServer.UpdatedDate > objLocal.UpdatedDate)
+            {
+                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServer);
             }
         }
 
