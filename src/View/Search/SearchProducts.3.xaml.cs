@@ -880,9 +880,9 @@ namespace CyleRa.View.Search
                     {
                         objSearchModel = new CommonUtlity.SearchModel();
                         objSearchModel.CATNO = item.CATNO;
-                        // Description is not copied for FDP MCCB rows, so it stays at
-                        // SearchModel's default. Any search on Description will not match these
-                        // rows by their text.
+                        objSearchModel.Description = item.Description;
+                        // Description is copied for FDP MCCB rows, so a search on Description
+                        // matches these rows by their text.
                         objSearchModel.MRP = item.MRP;
                         objSearchModel.Family = "FDP";
                         objSearchModel.SubFamily = "MCCB";
@@ -2274,7 +2274,7 @@ namespace CyleRa.View.Search
                 //******************* Wire Accessories Products STARTS *********************//
                 List<WireAccessoriesData> lstWireAccessoriesData = objWireAccessoriesSqlDB.GetWireAccessoriesDataList().ToList(); ;
                 // Wire accessories are the last block, so when no exception occurs, this block's
-                // assignment or clearing decides what the view shows before the lstSearchModel
+                // assignment decides what the view shows before the lstSearchModel
                 // check.
                 if (lstWireAccessoriesData != null && lstWireAccessoriesData.Count() > 0)
                 {
@@ -2296,7 +2296,7 @@ namespace CyleRa.View.Search
                 }
                 else
                 {
-                    this.SearchListitems.ItemsSource = null;
+                    this.SearchListitems.ItemsSource = lstSearchToAdd;
                 }
                 //******************* Wire Accessories Products ENDS *********************//
 
