@@ -689,9 +689,9 @@ namespace CyleRa.View.Selection.Agri_Products
         {
             try
             {
-                // The pattern is not anchored, so any text containing a digit matches. Conversion
-                // errors are caught and logged below.
-                Regex regex = new Regex(@"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is a single number matches. Other
+                // text marks the discount invalid so validation refuses the add.
+                Regex regex = new Regex(@"^-?\d+(?:\.\d+)?$");
                 var IsMatch = regex.IsMatch(xDiscount.Text);
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
@@ -712,11 +712,13 @@ namespace CyleRa.View.Selection.Agri_Products
                     }
                     else
                     {
+                        this.discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    this.discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
 
