@@ -18,8 +18,7 @@ namespace CyleRa.View.Selection.Agri_Products
     public partial class OnePhaseView : ContentPage
     {
         /// <summary>
-        /// True once the Meter picker has been picked after the last upstream change; only then
-        /// does a further Meter pick call CalculatePrice.
+        /// True once the Meter picker has been picked after the last upstream change.
         /// </summary>
         bool doPriceCalculation = false;
         LeadsPage _leadspage;
@@ -35,9 +34,9 @@ namespace CyleRa.View.Selection.Agri_Products
 
         /// <summary>
         /// Each picker handler waits 50 ms on a worker thread, then updates the UI on the main
-        /// thread, so the picker's SelectedItem is settled before it is read. The next picker is
-        /// filled only while it is still empty, so changing an earlier choice keeps the old
-        /// lower-level items.
+        /// thread, so the picker's SelectedItem is settled before it is read. A Phase pick clears
+        /// and refills the Type picker; every other next picker is filled only while it is still
+        /// empty.
         /// </summary>
         private void xPhase_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -46,8 +45,8 @@ namespace CyleRa.View.Selection.Agri_Products
                 await Task.Delay(50);
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    // A change to any level resets doPriceCalculation, so the next Meter pick only
-                    // arms the flag instead of pricing.
+                    // A change to any level resets doPriceCalculation.
+                    xType.Items.Clear();
                     if (xType.Items.Count == 0)
                     {
                         if (Buttons.CanPhase == true)
@@ -84,8 +83,8 @@ namespace CyleRa.View.Selection.Agri_Products
                         if (Buttons.CanType == true)
                         {
                             Phase _selectedPhase = (Phase)xPhase.SelectedItem;
-                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
-                            List<Family> familyList = DBase.GetFamily(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, null, SortProduct.SortSelection);
+                            string _selectedType = (string)xType.SelectedItem;
+                            List<Family> familyList = DBase.GetFamily(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType, null, SortProduct.SortSelection);
                             foreach (var item in familyList)
                             {
                                 xFamily.Items.Add(item.Name);
@@ -293,8 +292,8 @@ namespace CyleRa.View.Selection.Agri_Products
             });
         }
         /// <summary>
-        /// Runs synchronously, unlike the other handlers. The first Meter pick after any upstream
-        /// change only sets the flag; pricing happens from the second pick onward.
+        /// Runs synchronously, unlike the other handlers. Every Meter pick sets the flag and
+        /// calls CalculatePrice.
         /// </summary>
         private void xMeter_SelectedIndexChanged(object sender, System.EventArgs e)
         {
@@ -303,8 +302,7 @@ namespace CyleRa.View.Selection.Agri_Products
 
             if (!doPriceCalculation)
                 doPriceCalculation = true;
-            else
-                CalculatePrice();
+            CalculatePrice();
         }
 
         /// <summary>
@@ -393,9 +391,8 @@ namespace CyleRa.View.Selection.Agri_Products
 
         #region Explore Btn Tapped
         /// <summary>
-        /// Shows the add-to-cart popup only when the count label has text. Each tap adds a further
-        /// tap recogniser to StackSubmit, so repeated taps stack handlers, and a later tap can
-        /// raise several confirm dialogs.
+        /// Shows the add-to-cart popup only when the count label has text. The first tap adds a
+        /// second tap recogniser to StackSubmit, which raises the confirm dialog on later taps.
         /// </summary>
         private void OnStackGestureExploreTapped(object sender, EventArgs e)
         {
@@ -499,13 +496,17 @@ namespace CyleRa.View.Selection.Agri_Products
                                     ld.xExtraUi = "";
 
                                     List<DAL.DataModels.Type> TypeList = DBase.GetType(CountryPicker.DataModel.Name, null, null);
+                                    ld.toEmailData = string.Format(Enquiry.ENQUIRY_EMAIL_FORMAT, "Blank", "Blank", "Blank", DateTime.Now.ToString("dd-MMM-yyyy"), "Blank", //Customer_Name,Customer_Name,Customer_Code, Date, TotalNumberofProduct
+                                                                                                                  "Blank", "Blank", "Blank", "Blank", CountryPicker.DataModel.Name, //Project_Name,City,State,Country
+                                                                                                                  "Blank", "Blank", "Blank", "Blank", "Blank", //Retailers Name,TotalCostofProduct,Sales Payment Terms,Created_By Sales Tracking
+                                                                                                                  "Blank", "Blank", "Blank", "", "(" + ld.B4x_Current_Product + ") " + ld.B4x_Current_Product_Name + ", Catlog #" + ld.xCatlogNumber + ", Description: " + ld.xDescription + ", Price: " + ld.xPrice, "Blank", TypeList);
                                     if (await DBase.Insert_TBLEnquiries_Offline())
                                     {
                                         MainThread.InvokeOnMainThreadAsync(async () =>
                                         {
-                                            // This branch launches the raw format string as the
-                                            // URI, without filling any values into it.
-                                            await Launcher.OpenAsync(new Uri(Enquiry.ENQUIRY_EMAIL_FORMAT)).ContinueWith(i =>
+                                            // This branch launches the formatted e-mail data as
+                                            // the URI.
+                                            await Launcher.OpenAsync(new Uri(ld.toEmailData)).ContinueWith(i =>
                                             {
                                                 _leadspage.RefreshBrandList();
                                                 _leadspage.EnquiryBackRefresh();
@@ -527,7 +528,8 @@ namespace CyleRa.View.Selection.Agri_Products
                         });
                     });
                 };
-                StackSubmit.GestureRecognizers.Add(TapStart);
+                if (StackSubmit.GestureRecognizers.Count == 1)
+                    StackSubmit.GestureRecognizers.Add(TapStart);
             }
             else
             {
