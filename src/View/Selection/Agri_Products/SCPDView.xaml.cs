@@ -628,9 +628,9 @@ namespace CyleRa.View.Selection.Agri_Products
         {
             try
             {
-                // The pattern has no anchors, so it matches any text that contains a number
-                // somewhere. A conversion failure in Convert.ToDecimal is caught and logged below.
-                var result = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so it matches only text that is a single number. A
+                // conversion failure in Convert.ToDecimal is caught and logged below.
+                var result = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (result)
@@ -649,11 +649,13 @@ namespace CyleRa.View.Selection.Agri_Products
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
