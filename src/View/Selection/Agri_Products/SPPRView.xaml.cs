@@ -44,7 +44,8 @@ namespace CyleRa.View.Selection.Agri_Products
         public string FirstItem { get; set; }
         /// <summary>
         /// Set only by xDiscount_TextChanged. ValidateFieldsInput checks this field, not the entry
-        /// text, so it keeps the last value that parsed.
+        /// text, so it keeps the last value that parsed, -1 for text that is not a number, or 0
+        /// once the entry is cleared.
         /// </summary>
         public decimal discountValue;
         public List<string> lstType { get; set; }
@@ -669,16 +670,15 @@ namespace CyleRa.View.Selection.Agri_Products
 
         /// <summary>
         /// Updates discountValue and the error label as the user types. Empty text hides the error
-        /// but leaves discountValue at its last value.
+        /// and sets discountValue to 0.
         /// </summary>
         private void xDiscount_TextChanged(object sender, TextChangedEventArgs e)
         {
             try
             {
-                // The pattern is not anchored, so it finds a number anywhere in the text. Text
-                // that only contains a number makes Convert.ToDecimal throw. The exception is
-                // logged and discountValue keeps its previous value.
-                bool isValid = Regex.IsMatch(this.xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is a single number passes. Other
+                // text sets discountValue out of range, so validation refuses it.
+                bool isValid = Regex.IsMatch(this.xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (!(this.xDiscount.Text == "" || this.xDiscount.Text == string.Empty))
                 {
                     if (isValid)
@@ -695,11 +695,13 @@ namespace CyleRa.View.Selection.Agri_Products
                     }
                     else
                     {
+                        this.discountValue = -1;
                         this.errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    this.discountValue = 0;
                     this.errorDiscountLabel.IsVisible = false;
                 }
             }
