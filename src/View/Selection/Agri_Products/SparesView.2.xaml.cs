@@ -32,10 +32,10 @@ namespace CyleRa.View.Selection.Agri_Products
         /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
         void OnStackGestureExploreTapped(object sender, EventArgs e)
         {
-            // The popup opens only when the tapped stack's width request is exactly 80. Any other
-            // value hides it and sets the count frame back to a width of 80, so each tap flips
-            // between the two states.
-            if ((Double.Parse((sender as StackLayout).WidthRequest.ToString())).Equals(80))
+            // The popup opens when it is hidden and the count frame collapses. Otherwise it hides
+            // and the count frame goes back to a width of 80, so each tap flips between the two
+            // states.
+            if (!AbsoluteLay.IsVisible)
             {
                 exploreCounts.WidthRequest = 0;
                 AbsoluteLay.IsVisible = true;
@@ -689,13 +689,18 @@ namespace CyleRa.View.Selection.Agri_Products
             string desc = xDescription.Text;
             // QuantityLabel mirrors the stepper, so it holds an integer from 1 to 199.
             int qty = int.Parse(QuantityLabel.Text);
-            // The discount is parsed before any checks run. Text that is not a number throws here,
-            // before any alert is shown.
-            double disc = Double.Parse(xDiscount.Text);
+            // The discount is parsed before any checks run. An empty discount counts as 0; other
+            // text that is not a number shows an alert and stops the add.
+            double disc = 0;
+            if (!string.IsNullOrEmpty(xDiscount.Text) && !Double.TryParse(xDiscount.Text, out disc))
+            {
+                DisplayAlert("Alert", "Please enter valid discount", "Ok");
+                return;
+            }
 
             // A catalogue number of "--" means no product was resolved, so the add is refused with
             // the "Catno not available" alert.
-            if (ProjectSelectEntry.Text != null && SelectSectionEntry.Text != null && xCATNO.Text != null && !(xCATNO.Text.Equals("--")))
+            if (!string.IsNullOrEmpty(ProjectSelectEntry.Text) && !string.IsNullOrEmpty(SelectSectionEntry.Text) && xCATNO.Text != null && !(xCATNO.Text.Equals("--")))
             {
                 if (cat != null || cat != string.Empty)
                 {
@@ -729,6 +734,8 @@ namespace CyleRa.View.Selection.Agri_Products
             // opens.
             ProjectSelectEntry.Text = string.Empty;
             SelectSectionEntry.Text = string.Empty;
+            ProjectSelectEntry.IsEnabled = true;
+            SelectSectionEntry.IsEnabled = true;
             AbsoluteLay.IsVisible = false;
             ProjectSelectEntry.Focus();
         }
