@@ -388,8 +388,7 @@ namespace CyleRa.View.Selection.Agri_Products
                             objCart.status = false;
                             objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
                             // The discount stays unset when the field is empty; only non-empty
-                            // text is parsed, and text ValidateFieldsInput accepted can still fail
-                            // to parse here.
+                            // text is parsed.
                             if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                             {
                                 objCart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
@@ -526,10 +525,9 @@ namespace CyleRa.View.Selection.Agri_Products
         {
             try
             {
-                // The pattern has no anchors, so any text containing a digit passes ("5%" or "a1"
-                // match); such text then reaches Convert.ToDecimal, which throws, and the catch
-                // only logs it, leaving discountValue at its previous value.
-                bool isDouble = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only a whole number or decimal passes; other text
+                // shows the error and sets discountValue out of range so validation fails.
+                bool isDouble = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (isDouble)
@@ -547,13 +545,14 @@ namespace CyleRa.View.Selection.Agri_Products
 
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
-                    // Clearing the field hides the error but leaves discountValue unchanged, so
-                    // validation still uses the last value typed.
+                    // Clearing the field hides the error and resets discountValue to 0.
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
