@@ -667,10 +667,9 @@ namespace CyleRa.View.Selection.Agri_Products
         {
             try
             {
-                // The pattern is not anchored, so any text containing a digit passes, such as
-                // "5a". Convert.ToDecimal then throws, the catch logs the error, and discountValue
-                // keeps its previous value.
-                var IsNumber = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so the whole text must be a number. Any other text
+                // shows the error label and marks discountValue as out of range.
+                var IsNumber = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (IsNumber)
@@ -687,11 +686,13 @@ namespace CyleRa.View.Selection.Agri_Products
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
