@@ -178,14 +178,15 @@ namespace CyleRa.View.Selection.Agri_Products
         /// <param name="e"></param>
         private async void btnokayAddtoCart_Clicked(object sender, EventArgs e)
 		{
-			// Only null is treated as missing; an entry that was typed in and then cleared may
-			// hold an empty string and passes this check.
-			if (ProjectSelectEntry.Text != null && SelectSectionEntry.Text != null && xDiscount.Text != null)
+			// Only null is treated as missing for project and section; an entry that was typed in
+			// and then cleared may hold an empty string and passes this check. The discount must
+			// parse as a number.
+			if (ProjectSelectEntry.Text != null && SelectSectionEntry.Text != null && xDiscount.Text != null && Double.TryParse(xDiscount.Text, out _))
 			{
 				UserDialogs.Instance.ShowLoading();
-				// The work runs off the UI thread, so later dialogs and navigation are issued from
-				// a background thread except the final alert, which is marshalled back with
-				// BeginInvokeOnMainThread.
+				// The work runs off the UI thread, so later dialogs are issued from a background
+				// thread except the closing navigation and final alert, which are marshalled back
+				// with BeginInvokeOnMainThread.
 				await Task.Run(async () =>
 				{
 					// Keeps the loading indicator up for a fixed 1.2 seconds before any work
@@ -213,7 +214,7 @@ namespace CyleRa.View.Selection.Agri_Products
 					string Qty = CartValues.pStrCart_Qty.ToString();
 					string PayLoad = null;
 					// Double.Parse throws on text that is not a number, for example a lone "-" or
-					// "."; the null check above does not cover an empty string either.
+					// "."; the check above only lets through text that parses.
 					Double Discount = Double.Parse(xDiscount.Text);
 					string Discounted_Price = "";
 					string Total_Price = "";
@@ -254,16 +255,12 @@ namespace CyleRa.View.Selection.Agri_Products
                     // leading spaces and listed symbols but not out-of-range numbers.
                     if (Discount >= 0 && Discount <= 100)
 					{
-                        _ = UserDialogs.Instance.Alert(new AlertConfig { Message = "Items added to cart.", Title = "Cart" });
                         // Discounted_Price is per-unit MRP less the percentage, times quantity;
                         // e.g. MRP 1000, discount 10, qty 3 gives 3 * (1000 - 100) = 2700, and
                         // Total_Price is 3 * 1000 = 3000.
                         Discounted_Price = (CartValues.pStrCart_Qty * (MRP - ((MRP * Discount) / 100))).ToString();
                         Total_Price = (CartValues.pStrCart_Qty * MRP).ToString();
 
-                        UserDialogs.Instance.HideLoading();
-                        UserDialogs.Instance.HideLoading();
-                        await Navigation.PopModalAsync();
 
                         CartValues.pStrCart_Message = $@"Success";
 						// Sequence_Id is computed inside the INSERT itself as one more than the
@@ -279,8 +276,11 @@ namespace CyleRa.View.Selection.Agri_Products
 						objData.Execute(Constant.GetProductAddToCart);
 
 						CartValues.pStrCart_Message = "Success";
+						UserDialogs.Instance.HideLoading();
+						UserDialogs.Instance.HideLoading();
 						Device.BeginInvokeOnMainThread(async () =>
 						{
+							await Navigation.PopModalAsync();
 							await UserDialogs.Instance.AlertAsync(new AlertConfig { Message = "Items added to cart!", Title = "Cart" });
 
 						});
