@@ -784,13 +784,13 @@ namespace CyleRa.View.Selection.Agri_Products
         {
             try
             {
-                bool s = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool s = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (s)
                     {
-                        // discountValue is updated only when the text matches the number pattern,
-                        // so text that does not match keeps the previous value.
+                        // discountValue is parsed only when the text matches the number pattern;
+                        // text that does not match sets it out of range.
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         if (discountValue < 0 || discountValue >= 100)
                         {
@@ -803,11 +803,13 @@ namespace CyleRa.View.Selection.Agri_Products
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
