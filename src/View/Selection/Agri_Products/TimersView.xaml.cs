@@ -500,10 +500,9 @@ namespace CyleRa.View.Selection.Agri_Products
         {
             try
             {
-                // The pattern is not anchored, so any text containing a digit passes.
-                // Convert.ToDecimal then throws on text like "5a". The catch logs it, and
-                // discountValue keeps its previous value.
-                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only a whole signed number passes. Other text
+                // such as "5a" marks the discount invalid so validation refuses the add.
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isNumeric)
@@ -520,6 +519,7 @@ namespace CyleRa.View.Selection.Agri_Products
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
