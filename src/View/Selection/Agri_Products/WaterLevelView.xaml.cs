@@ -503,14 +503,13 @@ namespace CyleRa.View.Selection.Agri_Products
         {
             try
             {
-                bool isValid = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool isValid = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != String.Empty)
                 {
                     if (isValid)
                     {
                         // The parsed value is kept in discountValue for ValidateFieldsInput. Text
-                        // that fails to parse throws, and the exception is logged by the catch
-                        // below, so the previous value is kept.
+                        // that is not a number sets it to -1 below, which validation refuses.
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         if (discountValue < 0 || discountValue >= 100)
                         {
@@ -523,11 +522,13 @@ namespace CyleRa.View.Selection.Agri_Products
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
