@@ -468,7 +468,11 @@ namespace CyleRa.View.Selection.Automation
 					}
 				}
 			}
-			catch (Exception ) { }
+			catch (Exception ex)
+			{
+				var methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+				AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+			}
 		}
 
 
@@ -570,7 +574,7 @@ namespace CyleRa.View.Selection.Automation
 		{
 			try
 			{
-				var isDigit = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+				var isDigit = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
 				if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
 				{
 					if (isDigit)
@@ -589,6 +593,7 @@ namespace CyleRa.View.Selection.Automation
 					}
 					else
 					{
+						discountValue = -1;
 						errorDiscountLabel.IsVisible = true;
 					}
 				}
