@@ -523,10 +523,9 @@ namespace CyleRa.View.Selection.Automation
         {
             try
             {
-                // The pattern has no anchors, so any text containing a digit counts as numeric.
-                // Mixed text then throws in Convert.ToDecimal; the exception is logged, and
-                // discountValue keeps its previous value.
-                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The text counts as numeric only when it parses whole as a decimal. Other text
+                // shows the error and puts discountValue out of range, so validation rejects it.
+                bool isNumeric = decimal.TryParse(xDiscount.Text, out decimal parsedDiscount);
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (isNumeric)
@@ -544,11 +543,13 @@ namespace CyleRa.View.Selection.Automation
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
