@@ -648,7 +648,7 @@ namespace CyleRa.View.Selection.Automation.SoftstartersSecondView
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            else if (discountValue < 0 || discountValue >= 100)
+            else if (discountValue < 0 || discountValue >= 100 || (!string.IsNullOrEmpty(xDiscount.Text) && !decimal.TryParse(xDiscount.Text, out decimal parsedDiscount)))
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
@@ -728,10 +728,9 @@ namespace CyleRa.View.Selection.Automation.SoftstartersSecondView
 
             try
             {
-                // The pattern is not anchored, so any text that contains a digit passes, for
-                // example "5x". Convert.ToDecimal then throws, and the catch logs it while
-                // discountValue keeps its previous value.
-                var isDiscountNumeric = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so text such as "5x" fails it and shows the error
+                // label; ValidateFieldsInput refuses such text.
+                var isDiscountNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isDiscountNumeric)
@@ -754,7 +753,6 @@ namespace CyleRa.View.Selection.Automation.SoftstartersSecondView
                 else
                 {
                     // Clearing the entry resets the discount to 0, which passes validation.
-                    // Because the condition above is always true, this branch does not run.
                     discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
