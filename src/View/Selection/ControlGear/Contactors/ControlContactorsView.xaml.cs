@@ -486,7 +486,7 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
             {
                 // Only a text that passes the pattern is converted. The accepted range is 0 or
                 // more and strictly under 100, so 99.5 passes and 100 shows the error.
-                var isDigit = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                var isDigit = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if ((xDiscount.Text != "") && (xDiscount.Text != string.Empty))
                 {
                     if (isDigit == true)
@@ -510,11 +510,13 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
             catch (Exception ex)
             {
+                errorDiscountLabel.IsVisible = true;
                 string strMethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
                 MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, strMethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
@@ -645,7 +647,7 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            else if (discountValue < 0 || discountValue >= 100)
+            else if (discountValue < 0 || discountValue >= 100 || errorDiscountLabel.IsVisible)
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
