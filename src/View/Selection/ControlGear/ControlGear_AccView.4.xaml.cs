@@ -66,6 +66,7 @@ using CyleRa.ViewModel.CAD_VM;
 
         private void OnStackGestureExploreTapped(object sender, EventArgs e)
         {
+            AbsoluteLay.IsVisible = true;
             FramePopup.IsVisible = true;
         }
      
@@ -110,11 +111,14 @@ using CyleRa.ViewModel.CAD_VM;
                     {
                         errorProjectSelectEntry.IsVisible = true;
                         errorProjectSelectEntry.Text = strerror;
+                        ProjectNameList.IsVisible = false;
                     }
                     else
                     {
                         errorProjectSelectEntry.IsVisible = false;
                         errorProjectSelectEntry.Text = "";
+                        ProjectNameList.ItemsSource = ViewModel.Cart_list.CartActVM.popup_projname.Where(items => items != null && items.ProjectName.ToLower().Contains(e.NewTextValue.ToLower().Trim())).ToList();
+                        ProjectNameList.IsVisible = true;
                     }
                 }
                 catch (Exception ex)
@@ -127,18 +131,18 @@ using CyleRa.ViewModel.CAD_VM;
         }
 
         /// <summary>
-        /// FindByName looks up the control by name through the page's name scope. The entry text is
+        /// The tapped project's name is written into the project entry. The entry text is
         /// then matched exactly against the project list. When there is no match, both IDs are
         /// reset and the section entry is disabled. In both cases the product selection is cleared.
         /// </summary>
         private void ProjectNameList_ItemTapped(object sender, ItemTappedEventArgs e)
         {
-            (((ListView)sender).FindByName<Entry>("ProjectSelectEntry")).Text = (((PopupProjectInfo)e.Item).ProjectName);
+            ProjectSelectEntry.Text = (((PopupProjectInfo)e.Item).ProjectName);
             ((ListView)sender).IsVisible = false;
 
 
             string Name;
-            Name = ((Entry)(((ListView)sender).FindByName<Entry>("ProjectSelectEntry"))).Text;
+            Name = ProjectSelectEntry.Text;
 
             string ProjId;
             ProjId = "";
@@ -237,12 +241,11 @@ using CyleRa.ViewModel.CAD_VM;
 
         private void SectionNameList_ItemTapped(object sender, ItemTappedEventArgs e)
         {
-            (((ListView)sender).FindByName<Entry>("SelectSectionEntry")).Text = (((ProjSections)e.Item).SectionName);
+            SelectSectionEntry.Text = (((ProjSections)e.Item).SectionName);
             ((ListView)sender).IsVisible = false;
-            string SName = ((Entry)(((ListView)sender).FindByName<Entry>("SelectSectionEntry"))).Text;
-            // Matched by section name only, not by project, so an identically named section in
-            // another project can supply SectionID.
-            string SecName = (from items in ViewModel.Cart_list.CartActVM.proj_sections where items != null && items.SectionName == SName select items.SectionName).FirstOrDefault();
+            string SName = SelectSectionEntry.Text;
+            // Matched by section name within the project whose name is in the project entry.
+            string SecName = (from items in ViewModel.Cart_list.CartActVM.proj_sections where items != null && items.SectionName == SName && items.ProjectName == ProjectSelectEntry.Text select items.SectionName).FirstOrDefault();
 
             if (SecName == null)
             {
@@ -255,7 +258,7 @@ using CyleRa.ViewModel.CAD_VM;
             else
             {
 
-                SectionID = (from items in ViewModel.Cart_list.CartActVM.proj_sections where items != null && items.SectionName == SName select items.ID).First();
+                SectionID = (from items in ViewModel.Cart_list.CartActVM.proj_sections where items != null && items.SectionName == SName && items.ProjectName == ProjectSelectEntry.Text select items.ID).First();
                 ClearAll();
                 if (exploreCounts != null)
                     exploreCounts.IsVisible = false;
@@ -264,13 +267,13 @@ using CyleRa.ViewModel.CAD_VM;
         }
 
         /// <summary>
-        /// The stepper allows 1 to 199, so the quantity stored in lstobject stays in that range.
+        /// The stepper allows 1 to 199, so the quantity stored in lstObj stays in that range.
         /// The label mirrors the value as text, for example "3".
         /// </summary>
         private void StepperQty_ValueChanged(object sender, ValueChangedEventArgs e)
         {
             var s = ((Stepper)sender);
-            lstobject.Quantity = (int)s.Value;
+            lstObj.Quantity = (int)s.Value;
 
             if (QuantityLabel != null)
             {
@@ -522,10 +525,9 @@ using CyleRa.ViewModel.CAD_VM;
                 lstObj.MCD = xMCD.SelectedItem.ToString();
                 controlgearproductexploreobj.Control_Gear_Type = controlgearproductexploreobj.link.Where(c => c == lstObj.MCD).SingleOrDefault();
                 List<ControlGear_WorkSheetModel> ctrl_worksheet = ViewModel.ControlGearListVM.GetControlGear.Where(p => p.SubFamily == xSubFamily.SelectedItem.ToString() && p.Product == xProduct.SelectedItem.ToString() && p.Type_of_Acc == xTypeOfAcc.SelectedItem.ToString() && p.TypeOfMounting == xTypeOfMonting.SelectedItem.ToString() && p.Frame == xFrame.SelectedItem.ToString() && p.CoilVoltage == xCoilVoltage.SelectedItem.ToString() && p.ADDOnCombinations == xADDOnCombinations.SelectedItem.ToString() && p.MCD == lstObj.MCD).ToList();
-                // SingleOrDefault throws when more than one worksheet row matches. When no row
-                // matches it returns null, and reading .Section then throws. The caller does not
-                // catch either case.
-                if (ctrl_worksheet.SingleOrDefault().Section.Trim() != "")
+                // The Section branch is taken only when exactly one worksheet row matches. With no
+                // row or several rows, the else branch below runs.
+                if (ctrl_worksheet.Count == 1 && ctrl_worksheet[0].Section.Trim() != "")
                 {
                     // A comma in Section marks a product that needs an assembly.
                     // RecommendedAssembly is split on commas and each part goes on its own line:
@@ -588,8 +590,7 @@ using CyleRa.ViewModel.CAD_VM;
         /// <summary>
         /// Builds the MCD choices for the current selection. Every picker from Sub Family to Add-On
         /// must have a selected item, otherwise SelectedItem.ToString() throws and the catch
-        /// reports it. GroupText is set after the try block, so a null group selection throws out
-        /// of this method.
+        /// reports it. GroupText is set after the try block, only when a group is selected.
         /// </summary>
         void controlgearADDOncombinationexplore()
         {
@@ -645,7 +646,8 @@ using CyleRa.ViewModel.CAD_VM;
             {
                 Mport.error("Control Gear Accessories", App.Current.MainPage);
             }
-            GroupText = xGroups.SelectedItem.ToString();
+            if (xGroups.SelectedItem != null)
+                GroupText = xGroups.SelectedItem.ToString();
         }
 
         private void btnGetDesc_Clicked(object sender, EventArgs e)
@@ -657,6 +659,7 @@ using CyleRa.ViewModel.CAD_VM;
         {
        
             
+                AbsoluteLay.IsVisible = true;
                 FramePopup.IsVisible = true;
            
            
@@ -671,12 +674,14 @@ using CyleRa.ViewModel.CAD_VM;
         {
                 addtocart();
                 FramePopup.IsVisible = false;
+                AbsoluteLay.IsVisible = false;
             
         }
 
         private void btnCancel_Clicked(object sender, EventArgs e)
         {
             FramePopup.IsVisible = false;
+            AbsoluteLay.IsVisible = false;
         }
 
         void clearitems(controlgearclear[] strarray)
@@ -813,6 +818,8 @@ using CyleRa.ViewModel.CAD_VM;
                     // CartID is the current number of displayed cart rows plus one. With 4 rows
                     // the new item gets 5. If rows are removed, this number can match an ID that
                     // already exists.
+                    double reqDiscount;
+                    double.TryParse(xDiscount.Text, out reqDiscount);
                     CartInfo cr = new CartInfo
                     {
                         CartID = ViewModel.Cart_list.CartListVM.CartDisplaylist.Count + 1,
@@ -845,8 +852,8 @@ using CyleRa.ViewModel.CAD_VM;
                         CabTrunking = "",
                         Cable_Glnd_Plate = "",
                         Item_No = lstObj.MCD,
-                        Discount = ViewModel.Cart_list.CartActVM.chkDscAmount(ProjectID, SectionID, Convert.ToDouble(xDiscount.Text)),
-                        DiscountRqrd = Convert.ToDouble(xDiscount.Text),
+                        Discount = ViewModel.Cart_list.CartActVM.chkDscAmount(ProjectID, SectionID, reqDiscount),
+                        DiscountRqrd = reqDiscount,
                         ControlGearType = lstObj.ControlGearType
                     };
                     ViewModel.Cart_list.CartListVM.insertPrdLst(cr);
