@@ -654,7 +654,7 @@ namespace CyleRa.View.Selection.ControlGear
                 // Allowed discounts are from 0 up to, but not including, 100. The error label here
                 // only gives live feedback. The value is checked again in ValidateFieldsInput
                 // before saving.
-                bool match = Regex.IsMatch(xDiscount.Text, "-?\\d+(?:\\.\\d+)?");
+                bool match = Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (match == true)
@@ -672,11 +672,13 @@ namespace CyleRa.View.Selection.ControlGear
                     }
                     else
                     {
+                        discountValue = -1m;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0m;
                     errorDiscountLabel.IsVisible = false;
                 }
 
@@ -819,8 +821,8 @@ namespace CyleRa.View.Selection.ControlGear
                 return false;
             }
 
-            // The check uses the last value parsed by xDiscount_TextChanged. An empty discount
-            // entry leaves it at its last value, which is 0 at the start.
+            // The check uses the value set by xDiscount_TextChanged. An empty discount entry sets
+            // it to 0, and text that is not a number sets it to -1.
             if (discountValue < 0 || discountValue >= 100)
             {
                 errorProjectSelectEntry.IsVisible = false;
