@@ -473,9 +473,8 @@ namespace CyleRa.View.Selection.ControlGear
             try
             {
                 string value = xDiscount.Text;
-                // The pattern is not anchored, so any text containing a digit passes.
-                // Convert.ToDecimal then throws for mixed text, and the catch logs the exception.
-                bool validation = Regex.IsMatch(value, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so mixed text such as "5a" fails it and is refused.
+                bool validation = Regex.IsMatch(value, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != String.Empty)
                 {
                     if (validation)
@@ -493,12 +492,14 @@ namespace CyleRa.View.Selection.ControlGear
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
 
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
