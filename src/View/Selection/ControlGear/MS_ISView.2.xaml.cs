@@ -294,7 +294,7 @@ namespace CyleRa.View.Selection.ControlGear
         {
             try
             {
-                bool match = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool match = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (match)
@@ -313,6 +313,7 @@ namespace CyleRa.View.Selection.ControlGear
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
@@ -369,7 +370,13 @@ namespace CyleRa.View.Selection.ControlGear
                             objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
                             if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                             {
-                                objCart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
+                                double discount;
+                                if (!double.TryParse(xDiscount.Text, out discount))
+                                {
+                                    errorDiscountLabel.IsVisible = true;
+                                    return;
+                                }
+                                objCart.DiscountPercentage = discount;
                             }
                             objCartDB.AddToCart(objCart);
                         }
