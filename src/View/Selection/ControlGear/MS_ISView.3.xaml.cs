@@ -162,7 +162,7 @@ namespace CyleRa.View.Selection.ControlGear
                     xRecommedProduct.IsVisible = false;
                     FrameMCD.IsVisible = false;
                     //Added to Add item to the cart
-                    int S_Qty = 1;
+                    int S_Qty = (int)StepperQty.Value;
                     await App.Database.AddItem(1, ViewModel.M_CATNO, ViewModel.M_Description, ViewModel.M_MRP, ViewModel.M_Features, S_Qty);
                     // The analytics payload has the form "1" and "CATNO_qty_MRP", for example a
                     // catalogue number AB12 with MRP 450 gives "AB12_1_450".
