@@ -185,7 +185,7 @@ namespace CyleRa.View.Selection.ControlGear
                 var selectedOption = (sender as Picker).SelectedItem;
                 if (selectedOption != null)
                 {
-                    filteredOLR_RelayList = lstOLR_Relay.Where(s => s.Groups.Equals(xGroups.SelectedItem) && s.SubFamily.Equals(selectedOption)).ToList();
+                    filteredOLR_RelayList = lstOLR_Relay.Where(s => s.Groups.Trim().Equals(xGroups.SelectedItem) && s.SubFamily.Equals(selectedOption)).ToList();
                     lstCount.Text = filteredOLR_RelayList.Count().ToString();
                     lststrFrames = filteredOLR_RelayList.Select(s => s.Frames).OrderBy(s => PadNumbers(s)).Distinct().ToList();
                     if (lststrFrames != null && lststrFrames.Count > 0)
@@ -216,7 +216,7 @@ namespace CyleRa.View.Selection.ControlGear
                 var selectedOption = (sender as Picker).SelectedItem;
                 if (selectedOption != null)
                 {
-                    filteredOLR_RelayList = lstOLR_Relay.Where(s => s.Groups.Equals(xGroups.SelectedItem) && s.SubFamily.Equals(xSubFamily.SelectedItem) && s.Frames.Equals(selectedOption)).ToList();
+                    filteredOLR_RelayList = lstOLR_Relay.Where(s => s.Groups.Trim().Equals(xGroups.SelectedItem) && s.SubFamily.Equals(xSubFamily.SelectedItem) && s.Frames.Equals(selectedOption)).ToList();
                     lstCount.Text = filteredOLR_RelayList.Count().ToString();
                     lststrAmpere_Rating = filteredOLR_RelayList.Select(s => s.Ampere_Rating).OrderBy(s => PadNumbers(s)).Distinct().ToList();
                     if (lststrAmpere_Rating != null && lststrAmpere_Rating.Count > 0)
@@ -246,7 +246,7 @@ namespace CyleRa.View.Selection.ControlGear
                 var selectedOption = (sender as Picker).SelectedItem;
                 if (selectedOption != null)
                 {
-                    filteredOLR_RelayList = lstOLR_Relay.Where(s => s.Groups.Equals(xGroups.SelectedItem) && s.SubFamily.Equals(xSubFamily.SelectedItem) && s.Frames.Equals(xFrames.SelectedItem) && s.Ampere_Rating.Equals(selectedOption)).ToList();
+                    filteredOLR_RelayList = lstOLR_Relay.Where(s => s.Groups.Trim().Equals(xGroups.SelectedItem) && s.SubFamily.Equals(xSubFamily.SelectedItem) && s.Frames.Equals(xFrames.SelectedItem) && s.Ampere_Rating.Equals(selectedOption)).ToList();
                     lstCount.Text = filteredOLR_RelayList.Count().ToString();
                     // Product details and the recommendation header are shown only for an exact
                     // single match. Any other count hides them again.
