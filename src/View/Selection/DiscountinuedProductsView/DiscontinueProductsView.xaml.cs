@@ -51,7 +51,14 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
                 using (var dialog = Acr.UserDialogs.UserDialogs.Instance.Progress("Loading DisConitnued Products..."))
                 {
                     lstSyncDataFromDBModel = objSyncDataFromLocalDB.GetSyncDataFromLocalDBList().ToList();
-                    GetSyncUpdatedList();
+                    if (Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
+                    {
+                        lstSyncDataFromServer = await ConsumeRestAPIs<SyncDataFromDBModel>.GetAsync("SyncALLUpdatedDatasApi");
+                    }
+                    else
+                    {
+                        xNoInterConnectionlbl.IsVisible = true;
+                    }
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromServer != null)
                     {
                         // Both lists are matched on the same table name. If either side has no
@@ -131,8 +138,8 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
 
         public async void GetDiscontinuedProductList()
         {
-            // These locals shadow the page fields of the same names. The fields and the bound list
-            // keep their values.
+            // These locals shadow the page fields of the same names, so the fields keep their values;
+            // the list is bound to the downloaded rows below.
             List<DiscontinueModel> lstDiscontinueModel = new List<DiscontinueModel>();
             DiscontinuedDBSql objDiscontinuedDBSql = new DiscontinuedDBSql();
 
@@ -149,11 +156,13 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
                     {
                         objDiscontinuedDBSql.AddToDiscontinued(itemLstDiscontinueModel);
                     }
+                    xDiscontinuedProducts.ItemsSource = lstDiscontinueModel;
                 }
             }
-            catch (Exception)
+            catch (Exception ExceptionalError)
             {
-              
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ExceptionalError.Message, ExceptionalError.StackTrace, Convert.ToString(ExceptionalError.InnerException));
             }
         }
 
