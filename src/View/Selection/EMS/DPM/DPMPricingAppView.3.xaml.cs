@@ -118,17 +118,16 @@ namespace CyleRa.View.Selection.EMS.DPM
         }
 
         /// <summary>
-        /// The pattern is not anchored, so text such as "12abc" passes it and then makes
-        /// Convert.ToDecimal throw. The exception is logged and the error label keeps its previous
-        /// state.
+        /// The pattern is anchored, so text such as "12abc" fails it. The error label is shown and
+        /// discountValue is set out of range, so ValidateFieldsInput rejects it.
         /// </summary>
         private void xDiscount_TextChanged(object sender, TextChangedEventArgs e)
         {
             try
             {
-                bool ans = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
-                // Clearing the box hides the error but leaves discountValue at its last parsed
-                // value. ValidateFieldsInput checks that stored value.
+                bool ans = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                // Clearing the box hides the error and resets discountValue to 0.
+                // ValidateFieldsInput checks that stored value.
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (ans == true)
@@ -147,11 +146,13 @@ namespace CyleRa.View.Selection.EMS.DPM
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
