@@ -1086,6 +1086,7 @@ using SQLite;
                 }
             }
             SelectionString += " Model";
+            ProductEquationBuilderMethod();
             // The price is formatted as currency with the helper's custom culture, not the device
             // culture.
             lstCount.Text = SelectionString + " MRP: " + priceTracker.strMRP.ToString("C", jetPriceHelper.getCustomCultureInfo);
@@ -1409,25 +1410,26 @@ using SQLite;
             }
             // Only the "EMSDPM" and "EMSSDPM" catalog types are saved to the cart; any other
             // catType writes no item.
+            int qty = (int)StepperQty.Value;
             if (RepoManager.catType == "EMSDPM")
             {
-                // The stored total is strMRP times itemQuantity. With 1000 and 3 it is 3000, while
-                // the stepper value is held separately in countQty.
+                // The stored total is strMRP times the stepper quantity. With 1000 and 3 it is
+                // 3000.
                 DBHelper.SaveComboChartDataEMS(projectname, xFamily.SelectedItem.ToString(), xSubFamily.SelectedItem.ToString(), RepoManager.CatNo, RepoManager.decName,
-                    priceTracker.itemQuantity, (decimal)priceTracker.strMRP, (decimal)priceTracker.strMRP * priceTracker.itemQuantity, Convert.ToInt32(GetSectionNumber), selectedsection,
+                    qty, (decimal)priceTracker.strMRP, (decimal)priceTracker.strMRP * qty, Convert.ToInt32(GetSectionNumber), selectedsection,
                     RepoManager.technicNote, RepoManager.CatNoData, false, string.Empty, RepoManager.SimpleNoData, RepoManager.CatNoData, string.Empty, priceTracker.MCDTechpack,
                     RepoManager.ResultString, MCD_and_AFCData, RepoManager.vSDPMCutout);
                 string str = "View Only";
-                DBHelper.AddTimeline(1, priceTracker.itemQuantity, projectname, selectedsection, (decimal)priceTracker.strMRP * priceTracker.itemQuantity, RepoManager.CatNoData, priceTracker.MCDTechpack, false, str, String.Empty, true, RepoManager.ResultString);
+                DBHelper.AddTimeline(1, qty, projectname, selectedsection, (decimal)priceTracker.strMRP * qty, RepoManager.CatNoData, priceTracker.MCDTechpack, false, str, String.Empty, true, RepoManager.ResultString);
             }
             else if (RepoManager.catType == "EMSSDPM")
             {
                 DBHelper.SaveComboChartDataEMS(projectname, xFamily.SelectedItem.ToString(), xSubFamily.SelectedItem.ToString(), RepoManager.CatNo, RepoManager.decName,
-                    priceTracker.itemQuantity, (decimal)priceTracker.strMRP, (decimal)priceTracker.strMRP * priceTracker.itemQuantity, Convert.ToInt32(GetSectionNumber), selectedsection,
+                    qty, (decimal)priceTracker.strMRP, (decimal)priceTracker.strMRP * qty, Convert.ToInt32(GetSectionNumber), selectedsection,
                     RepoManager.technicNote, RepoManager.CatNoData, false, string.Empty, RepoManager.SimpleNoData, RepoManager.CatNoData, string.Empty, priceTracker.MCDTechpack,
                     RepoManager.ResultString, MCD_and_AFCData, RepoManager.vSDPMCutout);
                 string str = "View Only";
-                DBHelper.AddTimeline(1, priceTracker.itemQuantity, projectname, selectedsection, (decimal)priceTracker.strMRP * priceTracker.itemQuantity, RepoManager.CatNoData, priceTracker.MCDTechpack, false, str, String.Empty, true, RepoManager.ResultString);
+                DBHelper.AddTimeline(1, qty, projectname, selectedsection, (decimal)priceTracker.strMRP * qty, RepoManager.CatNoData, priceTracker.MCDTechpack, false, str, String.Empty, true, RepoManager.ResultString);
 
             }
 
@@ -1437,7 +1439,7 @@ using SQLite;
             //Picker Section Zero Code
 
             int value = listCount.Where(v => v.ProjectNumber == GetSectionNumber && v.SectionName == selectedsection && v.ProjectName == projectname).Count();
-            if (value == 0)
+            if (value == 0 && !string.IsNullOrEmpty(ProjectSelectEntry.Text))
             {
                 DBHelper.AddTask(projectname, selectedsection, Convert.ToInt32(GetSectionNumber));
             }
@@ -1463,7 +1465,7 @@ using SQLite;
                 SelectSectionEntry.Text = Constants.MyCartText;
             }
 
-            if (value == 0)
+            if (value == 0 && string.IsNullOrEmpty(ProjectSelectEntry.Text))
             {
                 DBHelper.AddTask(projectname, selectedsection, Convert.ToInt32(GetSectionNumber));
             }
