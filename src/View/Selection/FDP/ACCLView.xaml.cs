@@ -409,10 +409,9 @@ namespace CyleRa.View.Selection.FDP
         {
             try
             {
-                // The pattern is not anchored, so any text that contains a digit passes.
-                // Convert.ToDecimal then throws for input such as "5a", and the catch leaves
-                // discountValue at its previous value.
-                bool isNumber = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is wholly a number passes. Text such
+                // as "5a" marks discountValue as out of range, so ValidateFieldsInput rejects it.
+                bool isNumber = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
 
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
@@ -433,6 +432,7 @@ namespace CyleRa.View.Selection.FDP
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
@@ -571,8 +571,8 @@ namespace CyleRa.View.Selection.FDP
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            // This check uses discountValue, not the entry text. After a parse failure,
-            // discountValue still holds the last valid number.
+            // This check uses discountValue, not the entry text. Text that is not a number sets
+            // discountValue out of range.
             if (discountValue < 0 || discountValue >= 100)
             {
                 errorProjectSelectEntry.IsVisible = false;
