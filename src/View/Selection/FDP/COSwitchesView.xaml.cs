@@ -428,9 +428,9 @@ namespace CyleRa.View.Selection.FDP
         {
             try
             {
-                // The pattern is not anchored, so text like "5x" passes this check.
-                // Convert.ToDecimal then throws, and the exception is logged by the catch below.
-                bool ischeck = Regex.IsMatch(xDiscount.Text, "-?\\d+(?:\\.\\d+)?");
+                // The pattern is anchored, so text like "5x" fails this check and shows the
+                // error label.
+                bool ischeck = Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (ischeck)
@@ -455,14 +455,15 @@ namespace CyleRa.View.Selection.FDP
                 }
                 else
                 {
-                    // Clearing the entry hides the error label but leaves discountValue at the
-                    // last value that was parsed.
+                    // Clearing the entry hides the error label and resets discountValue to 0.
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
 
             }
             catch (Exception ex)
             {
+                errorDiscountLabel.IsVisible = !string.IsNullOrEmpty(xDiscount.Text);
                 var ErrorMethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
                 AppErrorLogManagementViewModel.ApplicationError(GetType().Name, ErrorMethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
@@ -601,7 +602,7 @@ namespace CyleRa.View.Selection.FDP
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            else if (discountValue < 0 || discountValue >= 100)
+            else if (discountValue < 0 || discountValue >= 100 || errorDiscountLabel.IsVisible)
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
