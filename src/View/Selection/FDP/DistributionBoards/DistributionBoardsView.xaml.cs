@@ -460,13 +460,13 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
         {
             try
             {
-                bool isNumber = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool isNumber = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isNumber)
                     {
-                        // discountValue keeps the last value that parsed, and ValidateFieldsInput
-                        // checks that stored value.
+                        // discountValue follows the entry (-1 for text that is not a number, 0 when
+                        // empty), and ValidateFieldsInput checks that stored value.
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // The accepted range is 0 inclusive to 100 exclusive: 99.5 passes, while
                         // 100 and -1 show the error.
@@ -481,13 +481,14 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
 
                 }
                 else
                 {
-
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
