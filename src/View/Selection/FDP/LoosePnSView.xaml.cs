@@ -446,10 +446,9 @@ namespace CyleRa.View.Selection.FDP
         {
             try
             {
-                // IsMatch is not anchored, so any text containing a number passes, e.g. "5x";
-                // Convert.ToDecimal then throws and the catch only logs, leaving discountValue at
-                // its previous value.
-                var isDigit = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // IsMatch is anchored, so only text that is wholly a number passes; text such as
+                // "5x" marks discountValue as out of range, so ValidateFieldsInput rejects it.
+                var isDigit = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isDigit)
@@ -468,11 +467,13 @@ namespace CyleRa.View.Selection.FDP
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
