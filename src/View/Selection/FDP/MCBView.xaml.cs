@@ -412,10 +412,9 @@ namespace CyleRa.View.Selection.FDP
         {
             try
             {
-                // The pattern has no anchors, so any text holding a digit passes, e.g. "5x".
-                // Convert.ToDecimal then throws, and the catch only logs, leaving discountValue at
-                // its last good value.
-                var result = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so the whole text must be a number; text such as "5x"
+                // shows the error label, which also blocks Add to Cart.
+                var result = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (result)
@@ -439,6 +438,7 @@ namespace CyleRa.View.Selection.FDP
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
@@ -566,9 +566,9 @@ namespace CyleRa.View.Selection.FDP
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            // The stored discountValue is checked here, not the entry text, so a cleared field
-            // still carries whatever was last parsed, and the default of zero passes.
-            if (discountValue < 0 || discountValue >= 100)
+            // The stored discountValue and the discount error label are checked here, not the
+            // entry text; a cleared field resets the value to zero, which passes.
+            if (discountValue < 0 || discountValue >= 100 || errorDiscountLabel.IsVisible)
             {
                 errorProjectSelectEntry.IsVisible = false; errorSelectionSelectEntry.IsVisible = false;
                 errorDiscountLabel.IsVisible = true;
