@@ -440,10 +440,9 @@ namespace CyleRa.View.Selection.FDP
         {
             try
             {
-                // The pattern is not anchored, so it matches any text that contains a number
-                // anywhere. Text that Convert.ToDecimal cannot parse then throws into the catch
-                // below, and discountValue keeps its previous value.
-                var isMatch = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so it matches only text that is wholly a number.
+                // Text that does not match marks discountValue as out of range.
+                var isMatch = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (isMatch)
@@ -465,6 +464,7 @@ namespace CyleRa.View.Selection.FDP
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
