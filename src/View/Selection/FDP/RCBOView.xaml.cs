@@ -481,9 +481,9 @@ namespace CyleRa.View.Selection.FDP
     {
       try
       {
-        // The pattern has no anchors, so it checks only that some number appears somewhere in the
-        // text. Text that will not convert throws, and the catch below logs it.
-        bool isNumeric = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+        // The pattern is anchored, so the whole text must be a number; other text shows the
+        // error label.
+        bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
         if ((xDiscount.Text != "" || xDiscount.Text != string.Empty))
         {
           if (isNumeric)
@@ -643,7 +643,8 @@ namespace CyleRa.View.Selection.FDP
         errorSelectionSelectEntry.IsVisible = true;
         return false;
       }
-      else if (discountValue < 0 || discountValue >= 100)
+      else if (discountValue < 0 || discountValue >= 100
+               || (!string.IsNullOrEmpty(xDiscount.Text) && !decimal.TryParse(xDiscount.Text, out _)))
       {
         errorProjectSelectEntry.IsVisible = false;
         errorSelectionSelectEntry.IsVisible = false;
