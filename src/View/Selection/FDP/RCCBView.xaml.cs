@@ -430,10 +430,9 @@ namespace CyleRa.View.Selection.FDP
         {
             try
             {
-                // The pattern is not anchored, so it passes any text that contains a number. Text
-                // that passes but is not a plain number makes Convert.ToDecimal throw. The catch
-                // then logs it, and discountValue keeps its previous value.
-                bool isNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is a plain number passes. Any other
+                // text shows the error label and marks discountValue as out of range.
+                bool isNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if ((xDiscount.Text != "" && xDiscount.Text != string.Empty))
                 {
                     if (isNumeric)
@@ -452,6 +451,7 @@ namespace CyleRa.View.Selection.FDP
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
