@@ -400,10 +400,9 @@ namespace CyleRa.View.Selection.FDP.SMBD
         {
             try
             {
-                // The pattern is not anchored, so any text that contains a number passes this
-                // check. Text that Convert.ToDecimal cannot parse throws, lands in the catch
-                // block, and leaves discountValue at its previous value.
-                bool IsValidDigit = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is wholly a number passes this
+                // check. Other text shows the error and marks discountValue as out of range.
+                bool IsValidDigit = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (!string.IsNullOrEmpty(xDiscount.Text))
                 {
                     if (IsValidDigit)
@@ -424,6 +423,7 @@ namespace CyleRa.View.Selection.FDP.SMBD
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
