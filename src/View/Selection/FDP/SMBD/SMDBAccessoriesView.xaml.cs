@@ -423,10 +423,9 @@ namespace CyleRa.View.Selection.FDP.SMBD
         {
             try
             {
-                // The pattern is not anchored, so any text containing a digit passes, such as
-                // "5a"; Convert.ToDecimal then throws for such text and the catch below logs the
-                // error instead of showing the label.
-                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only whole numbers or decimals pass; text such as
+                // "5a" shows the label instead.
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isNumeric)
@@ -446,12 +445,14 @@ namespace CyleRa.View.Selection.FDP.SMBD
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
 
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
 
@@ -568,8 +569,8 @@ namespace CyleRa.View.Selection.FDP.SMBD
 
         /// <summary>
         /// Checks run in order and stop at the first failure, so only one error label is shown at a
-        /// time. discountValue is the last value parsed by xDiscount_TextChanged and stays 0 if the
-        /// field was never edited.
+        /// time. discountValue is set by xDiscount_TextChanged and is 0 when the field is empty or
+        /// was never edited.
         /// </summary>
         public bool ValidateFieldsInput()
         {
