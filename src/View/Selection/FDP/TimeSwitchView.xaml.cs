@@ -462,10 +462,9 @@ namespace CyleRa.View.Selection.FDP
         {
             try
             {
-                // The pattern has no anchors, so it matches any text containing a digit, for
-                // example "5%". Convert.ToDecimal then throws on such text, and the catch logs it;
-                // discountValue keeps its previous value.
-                bool isMatchDiscount = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so the whole text must be a number. Text such as "5%"
+                // does not match, shows the error and marks discountValue as out of range.
+                bool isMatchDiscount = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isMatchDiscount == true)
@@ -485,13 +484,14 @@ namespace CyleRa.View.Selection.FDP
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
-                    // Only the empty branch resets discountValue to 0. Invalid text leaves the
-                    // last parsed value, which ValidateFieldsInput checks.
+                    // The empty branch resets discountValue to 0; invalid text sets it to -1,
+                    // which ValidateFieldsInput rejects.
                     discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
