@@ -51,6 +51,11 @@ namespace CyleRa.View.Selection
         /// </summary>
         public async void FillOfferDb()
         {
+            await FillOfferDbAsync();
+        }
+
+        private async Task FillOfferDbAsync()
+        {
             // Fetches the offer list from the REST API and pulls each image over SFTP into the
             // local cache. Errors are logged, not rethrown. Callers that do not await this method
             // continue while it runs.
@@ -65,6 +70,8 @@ namespace CyleRa.View.Selection
                     objOffersImageModel = await ConsumeRestAPIs<OffersImageModel>.GetbannerAsync(apiName);
                     // A null or empty reply leaves the existing cache untouched, so a failed API
                     // call does not wipe the stored offers.
+                    await Task.Run(() =>
+                    {
                     if (objOffersImageModel != null && objOffersImageModel.Count > 0)
                     {
                         // The whole table is cleared before any image is downloaded. If the SFTP
@@ -105,6 +112,7 @@ namespace CyleRa.View.Selection
                             
                         }                      
                     }
+                    });
                 }
                 else
                 {
@@ -163,9 +171,9 @@ namespace CyleRa.View.Selection
                 using (var dialog = UserDialogs.Instance.Progress("Loading Offers...", null, null, true, MaskType.Black))
                 {
                     lstSyncDataFromDBModel = objSyncDataFromLocalDB.GetSyncDataFromLocalDBList().ToList();
-                    // Not awaited. The server list is replaced only when the request completes, so
-                    // the check below uses whatever the field holds at that moment.
-                    GetSyncUpdatedList();
+                    // The server list is replaced when the request completes, before the check
+                    // below runs.
+                    await GetSyncUpdatedListAsync();
                     for (int i = 1; i <= 20; i++)
                     {
                         dialog.PercentComplete = i;
@@ -194,9 +202,8 @@ namespace CyleRa.View.Selection
                                 }
                                 if (CrossConnectivity.Current.IsConnected)
                                 {
-                                    // Not awaited. The list bound below may still show the
-                                    // previous cache contents while the download is running.
-                                    FillOfferDb();
+                                    // The download finishes before the list is bound below.
+                                    await FillOfferDbAsync();
                                     for (int i = 20; i <= 70; i++)
                                     {
                                         dialog.PercentComplete = i;
@@ -207,8 +214,9 @@ namespace CyleRa.View.Selection
                                 else
                                 {
                                     xNoInterConnectionlbl.IsVisible = true;
-                                    // Leaving here skips binding, so the list stays empty while
-                                    // offline, even if cached offers exist.
+                                    // Leaving here skips the download; the cached offers are
+                                    // bound first so they still show while offline.
+                                    FillingDataOfOffers();
                                     return;
                                 }
                             }
@@ -239,6 +247,11 @@ namespace CyleRa.View.Selection
         /// leaves the previous contents in place when offline or when the request fails.
         /// </summary>
         public async void GetSyncUpdatedList()
+        {
+            await GetSyncUpdatedListAsync();
+        }
+
+        private async Task GetSyncUpdatedListAsync()
         {
             try
             {
