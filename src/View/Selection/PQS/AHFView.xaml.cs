@@ -573,13 +573,13 @@ namespace CyleRa.View.Selection.PQS
         {
             try
             {
-                bool isValid = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool isValid = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isValid)
                     {
-                        // discountValue keeps the last value that parsed, and ValidateFieldsInput
-                        // checks that stored value rather than the entry text.
+                        // discountValue keeps the last value that parsed; ValidateFieldsInput
+                        // checks that stored value and refuses entry text that is not a number.
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // The allowed range includes 0 and excludes 100. For example, 99.5 passes
                         // and 100 shows the error.
@@ -599,6 +599,7 @@ namespace CyleRa.View.Selection.PQS
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
@@ -630,7 +631,7 @@ namespace CyleRa.View.Selection.PQS
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            else if (discountValue < 0 || discountValue >= 100)
+            else if (discountValue < 0 || discountValue >= 100 || (!string.IsNullOrEmpty(xDiscount.Text) && !Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$")))
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
