@@ -617,7 +617,7 @@ namespace CyleRa.View.Selection.PQS
                 // The allowed discount is 0 inclusive to 100 exclusive. For example, 99.5 is
                 // accepted and 100 shows the error. The value is kept in discountValue for
                 // ValidateFieldsInput.
-                bool isnumeric = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool isnumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
 
@@ -638,12 +638,14 @@ namespace CyleRa.View.Selection.PQS
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
 
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
@@ -677,9 +679,10 @@ namespace CyleRa.View.Selection.PQS
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            // Uses the value last parsed by xDiscount_TextChanged rather than re-reading the
-            // entry.
-            if (discountValue < 0 || discountValue >= 100)
+            // Uses the value last parsed by xDiscount_TextChanged and refuses entry text that
+            // does not parse.
+            double parsedDiscount;
+            if (discountValue < 0 || discountValue >= 100 || (!string.IsNullOrEmpty(xDiscount.Text) && !double.TryParse(xDiscount.Text, out parsedDiscount)))
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
