@@ -554,7 +554,7 @@ namespace CyleRa.View.Selection.PQS
         {
             try
             {
-                bool isValidInput = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool isValidInput = Regex.IsMatch(xDiscount.Text, @"^-?[0-9]+(?:\.[0-9]+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isValidInput)
@@ -611,7 +611,7 @@ namespace CyleRa.View.Selection.PQS
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            else if (discountValue < 0 || discountValue >= 100)
+            else if (discountValue < 0 || discountValue >= 100 || errorDiscountLabel.IsVisible)
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
