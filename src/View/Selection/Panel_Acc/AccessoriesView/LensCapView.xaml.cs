@@ -476,8 +476,8 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
         }
         /// <summary>
         /// Checks run in order: project, then section, then discount. Each failure shows only its
-        /// own error label and returns. Discount uses discountValue from xDiscount_TextChanged, not
-        /// the raw text, so the allowed range is 0 up to but not including 100.
+        /// own error label and returns. Discount uses discountValue from xDiscount_TextChanged, and
+        /// the raw text must also parse; the allowed range is 0 up to but not including 100.
         /// </summary>
         public bool ValidateFieldsInput()
         {
@@ -495,7 +495,8 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            if (discountValue < 0 || discountValue >= 100)
+            decimal parsedDiscount;
+            if (discountValue < 0 || discountValue >= 100 || (!string.IsNullOrEmpty(xDiscount.Text) && !decimal.TryParse(xDiscount.Text, out parsedDiscount)))
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
@@ -566,9 +567,8 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
         {
             try
             {
-                // IsMatch is not anchored, so text like "5a" still matches. Convert.ToDecimal then
-                // throws, and the catch below logs it.
-                bool IsTrue = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // IsMatch is anchored, so text like "5a" fails and shows the error label.
+                bool IsTrue = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (IsTrue)
