@@ -581,10 +581,9 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
         {
             try
             {
-                // The regex is unanchored, so any text containing a digit counts as numeric. For
-                // input such as "5x", Convert then throws, and the catch only logs the error,
-                // leaving discountValue at its previous value.
-                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The regex is anchored, so only text that is wholly a number counts as numeric.
+                // Any other text marks discountValue as out of range, so validation rejects it.
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isNumeric)
@@ -601,11 +600,13 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
