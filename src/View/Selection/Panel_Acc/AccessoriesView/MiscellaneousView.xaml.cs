@@ -352,8 +352,6 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
                             objCartModel.IsSavedToServer = false;
                             objCartModel.status = false;
                             objCartModel.Quantity = Convert.ToInt32(QuantityLabel.Text);
-                            // This condition is always true, so any text is converted; non-numeric
-                            // text throws, the catch logs it and nothing is added.
                             if (xDiscount.Text != "" || xDiscount.Text != String.Empty)
                             {
                                 objCartModel.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
@@ -465,11 +463,9 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
         {
             try
             {
-                // The pattern has no anchors, so any text containing a digit passes, for example
-                // "5a"; Convert.ToDecimal then throws on that text and the catch logs it.
-                var result = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
-                // This condition is always true; empty text fails the regex above and so shows the
-                // error label.
+                // The pattern is anchored, so only the whole text as a number passes; text such
+                // as "5a" fails and shows the error label.
+                var result = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != String.Empty)
                 {
                     if (result)
@@ -487,11 +483,13 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
