@@ -494,10 +494,8 @@ namespace CyleRa.View.Selection.Panel_Acc
                             objCart.IsSavedToServer = false;
                             objCart.status = false;
                             objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
-                            // Both tests compare against the same empty string. A null Text would
-                            // skip the discount, but the discount is still parsed even if the
-                            // field shows the range error, because validation checks discountValue
-                            // and not the text.
+                            // Both tests compare against the same empty string, so an empty
+                            // discount leaves DiscountPercentage at its default.
                             if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                             {
                                 objCart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
@@ -634,10 +632,9 @@ namespace CyleRa.View.Selection.Panel_Acc
         {
             try
             {
-                // The pattern is not anchored, so any text containing a digit passes, such as
-                // "5%". Convert.ToDecimal then throws, and the catch logs it while leaving
-                // discountValue at its previous value.
-                var isDiscountValid = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?"); // regex for checking decimal value
+                // The pattern is anchored, so the whole text must be a decimal number. Text such
+                // as "5%" is rejected and marks discountValue as out of range.
+                var isDiscountValid = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$"); // regex for checking decimal value
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (isDiscountValid == true)
@@ -654,6 +651,7 @@ namespace CyleRa.View.Selection.Panel_Acc
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
