@@ -790,10 +790,10 @@ namespace CyleRa.View.Selection.Panel_Acc
         {
             try
             {
-                // The pattern is not anchored, so it succeeds whenever any run of digits appears
-                // anywhere in the text. If Convert.ToDecimal then fails, control goes to the catch
+                // The pattern is anchored, so it succeeds only when the whole text is a number.
+                // If Convert.ToDecimal then fails, control goes to the catch
                 // block and discountValue keeps its previous value.
-                bool validation = Regex.IsMatch(xDiscount.Text.ToString(), @"-?\d+(?:\.\d+)?");
+                bool validation = Regex.IsMatch(xDiscount.Text.ToString(), @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "")
                 {
                     if (validation == true)
@@ -813,6 +813,7 @@ namespace CyleRa.View.Selection.Panel_Acc
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
