@@ -580,8 +580,9 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
 
             // The allowed discount is 0 up to, but not including, 100. discountValue holds the
-            // last numeric text entered, so clearing the entry leaves the previous value in place.
-            if (discountValue < 0 || discountValue >= 100)
+            // last numeric text entered and is 0 once the entry is cleared; text that does not
+            // parse as a number is refused.
+            if (discountValue < 0 || discountValue >= 100 || (!string.IsNullOrEmpty(xDiscount.Text) && !decimal.TryParse(xDiscount.Text, out decimal parsedDiscount)))
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
@@ -666,7 +667,7 @@ namespace CyleRa.View.Selection.Panel_Acc
                 // The pattern accepts an optional minus sign and an optional decimal part, for
                 // example "-5" or "12.5". Negative values are then rejected by the range check
                 // below.
-                bool isNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool isNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (!string.IsNullOrEmpty(xDiscount.Text))
                 {
                     if (isNumeric == true)
@@ -690,6 +691,7 @@ namespace CyleRa.View.Selection.Panel_Acc
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
