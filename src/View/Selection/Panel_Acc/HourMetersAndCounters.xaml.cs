@@ -662,10 +662,9 @@ namespace CyleRa.View.Selection.Panel_Acc
         {
             try
             {
-                // This pattern is unanchored, so it matches any text that contains a number.
-                // Conversion errors from text such as "5a" go to the catch block, and
-                // discountValue keeps its previous value.
-                Boolean result = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // This pattern is anchored, so only text that is wholly a number matches. Text
+                // such as "5a" shows the error and marks discountValue as out of range.
+                Boolean result = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (result)
@@ -684,11 +683,13 @@ namespace CyleRa.View.Selection.Panel_Acc
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
