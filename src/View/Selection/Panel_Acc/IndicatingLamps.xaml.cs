@@ -615,9 +615,9 @@ namespace CyleRa.View.Selection.Panel_Acc
         {
             try
             {
-                // The pattern is not anchored, so it matches any text that contains a digit.
+                // The pattern is anchored, so it matches only when the whole text is a number.
                 // Conversion errors fall through to the catch block and are logged.
-                bool isInt = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool isInt = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (isInt)
@@ -636,6 +636,7 @@ namespace CyleRa.View.Selection.Panel_Acc
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
