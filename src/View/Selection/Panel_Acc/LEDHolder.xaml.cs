@@ -560,7 +560,7 @@ namespace CyleRa.View.Selection.Panel_Acc
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            else if (discountValue < 0 || discountValue >= 100)
+            else if (discountValue < 0 || discountValue >= 100 || (!string.IsNullOrEmpty(xDiscount.Text) && !Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$")))
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
@@ -638,9 +638,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             {
 
 
-                // The pattern is not anchored, so it matches any text that contains a number
-                // anywhere.
-                Boolean isSuccess = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?"); ;
+                // The pattern is anchored, so the whole text must be a number.
+                Boolean isSuccess = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$"); ;
 
 
 
