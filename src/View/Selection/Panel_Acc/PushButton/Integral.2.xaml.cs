@@ -815,9 +815,9 @@ using Plugin.Settings;
                 _product.SaveOrder("pushbutton");
                 FramePopup.IsVisible = false;
                 QuantityLabel.Text = "1";
-                // Recomputes the price with 1 as the product key argument rather than the selected
-                // product's key, and the result is read back through CurrentLevel below.
-                var result = _product.Test_Value(_product.lstFamily[0].Key, _product.lstIlluminated[0].Key, 1, 1, Variables.port, "pushbutton");
+                // Recomputes the price for the selected product's key, and the result is read back
+                // through CurrentLevel below.
+                var result = _product.Test_Value(_product.lstFamily[0].Key, _product.lstIlluminated[0].Key, 1, ((KeyValuePair<int, string>)xProduct.SelectedItem).Key, Variables.port, "pushbutton");
 
                 lstCount.Text = Convert.ToString(Math.Round(Convert.ToDecimal(_product.CurrentLevel.MRP),0));
                 lblQTY.Text = "Enter Quantity";
