@@ -521,7 +521,7 @@ namespace CyleRa.View.Selection.Panel_Acc
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            else if (discountValue < 0 || discountValue >= 100)
+            else if (discountValue < 0 || discountValue >= 100 || errorDiscountLabel.IsVisible)
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
@@ -594,10 +594,9 @@ namespace CyleRa.View.Selection.Panel_Acc
         {
             try
             {
-                // The pattern is not anchored, so any text containing a digit matches, for example
-                // "5a". Convert.ToDecimal then throws, and the catch logs the error, keeping the
-                // previous discountValue and error state.
-                bool isnumeric = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so the whole text must be a number; text such as "5a"
+                // shows the error label and keeps the previous discountValue.
+                bool isnumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (isnumeric == true)
