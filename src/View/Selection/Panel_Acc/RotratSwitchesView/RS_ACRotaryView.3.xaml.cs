@@ -28,9 +28,9 @@ namespace CyleRa.View.Selection.Panel_Acc.RotratSwitchesView {
 
         private void xDiscount_TextChanged(object sender, TextChangedEventArgs e) {
             try {
-                // The pattern is unanchored, so any text containing a digit matches;
-                // Convert.ToDecimal then throws on mixed text and the catch logs it.
-                bool isMatch = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is wholly a number matches;
+                // any other text shows the error label.
+                bool isMatch = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty) {
                     if (isMatch) {
                         discountValue = Convert.ToDecimal(this.xDiscount.Text);
@@ -45,11 +45,13 @@ namespace CyleRa.View.Selection.Panel_Acc.RotratSwitchesView {
                         }
                     }
                     else {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else {
                     // Empty input clears the error rather than flagging it.
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
