@@ -170,10 +170,10 @@ using Xamarin.Forms.Xaml;
             if (xFunction.SelectedItem != null && !string.IsNullOrEmpty(xFunction.SelectedItem?.ToString()))
             {
                 // The second argument names the fields to return, joined by '-'. The results are
-                // read by position in that order: ProgCode, Type, Mount, Knob, Colour, Current.
-                // The picker assignments below do not follow this order; for example index 1 goes
+                // read by position in that order: ProgCode, Current, Type, Mount, Knob, Colour.
+                // The picker assignments below follow this order; for example index 1 goes
                 // to xCurrent. Any change to this string must be matched in the index reads below.
-                var _filterparameters = _priceListACRotaryFilterService.GetRSFilteredDataServices<PriceListACRotary>("Function", "ProgCode-Type-Mount-Knob-Colour-Current", xRotarySwitch.SelectedItem.ToString(),xFunction.SelectedItem.ToString(),"~~~~~~");
+                var _filterparameters = _priceListACRotaryFilterService.GetRSFilteredDataServices<PriceListACRotary>("Function", "ProgCode-Current-Type-Mount-Knob-Colour", xRotarySwitch.SelectedItem.ToString(),xFunction.SelectedItem.ToString(),"~~~~~~");
                 if (_filterparameters.Any())
                 {
                     FrameProgrammeCode.IsVisible = true;
@@ -218,7 +218,7 @@ using Xamarin.Forms.Xaml;
 
             PriceListTableServices _priceListTableServices = new PriceListTableServices();
             PriceListACRotaryFilterService _priceListACRotaryFilterService = new PriceListACRotaryFilterService();
-            // Every later step tests xFunction rather than its own upstream picker before reading
+            // Every later step tests xFunction and each upstream picker it reads before reading
             // SelectedItem. A switch with no Function options leaves xFunction empty, and then the
             // steps below never filter.
             if (xProgrammeCode.SelectedItem != null && !string.IsNullOrEmpty(xFunction.SelectedItem?.ToString()))
@@ -265,7 +265,7 @@ using Xamarin.Forms.Xaml;
 
             PriceListTableServices _priceListTableServices = new PriceListTableServices();
             PriceListACRotaryFilterService _priceListACRotaryFilterService = new PriceListACRotaryFilterService();
-            if (xCurrent.SelectedItem != null && !string.IsNullOrEmpty(xFunction.SelectedItem?.ToString()))
+            if (xCurrent.SelectedItem != null && !string.IsNullOrEmpty(xFunction.SelectedItem?.ToString()) && xProgrammeCode.SelectedItem != null)
             {
                 // From this step on, Current is converted to int before it is passed. A
                 // non-numeric current value throws FormatException.
@@ -304,7 +304,7 @@ using Xamarin.Forms.Xaml;
 
             PriceListTableServices _priceListTableServices = new PriceListTableServices();
             PriceListACRotaryFilterService _priceListACRotaryFilterService = new PriceListACRotaryFilterService();
-            if (xType.SelectedItem != null && !string.IsNullOrEmpty(xFunction.SelectedItem?.ToString()))
+            if (xType.SelectedItem != null && !string.IsNullOrEmpty(xFunction.SelectedItem?.ToString()) && xProgrammeCode.SelectedItem != null && xCurrent.SelectedItem != null)
             {
                 // Mount is converted with Convert.ToInt32 from the next step on. At this step the
                 // Type selection is still passed as a string.
@@ -338,7 +338,7 @@ using Xamarin.Forms.Xaml;
 
             PriceListTableServices _priceListTableServices = new PriceListTableServices();
             PriceListACRotaryFilterService _priceListACRotaryFilterService = new PriceListACRotaryFilterService();
-            if (xMounting.SelectedItem != null && !string.IsNullOrEmpty(xFunction.SelectedItem?.ToString()))
+            if (xMounting.SelectedItem != null && !string.IsNullOrEmpty(xFunction.SelectedItem?.ToString()) && xProgrammeCode.SelectedItem != null && xCurrent.SelectedItem != null && xType.SelectedItem != null)
             {
                 // Mounting is passed as an int. Only Knob and Colour are asked for, at indexes 0
                 // and 1.
@@ -367,7 +367,7 @@ using Xamarin.Forms.Xaml;
 
             PriceListTableServices _priceListTableServices = new PriceListTableServices();
             PriceListACRotaryFilterService _priceListACRotaryFilterService = new PriceListACRotaryFilterService();
-            if (xKnob.SelectedItem != null && !string.IsNullOrEmpty(xFunction.SelectedItem?.ToString()))
+            if (xKnob.SelectedItem != null && !string.IsNullOrEmpty(xFunction.SelectedItem?.ToString()) && xProgrammeCode.SelectedItem != null && xCurrent.SelectedItem != null && xType.SelectedItem != null && xMounting.SelectedItem != null)
             {
                 // Knob is now numeric too. The single field asked for is "Colour" at index 0. It
                 // is loaded with LoadPickerWithOut, while the other steps use LoadPicker for
@@ -390,7 +390,7 @@ using Xamarin.Forms.Xaml;
 
             PriceListTableServices _priceListTableServices = new PriceListTableServices();
             PriceListACRotaryFilterService _priceListACRotaryFilterService = new PriceListACRotaryFilterService();
-            if (xColor.SelectedItem != null && !string.IsNullOrEmpty(xFunction.SelectedItem?.ToString()))
+            if (xColor.SelectedItem != null && !string.IsNullOrEmpty(xFunction.SelectedItem?.ToString()) && xProgrammeCode.SelectedItem != null && xCurrent.SelectedItem != null && xType.SelectedItem != null && xMounting.SelectedItem != null && xKnob.SelectedItem != null)
             {
                 // The last step passes every earlier choice. Current, Mounting, Knob and Colour go
                 // through Convert.ToInt32, so a picker item that is not an integer throws
@@ -436,8 +436,7 @@ using Xamarin.Forms.Xaml;
         {
             try
             {
-                // HideLoading sits only on the success path. An exception leaves the loading
-                // dialog open behind the alert.
+                // HideLoading runs on the success path and in the catch, before the alert.
                 UserDialogs.Instance.ShowLoading("Loading...");
                 PriceListTableServices _priceListTableServices = new PriceListTableServices();
                 // Sections are checked against Project names. If the tapped item matches nothing,
@@ -452,6 +451,7 @@ using Xamarin.Forms.Xaml;
             }
             catch (Exception _exceptionInfo)
             {
+                UserDialogs.Instance.HideLoading();
                 await DisplayAlert("Alert!", "Try Again.", "OK");
             }
         }
@@ -545,9 +545,8 @@ using Xamarin.Forms.Xaml;
 
         private async void btnokayAddtoCart_Clicked(object sender, EventArgs e)
         {
-            // Only the switch choice is checked. Every other picker's SelectedItem is dereferenced
-            // below, so any unselected attribute throws NullReferenceException.
-            if (xRotarySwitch.SelectedIndex < 0)
+            // Every picker's SelectedItem is dereferenced below, so each must be selected.
+            if (xRotarySwitch.SelectedIndex < 0 || xFunction.SelectedIndex < 0 || xProgrammeCode.SelectedIndex < 0 || xCurrent.SelectedIndex < 0 || xType.SelectedIndex < 0 || xMounting.SelectedIndex < 0 || xKnob.SelectedIndex < 0 || xColor.SelectedIndex < 0)
             {
                 await DisplayAlert("Alert", "Please select all the field(*).", "OK");
             }
