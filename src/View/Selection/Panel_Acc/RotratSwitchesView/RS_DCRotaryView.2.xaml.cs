@@ -266,24 +266,15 @@ namespace CyleRa.View.Selection.Panel_Acc.RotratSwitchesView
                 else
                 {
                     //Code for Popup page for adding to cart page
-                    Cart itemExists = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList().Find(s => s.CATNO.Equals(xCATNO.Text));
+                    // The popup always opens; its Ok checks the catalogue number under the
+                    // project and section entered there.
+                    AbsoluteLay.IsVisible = true;
 
-                    // This check covers only the catalogue number across all unsaved cart rows.
-                    // The popup check later also matches project and section.
-                    if (itemExists != null)
-                    {
-                        DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
-                    }
-                    else
-                    {
-                        AbsoluteLay.IsVisible = true;
-
-                        FramePopup.IsVisible = true;
-                        // Turns off and dims the page behind the popup so the pickers cannot
-                        // change the selection while it is open.
-                        mainStack.IsEnabled = false;
-                        mainStack.Opacity = 0.1;
-                    }
+                    FramePopup.IsVisible = true;
+                    // Turns off and dims the page behind the popup so the pickers cannot
+                    // change the selection while it is open.
+                    mainStack.IsEnabled = false;
+                    mainStack.Opacity = 0.1;
                 }
             }
             catch (Exception ex)
@@ -466,7 +457,7 @@ namespace CyleRa.View.Selection.Panel_Acc.RotratSwitchesView
                             item.Quantity = Convert.ToInt32(QuantityLabel.Text);
 
                             // An empty discount box leaves DiscountPercentage at its default.
-                            // Non-numeric text throws, and the exception is logged.
+                            // Non-numeric text never gets here: ValidateFieldsInput refuses it.
                             if (xDiscount.Text != "")
                             {
                                 item.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
