@@ -56,15 +56,14 @@ using Xamarin.Forms.Xaml;
 
             Gridmain.IsVisible = true;
 
-            // Each of these loops retries its call until it stops throwing. Every failure is
-            // logged and retried at once, with no delay and no limit.
+            // Each of these loops runs its call once. A failure is logged and the page carries on.
             while (true)
             {
                 try
                 {
                     lstCount.Text = vm.submitCount.ToString();
                 }
-                catch (Exception ex) { Console.WriteLine(ex.Message); continue; }
+                catch (Exception ex) { Console.WriteLine(ex.Message); break; }
                 break;
             }
             while (true)
@@ -73,7 +72,7 @@ using Xamarin.Forms.Xaml;
                 {
                     vm.GetAllFunction();
                 }
-                catch (Exception ex) { Console.WriteLine(ex.Message); continue; }
+                catch (Exception ex) { Console.WriteLine(ex.Message); break; }
                 break;
             }
             while (true)
@@ -82,7 +81,7 @@ using Xamarin.Forms.Xaml;
                 {
                     vm.GetAllPhase();
                 }
-                catch (Exception ex) { Console.WriteLine(ex.Message); continue; }
+                catch (Exception ex) { Console.WriteLine(ex.Message); break; }
                 break;
             }
             // Runs after the function and phase lists load, so the page opens with only the
@@ -162,17 +161,20 @@ using Xamarin.Forms.Xaml;
                 vm.Quantity = StepperQty.Value;
                 if (!string.IsNullOrEmpty(xDiscount.Text))
                 {
-                    // Above 50 only the error label is shown. vm.Discount keeps its prior value
-                    // and the item is still added below.
-                    if (Convert.ToDouble(xDiscount.Text) > 50)
+                    // Above 50, or when not a number, the popup stays open with the error label
+                    // shown and the item is not added.
+                    double discount;
+                    if (!double.TryParse(xDiscount.Text, out discount) || discount > 50)
                     {
                         errorDiscountLabel.Text = "Discount Cannot be more than 50%";
                         errorDiscountLabel.IsVisible = true;
+                        AbsoluteLay.IsVisible = true;
+                        return;
                     }
                     else
                     {
                         errorDiscountLabel.IsVisible = false;
-                        vm.Discount = Convert.ToDouble(xDiscount.Text);
+                        vm.Discount = discount;
                     }
                 }
 
@@ -203,6 +205,8 @@ using Xamarin.Forms.Xaml;
 
         private void ResetAllPickers()
         {
+            FrameProduct.IsEnabled = true;
+            xProduct.IsEnabled = true;
             xFunction.IsEnabled = false;
             FrameFunction.IsEnabled = false;
             xPhase.IsEnabled = false;
@@ -222,6 +226,8 @@ using Xamarin.Forms.Xaml;
             if (xProduct.SelectedItem != null)
             {
                 vm.SelectedProduct = xProduct.SelectedItem.ToString();
+                FrameFunction.IsEnabled = true;
+                xFunction.IsEnabled = true;
             }
 
             xRecommedProduct.IsEnabled = false;
@@ -243,8 +249,8 @@ using Xamarin.Forms.Xaml;
 
         }
         /// <summary>
-        /// Picking a phase re-enables Function and locks the later steps (voltage, second function,
-        /// output), so they must be chosen again.
+        /// Picking a phase re-enables Function, enables Voltage and locks the later steps (second
+        /// function, output), so they must be chosen again.
         /// </summary>
         private void SetPhase(object sender, EventArgs e)
         {
@@ -253,8 +259,8 @@ using Xamarin.Forms.Xaml;
                 vm.SelectedPhase = xPhase.SelectedItem.ToString();
                 FrameFunction.IsEnabled = true;
                 xFunction.IsEnabled = true;
-                FrameVoltage.IsEnabled = false;
-                xVoltage.IsEnabled = false;
+                FrameVoltage.IsEnabled = true;
+                xVoltage.IsEnabled = true;
                 FrameFunctionTwo.IsEnabled = false;
                 xFunctionTwo.IsEnabled = false;
                 FrameOutput.IsEnabled = false;
@@ -267,6 +273,8 @@ using Xamarin.Forms.Xaml;
             if (xVoltage.SelectedItem != null)
             {
                 vm.SelectedVoltage = xVoltage.SelectedItem.ToString();
+                FrameFunctionTwo.IsEnabled = true;
+                xFunctionTwo.IsEnabled = true;
             }
 
         }
@@ -276,6 +284,8 @@ using Xamarin.Forms.Xaml;
             if (xFunctionTwo.SelectedItem != null)
             {
                 vm.SelectedFunctionTwo = xFunctionTwo.SelectedItem.ToString();
+                FrameOutput.IsEnabled = true;
+                xOutput.IsEnabled = true;
             }
 
         }
