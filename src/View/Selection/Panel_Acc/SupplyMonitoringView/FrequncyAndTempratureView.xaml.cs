@@ -558,10 +558,10 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            // This check reads discountValue, which xDiscount_TextChanged updates only when the
-            // entry holds a number. After the entry is cleared, the last typed value is still
-            // checked here.
-            if (discountValue < 0 || discountValue >= 100)
+            // This check reads discountValue, which xDiscount_TextChanged updates when the entry
+            // holds a number and resets to 0 when it is cleared. Text that does not parse as a
+            // number also fails this check.
+            if ((!string.IsNullOrEmpty(xDiscount.Text) && !decimal.TryParse(xDiscount.Text, out decimal parsedDiscount)) || discountValue < 0 || discountValue >= 100)
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
@@ -594,10 +594,9 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
         {
             try
             {
-                // The pattern is not anchored, so it matches any text that contains a number, such
-                // as "5a". Convert.ToDecimal then throws and the error is logged, instead of
-                // showing the discount error.
-                var isNumber = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so text such as "5a" fails it and shows the discount
+                // error.
+                var isNumber = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (isNumber == true)
@@ -620,6 +619,7 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
 
