@@ -357,8 +357,8 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
 
         /// <summary>
         /// The checks run in order and only the first failure is shown, with earlier error labels
-        /// hidden. The discount uses the value stored by xDiscount_TextChanged, not the current
-        /// entry text.
+        /// hidden. The discount range uses the value stored by xDiscount_TextChanged, and the
+        /// current entry text must also parse as a number.
         /// </summary>
         public bool ValidateFieldsInput()
         {
@@ -380,7 +380,7 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
 
             // Allowed discounts run from 0 up to but not including 100. For example, 99.5 passes
             // and 100 fails.
-            if (discountValue < 0 || discountValue >= 100)
+            if (discountValue < 0 || discountValue >= 100 || (!string.IsNullOrEmpty(xDiscount.Text) && !decimal.TryParse(xDiscount.Text, out _)))
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
@@ -474,12 +474,11 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
                 bool flag = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (flag == true)
+                    if (flag == true && decimal.TryParse(xDiscount.Text, out decimal parsedDiscount))
                     {
-                        // Convert.ToDecimal throws on text the pattern let through but that does
-                        // not parse as a whole. The catch logs it, and discountValue keeps its
-                        // previous value.
-                        discountValue = Convert.ToDecimal(xDiscount.Text);
+                        // Text the pattern let through but that does not parse as a whole goes
+                        // to the else branch and shows the error label.
+                        discountValue = parsedDiscount;
                         if (discountValue < 0 || discountValue >= 100)
                         {
                             errorDiscountLabel.IsVisible = true;
