@@ -523,10 +523,9 @@ namespace CyleRa.View.Selection.Panel_Acc
                 return false;
             }
             // The discount must be at least 0 and below 100. For example, 99.5 passes and 100
-            // fails. discountValue is set only in xDiscount_TextChanged and only when the text
-            // matches the number pattern. Without that, it keeps its last value, which starts at
-            // 0.
-            if (discountValue < 0 || discountValue >= 100)
+            // fails. discountValue is set only in xDiscount_TextChanged: to the number typed, or
+            // to 0 when the field is cleared. Text that does not parse as a number also fails.
+            if (discountValue < 0 || discountValue >= 100 || (!string.IsNullOrEmpty(xDiscount.Text) && !decimal.TryParse(xDiscount.Text, out decimal parsedDiscount)))
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
@@ -600,14 +599,14 @@ namespace CyleRa.View.Selection.Panel_Acc
 
         /// <summary>
         /// Updates discountValue and the range error while the user types. An empty field hides the
-        /// error and leaves discountValue unchanged. Any exception from the conversion is logged,
+        /// error and resets discountValue to 0. Any exception from the conversion is logged,
         /// and the earlier value is kept.
         /// </summary>
         private void xDiscount_TextChanged(object sender, TextChangedEventArgs e)
         {
             try
             {
-                bool isUsename = Regex.IsMatch(xDiscount.Text, "-?\\d+(?:\\.\\d+)?");
+                bool isUsename = Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (isUsename)
@@ -631,6 +630,7 @@ namespace CyleRa.View.Selection.Panel_Acc
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
