@@ -691,15 +691,15 @@ namespace CyleRa.View.Selection.Panel_Acc.TimerFolder
 			QuantityLabel.Text = e.NewValue.ToString(); 
 		}
 		/// <summary>
-		/// discountValue changes only when the text contains a number. A conversion error is caught
-		/// and logged by the handler.
+		/// discountValue is the number typed, -1 for text that is not a number (so validation
+		/// refuses it) and 0 for an empty field. A conversion error is caught and logged.
 		/// </summary>
 		private void xDiscount_TextChanged(object sender, TextChangedEventArgs e)
 		{
 			try
 			{
-				// Regex.IsMatch without anchors matches a number anywhere in the text.
-				var numericResult = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+				// The anchored pattern matches only text that is wholly a number.
+				var numericResult = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
 				if ((xDiscount.Text != "") && (xDiscount.Text != string.Empty))
 				{
 					if (numericResult)
@@ -716,11 +716,13 @@ namespace CyleRa.View.Selection.Panel_Acc.TimerFolder
 					}
 					else
 					{
+						discountValue = -1;
 						errorDiscountLabel.IsVisible = true;
 					}
 				}
 				else
 				{
+					discountValue = 0;
 					errorDiscountLabel.IsVisible = false;
 				}
 
