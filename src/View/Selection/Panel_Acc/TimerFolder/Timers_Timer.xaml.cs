@@ -683,10 +683,9 @@ namespace CyleRa.View.Selection.Panel_Acc.TimerFolder
         {
             try
             {
-                // IsMatch succeeds if a number appears anywhere in the text, so text that only
-                // contains a number also reaches Convert.ToDecimal. A parse failure lands in the
-                // catch and leaves discountValue at its last value.
-                bool containsLetters = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // IsMatch succeeds only if the whole text is a number. Any other text marks
+                // discountValue as out of range, so validation refuses it.
+                bool containsLetters = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
 
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
@@ -708,12 +707,14 @@ namespace CyleRa.View.Selection.Panel_Acc.TimerFolder
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
-                    // An empty box hides the error but does not reset discountValue.
+                    // An empty box hides the error and resets discountValue.
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
