@@ -427,13 +427,12 @@ namespace CyleRa.View.Selection.PowerGear.ACB
         {
             try
             {
-                // The pattern has no anchors, so it only checks that a number appears somewhere in
-                // the text; Convert.ToDecimal then throws on input such as "5a", and the exception
-                // is logged by the catch block.
-                var checkDiscountType = Regex.IsMatch(xDiscount.Text, (@"-?\d+(?:\.\d+)?"));
+                // The pattern is anchored, so the whole text must be a number; input such as "5a"
+                // shows the error label.
+                var checkDiscountType = Regex.IsMatch(xDiscount.Text, (@"^-?\d+(?:\.\d+)?$"));
 
                 // Comparing with "" and with string.Empty is the same test; an empty entry clears
-                // the error and leaves discountValue at its previous value.
+                // the error and resets discountValue to no discount.
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (checkDiscountType)
@@ -460,6 +459,7 @@ namespace CyleRa.View.Selection.PowerGear.ACB
                 else
                 {
                     errorDiscountLabel.IsVisible = false;
+                    discountValue = 0;
 
                 }
             }
@@ -600,9 +600,9 @@ namespace CyleRa.View.Selection.PowerGear.ACB
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            // This uses the last value parsed in xDiscount_TextChanged, not the current entry
-            // text, so text that failed to parse does not stop the add here.
-            if ((discountValue < 0) || (discountValue >= 100))
+            // This uses the last value parsed in xDiscount_TextChanged and also checks that the
+            // current entry text is a number, so text that failed to parse stops the add here.
+            if ((discountValue < 0) || (discountValue >= 100) || (!string.IsNullOrEmpty(xDiscount.Text) && !Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$")))
 
             {
                 errorProjectSelectEntry.IsVisible = false;
