@@ -432,9 +432,9 @@ namespace CyleRa.View.Selection.PowerGear
         {
             try
             {
-                // The pattern is not anchored, so any text that contains a digit passes, e.g.
-                // "5%". Convert.ToDecimal then throws, and the catch below only logs the error.
-                var isvalidate = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so the whole text must be a number, e.g. "5%" is
+                // rejected and shows the error label.
+                var isvalidate = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
 
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
@@ -595,7 +595,7 @@ namespace CyleRa.View.Selection.PowerGear
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            else if (discountValue < 0 || discountValue >= 100)
+            else if (discountValue < 0 || discountValue >= 100 || errorDiscountLabel.IsVisible)
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
