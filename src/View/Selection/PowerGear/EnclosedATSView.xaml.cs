@@ -433,9 +433,9 @@ namespace CyleRa.View.Selection.PowerGear
         {
             try
             {
-                // The pattern is not anchored, so it matches any text that contains a number. Text
-                // that then fails Convert.ToDecimal throws, and the catch block below logs it.
-                var isValidate = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so it matches only text that is all one number. Other
+                // text shows the error and sets discountValue to -1 so validation refuses it.
+                var isValidate = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 // Clearing the entry hides the error, but discountValue keeps the last value that
                 // was parsed.
                 if (!string.IsNullOrEmpty(xDiscount.Text))
@@ -456,6 +456,7 @@ namespace CyleRa.View.Selection.PowerGear
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
@@ -592,7 +593,7 @@ namespace CyleRa.View.Selection.PowerGear
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            if (discountValue < 0 || discountValue >= 100)
+            if (!string.IsNullOrEmpty(xDiscount.Text) && (discountValue < 0 || discountValue >= 100))
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
