@@ -374,7 +374,7 @@ namespace CyleRa.View.Selection.PowerGear.MCCB
         {
             try
             {
-                bool isValid = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool isValid = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (isValid)
@@ -529,9 +529,9 @@ namespace CyleRa.View.Selection.PowerGear.MCCB
             }
             else
             {
-                // Validation uses discountValue as last set by xDiscount_TextChanged, not the
-                // current text.
-                if (discountValue < 0 || discountValue >= 100)
+                // Validation parses the current discount text into discountValue; an empty field
+                // keeps discountValue as last set by xDiscount_TextChanged.
+                if ((!string.IsNullOrEmpty(xDiscount.Text) && !decimal.TryParse(xDiscount.Text, out discountValue)) || discountValue < 0 || discountValue >= 100)
                 {
                     errorProjectSelectEntry.IsVisible = false;
                     errorSelectionSelectEntry.IsVisible = false;
