@@ -449,16 +449,16 @@ namespace CyleRa.View.Selection.PowerGear.MCCB
 
         #region ValidationFields
         /// <summary>
-        /// discountValue is kept only from the last numeric text parsed here. ValidateFieldsInput
-        /// checks that stored value, not the current entry text.
+        /// Shows the discount error while typing. ValidateFieldsInput parses the current entry text
+        /// again into discountValue.
         /// </summary>
         private void xDiscount_TextChanged(object sender, TextChangedEventArgs e)
         {
             try
             {
-                // The pattern is not anchored, so any text that contains a digit counts as a
-                // match. Text that Convert.ToDecimal cannot parse throws and is caught below.
-                bool ire = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is all one number counts as a
+                // match; other text shows the error.
+                bool ire = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (ire)
@@ -618,7 +618,7 @@ namespace CyleRa.View.Selection.PowerGear.MCCB
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            else if ((discountValue < 0 || discountValue >= 100))
+            else if (!string.IsNullOrEmpty(xDiscount.Text) && (!decimal.TryParse(xDiscount.Text, out discountValue) || discountValue < 0 || discountValue >= 100))
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
