@@ -396,12 +396,9 @@ namespace CyleRa.View.Selection.PowerGear
         {
             try
             {
-                // IsMatch is unanchored, so "5%" or "a5" also counts as a number.
-                // Convert.ToDecimal then throws, the exception is logged, and discountValue keeps
-                // its previous value.
-                bool isNumber = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
-                // With "||" this test is true for any non-null text, including an empty string. An
-                // empty entry therefore reaches the numeric branch, not the else.
+                // IsMatch is anchored, so "5%" or "a5" does not count as a number, the error
+                // label is shown and discountValue is set to -1 for ValidateFieldsInput to refuse.
+                bool isNumber = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isNumber)
@@ -420,12 +417,14 @@ namespace CyleRa.View.Selection.PowerGear
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
 
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
