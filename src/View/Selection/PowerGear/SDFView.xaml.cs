@@ -531,8 +531,9 @@ namespace CyleRa.View.Selection.PowerGear
         public List<string> listSelection { get; set; }
 
         /// <summary>
-        /// Keeps the last value that parsed; text that fails the pattern or is cleared leaves it
-        /// unchanged, and validation reads this field, not the entry.
+        /// Keeps the last value that parsed; text that fails the pattern leaves it unchanged and a
+        /// cleared entry resets it to 0. Validation reads this field and refuses entry text that
+        /// is not a number.
         /// </summary>
         public decimal discountValue;
 
@@ -540,9 +541,9 @@ namespace CyleRa.View.Selection.PowerGear
         {
             try
             {
-                // The pattern is not anchored, so any text containing a digit passes here and is
+                // The pattern is anchored, so only the whole text as a number passes here and is
                 // then parsed by Convert.ToDecimal.
-                var numericValue = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                var numericValue = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != String.Empty)
                 {
                     if (numericValue == true)
@@ -569,6 +570,7 @@ namespace CyleRa.View.Selection.PowerGear
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
@@ -705,7 +707,7 @@ namespace CyleRa.View.Selection.PowerGear
 
 
             // Same range as the entry handler: at least 0 and below 100.
-            if (discountValue < 0 || discountValue >= 100)
+            if (discountValue < 0 || discountValue >= 100 || (!string.IsNullOrEmpty(xDiscount.Text) && !Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$")))
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
