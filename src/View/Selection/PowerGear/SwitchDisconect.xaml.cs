@@ -393,10 +393,9 @@ namespace CyleRa.View.Selection.PowerGear
         {
             try
             {
-                // The pattern is not anchored, so a match only means a number appears somewhere in
-                // the text. Text that matches but does not fully parse makes Convert.ToDecimal
-                // throw, and the catch below logs it.
-                bool isNumber = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so a match means the whole text is a number. Other text
+                // shows the error and sets discountValue to -1 so validation refuses it.
+                bool isNumber = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if ((xDiscount.Text != "" && xDiscount.Text != String.Empty))
                 {
                     if (isNumber)
@@ -415,6 +414,7 @@ namespace CyleRa.View.Selection.PowerGear
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
@@ -559,7 +559,7 @@ namespace CyleRa.View.Selection.PowerGear
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            else if ((discountValue < 0) || (discountValue >= (decimal)100))
+            else if ((discountValue < 0) || (discountValue >= (decimal)100) || (!string.IsNullOrEmpty(xDiscount.Text) && !double.TryParse(xDiscount.Text, out double parsedDiscount)))
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
