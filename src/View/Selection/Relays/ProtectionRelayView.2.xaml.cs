@@ -347,7 +347,7 @@ namespace CyleRa.View.Selection.Relays
             try
             {
 
-                bool IsDecimal = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool IsDecimal = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
 
 
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
@@ -372,6 +372,7 @@ namespace CyleRa.View.Selection.Relays
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
 
                     }
@@ -379,6 +380,7 @@ namespace CyleRa.View.Selection.Relays
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
 
