@@ -731,11 +731,12 @@ namespace CyleRa.View.SharedItemsExplore
                         xLabelAssign7.Text = item.Version;
                         xLabelText8.Text = "Current Rating:";
                         xLabelAssign8.Text = item.CurrentRating;
-                        // The SparesAcc layout fills rows 1 to 9. Row 10 is neither set nor hidden
-                        // by this branch, so it keeps whatever state it already had. Only rows 11
-                        // to 15 are hidden here.
+                        // The SparesAcc layout fills rows 1 to 9, so rows 10 to 15 are hidden
+                        // here.
                         xLabelText9.Text = "Features:";
                         xLabelAssign9.Text = item.Features;
+                        xLabelText10.IsVisible = false;
+                        xLabelAssign10.IsVisible = false;
                         xLabelText11.IsVisible = false;
                         xLabelAssign11.IsVisible = false;
                         xLabelText12.IsVisible = false;
@@ -1183,8 +1184,8 @@ namespace CyleRa.View.SharedItemsExplore
                         xLabelAssign7.Text = item.Poles.ToString();
                         xLabelText8.Text = "Features:";
                         xLabelAssign8.Text = item.Features;
-                        // Rows 1 to 8 are filled and stacks 10 to 15 are hidden. Row 9 is neither
-                        // set nor hidden by this branch.
+                        // Rows 1 to 8 are filled and stacks 9 to 15 are hidden.
+                        xstack9.IsVisible = false;
                         xstack10.IsVisible = false;
                         xstack11.IsVisible = false;
                         xstack12.IsVisible = false;
