@@ -21,7 +21,7 @@ namespace CyleRa.View
             var mainDisplayInfo = DeviceDisplay.MainDisplayInfo;
             var width = mainDisplayInfo.Width / mainDisplayInfo.Density;
             var height = mainDisplayInfo.Height / mainDisplayInfo.Density;
-            OfflineModebtn.WidthRequest = mainDisplayInfo.Width;
+            OfflineModebtn.WidthRequest = width;
             // The internet-for-login check comes before the container-app checks, so it shows even
             // when the container app is missing.
             if (App.IsInternetRequiredForLogin)
