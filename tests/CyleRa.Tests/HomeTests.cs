@@ -89,6 +89,28 @@ namespace CyleRa.Tests
             Assert.Empty(Headless.Errors);
         }
 
+        [Theory]
+        [InlineData("5a", null)]
+        [InlineData("1.2.3", null)]
+        [InlineData("", 0.0)]
+        public void ReAddSharedItem_DiscountNotANumberIsRefused_EmptiedMeansNone(string discount, double? stored)
+        {
+            Device(Row("NV1C06", true, 1));
+            Home();
+            Headless.Tap("AddtoCart.png");
+            Headless.Type("xDiscount", discount);
+            Headless.Tap("Ok");
+            var added = Headless.Run(() => App.connection.Table<Cart>().Where(c => !c.status).ToList());
+            if (stored == null)
+            {
+                Assert.Contains("Discount should be in between 0-100%", Headless.Describe());
+                Assert.Empty(added);
+            }
+            else
+                Assert.Equal(stored, added.Single().DiscountPercentage);
+            Assert.Empty(Headless.Errors);
+        }
+
         [Fact]
         public void ExploredMatches_SearchDetailsAndAddFromRow()
         {
