@@ -39,6 +39,31 @@ namespace CyleRa.Tests
             Assert.Empty(Headless.Errors);
         }
 
+        // A user signed in before starts the app offline: the container app's clipboard note (package,
+        // device id, user id) lets the same user in; without it the offline panel is shown.
+        [Theory]
+        [InlineData("com.zenvevex.MeldaNix,cylera-device-1,101", true)]
+        [InlineData("", false)]
+        public void SignedInBefore_Offline_ClipboardOfTheSameUserOpensHome(string clipboard, bool home)
+        {
+            SignIn.ToHome();
+            Environment.SetEnvironmentVariable("CYLERA_OFFLINE", "1");
+            Xamarin.Essentials.Clipboard.SetTextAsync(clipboard).Wait();
+
+            SignIn.Finish();
+
+            if (home)
+                Assert.True(Headless.WaitFor(() => SignIn.Home != null), "still on " + Headless.Current);
+            else
+            {
+                Assert.True(Headless.WaitFor(() => Headless.Current is UnAuthorizedPage), "still on " + Headless.Current);
+                Assert.True(Headless.Find<StackLayout>("OfflineMode").IsVisible);
+            }
+            Headless.Settle();
+            Assert.Empty(Headless.Alerts);
+            Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null);
+        }
+
         static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
