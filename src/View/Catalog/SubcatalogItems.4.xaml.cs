@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Reflection;
+using System.Threading.Tasks;
 using CyleRa.CommonUtlity;
 using CyleRa.Model;
 using CyleRa.Model.SyncDataModel;
@@ -26,10 +27,10 @@ namespace CyleRa.View.Catalog
         }
 
         /// <summary>
-        /// Callers cannot await this, so lstSyncDataFromServer is set only after the request
-        /// finishes, and every failure is caught here.
+        /// Callers await this, so lstSyncDataFromServer is set before they read it, and every
+        /// failure is caught here.
         /// </summary>
-        public async void GetSyncUpdatedList()
+        public async Task GetSyncUpdatedList()
         {
             try
             {
