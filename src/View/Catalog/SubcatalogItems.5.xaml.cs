@@ -77,7 +77,7 @@ namespace CyleRa.View.Catalog
                             {
                                 // GetSyncUpdatedList is called before lstSyncDataFromServer is
                                 // read, so that list reflects this tap and not a previous one.
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 // If either list is null or empty, the comparison is skipped and
                                 // the page opens with whatever the local table already holds.
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -164,7 +164,7 @@ namespace CyleRa.View.Catalog
                             {
                                 // The same sync rule is applied with the key "PQS_Capacitor" and
                                 // the capacitor table.
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_Capacitor");
@@ -217,7 +217,7 @@ namespace CyleRa.View.Catalog
                             if (IsInternetConnected)
                             {
                                 // Same sync rule, keyed on "PQS_TSM".
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_TSM");
@@ -267,7 +267,7 @@ namespace CyleRa.View.Catalog
                             if (IsInternetConnected)
                             {
                                 // Same sync rule, keyed on "PQS_AHF".
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_AHF");
@@ -317,7 +317,7 @@ namespace CyleRa.View.Catalog
                             if (IsInternetConnected)
                             {
                                 // Same sync rule, keyed on "PQS_APFCRelay".
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_APFCRelay");
@@ -367,7 +367,7 @@ namespace CyleRa.View.Catalog
                             if (IsInternetConnected)
                             {
                                 // Same sync rule, keyed on "PQS_CapacitorDutyContactor".
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_CapacitorDutyContactor");
@@ -427,7 +427,7 @@ namespace CyleRa.View.Catalog
 
                                             if (IsInternetConnected)
                 {
-                GetSyncUpdatedList();
+                await GetSyncUpdatedList();
                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                 {
                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PowerGear_SDF");
@@ -481,7 +481,7 @@ namespace CyleRa.View.Catalog
                                     {
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PowerGear_Fuses".
@@ -534,7 +534,7 @@ namespace CyleRa.View.Catalog
                                     {
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PowerGear_Changeover".
@@ -587,7 +587,7 @@ namespace CyleRa.View.Catalog
                                     {
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PowerGear_ATC".
@@ -640,7 +640,7 @@ namespace CyleRa.View.Catalog
                                     {
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PowerGear_EnclosedATS". The fetch method
@@ -694,7 +694,7 @@ namespace CyleRa.View.Catalog
                                     {
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // The key string "PowerGear_SwitchDisconect" must match the server's sync
@@ -747,7 +747,7 @@ namespace CyleRa.View.Catalog
 
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PowerGear_SparesAcc".
@@ -814,7 +814,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "ControlGear_MotorStarters_IS".
@@ -865,7 +865,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "ControlGear_MPCB".
@@ -916,7 +916,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "ControlGear_OLR_Relay".
@@ -968,7 +968,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "ControlGear_Acc".
@@ -1019,7 +1019,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "ControlGear_MPCBAcc".
@@ -1070,7 +1070,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "ControlGear_Spares".
@@ -1132,7 +1132,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // The key here is not taken from ReferenceTableName, so
@@ -1191,7 +1191,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_MCB");
@@ -1241,7 +1241,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var SyncTableNameLocal = "FDP_Isolators";
@@ -1301,7 +1301,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var SyncTableNameLocal = "FDP_RCCB";
@@ -1356,7 +1356,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_RCBO".
@@ -1409,7 +1409,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_Accessories".
@@ -1460,7 +1460,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_CommSolutions".
@@ -1511,7 +1511,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_SPDs".
@@ -1562,7 +1562,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_ACCL".
@@ -1614,7 +1614,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_COSwitches".
@@ -1665,7 +1665,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_Modular_Contactor".
@@ -1716,7 +1716,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_TimeSwitch".
@@ -1767,7 +1767,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_IndicatingLamps". Its local
@@ -1819,7 +1819,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_LoosePnS");
@@ -1868,7 +1868,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_MCCBs".
@@ -1940,7 +1940,7 @@ namespace CyleRa.View.Catalog
 
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // The key "Automation_HMI" is a literal, independent of
@@ -2003,7 +2003,7 @@ namespace CyleRa.View.Catalog
 
                                    if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // The key "Automation_PLC" is a literal. The fetch method below is named
@@ -2071,7 +2071,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Panel Accessories branches use the same sync rule through
@@ -2123,7 +2123,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "PanelAcc_CableDucts".
@@ -2175,7 +2175,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PanelAcc_ContactBlock".
@@ -2226,7 +2226,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "PanelAcc_HourMeters".
@@ -2279,7 +2279,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
    
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PanelAcc_PushButtonStation".
@@ -2331,7 +2331,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PanelAcc_IL_LEDIntegrators");
@@ -2383,7 +2383,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "PanelAcc_TimeSwitches".
@@ -2454,7 +2454,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                                         if (IsInternetConnected)
                                         {
-                                            GetSyncUpdatedList();
+                                            await GetSyncUpdatedList();
                                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                             {
                                                 // Same sync rule, keyed on "PanelAcc_LEDHolders".
@@ -2508,7 +2508,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Agri Products branches use the same sync rule through
@@ -2560,7 +2560,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // The "Submersible cables" sub-family is checked only against
@@ -2612,7 +2612,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // The key is "AgriProducts_Capacitors", with a plural prefix,
@@ -2664,7 +2664,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "AgriProduct_CommDevice".
@@ -2715,7 +2715,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "AgriProduct_Timers");
@@ -2766,7 +2766,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "AgriProduct_SCPD".
@@ -2817,7 +2817,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "AgriProduct_WaterLevel".
@@ -2868,7 +2868,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "AgriProduct_SPPR".
@@ -2919,7 +2919,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "AgriProduct_Spares".
@@ -2970,7 +2970,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "AgriProduct_3PhaseStarter".
@@ -3029,8 +3029,9 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                 // a generated state-machine type rather than this page.
                 var methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
                 // Errors are only logged; the user sees no message, and the grid disabled at the
-                // start is not re-enabled here.
+                // start is enabled again, as no page opens.
                 AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, e.Message, e.StackTrace,Convert.ToString(e.InnerException));
+                Maingrid.IsEnabled = true;
             }
         }
     }
