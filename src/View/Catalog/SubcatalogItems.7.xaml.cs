@@ -91,7 +91,7 @@ namespace CyleRa.View.Catalog
                         {
                             // The server list is read right after this call returns, so this call
                             // must have filled it in by then.
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             // Power Contactors and Control Contactors test only for null here, not
                             // for an empty list. On an empty list, FirstOrDefault returns null and
                             // the code falls through to the same plain navigation, so the result
@@ -197,7 +197,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromServer != null)
                             {
 
@@ -265,7 +265,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -338,7 +338,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
 
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
@@ -403,7 +403,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -467,7 +467,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -531,7 +531,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -599,7 +599,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -662,7 +662,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -728,7 +728,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
 
 
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
@@ -797,7 +797,7 @@ namespace CyleRa.View.Catalog
                         if (IsInternetConnected == true)
                         {
 
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -863,7 +863,7 @@ namespace CyleRa.View.Catalog
                         if (IsInternetConnected == true)
                         {
 
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -931,7 +931,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -995,7 +995,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
 
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
@@ -1061,7 +1061,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1125,7 +1125,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
 
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
@@ -1189,7 +1189,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1252,7 +1252,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1316,7 +1316,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1380,7 +1380,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1456,7 +1456,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1525,7 +1525,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1589,7 +1589,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1652,7 +1652,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1716,7 +1716,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
 
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
@@ -1780,7 +1780,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
 
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
@@ -1845,7 +1845,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1909,7 +1909,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
