@@ -4,6 +4,7 @@ using CyleRa.Model.SyncDataModel;
 using MeldaNix.ViewModels;
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 
 namespace CyleRa.View.HomePage
@@ -12,10 +13,10 @@ namespace CyleRa.View.HomePage
     {
    
         /// <summary>
-        /// Async void, so callers cannot await the refresh; every failure is caught and logged here
-        /// rather than reaching the caller.
+        /// Callers await the refresh before reading lstSyncDataFromServer; every failure is caught
+        /// and logged here rather than reaching the caller.
         /// </summary>
-        public async void GetSyncUpdatedListonly()
+        public async Task GetSyncUpdatedListonly()
         {
             try
             {
