@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Threading.Tasks;
 
 using Plugin.Settings;
 using Xamarin.Forms;
@@ -30,7 +31,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the List PriceListProduct_Selection
         /// </summary>
-        public async void GetPriceList_PSList()
+        public async Task GetPriceList_PSList()
         {
             try
             {
