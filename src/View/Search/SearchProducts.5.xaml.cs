@@ -55,21 +55,21 @@ namespace CyleRa.View.Search
                             // The local sync record takes the server's date only when the server
                             // is strictly newer. A refresh caused only by a count mismatch or an
                             // empty table leaves the stored record as it was. The record is
-                            // written before connectivity is checked, so it is updated even when
-                            // the download step is then skipped.
-                            if (objServerPowergearATC.UpdatedDate > objLocalPowergearATC.UpdatedDate)
-                            {
-                                // UpdateSyncDataFromDBModel receives the server record, so the
-                                // local record afterwards reflects the server's date for this
-                                // table.
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerPowergearATC);
-                            }
+                            // written only after the download is requested, so a skipped download
+                            // leaves the old date and the next pass compares dates again.
                             // The ATC step sets IsInternetConnected fresh, and the enclosed ATS
                             // step after it relies on that value.
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
                                 webServiceCall.GetAllATCList();
+                                if (objServerPowergearATC.UpdatedDate > objLocalPowergearATC.UpdatedDate)
+                                {
+                                    // UpdateSyncDataFromDBModel receives the server record, so the
+                                    // local record afterwards reflects the server's date for this
+                                    // table.
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerPowergearATC);
+                                }
                             }
                             else
                             {
@@ -92,16 +92,16 @@ namespace CyleRa.View.Search
                     {
                         if (!(objServerEnclosedATS.UpdatedDate <= objLocalEnclosedATS.UpdatedDate && objEnclosedATSDb.GetEnclosedATSModel().Count() != 0 && (objServerEnclosedATS.ItemCount == objEnclosedATSDb.GetEnclosedATSModel().Count())))
                         {
-                            if (objServerEnclosedATS.UpdatedDate > objLocalEnclosedATS.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerEnclosedATS);
-                            }
                             // Connectivity is not checked again here. This uses whatever value
                             // IsInternetConnected last held, whether set by the ATC step above or
                             // earlier.
                             if (IsInternetConnected)
                             {
                                 webServiceCall.GetEnclosedATCList();
+                                if (objServerEnclosedATS.UpdatedDate > objLocalEnclosedATS.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerEnclosedATS);
+                                }
                             }
                             else
                             {
@@ -126,13 +126,13 @@ namespace CyleRa.View.Search
                         // emptiness test and once for the count comparison.
                         if (!(objServerSwitchDisconnect.UpdatedDate <= objLocalSwitchDisconnect.UpdatedDate && objSwitchDisconnectDb.GetSwitchDisconnectModelList().Count() != 0 && (objServerSwitchDisconnect.ItemCount == objSwitchDisconnectDb.GetSwitchDisconnectModelList().Count())))
                         {
-                            if (objServerSwitchDisconnect.UpdatedDate > objLocalSwitchDisconnect.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerSwitchDisconnect);
-                            }
                             if (IsInternetConnected)
                             {
                                 webServiceCall.GetAllSwithDisconnectorsList();
+                                if (objServerSwitchDisconnect.UpdatedDate > objLocalSwitchDisconnect.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerSwitchDisconnect);
+                                }
                             }
                             else
                             {
@@ -153,16 +153,16 @@ namespace CyleRa.View.Search
                     {
                         if (!(objServerSparesacc.UpdatedDate <= objLocalSparesacc.UpdatedDate && objPGSpares.GetSparesAccModelList().Count() != 0 && (objServerSparesacc.ItemCount == objPGSpares.GetSparesAccModelList().Count())))
                         {
-                            if (objServerSparesacc.UpdatedDate > objLocalSparesacc.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerSparesacc);
-                            }
                             // Connectivity is read again before this download, so a connection
                             // lost after earlier tables is caught here.
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
                                 webServiceCall.GetAllSparesAcc();
+                                if (objServerSparesacc.UpdatedDate > objLocalSparesacc.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerSparesacc);
+                                }
                             }
                             else
                             {
@@ -183,14 +183,14 @@ namespace CyleRa.View.Search
                     {
                         if (!(objServersdf.UpdatedDate <= objLocalsdf.UpdatedDate && objSDFDB.GetSDFList().Count() != 0 && (objServersdf.ItemCount == objSDFDB.GetSDFList().Count())))
                         {
-                            if (objServersdf.UpdatedDate > objLocalsdf.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServersdf);
-                            }
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
                                 webServiceCall.GetAllPowerGear_SDFList();
+                                if (objServersdf.UpdatedDate > objLocalsdf.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServersdf);
+                                }
                             }
                             else
                             {
@@ -211,14 +211,14 @@ namespace CyleRa.View.Search
                     {
                         if (!(objServerFuse.UpdatedDate <= objLocalFuse.UpdatedDate && objFUSESDB.GetFuseList().Count() != 0 && (objServerFuse.ItemCount == objFUSESDB.GetFuseList().Count())))
                         {
-                            if (objServerFuse.UpdatedDate > objLocalFuse.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerFuse);
-                            }
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
                                 webServiceCall.GetAllPowergearFuseList();
+                                if (objServerFuse.UpdatedDate > objLocalFuse.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerFuse);
+                                }
                             }
                             else
                             {
@@ -239,14 +239,14 @@ namespace CyleRa.View.Search
                     {
                         if (!(objServerchangeover.UpdatedDate <= objLocalchangeover.UpdatedDate && objChangeoverDB.GetChangeoverList().Count() != 0 && (objServerchangeover.ItemCount == objChangeoverDB.GetChangeoverList().Count())))
                         {
-                            if (objServerchangeover.UpdatedDate > objLocalchangeover.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerchangeover);
-                            }
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
                                 webServiceCall.GetAllPowergear_ChangeoverList();
+                                if (objServerchangeover.UpdatedDate > objLocalchangeover.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerchangeover);
+                                }
                             }
                             else
                             {
@@ -269,14 +269,14 @@ namespace CyleRa.View.Search
                     {
                         if (!(objServerchracc.UpdatedDate <= objLocalacc.UpdatedDate && objACBDataAccDB.GetDataAccList().Count() != 0 && (objServerchracc.ItemCount == objACBDataAccDB.GetDataAccList().Count())))
                         {
-                            if (objServerchracc.UpdatedDate > objLocalacc.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerchracc);
-                            }
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
                                 webServiceCall.GetAllPowergearACBDataAccList();
+                                if (objServerchracc.UpdatedDate > objLocalacc.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerchracc);
+                                }
                             }
                             else
                             {
@@ -296,14 +296,14 @@ namespace CyleRa.View.Search
                     {
                         if (!(objServerdatabreaker.UpdatedDate <= objLocaldatabreaker.UpdatedDate && objACBDataBreakerDB.GetDataBreakerList().Count() != 0 && (objServerdatabreaker.ItemCount == objACBDataBreakerDB.GetDataBreakerList().Count())))
                         {
-                            if (objServerdatabreaker.UpdatedDate > objLocaldatabreaker.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerdatabreaker);
-                            }
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
                                 webServiceCall.GetAllPowergearACBDataBreakerList();
+                                if (objServerdatabreaker.UpdatedDate > objLocaldatabreaker.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerdatabreaker);
+                                }
                             }
                             else
                             {
@@ -324,14 +324,14 @@ namespace CyleRa.View.Search
                     {
                         if (!(objServerMCCBAcc.UpdatedDate <= objLocalMCCBAcc.UpdatedDate && objMCCBAccDB.GetMCCBAccList().Count() != 0 && (objServerMCCBAcc.ItemCount == objMCCBAccDB.GetMCCBAccList().Count())))
                         {
-                            if (objServerMCCBAcc.UpdatedDate > objLocalMCCBAcc.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerMCCBAcc);
-                            }
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
                                 webServiceCall.GetAllMCCBAccList();
+                                if (objServerMCCBAcc.UpdatedDate > objLocalMCCBAcc.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerMCCBAcc);
+                                }
                             }
                             else
                             {
@@ -352,16 +352,16 @@ namespace CyleRa.View.Search
                     {
                         if (!(objServerMCCB.UpdatedDate <= objLocalMCCB.UpdatedDate && objPGMCCBDB.GetPGMCCBList().Count() != 0 && (objServerMCCB.ItemCount == objPGMCCBDB.GetPGMCCBList().Count())))
                         {
-                            if (objServerMCCB.UpdatedDate > objLocalMCCB.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerMCCB);
-                            }
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
                                 // MCCB is the last table, so no return follows the offline notice.
                                 // The method ends here either way.
                                 webServiceCall.GetAllMCCBList();
+                                if (objServerMCCB.UpdatedDate > objLocalMCCB.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerMCCB);
+                                }
                             }
                             else
                             {
