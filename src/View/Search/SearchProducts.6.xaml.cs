@@ -60,14 +60,6 @@ namespace CyleRa.View.Search
                         // Only a newer server date replaces the local sync record. A download
                         // caused only by a count mismatch leaves the stored date as it was, so the
                         // comparison on the next run still uses the old local date.
-                        if (serverDataPowerContactors.UpdatedDate > dBDataPowerContactors.UpdatedDate)
-                        {
-                            // The sync record is written before the connectivity check. If the
-                            // device is offline at that point, the local date already matches the
-                            // server date while the rows are still the old ones, and later runs
-                            // only download again if the row counts differ or the table is empty.
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataPowerContactors);
-                        }
 
                         // Connectivity is checked again for each family that needs a download,
                         // rather than once at the start. A connection lost partway through this
@@ -79,6 +71,13 @@ namespace CyleRa.View.Search
                             // on to the next family without knowing whether the download
                             // succeeded.
                             objControlGearWebServiceCall.GetAllPowerContactorList();
+                            if (serverDataPowerContactors.UpdatedDate > dBDataPowerContactors.UpdatedDate)
+                            {
+                                // The sync record is written only after the download is requested.
+                                // If the device is offline, the local date stays old, so the next
+                                // run compares the dates again.
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataPowerContactors);
+                            }
                         }
                         else
                         {
@@ -108,15 +107,14 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (serverDataControlGear_Acc.UpdatedDate > dBDataControlGear_Acc.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_Acc);
-                        }
-
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
                             objControlGearWebServiceCall.GetAllControlGearAccList();
+                            if (serverDataControlGear_Acc.UpdatedDate > dBDataControlGear_Acc.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_Acc);
+                            }
                         }
                         else
                         {
@@ -143,15 +141,14 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (serverDataControlGear_MPCBAcc.UpdatedDate > dBDataControlGear_MPCBAcc.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_MPCBAcc);
-                        }
-
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
                             objControlGearWebServiceCall.GetAllControlGearMPCBAccList();
+                            if (serverDataControlGear_MPCBAcc.UpdatedDate > dBDataControlGear_MPCBAcc.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_MPCBAcc);
+                            }
                         }
                         else
                         {
@@ -177,15 +174,14 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (serverDataControlGear_Spares.UpdatedDate > dBDataControlGear_Spares.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_Spares);
-                        }
-
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
                             objControlGearWebServiceCall.GetAllControlGearSparesList();
+                            if (serverDataControlGear_Spares.UpdatedDate > dBDataControlGear_Spares.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_Spares);
+                            }
                         }
                         else
                         {
@@ -212,15 +208,14 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (serverDataControlGear_ControlContactors.UpdatedDate > dBDataControlGear_ControlContactors.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_ControlContactors);
-                        }
-
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
                             objControlGearWebServiceCall.GetAllControlContactorList();
+                            if (serverDataControlGear_ControlContactors.UpdatedDate > dBDataControlGear_ControlContactors.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_ControlContactors);
+                            }
                         }
                         else
                         {
@@ -246,15 +241,14 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (serverDataControlGear_MotorStarters_IS.UpdatedDate > dBDataControlGear_MotorStarters_IS.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_MotorStarters_IS);
-                        }
-
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
                             objControlGearWebServiceCall.GetALLMS_ISList();
+                            if (serverDataControlGear_MotorStarters_IS.UpdatedDate > dBDataControlGear_MotorStarters_IS.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_MotorStarters_IS);
+                            }
                         }
                         else
                         {
@@ -280,15 +274,14 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (serverDataControlGear_MPCB.UpdatedDate > dBDataControlGear_MPCB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_MPCB);
-                        }
-
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
                             objControlGearWebServiceCall.GetALLMPCBList();
+                            if (serverDataControlGear_MPCB.UpdatedDate > dBDataControlGear_MPCB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_MPCB);
+                            }
                         }
                         else
                         {
@@ -315,15 +308,14 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (serverDataControlGear_OLR_Relay.UpdatedDate > dBDataControlGear_OLR_Relay.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_OLR_Relay);
-                        }
-
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
                             objControlGearWebServiceCall.GetALLOLR_RelayList();
+                            if (serverDataControlGear_OLR_Relay.UpdatedDate > dBDataControlGear_OLR_Relay.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_OLR_Relay);
+                            }
                         }
                         else
                         {
