@@ -44,14 +44,9 @@ namespace CyleRa.View.Search
                     {
                         // The local sync record is overwritten with the server record only when
                         // the server date is newer. A download caused only by an empty or short
-                        // table leaves the local record as it is. This write happens before the
-                        // connectivity check, so it is stored even when the download below does
-                        // not run.
-                        if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
-                        {
-                            //update the Tablename in syncdb also
-                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
-                        }
+                        // table leaves the local record as it is. This write happens only after
+                        // the download below is requested, so it is not stored when the download
+                        // does not run.
                         // Connectivity is checked again right before each download because the
                         // state may have changed since the check at the top of the method or
                         // during an earlier table's download.
@@ -59,6 +54,11 @@ namespace CyleRa.View.Search
                         if (this.IsInternetConnected)
                         {
                             objPQSWebServiceCall.GetAllReactorDataList();
+                            if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
+                            {
+                                //update the Tablename in syncdb also
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
+                            }
                         }
                         else
                         {
@@ -87,15 +87,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
-                        {
-                            //update the Tablename in syncdb also
-                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
-                        }
                         this.IsInternetConnected = this.objCheckInternetConnection.CheckInternetConnectivity();
                         if (this.IsInternetConnected)
                         {
                             objPQSWebServiceCall.GetALLAPFCRelayList();
+                            if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
+                            {
+                                //update the Tablename in syncdb also
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
+                            }
                         }
                         else
                         {
@@ -118,15 +118,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
-                        {
-                            //update the Tablename in syncdb also
-                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
-                        }
                         this.IsInternetConnected = this.objCheckInternetConnection.CheckInternetConnectivity();
                         if (this.IsInternetConnected)
                         {
                             objPQSWebServiceCall.GetALLTSMList();
+                            if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
+                            {
+                                //update the Tablename in syncdb also
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
+                            }
                         }
                         else
                         {
@@ -149,15 +149,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
-                        {
-                            //update the Tablename in syncdb also
-                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
-                        }
                         this.IsInternetConnected = this.objCheckInternetConnection.CheckInternetConnectivity();
                         if (this.IsInternetConnected)
                         {
                             objPQSWebServiceCall.GetALLCapacitorList();
+                            if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
+                            {
+                                //update the Tablename in syncdb also
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
+                            }
                         }
                         else
                         {
@@ -180,15 +180,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
-                        {
-                            //update the Tablename in syncdb also
-                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
-                        }
                         this.IsInternetConnected = this.objCheckInternetConnection.CheckInternetConnectivity();
                         if (this.IsInternetConnected)
                         {
                             objPQSWebServiceCall.GetALLCapacitorDutyContactorList();
+                            if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
+                            {
+                                //update the Tablename in syncdb also
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
+                            }
                         }
                         else
                         {
@@ -212,15 +212,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
-                        {
-                            //update the Tablename in syncdb also
-                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
-                        }
                         this.IsInternetConnected = this.objCheckInternetConnection.CheckInternetConnectivity();
                         if (this.IsInternetConnected)
                         {
                             objPQSWebServiceCall.GetALLAHFList();
+                            if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
+                            {
+                                //update the Tablename in syncdb also
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
+                            }
                         }
                         else
                         {
