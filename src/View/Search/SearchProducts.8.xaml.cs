@@ -48,12 +48,9 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objPhase1DB.GetPhase1List().Count() == 0
                     || objCloudDBTable.ItemCount != objPhase1DB.GetPhase1List().Count()))
                 {
-                    // The sync date is saved before connectivity is checked or the download
-                    // starts. If the device is offline, the stored date already matches the
-                    // server, so on a later call only the empty-table or item-count tests can
-                    // trigger this table's download again.
-                    if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
+                    // The sync date is saved only after the download is requested. If the
+                    // device is offline, the stored date stays old, so a later call compares the
+                    // dates again.
                     // Connectivity is checked again for each table that needs a reload, not once
                     // for the whole method.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
@@ -62,6 +59,8 @@ namespace CyleRa.View.Search
                         // Only the newer date is written to the sync record here. The download
                         // call is responsible for replacing the table's rows.
                         objAgriProductsWebServiceCall.GetALLPhase1List();
+                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
                     {
@@ -83,13 +82,13 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objFlatCableDB.GetFlatCableList().Count() == 0
                     || objCloudDBTable.ItemCount != objFlatCableDB.GetFlatCableList().Count()))
                 {
-                    // The sync date is saved before the download, as for the first table.
-                    if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
+                    // The sync date is saved after the download is requested, as for the first table.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objAgriProductsWebServiceCall.GetALLFlatCablesList();
+                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
                     {
@@ -112,13 +111,13 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objCapacitorsDB.GetCapacitorsList().Count() == 0
                     || objCloudDBTable.ItemCount != objCapacitorsDB.GetCapacitorsList().Count()))
                 {
-                    // The date is saved ahead of the download, as for the earlier tables.
-                    if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
+                    // The date is saved after the download is requested, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objAgriProductsWebServiceCall.GetALlAgriCapacitorsList();
+                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
                     {
@@ -139,13 +138,13 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objCommunicationDeviceDB.GetCommunicationDeviceList().Count() == 0
                     || objCloudDBTable.ItemCount != objCommunicationDeviceDB.GetCommunicationDeviceList().Count()))
                 {
-                    // The date is saved ahead of the download, as for the earlier tables.
-                    if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
+                    // The date is saved after the download is requested, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objAgriProductsWebServiceCall.GetALlCommunicationDeviceList();
+                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
                     {
@@ -166,15 +165,15 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || ObjagriTimersDB.GetAgriTimersList().Count() == 0
                     || objCloudDBTable.ItemCount!= ObjagriTimersDB.GetAgriTimersList().Count()))
                 {
-                    // The date is saved ahead of the download, as for the earlier tables.
-                    if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
+                    // The date is saved after the download is requested, as for the earlier tables.
                     // When offline, this block has no else branch, so the notice is not shown and
                     // the method goes on to check the next table.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objAgriProductsWebServiceCall.GetAllAgriTimersList();
+                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
 
                 }
@@ -188,13 +187,13 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objSCPDDB.GetSCPDList().Count() == 0
                     || objCloudDBTable.ItemCount!= objSCPDDB.GetSCPDList().Count()))
                 {
-                    // The date is saved ahead of the download, as for the earlier tables.
-                    if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
+                    // The date is saved after the download is requested, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objAgriProductsWebServiceCall.GetALLSCPDDBList();
+                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
                     {
@@ -215,13 +214,13 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objWaterLevelDB.GetWaterLevelList().Count() == 0
                     || objCloudDBTable.ItemCount!= objWaterLevelDB.GetWaterLevelList().Count()))
                 {
-                    // The date is saved ahead of the download, as for the earlier tables.
-                    if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
+                    // The date is saved after the download is requested, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objAgriProductsWebServiceCall.GetALLWaterLevelList();
+                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
                     {
@@ -242,13 +241,13 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objSPPRDB.GetSPPRList().Count() == 0
                     || objCloudDBTable.ItemCount != objSPPRDB.GetSPPRList().Count()))
                 {
-                    // The date is saved ahead of the download, as for the earlier tables.
-                    if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
+                    // The date is saved after the download is requested, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objAgriProductsWebServiceCall.GetALLSPPRList();
+                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
                     {
@@ -269,13 +268,13 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objSparesDB.GetSparesList().Count() == 0
                     || objCloudDBTable.ItemCount!= objSparesDB.GetSparesList().Count()))
                 {
-                    // The date is saved ahead of the download, as for the earlier tables.
-                    if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
+                    // The date is saved after the download is requested, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objAgriProductsWebServiceCall.GetALLSparesList();
+                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
                     {
@@ -296,13 +295,13 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objPhase3DB.GetPhase3List().Count() == 0
                     || objCloudDBTable.ItemCount != objPhase3DB.GetPhase3List().Count()))
                 {
-                    // The date is saved ahead of the download, as for the earlier tables.
-                    if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
+                    // The date is saved after the download is requested, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objAgriProductsWebServiceCall.GetALLPhase3List();
+                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
                     {
