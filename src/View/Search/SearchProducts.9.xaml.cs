@@ -62,13 +62,6 @@ namespace CyleRa.View.Search
                 {
                     // The stored sync record is rewritten only when the server is newer. A refresh
                     // caused only by the row count leaves the stored date as it was.
-                    if (sync2.UpdatedDate > sync1.UpdatedDate)
-                    {
-                        // This runs before the connectivity check. An offline run still stores the
-                        // server date, so on later runs the date test no longer fires for this
-                        // table. Only the empty or count checks can then trigger the download.
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync2);
-                    }
                     // Connectivity is checked again for each table that needs a refresh, not once
                     // for the whole walk. A connection lost partway through stops the walk at the
                     // next table that needs data.
@@ -78,6 +71,13 @@ namespace CyleRa.View.Search
                         // The result is not checked here. The method moves straight on to the next
                         // table whether or not this download filled the local table.
                         objPanelAccWebServiceCall.GetAllPanelBuzzerList();
+                        if (sync2.UpdatedDate > sync1.UpdatedDate)
+                        {
+                            // This runs only once the download has been requested. An offline run
+                            // keeps the old date, so on later runs the date test fires again for
+                            // this table.
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync2);
+                        }
                     }
                     else
                     {
@@ -98,17 +98,16 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions, counted against the cable ducts list.
                 if (sync4.UpdatedDate > sync3.UpdatedDate || objCableDuctsSqlDB.GetCableDuctsList().Count() == 0 || (sync4.ItemCount != objCableDuctsSqlDB.GetCableDuctsList().Count()))
                 {
-                    if (sync4.UpdatedDate > sync3.UpdatedDate)
-                    {
-                        // Stored before the download is attempted, as for every table.
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync4);
-                    }
-
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         // Called only when a connection was reported just above.
                         objPanelAccWebServiceCall.GetAllCableDuctslist();
+                        if (sync4.UpdatedDate > sync3.UpdatedDate)
+                        {
+                            // Stored after the download is requested, as for every table.
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync4);
+                        }
                     }
                     else
                     {
@@ -128,17 +127,16 @@ namespace CyleRa.View.Search
                 // for the count comparison.
                 if (sync6.UpdatedDate > sync5.UpdatedDate || OBJContactBlockSqlDB.GetContactBlockList().Count() == 0 || (sync6.ItemCount != OBJContactBlockSqlDB.GetContactBlockList().Count()))
                 {
-                    if (sync6.UpdatedDate > sync5.UpdatedDate)
-                    {
-                        // The stored record advances even if the download below cannot run.
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync6);
-                    }
-
                     // Checked per table, as above.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllContactBlockList();
+                        if (sync6.UpdatedDate > sync5.UpdatedDate)
+                        {
+                            // The stored record advances only when the download above was requested.
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync6);
+                        }
                     }
                     else
                     {
@@ -159,15 +157,14 @@ namespace CyleRa.View.Search
                 // table has more rows than the server or fewer.
                 if (sync8.UpdatedDate > sync7.UpdatedDate || OBJHoursMeterSqlDB.GetHourMeterList().Count() == 0 || (sync8.ItemCount != OBJHoursMeterSqlDB.GetHourMeterList().Count()))
                 {
-                    if (sync8.UpdatedDate > sync7.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync8);
-                    }
-
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllHourMeterList();
+                        if (sync8.UpdatedDate > sync7.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync8);
+                        }
                     }
                     else
                     {
@@ -186,15 +183,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the push button station list.
                 if (sync12.UpdatedDate > sync11.UpdatedDate || objPushButtonStationSqlDB.GetPushButtonStationsList().Count() == 0 || (sync12.ItemCount != objPushButtonStationSqlDB.GetPushButtonStationsList().Count()))
                 {
-                    if (sync12.UpdatedDate > sync11.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync12);
-                    }
-
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllPushButtonStationList();
+                        if (sync12.UpdatedDate > sync11.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync12);
+                        }
                     }
                     else
                     {
@@ -212,14 +208,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the LED integrator list.
                 if (sync14.UpdatedDate > sync13.UpdatedDate || OBJLEDIntegratorSqlDB.GetLEDIntegratorList().Count() == 0 || (sync14.ItemCount != OBJLEDIntegratorSqlDB.GetLEDIntegratorList().Count()))
                 {
-                    if (sync14.UpdatedDate > sync13.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync14);
-                    }
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllLEDIntegratorList();
+                        if (sync14.UpdatedDate > sync13.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync14);
+                        }
                     }
                     else
                     {
@@ -237,15 +233,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the time switch list.
                 if (sync502.UpdatedDate > sync501.UpdatedDate || objTimeSwitchesSqlDB.GetTimeSwitchesList().Count() == 0 || (sync502.ItemCount != objTimeSwitchesSqlDB.GetTimeSwitchesList().Count()))
                 {
-                    if (sync502.UpdatedDate > sync501.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync502);
-                    }
-
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllTimeSwitchesList();
+                        if (sync502.UpdatedDate > sync501.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync502);
+                        }
                     }
                     else
                     {
@@ -264,15 +259,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the LED holder list.
                 if (sync1502.UpdatedDate > sync1501.UpdatedDate || OBJLEDHolderSqlDB.GetLEDHoldersList().Count() == 0 || (sync1502.ItemCount != OBJLEDHolderSqlDB.GetLEDHoldersList().Count()))
                 {
-                    if (sync1502.UpdatedDate > sync1501.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync1502);
-                    }
-
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllLEDHolderList();
+                        if (sync1502.UpdatedDate > sync1501.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync1502);
+                        }
                     }
                     else
                     {
@@ -291,15 +285,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the timers list.
                 if (syncNewServer18.UpdatedDate > syncNew18.UpdatedDate || objPannelAcc_TimersDB.GetTimersList().Count() == 0 || (syncNewServer18.ItemCount != objPannelAcc_TimersDB.GetTimersList().Count()))
                 {
-                    if (syncNewServer18.UpdatedDate > syncNew18.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer18);
-                    }
-
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllPanelTimerList();
+                        if (syncNewServer18.UpdatedDate > syncNew18.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer18);
+                        }
                     }
                     else
                     {
@@ -318,15 +311,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the EM1000 list.
                 if (syncNewServer19.UpdatedDate > syncNew19.UpdatedDate || objPannelAcc_EM1000DB.GetEM1000List().Count() == 0 || (syncNewServer19.ItemCount != objPannelAcc_EM1000DB.GetEM1000List().Count()))
                 {
-                    if (syncNewServer19.UpdatedDate > syncNew19.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer19);
-                    }
-
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllPanelEM1000List();
+                        if (syncNewServer19.UpdatedDate > syncNew19.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer19);
+                        }
                     }
                     else
                     {
@@ -345,15 +337,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the current monitoring list.
                 if (syncNewServer20.UpdatedDate > syncNew20.UpdatedDate || objCurrentMonitroingDB.GetCurrentMonitoringList().Count() == 0 || (syncNewServer20.ItemCount != objCurrentMonitroingDB.GetCurrentMonitoringList().Count()))
                 {
-                    if (syncNewServer20.UpdatedDate > syncNew20.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer20);
-                    }
-
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllCurrentMonitoringList();
+                        if (syncNewServer20.UpdatedDate > syncNew20.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer20);
+                        }
                     }
                     else
                     {
@@ -371,15 +362,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the ELRCBCT list.
                 if (syncNewServer21.UpdatedDate > syncNew21.UpdatedDate || objELRCBCT_DB.GetELRCBCTList().Count() == 0 || (syncNewServer21.ItemCount != objELRCBCT_DB.GetELRCBCTList().Count()))
                 {
-                    if (syncNewServer21.UpdatedDate > syncNew21.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer21);
-                    }
-
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllELRCBCTList();
+                        if (syncNewServer21.UpdatedDate > syncNew21.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer21);
+                        }
                     }
                     else
                     {
@@ -398,15 +388,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the frequency and temperature list.
                 if (syncNewServer22.UpdatedDate > syncNew22.UpdatedDate || objFrequencyAndTempratureDB.GetFrequencyAndTempratureList().Count() == 0 || (syncNewServer22.ItemCount != objFrequencyAndTempratureDB.GetFrequencyAndTempratureList().Count()))
                 {
-                    if (syncNewServer22.UpdatedDate > syncNew22.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer22);
-                    }
-
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllFrequencyAndTempList();
+                        if (syncNewServer22.UpdatedDate > syncNew22.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer22);
+                        }
                     }
                     else
                     {
@@ -424,15 +413,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the voltage monitoring list.
                 if (syncNewServer56.UpdatedDate > syncNew56.UpdatedDate || objVoltageMonitoringDB.GetVoltageMonitoringDBList().Count() == 0 || (syncNewServer56.ItemCount != objVoltageMonitoringDB.GetVoltageMonitoringDBList().Count()))
                 {
-                    if (syncNewServer56.UpdatedDate > syncNew56.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer56);
-                    }
-
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllVoltageMonitoringList();
+                        if (syncNewServer56.UpdatedDate > syncNew56.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer56);
+                        }
                     }
                     else
                     {
@@ -452,14 +440,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the AC rotary list.
                 if (syncServer70.UpdatedDate > sync70.UpdatedDate || objRS_ACRotrayDB.GetRS_ACRotaryList().Count() == 0 || (syncServer70.ItemCount != objRS_ACRotrayDB.GetRS_ACRotaryList().Count()))
                 {
-                    if (syncServer70.UpdatedDate > sync70.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer70);
-                    }
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllACRotaryList();
+                        if (syncServer70.UpdatedDate > sync70.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer70);
+                        }
                     }
                     else
                     {
@@ -478,14 +466,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the DC rotary list.
                 if (syncServer71.UpdatedDate > sync71.UpdatedDate || objRS_DCRotaryDB.GetRS_DCRotaryList().Count() == 0 || (syncServer71.ItemCount != objRS_DCRotaryDB.GetRS_DCRotaryList().Count()))
                 {
-                    if (syncServer71.UpdatedDate > sync71.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer71);
-                    }
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllDCRotaryList();
+                        if (syncServer71.UpdatedDate > sync71.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer71);
+                        }
                     }
                     else
                     {
@@ -503,14 +491,14 @@ namespace CyleRa.View.Search
                 // Counted against the load switch list held by this store.
                 if (syncServer73.UpdatedDate > sync73.UpdatedDate || objLBS_ACRotarySqlDB.GetPanelAcc_LoadSwitchList().Count() == 0 || (syncServer73.ItemCount != objLBS_ACRotarySqlDB.GetPanelAcc_LoadSwitchList().Count()))
                 {
-                    if (syncServer73.UpdatedDate > sync73.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer73);
-                    }
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllLoadBreakSwitchesList();
+                        if (syncServer73.UpdatedDate > sync73.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer73);
+                        }
                     }
                     else
                     {
@@ -528,14 +516,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the lens cap list.
                 if (syncServer87.UpdatedDate > sync87.UpdatedDate ||objLensCapDB.GetLensCapList().Count() == 0 || (syncServer87.ItemCount != objLensCapDB.GetLensCapList().Count()))
                 {
-                    if (syncServer87.UpdatedDate > sync87.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer87);
-                    }
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllLenscapList();
+                        if (syncServer87.UpdatedDate > sync87.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer87);
+                        }
                     }
                     else
                     {
@@ -555,14 +543,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the metal plate list.
                 if (syncServer89.UpdatedDate > sync89.UpdatedDate || objMetalPlateDB.GetMetalPlateList().Count() == 0 || (syncServer89.ItemCount != objMetalPlateDB.GetMetalPlateList().Count()))
                 {
-                    if (syncServer89.UpdatedDate > sync89.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer89);
-                    }
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllMetalPlateList();
+                        if (syncServer89.UpdatedDate > sync89.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer89);
+                        }
                     }
                     else
                     {
@@ -582,14 +570,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the miscellaneous list.
                 if (syncServer92.UpdatedDate > sync92.UpdatedDate || objMiscellaneousDB.GetMiscellaneousList().Count() == 0 || (syncServer92.ItemCount != objMiscellaneousDB.GetMiscellaneousList().Count()))
                 {
-                    if (syncServer92.UpdatedDate > sync92.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer92);
-                    }
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllMicelionusList();
+                        if (syncServer92.UpdatedDate > sync92.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer92);
+                        }
                     }
                     else
                     {
@@ -609,14 +597,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the shroud boot list.
                 if (syncServer94.UpdatedDate > sync94.UpdatedDate || objShroudBootActuatorsDB.GetShroudBootList().Count() == 0 || (syncServer94.ItemCount != objShroudBootActuatorsDB.GetShroudBootList().Count()))
                 {
-                    if (syncServer94.UpdatedDate > sync94.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer94);
-                    }
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllShroudBootList();
+                        if (syncServer94.UpdatedDate > sync94.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer94);
+                        }
                     }
                     else
                     {
@@ -637,14 +625,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the actuator list.
                 if (syncServer97.UpdatedDate > sync97.UpdatedDate || objActuatorDB.GetActuatorsList().Count() == 0 || (syncServer97.ItemCount != objActuatorDB.GetActuatorsList().Count()))
                 {
-                    if (syncServer97.UpdatedDate > sync97.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer97);
-                    }
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllAcuatorsList();
+                        if (syncServer97.UpdatedDate > sync97.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer97);
+                        }
                     }
                     else
                     {
@@ -664,14 +652,14 @@ namespace CyleRa.View.Search
                 // Same three refresh conditions against the integral list.
                 if (syncServer100.UpdatedDate > sync100.UpdatedDate || objIngegralDB.GetIntegralList().Count() == 0 || (syncServer100.ItemCount != objIngegralDB.GetIntegralList().Count()))
                 {
-                    if (syncServer100.UpdatedDate > sync100.UpdatedDate)
-                    {
-                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer100);
-                    }
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
                         objPanelAccWebServiceCall.GetAllIntegralList();
+                        if (syncServer100.UpdatedDate > sync100.UpdatedDate)
+                        {
+                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer100);
+                        }
                     }
                     else
                     {
