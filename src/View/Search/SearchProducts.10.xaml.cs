@@ -48,15 +48,15 @@ namespace CyleRa.View.Search
                         // Only a newer server date is copied into the local sync record. A
                         // download triggered by the count check alone leaves the stored date
                         // unchanged.
-                        if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
-                        {
-                            // This is the instance field, not the local variable above. It writes
-                            // the server's sync entry into the local sync store.
-                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
-                        }
                         if (IsInternetConnected)
                         {
                             objAutomationWebServiceCall.GetAllACdrivers();
+                            if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                            {
+                                // This is the instance field, not the local variable above. It writes
+                                // the server's sync entry into the local sync store.
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                            }
                         }
                         else
                         {
@@ -81,13 +81,13 @@ namespace CyleRa.View.Search
                 {
                     if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objAutomation_AC_DrivesSql.GetobjAutomation_AC_DrivesList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objAutomation_AC_DrivesSql.GetobjAutomation_AC_DrivesList()).Count())))
                     {
-                        if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
-                        {
-                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
-                        }
                         if (IsInternetConnected)
                         {
                             objAutomationWebServiceCall.GetAllAutomation_AC_DrivesList();
+                            if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                            {
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                            }
                         }
                         else
                         {
@@ -106,10 +106,6 @@ namespace CyleRa.View.Search
                 {
                     if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objHMLDB.GetAutomation_HMIList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objHMLDB.GetAutomation_HMIList()).Count())))
                     {
-                        if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
-                        {
-                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
-                        }
                         // From this family on, connectivity is checked again just before each
                         // download. This lets a connection that drops or returns during the
                         // earlier downloads be noticed.
@@ -117,6 +113,10 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objAutomationWebServiceCall.GetAllHML();
+                            if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                            {
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                            }
                         }
                         else
                         {
@@ -135,14 +135,14 @@ namespace CyleRa.View.Search
                 {
                     if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objSoftStarterAccDB.GetAutomation_SoftStartersList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objSoftStarterAccDB.GetAutomation_SoftStartersList()).Count())))
                     {
-                        if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
-                        {
-                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
                             objAutomationWebServiceCall.GetSoftStartersAcc();
+                            if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                            {
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                            }
                         }
                         else
                         {
@@ -163,14 +163,14 @@ namespace CyleRa.View.Search
                 {
                     if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objSoftStarterDB.GetAutomation_SoftStartList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objSoftStarterDB.GetAutomation_SoftStartList()).Count())))
                     {
-                        if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
-                        {
-                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
                             objAutomationWebServiceCall.GetSoftStarters();
+                            if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                            {
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                            }
                         }
                         else
                         {
@@ -191,14 +191,14 @@ namespace CyleRa.View.Search
                 {
                     if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objPLC.GetAutomation_PLCList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objPLC.GetAutomation_PLCList()).Count())))
                     {
-                        if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
-                        {
-                            this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
                             objAutomationWebServiceCall.GetPCL();
+                            if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                            {
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                            }
                         }
                         else
                         {
