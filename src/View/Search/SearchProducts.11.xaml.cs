@@ -96,15 +96,17 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        // A newer server date is saved before the download, so an offline return
-                        // still leaves the local date advanced.
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
+                        // A newer server date is saved only after the download is requested, so an
+                        // offline return leaves the local date as it was.
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLIsolatorsList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -130,13 +132,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetAllRCCBList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -160,13 +164,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLRCBOList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -190,13 +196,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLAccessoriesList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -220,13 +228,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLCommSolutionsList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -250,13 +260,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLSPDsList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -280,13 +292,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLACCLList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -310,13 +324,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLCOSwitchesList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -340,13 +356,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetAllModularContactorList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -371,13 +389,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetAllTimeSwitchesList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -401,13 +421,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLIndicatingLampsList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -431,13 +453,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLLoosePnSList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -462,13 +486,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLFDP_MCCBList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -495,15 +521,17 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         // No connectivity check is made in this block; it uses whatever
                         // IsInternetConnected holds from an earlier block or from outside this
                         // method.
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLSMDBList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -530,13 +558,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetAllSMDBAccessoriesList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -561,13 +591,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLDBAccessoriesList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -591,15 +623,17 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         // Like the SMDB block, no connectivity check is made here; the last stored
                         // IsInternetConnected value decides between downloading and showing the
                         // notice.
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetAllDBDistributionBoardsList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
