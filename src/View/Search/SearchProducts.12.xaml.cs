@@ -48,14 +48,10 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        // The local sync record takes the server date before the download is even
-                        // requested, whatever the connectivity check below returns. The record is
+                        // The local sync record takes the server date only after the download is
+                        // requested, so an offline check below leaves the old date. The record is
                         // only touched when the server date is strictly newer; a count mismatch
                         // alone leaves it unchanged.
-                        if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDBModel.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);                           
-                        }                        
                         
                         // Connectivity is checked again here because it may have changed since
                         // GetSyncUpdatedList filled the server list.
@@ -63,6 +59,10 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {                            
                             objEMSWebServiceCall.GetALLDPMList();
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDBModel.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);                           
+                            }                        
                         }
                         else
                         {
@@ -91,14 +91,14 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDBModel.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
-                        }                     
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {                            
                             objWireAccWebServiceCall.GetAllWireAccList();
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDBModel.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
+                            }                     
                         }
                         else
                         {
@@ -126,14 +126,14 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDBModel.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
-                        }                     
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {                            
                             objWebServiceCall.GetAllRelays_PRList();
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDBModel.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
+                            }                     
                         }
                         else
                         {
