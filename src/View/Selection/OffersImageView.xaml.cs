@@ -194,16 +194,17 @@ namespace CyleRa.View.Selection
                             // a download even when the dates match.
                             if (serverdata.UpdatedDate > localdata.UpdatedDate || objOffersDB.GetOffersImageModellist().Count() == 0 || serverdata.ItemCount != objOffersDB.GetOffersImageModellist().Count())
                             {
-                                // The local sync date moves forward only when the server is newer,
-                                // so a count mismatch alone keeps the old date.
-                                if (serverdata.UpdatedDate > localdata.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverdata);
-                                }
+                                // The local sync date moves forward only when the server is newer
+                                // and only after the download, so a count mismatch alone or an
+                                // offline pass keeps the old date.
                                 if (CrossConnectivity.Current.IsConnected)
                                 {
                                     // The download finishes before the list is bound below.
                                     await FillOfferDbAsync();
+                                    if (serverdata.UpdatedDate > localdata.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverdata);
+                                    }
                                     for (int i = 20; i <= 70; i++)
                                     {
                                         dialog.PercentComplete = i;
