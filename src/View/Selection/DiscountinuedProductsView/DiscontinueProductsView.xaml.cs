@@ -72,16 +72,16 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
                             // mismatch alone also triggers a download.
                             if (objSeverUpdatedData.UpdatedDate > objLocalUpdatedData.UpdatedDate || objDiscontinuedDBSql.GetDiscontinuedlist().Count() == 0 || objSeverUpdatedData.ItemCount != objDiscontinuedDBSql.GetDiscontinuedlist().Count())
                             {
-                                if (objSeverUpdatedData.UpdatedDate > objLocalUpdatedData.UpdatedDate)
-                                {
-                                    // The stored sync record is overwritten with the server's
-                                    // before the download. Only a newer date does this; a count
-                                    // mismatch leaves it as is.
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSeverUpdatedData);
-                                }
                                 if (Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
                                 {
                                     GetDiscontinuedProductList();
+                                    if (objSeverUpdatedData.UpdatedDate > objLocalUpdatedData.UpdatedDate)
+                                    {
+                                        // The stored sync record is overwritten with the server's
+                                        // only once the download is requested. Only a newer date
+                                        // does this; a count mismatch leaves it as is.
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSeverUpdatedData);
+                                    }
                                     // The progress bar steps 100 times at 20 ms each, about 2
                                     // seconds. It is driven by this loop, not by the download.
                                     for (int i = 1; i <= 100; i++)
