@@ -68,7 +68,7 @@ namespace CyleRa.View.Search
 
                         // When the discount entry is empty, DiscountPercentage keeps its default
                         // value.
-                        if(xDiscount.Text!="" || xDiscount.Text != string.Empty)
+                        if(xDiscount.Text!="" && xDiscount.Text != string.Empty)
                         {
                             cart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
 
@@ -130,9 +130,9 @@ namespace CyleRa.View.Search
                 errorSelectionSelectEntry.IsVisible = true;
                 return false;
             }
-            // discountValue is a field of the page. Values from 0 to 100 inclusive are accepted;
-            // for example, 100 passes and 100.5 is rejected.
-            if(discountValue<0 || discountValue > 100)
+            // discountValue is a field of the page. Text the discount entry already shows as an
+            // error (not a number, or outside 0 up to but not including 100) is refused as well.
+            if(discountValue<0 || discountValue > 100 || errorDiscountLabel.IsVisible)
             {
                 errorProjectSelectEntry.IsVisible = false;
                 errorSelectionSelectEntry.IsVisible = false;
