@@ -473,16 +473,15 @@ namespace CyleRa.View.SharedItemsExplore
         {
             try
             {
-                // The pattern is not anchored, so any text holding a digit counts as numeric. For
-                // "5a", Convert.ToDecimal throws, the exception is logged, and discountValue and
-                // the error label keep their previous state.
-                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is wholly a number counts as numeric.
+                // For "5a" the error label is shown and discountValue is put out of range, so
+                // validation refuses it.
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (isNumeric)
                     {
-                        // discountValue only changes when the text parses. ValidateFieldsInput
-                        // checks this stored value, not the current text.
+                        // ValidateFieldsInput checks this stored value, not the current text.
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // The accepted range is 0 up to but not including 100, so 99.5 passes and
                         // 100 fails.
@@ -497,11 +496,13 @@ namespace CyleRa.View.SharedItemsExplore
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
