@@ -7,10 +7,13 @@ using System.Linq;
 using System.Reflection;
 using CyleRa.CommonUtlity;
 using CyleRa.DatabaseSqlLite;
+using CyleRa.DatabaseSqlLite.SyncData;
 using CyleRa.Host;
+using CyleRa.Model.SyncDataModel;
 using CyleRa.View.Search;
 using CyleRa.View.Selection.FDP;
 using DLToolkit.Forms.Controls;
+using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xunit;
 
@@ -87,6 +90,66 @@ namespace CyleRa.Tests
             Assert.Contains("Item is added to cart successfully", Headless.Toasts);
             Assert.False(Field<AbsoluteLayout>("AbsoluteLayPopup").IsVisible);
             Assert.Empty(Headless.Errors);
+        }
+
+        [Fact]
+        public void AddToCart_DiscountOfHundredOrNotANumberIsRefused_ClearedDiscountIsAccepted()
+        {
+            Search(0, "nv1c06");
+            Headless.Tap("AddToCart");
+            Headless.Run(() =>
+            {
+                Field<Entry>("ProjectSelectEntry").Text = "Riverside Towers";
+                Field<Entry>("SelectSectionEntry").Text = "Main LT Panel";
+            });
+            foreach (var discount in new[] { "100", "5a" })
+            {
+                Headless.Run(() => Field<Entry>("xDiscount").Text = discount);
+                Headless.Click(Field<Button>("btnokayAddtoCart"));
+                Assert.True(Field<Label>("errorDiscountLabel").IsVisible, discount);
+                Assert.True(Field<AbsoluteLayout>("AbsoluteLayPopup").IsVisible, discount);
+                Assert.Empty(Headless.Run(() => new CartDB().GetCartlist().ToList()));
+            }
+
+            Headless.Run(() => Field<Entry>("xDiscount").Text = "");
+            Headless.Click(Field<Button>("btnokayAddtoCart"));
+            var stored = Assert.Single(Headless.Run(() => new CartDB().GetCartlist().ToList()));
+            Assert.Equal("NV1C06", stored.CATNO);
+            Assert.Equal(0, stored.DiscountPercentage ?? 0);
+            Assert.False(Field<Label>("errorDiscountLabel").IsVisible);
+            Assert.Contains("Item is added to cart successfully", Headless.Toasts);
+        }
+
+        // A table whose server date is newer but whose download cannot start (the device went
+        // offline during the walk) keeps its old local sync date, so the next walk fetches it.
+        [Theory]
+        [InlineData("GetFDP", "FDP_MCB")]
+        [InlineData("GetFDP", "FDP_Isolators")]
+        [InlineData("GetPowerGear", "PowerGear_ATC")]
+        [InlineData("GetControlGear", "ControlGear_PowerContactors")]
+        [InlineData("GetPQS", "PQS_Reactor")]
+        [InlineData("GetAgriProducts", "AgriProduct_1PhaseStarter")]
+        [InlineData("GetPanelAcc", "PanelAcc_Buzzer")]
+        [InlineData("GetAutomation", "Automation_ACDrives")]
+        [InlineData("GetEMS", "EMS_DPM")]
+        public void OfflineWalk_KeepsOldSyncDate_OfATableItCouldNotFetch(string walk, string table)
+        {
+            var local = Headless.Run(() => new SyncDataFromLocalDB().GetSyncDataFromLocalDBList().ToList());
+            var before = local.Single(s => s.SyncTableName == table);
+            var server = JsonConvert.DeserializeObject<SyncDataFromDBModel>(JsonConvert.SerializeObject(before));
+            server.UpdatedDate = before.UpdatedDate.AddDays(1);
+            Headless.Run(() =>
+            {
+                typeof(SearchProducts).GetField("lstSyncDataFromDBModel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, local);
+                typeof(SearchProducts).GetField("lstSyncDataFromServer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, new List<SyncDataFromDBModel> { server });
+            });
+
+            Environment.SetEnvironmentVariable("CYLERA_OFFLINE", "1");
+            try { Headless.Run(() => typeof(SearchProducts).GetMethod(walk).Invoke(page, null)); }
+            finally { Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null); }
+
+            Assert.True(Field<StackLayout>("xNoInterConnectionlbl").IsVisible);
+            Assert.Equal(before.UpdatedDate, Headless.Run(() => new SyncDataFromLocalDB().GetSyncDataFromLocalDBList().Single(s => s.SyncTableName == table).UpdatedDate));
         }
 
         [Fact]
