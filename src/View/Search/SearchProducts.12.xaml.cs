@@ -145,9 +145,15 @@ namespace CyleRa.View.Search
         }
         /// <summary>
         /// Because this is async void, callers cannot await it, so lstSyncDataFromServer may still
-        /// hold its previous value, or be null, when the Get methods run.
+        /// hold its previous value, or be null, when the Get methods run; GetAllData awaits
+        /// GetSyncUpdatedListAsync instead.
         /// </summary>
         public async void GetSyncUpdatedList()
+        {
+            await GetSyncUpdatedListAsync();
+        }
+
+        private async System.Threading.Tasks.Task GetSyncUpdatedListAsync()
         {
             try
             {              
