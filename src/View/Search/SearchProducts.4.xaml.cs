@@ -621,9 +621,10 @@ namespace CyleRa.View.Search
                 // through skips each remaining step and shows the no-connection label.
                 if (CrossConnectivity.Current.IsConnected)
                 {
-                    // The sync list is fetched before any family data. If this first check finds
-                    // no connection, the label is not shown here; the next step shows it.
-                    GetSyncUpdatedList();
+                    // The sync list is fetched before any family data, and the walks below wait
+                    // for it. If this first check finds no connection, the label is not shown
+                    // here; the next step shows it.
+                    await GetSyncUpdatedListAsync();
                     for (int i = 1; i <= 5; i++)
                     {
                         dialog.PercentComplete = i;
