@@ -535,8 +535,7 @@ namespace CyleRa.View.Selection.Agri_Products
             QuantityLabel.Text = e.NewValue.ToString();
         }
         /// <summary>
-        /// Zero while the discount entry is empty. After invalid text it keeps the last value
-        /// parsed.
+        /// Zero while the discount entry is empty, -1 after text that is not a number.
         /// </summary>
         public decimal discountValue;
 
@@ -548,10 +547,9 @@ namespace CyleRa.View.Selection.Agri_Products
         {
             try
             {
-                // The pattern has no anchors, so any text that contains a digit counts as valid.
-                // If such text is not a number, Convert.ToDecimal throws, the error is logged, and
-                // discountValue is left unchanged.
-                bool isValid = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is a single number counts as valid.
+                // Other text sets discountValue out of range, so validation refuses it.
+                bool isValid = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (isValid)
@@ -569,6 +567,7 @@ namespace CyleRa.View.Selection.Agri_Products
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                         return;
                     }
