@@ -793,7 +793,7 @@ namespace CyleRa.View.Selection.Agri_Products
         {
             try
             {
-                bool s = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool s = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (s)
@@ -810,11 +810,13 @@ namespace CyleRa.View.Selection.Agri_Products
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
