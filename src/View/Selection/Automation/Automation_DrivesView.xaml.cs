@@ -804,14 +804,14 @@ namespace CyleRa.View.Selection.Automation
         {
             try
             {
-                Boolean isNumeric = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                Boolean isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 // Clearing the field resets the discount to 0, which passes validation.
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (isNumeric)
                     {
-                        // Convert.ToDecimal uses the current culture. A failure is caught below
-                        // and logged, and discountValue keeps its previous value.
+                        // Convert.ToDecimal uses the current culture. Text that is not a number
+                        // sets discountValue to -1 below, which validation refuses.
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         if (discountValue < 0 || discountValue >= 100)
                         {
@@ -824,6 +824,7 @@ namespace CyleRa.View.Selection.Automation
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
