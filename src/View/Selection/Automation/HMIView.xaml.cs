@@ -574,16 +574,14 @@ namespace CyleRa.View.Selection.Automation
         {
             try
             {
-                // The pattern is not anchored, so any text that contains a number counts as a
+                // The pattern is anchored, so only text that is a single number counts as a
                 // match.
-                bool isMatch = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool isMatch = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
 
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isMatch)
                     {
-                        // If conversion throws, the catch runs and discountValue keeps its
-                        // previous value.
                         discountValue = Convert.ToDecimal(xDiscount.Text);
 
                         if (discountValue < 0 || discountValue >= 100)
@@ -597,6 +595,7 @@ namespace CyleRa.View.Selection.Automation
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
