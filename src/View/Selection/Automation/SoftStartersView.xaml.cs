@@ -528,10 +528,9 @@ namespace CyleRa.View.Selection.Automation
         {
             try
             {
-                // The pattern is not anchored, so it matches any text that contains a number, and
-                // the following Convert can still throw. That exception is logged by the catch
-                // below.
-                bool result = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so it matches only text that is a single number. Other
+                // text sets discountValue out of range, so validation refuses it.
+                bool result = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (result)
@@ -550,11 +549,13 @@ namespace CyleRa.View.Selection.Automation
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
