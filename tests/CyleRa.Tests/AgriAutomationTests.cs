@@ -73,6 +73,28 @@ namespace CyleRa.Tests
             Assert.Equal("1", Headless.Badge);
         }
 
+        // Typing "5a" after "5" is refused with the page's discount error and stores nothing; a
+        // discount cleared after an out-of-range one is accepted, and the row has none.
+        [Theory, MemberData(nameof(Pages))]
+        public void Discount_NotANumberRefused_ClearedAccepted(string page)
+        {
+            var c = Cases.Single(x => x.Page.Name == page);
+            var pickers = c.Pickers.Split(' ').Select(p => p.Split('=')).ToArray();
+            Open(c.Page, c.Model, pickers, ("A", 1, 1), ("B", 1, 2), ("D", 3, 1));
+            Choose(pickers[0][0], pickers[0][1] + " 1");
+            Choose(pickers[^1][0], pickers[^1][1] + " 1");
+
+            Headless.Run(() => F<Entry>("xDiscount").Text = "5");
+            AddToCart("Farm", "Pump house", 1, "5a");
+            Assert.True(Shown(F<Label>("errorDiscountLabel")));
+            Assert.Empty(Headless.Run(() => App.connection.Table<Cart>().ToList()));
+
+            Headless.Run(() => { F<Entry>("xDiscount").Text = "150"; F<Entry>("xDiscount").Text = ""; });
+            Headless.Click(F<Button>("btnokayAddtoCart"));
+            var row = Assert.Single(Headless.Run(() => App.connection.Table<Cart>().ToList()));
+            Assert.Equal(("A-" + page, (double?)null), (row.CATNO, row.DiscountPercentage));
+        }
+
         [Fact]
         public void EmptyProjectName_ShowsError_StoresNothing()
         {
