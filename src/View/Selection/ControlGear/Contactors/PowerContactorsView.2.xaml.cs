@@ -313,13 +313,13 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
             try
             {
 
-                bool isNum = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool isNum = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isNum)
                     {
-                        // discountValue changes only on this path. Text that fails the pattern
-                        // leaves the previously stored value in place.
+                        // Text that fails the pattern sets discountValue to -1 and an empty
+                        // entry sets it to 0, in the branches below.
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // The accepted range is 0 up to but not including 100. For example, 99.5
                         // is valid, while 100 and -1 show the error. ValidateFieldsInput checks
@@ -335,12 +335,14 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
 
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
 
