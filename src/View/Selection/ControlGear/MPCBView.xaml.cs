@@ -402,10 +402,9 @@ namespace CyleRa.View.Selection.ControlGear {
 
         private void xDiscount_TextChanged(object sender, TextChangedEventArgs e) {
             try {
-                // The pattern is not anchored, so any text containing a digit passes, and
-                // Convert.ToDecimal can still throw on mixed text like "5a". That exception is
-                // caught and logged, and discountValue keeps its previous value.
-                bool isValidValue = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so mixed text like "5a" fails it and sets discountValue
+                // to -1, which ValidateFieldsInput refuses.
+                bool isValidValue = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty) {
                     if (isValidValue) {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
@@ -419,9 +418,11 @@ namespace CyleRa.View.Selection.ControlGear {
                         }
 
                     } else {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 } else {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
 
@@ -530,7 +531,7 @@ namespace CyleRa.View.Selection.ControlGear {
                 return false;
             }
 
-            // The check uses discountValue from the last successful parse, not the entry's current
+            // The check uses discountValue as xDiscount_TextChanged set it, not the entry's current
             // text.
             if ((discountValue < 0 || discountValue >= 100)) {
                 errorProjectSelectEntry.IsVisible = false;
