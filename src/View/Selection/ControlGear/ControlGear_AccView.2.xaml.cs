@@ -427,7 +427,7 @@ namespace CyleRa.View.Selection.ControlGear
         {
             try
             {
-                bool isnumeric = Regex.IsMatch(this.xDiscount.Text, "-?\\d+(?:\\.\\d+)?");
+                bool isnumeric = Regex.IsMatch(this.xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
                 bool flag = this.xDiscount.Text != "" && this.xDiscount.Text != string.Empty;
                 if (flag)
                 {
@@ -449,11 +449,13 @@ namespace CyleRa.View.Selection.ControlGear
                     }
                     else
                     {
+                        this.discountValue = -1m;
                         this.errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    this.discountValue = 0m;
                     this.errorDiscountLabel.IsVisible = false;
                 }
             }
