@@ -420,7 +420,7 @@ namespace CyleRa.View.Selection.ControlGear
         {
             try
             {
-                var matchRegex = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                var matchRegex = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (matchRegex)
@@ -440,6 +440,7 @@ namespace CyleRa.View.Selection.ControlGear
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
