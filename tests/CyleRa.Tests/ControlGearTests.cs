@@ -95,19 +95,19 @@ namespace CyleRa.Tests
             Headless.Settle();
         }
 
-        static void AddToCart(Page page, string project, string section)
+        static void AddToCart(Page page, string project, string section, string discount = "10")
         {
             Headless.Tap("Add to Cart");
             Headless.Run(() => Get<Entry>(page, "ProjectSelectEntry").Text = project);
-            Confirm(page, section);
+            Confirm(page, section, discount);
         }
 
-        static void Confirm(Page page, string section)
+        static void Confirm(Page page, string section, string discount = "10")
         {
             Headless.Run(() =>
             {
                 Get<Entry>(page, "SelectSectionEntry").Text = section;
-                Get<Entry>(page, "xDiscount").Text = "10";
+                Get<Entry>(page, "xDiscount").Text = discount;
                 Get<Button>(page, "btnokayAddtoCart").SendClicked();
             });
             Headless.Settle();
@@ -149,6 +149,26 @@ namespace CyleRa.Tests
             Assert.Single(Stored());
             Assert.Contains("This item is already added to cart.", Headless.Toasts);
             Assert.Empty(Headless.Errors);
+        }
+
+        // A discount that is not a number ("5a") or is out of range shows the discount error and
+        // stores nothing; clearing the field afterwards adds the row without a discount.
+        [Theory, MemberData(nameof(Pages))]
+        public void BadDiscount_ShowsError_ClearedDiscountAdds(string name)
+        {
+            var (page, pickers) = Open(Cases[name]);
+            Pick(page, pickers[^1].name, 1);
+
+            AddToCart(page, "Plant A", "Panel 1", "5a");
+            Assert.Empty(Stored());
+            Assert.True(Headless.Run(() => Get<Label>(page, "errorDiscountLabel").IsVisible));
+            Confirm(page, "Panel 1", "150");
+            Assert.Empty(Stored());
+            Assert.True(Headless.Run(() => Get<Label>(page, "errorDiscountLabel").IsVisible));
+
+            Confirm(page, "Panel 1", "");
+            Assert.Equal("C2", Assert.Single(Stored()).CATNO);
+            Assert.False(Headless.Run(() => Get<Label>(page, "errorDiscountLabel").IsVisible));
         }
 
         [Fact]
