@@ -579,11 +579,9 @@ namespace CyleRa.View.Selection.FDP
         {
             try
             {
-                // The pattern is not anchored, so any text that contains a run of digits counts as
-                // valid here. Convert.ToDecimal then decides whether the whole text parses. If it
-                // does not, the exception is caught and logged, and the error label keeps its
-                // previous state.
-                bool isvalid = Regex.IsMatch(this.xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is wholly a number counts as valid
+                // here. Other text shows the error label and marks discountValue as out of range.
+                bool isvalid = Regex.IsMatch(this.xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (this.xDiscount.Text != string.Empty)
                 {
                     if (isvalid)
@@ -602,11 +600,13 @@ namespace CyleRa.View.Selection.FDP
                     }
                     else
                     {
+                        this.discountValue = -1;
                         this.errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    this.discountValue = 0;
                     this.errorDiscountLabel.IsVisible = false;
                 }
             }
@@ -755,9 +755,7 @@ namespace CyleRa.View.Selection.FDP
                 return false;
             }
 
-            // discountValue holds the last value that parsed. Clearing the entry does not reset
-            // it, so the value checked here is the last number that parsed, not what the entry
-            // shows now.
+            // discountValue follows the entry: 0 when it is empty, -1 when it is not a number.
             if (this.discountValue < (decimal)0.0 || this.discountValue >= 100)
             {
                 this.errorProjectSelectEntry.IsVisible = false;
