@@ -381,10 +381,9 @@ namespace CyleRa.View.Selection.FDP
 		{
 			try
 			{
-				// IsMatch is unanchored, so any text containing a digit passes here.
-				// Convert.ToDecimal then throws on inputs such as "5a", and the catch block only
-				// logs the exception.
-				bool testNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?"); //it wont capture for space
+				// IsMatch is anchored, so only text that is wholly a number passes here. Inputs
+				// such as "5a" mark discountValue as out of range, so ValidateFieldsInput rejects them.
+				bool testNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$"); //it wont capture for space
 
 				if (xDiscount.Text != "" || xDiscount.Text != String.Empty)
 				{
@@ -404,6 +403,7 @@ namespace CyleRa.View.Selection.FDP
 					}
 					else
 					{
+						discountValue = -1;
 						this.errorDiscountLabel.IsVisible = true;
 					}
 				}
