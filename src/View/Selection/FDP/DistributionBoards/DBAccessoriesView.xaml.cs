@@ -424,9 +424,9 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
         {
             try
             {
-                // The pattern is not anchored, so any text containing a digit passes. Text that
-                // Convert.ToDecimal cannot read then throws, and the catch logs it.
-                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is wholly a number passes. Other
+                // text marks discountValue as out of range.
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
@@ -446,6 +446,7 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
@@ -584,8 +585,8 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
             }
             else
             {
-                // discountValue is the value last parsed by xDiscount_TextChanged, so an entry
-                // that failed to parse keeps the previous value.
+                // discountValue is set by xDiscount_TextChanged, to -1 for an entry that is not
+                // a number.
                 if (discountValue < 0 || discountValue >= 100)
                 {
                     errorProjectSelectEntry.IsVisible = false;
