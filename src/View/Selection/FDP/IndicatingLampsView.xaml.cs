@@ -374,10 +374,9 @@ namespace CyleRa.View.Selection.FDP
         {
             try
             {
-                // The pattern is not anchored, so any text containing a digit counts as a match.
-                // If the full text is not a number, Convert.ToDecimal throws, and the catch below
-                // logs it.
-                bool IsMatch = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is wholly a number counts as a match.
+                // Other text marks discountValue as out of range.
+                bool IsMatch = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != string.Empty)
                 {
                     if (IsMatch)
@@ -396,6 +395,7 @@ namespace CyleRa.View.Selection.FDP
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
