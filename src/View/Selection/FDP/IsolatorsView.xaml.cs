@@ -388,7 +388,7 @@ namespace CyleRa.View.Selection.FDP
             {
                 // discountValue is kept in step with the entry text so that ValidateFieldsInput
                 // can check the range without parsing again.
-                bool isNumber = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool isNumber = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isNumber)
@@ -407,6 +407,7 @@ namespace CyleRa.View.Selection.FDP
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
