@@ -510,9 +510,9 @@ namespace CyleRa.View.Selection.FDP
         {
             try
             {
-                var isNumber = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
-                // An empty entry clears the error but leaves discountValue at its last parsed
-                // value.
+                var isNumber = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                // An empty entry clears the error and resets discountValue to 0; text that is not
+                // a number sets it to -1.
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (isNumber)
@@ -531,11 +531,13 @@ namespace CyleRa.View.Selection.FDP
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
