@@ -382,10 +382,9 @@ namespace CyleRa.View.Selection.FDP
         {
             try
             {
-                // The pattern has no anchors, so it matches any text that contains a number.
-                // "5abc" passes this test, and Convert.ToDecimal then throws, which the catch
-                // below logs.
-                bool isMatch = Regex.IsMatch(xDiscount.Text, "-?\\d+(?:\\.\\d+)?");
+                // The pattern is anchored, so it matches only text that is wholly a number.
+                // "5abc" fails this test and marks discountValue as out of range.
+                bool isMatch = Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isMatch)
@@ -405,6 +404,7 @@ namespace CyleRa.View.Selection.FDP
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
