@@ -605,10 +605,9 @@ namespace CyleRa.View.Selection.WireAccessoriesView
             {
                 if (!string.IsNullOrEmpty(xDiscount.Text))
                 {
-                    // The pattern is not anchored, so any text that contains a number matches.
-                    // Text that Convert.ToDecimal cannot parse throws and is logged by the catch,
-                    // and discountValue keeps its previous value.
-                    var isNumber = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                    // The pattern is anchored, so only text that is wholly a number matches.
+                    // Other text sets discountValue to -1, which ValidateFieldsInput rejects.
+                    var isNumber = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                     if (isNumber == true)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
@@ -623,6 +622,7 @@ namespace CyleRa.View.Selection.WireAccessoriesView
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
