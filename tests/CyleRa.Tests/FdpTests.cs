@@ -74,6 +74,26 @@ namespace CyleRa.Tests
             Assert.False(File.Exists(Path.Combine(ApiData, "AppCrashLogTrackingApi.json")), "an error was logged");
         }
 
+        // A discount that is not a number shows the page's discount error and stores nothing; a
+        // discount cleared after an out-of-range one is accepted.
+        [Theory, MemberData(nameof(Pages))]
+        public void Page_RefusesNonNumberDiscount_AcceptsCleared(Type page, Type model, string family, string subFamily, string pickers)
+        {
+            Open(page, model, pickers);
+            Narrow(pickers);
+            AddToCart("P1", "5a");
+            Assert.True(Headless.Find<Label>("errorDiscountLabel").IsVisible, "no discount error");
+            Assert.Empty(Headless.Run(() => App.connection.Table<Cart>().ToList()));
+
+            Headless.Type("xDiscount", "150");
+            Headless.Type("xDiscount", "");
+            Headless.Tap("btnokayAddtoCart");
+            Headless.Settle(100);
+            var row = Assert.Single(Headless.Run(() => App.connection.Table<Cart>().ToList()));
+            Assert.Equal((family, subFamily, 0.0), (row.Family, row.SubFamily, row.DiscountPercentage ?? 0));
+            Assert.False(File.Exists(Path.Combine(ApiData, "AppCrashLogTrackingApi.json")), "an error was logged");
+        }
+
         [Fact]
         public void EmptyProjectName_ShowsError()
         {
@@ -147,13 +167,13 @@ namespace CyleRa.Tests
             }
         }
 
-        static void AddToCart(string project)
+        static void AddToCart(string project, string discount = "5")
         {
             Headless.Tap("Add to Cart");
             Headless.Type("ProjectSelectEntry", project);
             Headless.Type("SelectSectionEntry", "S1");
             Headless.Run(() => Headless.Find<Stepper>("StepperQty").Value = 3);
-            Headless.Type("xDiscount", "5");
+            Headless.Type("xDiscount", discount);
             Headless.Tap("btnokayAddtoCart");
             Headless.Settle(100);
         }
