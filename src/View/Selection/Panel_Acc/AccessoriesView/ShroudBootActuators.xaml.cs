@@ -510,10 +510,9 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
         {
             try
             {
-                // The pattern is not anchored, so any text containing a digit run passes.
-                // Convert.ToDecimal then parses the whole text, and a failure goes to the catch
-                // with discountValue unchanged.
-                bool stringCheckInteger = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is wholly a number passes. Other
+                // text marks discountValue as out of range, so validation refuses it.
+                bool stringCheckInteger = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     
@@ -531,6 +530,7 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
