@@ -49,9 +49,9 @@ namespace CyleRa.View.Selection.Panel_Acc
         {
             try
             {
-                // The pattern is not anchored, so any text holding a digit matches;
-                // Convert.ToDecimal may then throw, which the catch below logs.
-                bool isNum = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so only text that is wholly a number matches; other
+                // text marks discountValue as out of range, so validation refuses it.
+                bool isNum = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
 
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
@@ -72,12 +72,14 @@ namespace CyleRa.View.Selection.Panel_Acc
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
-                    // Empty text hides the error.
+                    // Empty text hides the error and means no discount.
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
