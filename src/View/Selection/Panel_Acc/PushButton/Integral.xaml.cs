@@ -1096,18 +1096,20 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
             {
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
-                    if (Regex.IsMatch(xDiscount.Text, "-?\\d+(?:\\.\\d+)?"))
+                    if (Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$"))
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         errorDiscountLabel.IsVisible = discountValue < 0 || discountValue >= 100;
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
