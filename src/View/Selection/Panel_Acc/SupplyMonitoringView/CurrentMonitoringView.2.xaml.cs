@@ -453,16 +453,14 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
         {
             try
             {
-                // Convert.ToDecimal below can still throw for text the pattern accepts. Such a
-                // failure is logged by the catch and leaves discountValue unchanged.
-                var value = Regex.IsMatch(xDiscount.Text, "-?\\d+(?:\\.\\d+)?");
+                // The pattern is anchored, so only text that is wholly a number is converted;
+                // other text marks discountValue as out of range, so validation refuses it.
+                var value = Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (value)
                     {
-                        // discountValue keeps its last parsed number, so ValidateFieldsInput
-                        // checks the most recent value that passed the pattern, not necessarily
-                        // the current text.
+                        // discountValue keeps the parsed number for ValidateFieldsInput.
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         if (discountValue < 0 || discountValue >= 100)
                         {
@@ -475,14 +473,14 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
-                    // Clearing the box hides the error but leaves discountValue at its previous
-                    // number. For example, typing 120 and then clearing it still leaves 120 for
-                    // ValidateFieldsInput to reject.
+                    // Clearing the box hides the error and means no discount.
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
