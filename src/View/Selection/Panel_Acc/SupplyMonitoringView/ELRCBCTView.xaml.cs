@@ -752,9 +752,9 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
         {
             try
             {
-                // The pattern is unanchored, so it matches when any number appears anywhere in the
-                // text. If the conversion below fails, the failure is caught and logged.
-                bool containsTwoDigits = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?"); //To check for 2 digit value
+                // The pattern is anchored, so it matches only when the whole text is a number;
+                // other text marks discountValue as out of range, so validation refuses it.
+                bool containsTwoDigits = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$"); //To check for 2 digit value
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (containsTwoDigits == true)
@@ -772,6 +772,7 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
