@@ -464,8 +464,8 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
             {
                 // The pattern allows an optional minus sign and an optional fractional part, so
                 // "-5" and "12.5" match. Negative values are then rejected by the range check
-                // below.
-                Regex regex = new Regex("-?\\d+(?:\\.\\d+)?");
+                // below. It is anchored, so text such as "5a" does not match.
+                Regex regex = new Regex("^-?\\d+(?:\\.\\d+)?$");
                 var discountTxt = xDiscount.Text;
                 bool checkNumericValue = regex.IsMatch(discountTxt); //This will result in true or false
 
@@ -489,6 +489,7 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
 
@@ -496,6 +497,7 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
                 else
                 {
                     // An empty discount is treated as valid here, so no error label is shown.
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
 
