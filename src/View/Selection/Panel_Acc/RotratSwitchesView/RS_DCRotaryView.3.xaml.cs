@@ -63,12 +63,14 @@ namespace CyleRa.View.Selection.Panel_Acc.RotratSwitchesView
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
                     // An empty field hides the error, so clearing the input is treated as valid.
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
