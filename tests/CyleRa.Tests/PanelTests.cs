@@ -89,6 +89,45 @@ namespace CyleRa.Tests
             Assert.False(File.Exists(Path.Combine(Api, "AppCrashLogTrackingApi.json")), "error logged: " + ErrorLog);
         }
 
+        // A discount that is not a number ("5a" after "5") shows the discount error and stores
+        // nothing; a discount cleared after a refused one ("150") is no discount and is stored.
+        [Theory, MemberData(nameof(Pages))]
+        public void Page_RefusesNonNumberDiscount_AcceptsClearedOne(Type page, Type model, string subFamily, string pickers)
+        {
+            Narrow(page, model, pickers);
+            Headless.Tap("Add to Cart");
+            Headless.Run(() => El<Entry>("ProjectSelectEntry").Text = "Plant A");
+            Headless.Run(() => El<Entry>("SelectSectionEntry").Text = "Panel 1");
+            Headless.Run(() => El<Entry>("xDiscount").Text = "5");
+            Headless.Run(() => El<Entry>("xDiscount").Text = "5a");
+            Headless.Click(El<Button>("btnokayAddtoCart"));
+            Assert.True(Headless.Run(() => El<Label>("errorDiscountLabel").IsVisible));
+            Assert.Empty(Headless.Run(() => App.connection.Table<Cart>().ToList()));
+
+            Headless.Run(() => El<Entry>("xDiscount").Text = "150");
+            Headless.Run(() => El<Entry>("xDiscount").Text = "");
+            Headless.Click(El<Button>("btnokayAddtoCart"));
+            var row = Assert.Single(Headless.Run(() => App.connection.Table<Cart>().ToList()));
+            Assert.Equal(("CAT-1", subFamily, null), (row.CATNO, row.SubFamily, row.DiscountPercentage));
+        }
+
+        // The item added under one project goes under another too; under the same project and
+        // section again it is refused with the popup's toast.
+        [Fact]
+        public void DcRotary_SameItemUnderAnotherProject_IsAdded()
+        {
+            Narrow(typeof(RS_DCRotaryView), typeof(RS_DCRotaryModel), "xProduct=Product xFunction=Functions xProgrammeCode=ProgrammeCode xCurrent=Currents xVoltage=Voltage xMounting=Mounting xKnob=Knob xColor=Color");
+            foreach (var project in new[] { "Plant A", "Plant B", "Plant B" })
+            {
+                Headless.Tap("Add to Cart");
+                Headless.Run(() => El<Entry>("ProjectSelectEntry").Text = project);
+                Headless.Run(() => El<Entry>("SelectSectionEntry").Text = "Panel 1");
+                Headless.Click(El<Button>("btnokayAddtoCart"));
+            }
+            Assert.Equal(new[] { "Plant A", "Plant B" }, Headless.Run(() => App.connection.Table<Cart>().ToList()).Select(r => r.ProjectName));
+            Assert.Contains("This item is already added to cart.", Headless.Toasts);
+        }
+
         [Fact]
         public void EmptyProjectName_ShowsError_StoresNothing()
         {
