@@ -137,6 +137,11 @@ namespace CyleRa.Tests
             Headless.Tap("AddtoCart.png");
             Headless.Type("ProjectSelectEntryPopuUp", "P1");
             Headless.Type("SelectSectionEntryPopUp", "S1");
+            Headless.Type("xDiscount", "5a");
+            Headless.Tap("btnokayAddtoCart");
+            Assert.True(Headless.Find<Label>("errorDiscountLabel").IsVisible);
+            Assert.Empty(Headless.Run(() => App.connection.Table<Cart>().ToList()));
+            Headless.Type("xDiscount", "");
             Headless.Tap("btnokayAddtoCart");
             var row = Headless.Run(() => App.connection.Table<Cart>().Single());
             Assert.Equal(("NV1C10", "FDP", "MCB", "P1", "S1", 1, false), (row.CATNO, row.Family, row.SubFamily, row.ProjectName, row.SectionName, row.Quantity, row.status));
