@@ -105,14 +105,6 @@ namespace CyleRa.View.Catalog
                                             // server date is newer. A refetch caused only by a
                                             // count mismatch or an empty table leaves the stored
                                             // date unchanged.
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                // The metadata is written before the fetch is
-                                                // started. If the fetch then fails, the local date
-                                                // already matches the server, and only the count
-                                                // test can trigger a later retry.
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             // This test repeats the outer one. IsInternetConnected
                                             // is not reassigned between them in this branch, so
                                             // the label below shows only if the value changes
@@ -123,6 +115,14 @@ namespace CyleRa.View.Catalog
                                                 // page below sees the new rows depends on this call
                                                 // finishing its work synchronously.
                                                 objPQSWebServiceCall.GetAllReactorDataList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    // The metadata is written after the fetch is
+                                                    // started. If the fetch then fails, the local date
+                                                    // already matches the server, and only the count
+                                                    // test can trigger a later retry.
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -180,13 +180,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPQSWebServiceCall.GetALLCapacitorList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -230,13 +230,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPQSWebServiceCall.GetALLTSMList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -280,13 +280,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPQSWebServiceCall.GetALLAHFList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -330,13 +330,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPQSWebServiceCall.GetALLAPFCRelayList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -380,13 +380,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPQSWebServiceCall.GetALLCapacitorDutyContactorList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -442,15 +442,15 @@ namespace CyleRa.View.Catalog
                         }
                         else
                         {
-                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                            }
                             if (IsInternetConnected)
                             {
                                 // This fetch runs only after the comparison above failed. An
                                 // up-to-date table never reaches the network here.
                                 objPowerGearWebServiceCall.GetAllPowerGear_SDFList();
+                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                }
                             }
                             else
                             {
@@ -495,13 +495,13 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPowerGearWebServiceCall.GetAllPowergearFuseList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -548,13 +548,13 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPowerGearWebServiceCall.GetAllPowergear_ChangeoverList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -601,13 +601,13 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPowerGearWebServiceCall.GetAllATCList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -655,13 +655,13 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPowerGearWebServiceCall.GetEnclosedATCList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -709,13 +709,13 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPowerGearWebServiceCall.GetAllSwithDisconnectorsList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -761,13 +761,13 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPowerGearWebServiceCall.GetAllSparesAcc();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -828,13 +828,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objControlGearWebServiceCall.GetALLMS_ISList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -879,13 +879,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objControlGearWebServiceCall.GetALLMPCBList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -930,13 +930,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objControlGearWebServiceCall.GetALLOLR_RelayList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -982,13 +982,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objControlGearWebServiceCall.GetAllControlGearAccList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1033,13 +1033,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objControlGearWebServiceCall.GetAllControlGearMPCBAccList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1084,13 +1084,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objControlGearWebServiceCall.GetAllControlGearSparesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1147,13 +1147,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objEMSWebServiceCall.GetALLDPMList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1204,13 +1204,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLMCBList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1258,13 +1258,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLIsolatorsList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1318,13 +1318,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetAllRCCBList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1370,13 +1370,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLRCBOList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1423,13 +1423,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLAccessoriesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1474,13 +1474,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLCommSolutionsList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1525,13 +1525,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLSPDsList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1576,13 +1576,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLACCLList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1628,13 +1628,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLCOSwitchesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1679,13 +1679,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetAllModularContactorList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1730,13 +1730,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetAllTimeSwitchesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1782,13 +1782,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLIndicatingLampsList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1832,13 +1832,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLLoosePnSList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1882,13 +1882,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLFDP_MCCBList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1955,10 +1955,6 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 // Connectivity is checked again just before fetching. A connection
                                 // lost since the tap then shows the label instead of starting a
                                 // fetch.
@@ -1968,6 +1964,10 @@ namespace CyleRa.View.Catalog
                                     // The HMI fetch method is named GetAllHML, and the local table
                                     // holder is objHMLDB.
                                     objAutomationWebServiceCall.GetAllHML();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -2018,16 +2018,16 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 // As in the HMI branch, connectivity is re-read before the fetch
                                 // is started.
                                 IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                                 if (IsInternetConnected)
                                 {
                                     objAutomationWebServiceCall.GetPCL();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -2086,13 +2086,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPanelAccWebServiceCall.GetAllPanelBuzzerList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2137,13 +2137,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPanelAccWebServiceCall.GetAllCableDuctslist();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2189,13 +2189,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPanelAccWebServiceCall.GetAllContactBlockList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -2240,13 +2240,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPanelAccWebServiceCall.GetAllHourMeterList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2293,13 +2293,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPanelAccWebServiceCall.GetAllPushButtonStationList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -2344,13 +2344,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPanelAccWebServiceCall.GetAllLEDIntegratorList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2397,13 +2397,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPanelAccWebServiceCall.GetAllTimeSwitchesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2468,13 +2468,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                                     }
                                                     else
                                                     {
-                                                        if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                                        {
-                                                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                                        }
                                                         if (IsInternetConnected)
                                                         {
                                                             objPanelAccWebServiceCall.GetAllLEDHolderList();
+                                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                            {
+                                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                            }
                                                         }
                                                         else
                                                         {
@@ -2523,13 +2523,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLPhase1List();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2575,13 +2575,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLFlatCablesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2627,13 +2627,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALlAgriCapacitorsList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2678,13 +2678,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALlCommunicationDeviceList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2728,13 +2728,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetAllAgriTimersList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2780,13 +2780,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLSCPDDBList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2831,13 +2831,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLWaterLevelList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2882,13 +2882,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLSPPRList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2933,13 +2933,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLSparesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2984,13 +2984,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLPhase3List();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
