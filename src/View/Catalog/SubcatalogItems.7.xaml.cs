@@ -125,15 +125,6 @@ namespace CyleRa.View.Catalog
                                                 // server date is newer. A refresh triggered by an
                                                 // empty table or a count mismatch leaves the stored
                                                 // date as it is.
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    // The sync row is written before the fetch. If the
-                                                    // fetch then fails, the stored date already matches
-                                                    // the server. A later tap only refreshes again if
-                                                    // the row count is still wrong or the table is
-                                                    // empty.
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
 
                                                 // This repeats the connectivity test from the outer
                                                 // branch against the same field, which has not been
@@ -141,10 +132,19 @@ namespace CyleRa.View.Catalog
                                                 if (IsInternetConnected == true)
                                                 {
                                                     // The fetch is called without await. The page push
-                                                    // on the next reachable line therefore happens after
+                                                    // below therefore happens after
                                                     // this call returns, not after any background work
                                                     // it may start.
                                                     objControlGearWebServiceCall.GetAllPowerContactorList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        // The sync row is written after the fetch. If the
+                                                        // fetch then fails, the stored date already matches
+                                                        // the server. A later tap only refreshes again if
+                                                        // the row count is still wrong or the table is
+                                                        // empty.
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -218,14 +218,14 @@ namespace CyleRa.View.Catalog
                                             {
                                                 // The date is stored only when it moves forward, so
                                                 // a count-only refresh keeps the older stamp.
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
 
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objControlGearWebServiceCall.GetAllControlContactorList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -291,14 +291,14 @@ namespace CyleRa.View.Catalog
                                                 // The stored date changes only on a strictly newer
                                                 // server date. Equal dates leave the sync row as it
                                                 // is.
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
 
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objFDPWebServicesCall.GetALLSMDBList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -356,14 +356,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objSMDBAccessoriesDB.GetDBAccessoriesList().Count() == 0
                                                 || tempobjserver.ItemCount != (objSMDBAccessoriesDB.GetDBAccessoriesList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
-
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objFDPWebServicesCall.GetAllSMDBAccessoriesList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -420,14 +419,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objDBDistributionBoards.GetDistributionBoardsList().Count() == 0
                                                 || tempobjserver.ItemCount != (objDBDistributionBoards.GetDistributionBoardsList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
-
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objFDPWebServicesCall.GetAllDBDistributionBoardsList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -484,14 +482,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objDBAccessoriesDB.GetDBAccessoriesList().Count() == 0
                                                 || tempobjserver.ItemCount != (objDBAccessoriesDB.GetDBAccessoriesList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
-
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objFDPWebServicesCall.GetALLDBAccessoriesList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -552,13 +549,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objAcDriversDB.GetAutomation_ACDriversList().Count() == 0
                                                 || tempobjserver.ItemCount != (objAcDriversDB.GetAutomation_ACDriversList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objAutomationWebServiceCall.GetAllACdrivers();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -616,13 +613,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objAutomation_AC_DrivesSql.GetobjAutomation_AC_DrivesList().Count() == 0
                                                 || tempobjserver.ItemCount != (objAutomation_AC_DrivesSql.GetobjAutomation_AC_DrivesList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objAutomationWebServiceCall.GetAllAutomation_AC_DrivesList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -681,14 +678,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objACBDataAccDB.GetDataAccList().Count() == 0
                                                 || tempobjserver.ItemCount != (objACBDataAccDB.GetDataAccList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
-
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPowerGearWebServiceCall.GetAllPowergearACBDataAccList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -750,13 +746,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objACBDataBreakerDB.GetDataBreakerList().Count() == 0
                                                 || tempobjserver.ItemCount != (objACBDataBreakerDB.GetDataBreakerList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPowerGearWebServiceCall.GetAllPowergearACBDataBreakerList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -815,13 +811,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objMCCBAccDB.GetMCCBAccList().Count() == 0
                                                 || tempobjserver.ItemCount != (objMCCBAccDB.GetMCCBAccList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPowerGearWebServiceCall.GetAllMCCBAccList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -881,14 +877,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objPGMCCBDB.GetPGMCCBList().Count() == 0
                                                 || tempobjserver.ItemCount != (objPGMCCBDB.GetPGMCCBList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
-
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPowerGearWebServiceCall.GetAllMCCBList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -948,13 +943,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objActuatorDB.GetActuatorsList().Count() == 0
                                                 || tempobjserver.ItemCount != (objActuatorDB.GetActuatorsList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllAcuatorsList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1013,13 +1008,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objIngegralDB.GetIntegralList().Count() == 0
                                                 || tempobjserver.ItemCount != (objIngegralDB.GetIntegralList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllIntegralList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1078,13 +1073,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objLensCapDB.GetLensCapList().Count() == 0
                                                 || tempobjserver.ItemCount != (objLensCapDB.GetLensCapList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllLenscapList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1142,13 +1137,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objMetalPlateDB.GetMetalPlateList().Count() == 0
                                                 || tempobjserver.ItemCount != (objMetalPlateDB.GetMetalPlateList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllMetalPlateList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1205,13 +1200,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objMiscellaneousDB.GetMiscellaneousList().Count() == 0
                                                 || tempobjserver.ItemCount != (objMiscellaneousDB.GetMiscellaneousList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllMicelionusList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1268,13 +1263,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objShroudBootActuatorsDB.GetShroudBootList().Count() == 0
                                                 || tempobjserver.ItemCount != (objShroudBootActuatorsDB.GetShroudBootList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllShroudBootList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1329,17 +1324,17 @@ namespace CyleRa.View.Catalog
                                         {
                                             // Example: if the server date is newer, a fetch runs
                                             // even when the counts already match, and the stored
-                                            // date is advanced first.
+                                            // date is advanced after it.
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objCurrentMonitroingDB.GetCurrentMonitoringList().Count() == 0
                                                 || tempobjserver.ItemCount != (objCurrentMonitroingDB.GetCurrentMonitoringList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllCurrentMonitoringList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1401,10 +1396,6 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objSoftStarterAccDB.GetAutomation_SoftStartersList().Count() == 0
                                                 || tempobjserver.ItemCount != (objSoftStarterAccDB.GetAutomation_SoftStartersList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 // Connectivity is checked again just before
                                                 // fetching, because it can change after
                                                 // GetSyncUpdatedList. The refreshed value stays in
@@ -1415,6 +1406,10 @@ namespace CyleRa.View.Catalog
                                                     // The fetch goes to GetSoftStartersAcc on the
                                                     // automation service.
                                                     objAutomationWebServiceCall.GetSoftStartersAcc();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1472,10 +1467,6 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objSoftStarterDB.GetAutomation_SoftStartList().Count() == 0
                                                 || tempobjserver.ItemCount != (objSoftStarterDB.GetAutomation_SoftStartList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 // As in the accessories branch, connectivity is read
                                                 // again here, so a connection lost during the sync
                                                 // check shows the offline label instead of
@@ -1484,6 +1475,10 @@ namespace CyleRa.View.Catalog
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objAutomationWebServiceCall.GetSoftStarters();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1542,13 +1537,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objELRCBCT_DB.GetELRCBCTList().Count() == 0
                                                 || tempobjserver.ItemCount != (objELRCBCT_DB.GetELRCBCTList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllELRCBCTList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1605,13 +1600,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objFrequencyAndTempratureDB.GetFrequencyAndTempratureList().Count() == 0
                                                 || tempobjserver.ItemCount != (objFrequencyAndTempratureDB.GetFrequencyAndTempratureList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllFrequencyAndTempList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1668,13 +1663,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objVoltageMonitoringDB.GetVoltageMonitoringDBList().Count() == 0
                                                 || tempobjserver.ItemCount != (objVoltageMonitoringDB.GetVoltageMonitoringDBList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllVoltageMonitoringList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1733,13 +1728,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objPannelAcc_TimersDB.GetTimersList().Count() == 0
                                                 || tempobjserver.ItemCount != (objPannelAcc_TimersDB.GetTimersList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllPanelTimerList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1797,13 +1792,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objPannelAcc_EM1000DB.GetEM1000List().Count() == 0
                                                 || tempobjserver.ItemCount != (objPannelAcc_EM1000DB.GetEM1000List().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllPanelEM1000List();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1862,13 +1857,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objRS_ACRotrayDB.GetRS_ACRotaryList().Count() == 0
                                                 || tempobjserver.ItemCount != (objRS_ACRotrayDB.GetRS_ACRotaryList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllACRotaryList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1925,13 +1920,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objRS_DCRotaryDB.GetRS_DCRotaryList().Count() == 0
                                                 || tempobjserver.ItemCount != (objRS_DCRotaryDB.GetRS_DCRotaryList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllDCRotaryList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
