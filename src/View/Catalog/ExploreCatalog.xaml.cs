@@ -199,16 +199,16 @@ namespace CyleRa.View.Catalog
                             // The stored sync record moves forward only when the server date is
                             // later. A refetch caused by a count mismatch alone keeps the old
                             // stored date.
-                            if (FamilDatafromServer.UpdatedDate > FamilDataFromDBModel.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(FamilDatafromServer);
-                            }
 
                             // When offline, the banner is shown and the local family rows are left
                             // unchanged.
                             if (IsInternetConnected)
                             {
                                 await GetAllProductFamilyListAsync();
+                                if (FamilDatafromServer.UpdatedDate > FamilDataFromDBModel.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(FamilDatafromServer);
+                                }
                                 // These progress steps only animate the dialog and do not track
                                 // the fetch. The delay grows with i, from 20 ms to 40 ms.
                                 for (int i = 20; i <= 40; i++)
@@ -250,14 +250,13 @@ namespace CyleRa.View.Catalog
                         }
                         else
                         {
-                            if (SubfamilyDatafromServer.UpdatedDate > SubfamilyDataFromDBModel.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(SubfamilyDatafromServer);
-                            }
-
                             if (IsInternetConnected)
                             {
                                 GetAllFillSubfamilyList();
+                                if (SubfamilyDatafromServer.UpdatedDate > SubfamilyDataFromDBModel.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(SubfamilyDatafromServer);
+                                }
                                 for (int i = 60; i <= 80; i++)
                                 {
                                     dialog.PercentComplete = i;
@@ -284,14 +283,13 @@ namespace CyleRa.View.Catalog
                         }
                         else
                         {
-                            if (SubFamilyChildTablefromServer.UpdatedDate > SubFamilyChildTableFromDBModel.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(SubFamilyChildTablefromServer);
-                            }
-
                             if (IsInternetConnected)
                             {
                                 GetAllSubFamilyChildTableList();
+                                if (SubFamilyChildTablefromServer.UpdatedDate > SubFamilyChildTableFromDBModel.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(SubFamilyChildTablefromServer);
+                                }
 
                                 for (int i = 80; i <= 100; i++)
                                 {
@@ -733,14 +731,13 @@ namespace CyleRa.View.Catalog
                                     }
                                     else
                                     {
-                                        if (sfcdf.UpdatedDate > sfcdb.UpdatedDate)
-                                        {
-                                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sfcdf);
-                                        }
-
                                         if (IsInternetConnected)
                                         {
                                             objWireAccWebServiceCall.GetAllWireAccList();
+                                            if (sfcdf.UpdatedDate > sfcdb.UpdatedDate)
+                                            {
+                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sfcdf);
+                                            }
                                             // These progress steps only animate the dialog, for
                                             // about four seconds, and do not track the fetch.
                                             for (int i = 1; i <= 100; i++)
@@ -802,14 +799,13 @@ namespace CyleRa.View.Catalog
                                 }
                                 else
                                 {
-                                    if (sfcdf.UpdatedDate > sfcdb.UpdatedDate)
-                                    {
-                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sfcdf);
-                                    }
-
                                     if (IsInternetConnected)
                                     {
                                         objRelaysWebServiceCall.GetAllRelays_PRList();
+                                        if (sfcdf.UpdatedDate > sfcdb.UpdatedDate)
+                                        {
+                                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sfcdf);
+                                        }
 
                                     }
                                     else
