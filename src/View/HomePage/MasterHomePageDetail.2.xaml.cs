@@ -188,16 +188,16 @@ namespace CyleRa.View.HomePage
                                     // The stored date moves forward only when the server date is
                                     // newer. If the fetch is only because of a count mismatch, the
                                     // date stays the same.
-                                    if (objPSSyncNewDate.UpdatedDate > objPSSyncOldDate.UpdatedDate)
-                                    {
-                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objPSSyncNewDate);
-                                    }
                                     // Fetch Projects from service
                                     if (CrossConnectivity.Current.IsConnected)
                                     {
                                         // The sections are loaded before the progress continues,
                                         // so the home's project names below come from them.
                                         await objPriceList_PSWebServiceCall.GetPriceList_PSList();
+                                        if (objPSSyncNewDate.UpdatedDate > objPSSyncOldDate.UpdatedDate)
+                                        {
+                                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objPSSyncNewDate);
+                                        }
                                         IsProjectLoading = true;
                                         for (int i = 5; i <= 10; i++)
                                         {
@@ -227,11 +227,6 @@ namespace CyleRa.View.HomePage
                                     || objBannerDB.GetBannerModellist().Count() == 0
                                     || objBannerSyncNewDate.ItemCount != objBannerDB.GetBannerModellist().Count())
                                 {
-                                    if (objBannerSyncNewDate.UpdatedDate > objBannerSyncOldDate.UpdatedDate)
-                                    {
-                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objBannerSyncNewDate);
-                                    }
-
                                     // Get Banner
                                     if (CrossConnectivity.Current.IsConnected)
                                     {
@@ -243,6 +238,10 @@ namespace CyleRa.View.HomePage
                                         // FillBannerDb is awaited, so its SFTP downloads have
                                         // ended when DisplayBannerImages is called below.
                                         await FillBannerDb();
+                                        if (objBannerSyncNewDate.UpdatedDate > objBannerSyncOldDate.UpdatedDate)
+                                        {
+                                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objBannerSyncNewDate);
+                                        }
                                         for (int i = 10; i <= 15; i++)
                                         {
                                             dialog.PercentComplete = i;
@@ -269,11 +268,6 @@ namespace CyleRa.View.HomePage
                                     || objKeywordSearchDB.GetKeywordSearchModelList().ToList().Count == 0
                                     || objKeywordSyncNewDate.ItemCount != objKeywordSearchDB.GetKeywordSearchModelList().ToList().Count)
                                 {
-                                    if (objKeywordSyncNewDate.UpdatedDate > objKeywordSyncOldDate.UpdatedDate)
-                                    {
-                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objKeywordSyncNewDate);
-                                    }
-
                                     // Fetch keyword from service
                                     if (CrossConnectivity.Current.IsConnected)
                                     {
@@ -281,6 +275,10 @@ namespace CyleRa.View.HomePage
                                         // This is async void and not awaited, so keyword rows
                                         // may still be replaced after this method moves on.
                                         GetKeywordList();
+                                        if (objKeywordSyncNewDate.UpdatedDate > objKeywordSyncOldDate.UpdatedDate)
+                                        {
+                                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objKeywordSyncNewDate);
+                                        }
 
                                         for (int i = 15; i <= 20; i++)
                                         {
