@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CyleRa.DatabaseSqlLite;
+using CyleRa.DatabaseSqlLite.SyncData;
 using CyleRa.Host;
 using CyleRa.Model;
 using CyleRa.View.Catalog;
@@ -52,6 +53,30 @@ namespace CyleRa.Tests
             TapTile("Power Contactors");
             Assert.IsType<View.Selection.ControlGear.Contactors.PowerContactorsView>(Headless.Current);
             Assert.Empty(Headless.Errors);
+        }
+
+        // A table whose server date is newer but whose download cannot start (the connection dropped
+        // after the family's popup opened) keeps its old local sync date, so the next tap fetches it.
+        [Fact]
+        public void ChildTile_Offline_KeepsOldSyncDate_OfATableItCouldNotFetch()
+        {
+            SignIn.ToHome();
+            Headless.Settle();
+            Headless.Tap("Explore");
+            Headless.Settle();
+            TapTile("Automation");
+            TapTile("Soft Starters");
+            Assert.Equal(new[] { "Soft Starters", "Soft Starters Acc" }, Tiles());
+            var before = Headless.Run(() => new SyncDataFromLocalDB().GetSyncDataFromLocalDBList().Single(s => s.SyncTableName == "Automation_SoftStarters"));
+            before.UpdatedDate = before.UpdatedDate.AddDays(-1);
+            Headless.Run(() => new SyncDataFromLocalDB().UpdateSyncDataFromDBModel(before));
+
+            Environment.SetEnvironmentVariable("CYLERA_OFFLINE", "1");
+            try { TapTile("Soft Starters"); }
+            finally { Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null); }
+
+            Assert.IsType<View.Selection.Automation.SoftstartersSecondView.SoftStart>(Headless.Current);
+            Assert.Equal(before.UpdatedDate, Headless.Run(() => new SyncDataFromLocalDB().GetSyncDataFromLocalDBList().Single(s => s.SyncTableName == "Automation_SoftStarters").UpdatedDate));
         }
 
         // The tiles of the list a person can touch now (visible, enabled), by name.
