@@ -546,9 +546,9 @@ namespace CyleRa.View.Selection.PQS
         {
             try
             {
-                // The pattern is not anchored, so it matches any text that contains a number; the
-                // conversion below can still throw on mixed text, and that is caught and logged.
-                bool match = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // The pattern is anchored, so it matches only text that is all one number; mixed
+                // text shows the error and sets discountValue to -1 so validation refuses it.
+                bool match = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 {
                     if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                     {
@@ -569,6 +569,7 @@ namespace CyleRa.View.Selection.PQS
                         }
                         else
                         {
+                            discountValue = -1;
                             errorDiscountLabel.IsVisible = true;
                         }
                     }
