@@ -464,9 +464,7 @@ namespace CyleRa.View.Selection.PQS
                             objCart.IsSavedToServer = false;
                             objCart.status = false;
                             objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
-                            // An empty discount leaves DiscountPercentage at its default. Text
-                            // that is not numeric throws here, and the catch logs it without
-                            // adding the row.
+                            // An empty discount leaves DiscountPercentage at its default.
                             if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                             {
                                 objCart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
@@ -499,10 +497,9 @@ namespace CyleRa.View.Selection.PQS
         {
             try
             {
-                // IsMatch finds a number anywhere in the text, so "5a" passes this check.
-                // Convert.ToDecimal then throws, and the catch logs the error instead of showing
-                // the label.
-                bool containsAlphabets = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // IsMatch is anchored, so "5a" fails this check, shows the label and sets
+                // discountValue to -1 for ValidateFieldsInput to refuse.
+                bool containsAlphabets = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     if (containsAlphabets)
@@ -521,11 +518,13 @@ namespace CyleRa.View.Selection.PQS
                     }
                     else
                     {
+                        discountValue = -1;
                         this.errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     this.errorDiscountLabel.IsVisible = false;
 
                 }
