@@ -1057,13 +1057,14 @@ namespace CyleRa.View.Selection.PowerGear.ACB
 					discountValue = 0;
 					errorDiscountLabel.IsVisible = false;
 				}
-				else if (Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?"))
+				else if (Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$"))
 				{
 					discountValue = Convert.ToDecimal(xDiscount.Text);
 					errorDiscountLabel.IsVisible = discountValue < 0 || discountValue >= 100;
 				}
 				else
 				{
+					discountValue = -1;
 					errorDiscountLabel.IsVisible = true;
 				}
 			}
