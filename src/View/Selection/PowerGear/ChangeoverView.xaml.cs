@@ -482,7 +482,7 @@ namespace CyleRa.View.Selection.PowerGear
         {
             try
             {
-                bool isnum = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool isnum = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
                     if (isnum)
@@ -501,6 +501,7 @@ namespace CyleRa.View.Selection.PowerGear
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
