@@ -457,9 +457,10 @@ namespace CyleRa.View.Selection.PowerGear
         {
             try
             {
-                // discountValue keeps the last value parsed here, and ValidateFieldsInput checks
-                // that stored value rather than re-reading the entry.
-                bool isNumber = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                // discountValue keeps the last value parsed here (-1 for text that is not a number,
+                // 0 when cleared), and ValidateFieldsInput checks that stored value rather than
+                // re-reading the entry.
+                bool isNumber = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
 
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
@@ -481,11 +482,13 @@ namespace CyleRa.View.Selection.PowerGear
                     }
                     else
                     {
+                        discountValue = -1;
                         errorDiscountLabel.IsVisible = true;
                     }
                 }
                 else
                 {
+                    discountValue = 0;
                     errorDiscountLabel.IsVisible = false;
                 }
             }
@@ -627,8 +630,8 @@ namespace CyleRa.View.Selection.PowerGear
                 return false;
             }
 
-            // This uses the stored discountValue. An empty discount entry leaves it at its last
-            // parsed value, which starts at 0.
+            // This uses the stored discountValue. An empty discount entry resets it to 0, its
+            // starting value.
             if (discountValue < 0 || discountValue >= 100)
             {
                 errorProjectSelectEntry.IsVisible = false;
