@@ -84,6 +84,34 @@ namespace CyleRa.Tests
             Assert.False(File.Exists(Path.Combine(SignIn.ApiData, "AppCrashLogTrackingApi.json")), "an error was logged");
         }
 
+        // A discount that is not a number ("5a") is refused with the discount error and stores no row; an emptied
+        // discount (after a refused 150) is accepted.
+        [Theory, MemberData(nameof(PageNames))]
+        public void DiscountNotANumber_Refused_EmptiedDiscount_Added(string name)
+        {
+            var (page, spec) = Open(name);
+            foreach (var picker in Pickers(page, spec))
+                if (Get(() => picker.SelectedIndex) < 0) Headless.Run(() => picker.SelectedIndex = 0);
+            OpenPopup(page);
+            Headless.Run(() =>
+            {
+                Field<Entry>(page, "ProjectSelectEntry").Text = "Plant A";
+                Field<Entry>(page, "SelectSectionEntry").Text = "Panel 1";
+                Field<Entry>(page, "xDiscount").Text = "5a";
+            });
+            var ok = Field<Button>(page, "btnokayAddtoCart");
+            Headless.Click(ok);
+            Assert.True(Shown(Field<Label>(page, "errorDiscountLabel")));
+            Assert.Equal("Discount should be in between 0-100%", Text(page, "errorDiscountLabel"));
+            Assert.Empty(Get(() => App.connection.Table<Cart>().ToList()));
+
+            Headless.Run(() => { Field<Entry>(page, "xDiscount").Text = "150"; Field<Entry>(page, "xDiscount").Text = ""; });
+            Headless.Click(ok);
+            Assert.Null(Assert.Single(Get(() => App.connection.Table<Cart>().ToList())).DiscountPercentage);
+            Assert.Equal("Item is added to cart successfully", Headless.Toasts.Last());
+            Assert.False(File.Exists(Path.Combine(SignIn.ApiData, "AppCrashLogTrackingApi.json")), "an error was logged");
+        }
+
         [Fact]
         public void EmptyProjectName_ShowsError()
         {
