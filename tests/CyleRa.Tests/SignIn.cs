@@ -20,6 +20,7 @@ namespace CyleRa.Tests
         public static void StartServer()
         {
             server?.StopAsync().Wait();
+            server?.DisposeAsync().AsTask().Wait(); // releases its config file watchers (a per-user inotify limit)
             ApiData = Directory.CreateTempSubdirectory("cylera-api-").FullName;
             foreach (var file in Directory.GetFiles(ApiServerSettings.DefaultDataDir()))
                 File.Copy(file, Path.Combine(ApiData, Path.GetFileName(file)));
