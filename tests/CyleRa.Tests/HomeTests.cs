@@ -89,6 +89,28 @@ namespace CyleRa.Tests
             Assert.Empty(Headless.Errors);
         }
 
+        [Theory]
+        [InlineData("5a", null)]
+        [InlineData("1.2.3", null)]
+        [InlineData("", 0.0)]
+        public void ReAddSharedItem_DiscountNotANumberIsRefused_EmptiedMeansNone(string discount, double? stored)
+        {
+            Device(Row("NV1C06", true, 1));
+            Home();
+            Headless.Tap("AddtoCart.png");
+            Headless.Type("xDiscount", discount);
+            Headless.Tap("Ok");
+            var added = Headless.Run(() => App.connection.Table<Cart>().Where(c => !c.status).ToList());
+            if (stored == null)
+            {
+                Assert.Contains("Discount should be in between 0-100%", Headless.Describe());
+                Assert.Empty(added);
+            }
+            else
+                Assert.Equal(stored, added.Single().DiscountPercentage);
+            Assert.Empty(Headless.Errors);
+        }
+
         [Fact]
         public void ExploredMatches_SearchDetailsAndAddFromRow()
         {
@@ -115,6 +137,11 @@ namespace CyleRa.Tests
             Headless.Tap("AddtoCart.png");
             Headless.Type("ProjectSelectEntryPopuUp", "P1");
             Headless.Type("SelectSectionEntryPopUp", "S1");
+            Headless.Type("xDiscount", "5a");
+            Headless.Tap("btnokayAddtoCart");
+            Assert.True(Headless.Find<Label>("errorDiscountLabel").IsVisible);
+            Assert.Empty(Headless.Run(() => App.connection.Table<Cart>().ToList()));
+            Headless.Type("xDiscount", "");
             Headless.Tap("btnokayAddtoCart");
             var row = Headless.Run(() => App.connection.Table<Cart>().Single());
             Assert.Equal(("NV1C10", "FDP", "MCB", "P1", "S1", 1, false), (row.CATNO, row.Family, row.SubFamily, row.ProjectName, row.SectionName, row.Quantity, row.status));

@@ -173,7 +173,7 @@ namespace CyleRa.View.Catalog
             {
                 lstSyncDataFromDBModel = new List<SyncDataModel.SyncDataFromDBModel>();
                 lstSyncDataFromDBModel = objSyncDataFromLocalDB.GetSyncDataFromLocalDBList().ToList();
-                GetSyncUpdatedList();
+                await GetSyncUpdatedListAsync();
                 for (int i = 1; i < 20; i++)
                 {
                     dialog.PercentComplete = i;
@@ -199,16 +199,16 @@ namespace CyleRa.View.Catalog
                             // The stored sync record moves forward only when the server date is
                             // later. A refetch caused by a count mismatch alone keeps the old
                             // stored date.
-                            if (FamilDatafromServer.UpdatedDate > FamilDataFromDBModel.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(FamilDatafromServer);
-                            }
 
                             // When offline, the banner is shown and the local family rows are left
                             // unchanged.
                             if (IsInternetConnected)
                             {
-                                GetAllProductFamilyList();
+                                await GetAllProductFamilyListAsync();
+                                if (FamilDatafromServer.UpdatedDate > FamilDataFromDBModel.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(FamilDatafromServer);
+                                }
                                 // These progress steps only animate the dialog and do not track
                                 // the fetch. The delay grows with i, from 20 ms to 40 ms.
                                 for (int i = 20; i <= 40; i++)
@@ -250,14 +250,13 @@ namespace CyleRa.View.Catalog
                         }
                         else
                         {
-                            if (SubfamilyDatafromServer.UpdatedDate > SubfamilyDataFromDBModel.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(SubfamilyDatafromServer);
-                            }
-
                             if (IsInternetConnected)
                             {
                                 GetAllFillSubfamilyList();
+                                if (SubfamilyDatafromServer.UpdatedDate > SubfamilyDataFromDBModel.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(SubfamilyDatafromServer);
+                                }
                                 for (int i = 60; i <= 80; i++)
                                 {
                                     dialog.PercentComplete = i;
@@ -284,14 +283,13 @@ namespace CyleRa.View.Catalog
                         }
                         else
                         {
-                            if (SubFamilyChildTablefromServer.UpdatedDate > SubFamilyChildTableFromDBModel.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(SubFamilyChildTablefromServer);
-                            }
-
                             if (IsInternetConnected)
                             {
                                 GetAllSubFamilyChildTableList();
+                                if (SubFamilyChildTablefromServer.UpdatedDate > SubFamilyChildTableFromDBModel.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(SubFamilyChildTablefromServer);
+                                }
 
                                 for (int i = 80; i <= 100; i++)
                                 {
@@ -620,6 +618,11 @@ namespace CyleRa.View.Catalog
         /// </summary>
         public async void GetSyncUpdatedList()
         {
+            await GetSyncUpdatedListAsync();
+        }
+
+        private async Task GetSyncUpdatedListAsync()
+        {
             try
             {
                 // Also sets IsInternetConnected, which the sync steps and the Protection Relays
@@ -713,7 +716,7 @@ namespace CyleRa.View.Catalog
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedListAsync();
                             
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromServer != null)
                             {
@@ -728,14 +731,13 @@ namespace CyleRa.View.Catalog
                                     }
                                     else
                                     {
-                                        if (sfcdf.UpdatedDate > sfcdb.UpdatedDate)
-                                        {
-                                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sfcdf);
-                                        }
-
                                         if (IsInternetConnected)
                                         {
                                             objWireAccWebServiceCall.GetAllWireAccList();
+                                            if (sfcdf.UpdatedDate > sfcdb.UpdatedDate)
+                                            {
+                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sfcdf);
+                                            }
                                             // These progress steps only animate the dialog, for
                                             // about four seconds, and do not track the fetch.
                                             for (int i = 1; i <= 100; i++)
@@ -747,9 +749,9 @@ namespace CyleRa.View.Catalog
                                         else
                                         {
                                             // Offline at this point returns without opening the
-                                            // page. The grid stays disabled until the page appears
-                                            // again.
+                                            // page, so the grid is enabled again here.
                                             xNoInterConnectionlbl.IsVisible = true;
+                                            Maingrid.IsEnabled = true;
                                             return;
                                         }
                                     }
@@ -782,7 +784,7 @@ namespace CyleRa.View.Catalog
                     // Uses the connectivity result from the most recent check, not a new one.
                     if (IsInternetConnected)
                     {
-                        GetSyncUpdatedList();
+                        await GetSyncUpdatedListAsync();
                         
                         if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                         {
@@ -797,14 +799,13 @@ namespace CyleRa.View.Catalog
                                 }
                                 else
                                 {
-                                    if (sfcdf.UpdatedDate > sfcdb.UpdatedDate)
-                                    {
-                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sfcdf);
-                                    }
-
                                     if (IsInternetConnected)
                                     {
                                         objRelaysWebServiceCall.GetAllRelays_PRList();
+                                        if (sfcdf.UpdatedDate > sfcdb.UpdatedDate)
+                                        {
+                                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sfcdf);
+                                        }
 
                                     }
                                     else
@@ -839,6 +840,7 @@ namespace CyleRa.View.Catalog
             {
                 string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
                 AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                Maingrid.IsEnabled = true;
             }
         }
 
@@ -848,12 +850,17 @@ namespace CyleRa.View.Catalog
         /// </summary>
         public async void GetAllProductFamilyList()
         {
+            await GetAllProductFamilyListAsync();
+        }
+
+        private async Task GetAllProductFamilyListAsync()
+        {
             try
             {
                 ConsumeRestAPIs<ProductFamily> obja = new ConsumeRestAPIs<ProductFamily>();
                 var list = new List<ProductFamily>();
                 lstProductFamilyresponse = await ConsumeRestAPIs<ProductFamily>.GetAsync("ProductFamilyAPI");
-                if (lstProductFamilyresponse != null || lstProductFamilyresponse.Count > 0)
+                if (lstProductFamilyresponse != null && lstProductFamilyresponse.Count > 0)
                 {
                     // The delete comes before the inserts, so a failure partway leaves the table
                     // with only the rows inserted so far.
@@ -883,7 +890,7 @@ namespace CyleRa.View.Catalog
                 ConsumeRestAPIs<SubFamilyChildTable> obja = new ConsumeRestAPIs<SubFamilyChildTable>();
                 var list = new List<SubFamilyChildTable>();
                 lstSubFamilyChildTable = await ConsumeRestAPIs<SubFamilyChildTable>.GetAsync("SubFamilyChildTableAPI");
-                if (lstSubFamilyChildTable != null || lstSubFamilyChildTable.Count<0)
+                if (lstSubFamilyChildTable != null && lstSubFamilyChildTable.Count > 0)
                 {
                     objSubFamilyChildTableDB.DeleteAllSubFamilyChildTable();
                     foreach (var item in lstSubFamilyChildTable)
@@ -910,7 +917,7 @@ namespace CyleRa.View.Catalog
                 var url = "SubFamilyAPI";
                 var list = new List<ProductSubFamily>();
                 lstSubFamilyresponse = await ConsumeRestAPIs<ProductSubFamily>.GetAsync(url);
-                if (lstSubFamilyresponse != null || lstSubFamilyresponse.Count<0)
+                if (lstSubFamilyresponse != null && lstSubFamilyresponse.Count > 0)
                 {
                     // After this delete, the subfamily table stays empty until every row has been
                     // inserted again.

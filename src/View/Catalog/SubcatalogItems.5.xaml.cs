@@ -77,7 +77,7 @@ namespace CyleRa.View.Catalog
                             {
                                 // GetSyncUpdatedList is called before lstSyncDataFromServer is
                                 // read, so that list reflects this tap and not a previous one.
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 // If either list is null or empty, the comparison is skipped and
                                 // the page opens with whatever the local table already holds.
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -105,14 +105,6 @@ namespace CyleRa.View.Catalog
                                             // server date is newer. A refetch caused only by a
                                             // count mismatch or an empty table leaves the stored
                                             // date unchanged.
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                // The metadata is written before the fetch is
-                                                // started. If the fetch then fails, the local date
-                                                // already matches the server, and only the count
-                                                // test can trigger a later retry.
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             // This test repeats the outer one. IsInternetConnected
                                             // is not reassigned between them in this branch, so
                                             // the label below shows only if the value changes
@@ -123,6 +115,14 @@ namespace CyleRa.View.Catalog
                                                 // page below sees the new rows depends on this call
                                                 // finishing its work synchronously.
                                                 objPQSWebServiceCall.GetAllReactorDataList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    // The metadata is written after the fetch is
+                                                    // started. If the fetch then fails, the local date
+                                                    // already matches the server, and only the count
+                                                    // test can trigger a later retry.
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -164,7 +164,7 @@ namespace CyleRa.View.Catalog
                             {
                                 // The same sync rule is applied with the key "PQS_Capacitor" and
                                 // the capacitor table.
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_Capacitor");
@@ -180,13 +180,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPQSWebServiceCall.GetALLCapacitorList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -217,7 +217,7 @@ namespace CyleRa.View.Catalog
                             if (IsInternetConnected)
                             {
                                 // Same sync rule, keyed on "PQS_TSM".
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_TSM");
@@ -230,13 +230,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPQSWebServiceCall.GetALLTSMList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -267,7 +267,7 @@ namespace CyleRa.View.Catalog
                             if (IsInternetConnected)
                             {
                                 // Same sync rule, keyed on "PQS_AHF".
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_AHF");
@@ -280,13 +280,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPQSWebServiceCall.GetALLAHFList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -317,7 +317,7 @@ namespace CyleRa.View.Catalog
                             if (IsInternetConnected)
                             {
                                 // Same sync rule, keyed on "PQS_APFCRelay".
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_APFCRelay");
@@ -330,13 +330,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPQSWebServiceCall.GetALLAPFCRelayList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -367,7 +367,7 @@ namespace CyleRa.View.Catalog
                             if (IsInternetConnected)
                             {
                                 // Same sync rule, keyed on "PQS_CapacitorDutyContactor".
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_CapacitorDutyContactor");
@@ -380,13 +380,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPQSWebServiceCall.GetALLCapacitorDutyContactorList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -427,7 +427,7 @@ namespace CyleRa.View.Catalog
 
                                             if (IsInternetConnected)
                 {
-                GetSyncUpdatedList();
+                await GetSyncUpdatedList();
                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                 {
                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PowerGear_SDF");
@@ -442,15 +442,15 @@ namespace CyleRa.View.Catalog
                         }
                         else
                         {
-                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                            {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                            }
                             if (IsInternetConnected)
                             {
                                 // This fetch runs only after the comparison above failed. An
                                 // up-to-date table never reaches the network here.
                                 objPowerGearWebServiceCall.GetAllPowerGear_SDFList();
+                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                {
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                }
                             }
                             else
                             {
@@ -481,7 +481,7 @@ namespace CyleRa.View.Catalog
                                     {
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PowerGear_Fuses".
@@ -495,13 +495,13 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPowerGearWebServiceCall.GetAllPowergearFuseList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -534,7 +534,7 @@ namespace CyleRa.View.Catalog
                                     {
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PowerGear_Changeover".
@@ -548,13 +548,13 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPowerGearWebServiceCall.GetAllPowergear_ChangeoverList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -587,7 +587,7 @@ namespace CyleRa.View.Catalog
                                     {
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PowerGear_ATC".
@@ -601,13 +601,13 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPowerGearWebServiceCall.GetAllATCList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -640,7 +640,7 @@ namespace CyleRa.View.Catalog
                                     {
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PowerGear_EnclosedATS". The fetch method
@@ -655,13 +655,13 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPowerGearWebServiceCall.GetEnclosedATCList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -694,7 +694,7 @@ namespace CyleRa.View.Catalog
                                     {
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // The key string "PowerGear_SwitchDisconect" must match the server's sync
@@ -709,13 +709,13 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPowerGearWebServiceCall.GetAllSwithDisconnectorsList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -747,7 +747,7 @@ namespace CyleRa.View.Catalog
 
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PowerGear_SparesAcc".
@@ -761,13 +761,13 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPowerGearWebServiceCall.GetAllSparesAcc();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -814,7 +814,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "ControlGear_MotorStarters_IS".
@@ -828,13 +828,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objControlGearWebServiceCall.GetALLMS_ISList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -865,7 +865,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "ControlGear_MPCB".
@@ -879,13 +879,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objControlGearWebServiceCall.GetALLMPCBList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -916,7 +916,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "ControlGear_OLR_Relay".
@@ -930,13 +930,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objControlGearWebServiceCall.GetALLOLR_RelayList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -968,7 +968,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "ControlGear_Acc".
@@ -982,13 +982,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objControlGearWebServiceCall.GetAllControlGearAccList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1019,7 +1019,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "ControlGear_MPCBAcc".
@@ -1033,13 +1033,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objControlGearWebServiceCall.GetAllControlGearMPCBAccList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1070,7 +1070,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "ControlGear_Spares".
@@ -1084,13 +1084,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objControlGearWebServiceCall.GetAllControlGearSparesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1132,7 +1132,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // The key here is not taken from ReferenceTableName, so
@@ -1147,13 +1147,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objEMSWebServiceCall.GetALLDPMList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1191,7 +1191,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_MCB");
@@ -1204,13 +1204,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLMCBList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1241,7 +1241,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var SyncTableNameLocal = "FDP_Isolators";
@@ -1258,13 +1258,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLIsolatorsList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1301,7 +1301,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var SyncTableNameLocal = "FDP_RCCB";
@@ -1318,13 +1318,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetAllRCCBList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1356,7 +1356,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_RCBO".
@@ -1370,13 +1370,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLRCBOList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1409,7 +1409,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_Accessories".
@@ -1423,13 +1423,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLAccessoriesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1460,7 +1460,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_CommSolutions".
@@ -1474,13 +1474,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLCommSolutionsList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1511,7 +1511,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_SPDs".
@@ -1525,13 +1525,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLSPDsList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1562,7 +1562,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_ACCL".
@@ -1576,13 +1576,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLACCLList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1614,7 +1614,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_COSwitches".
@@ -1628,13 +1628,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLCOSwitchesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1665,7 +1665,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_Modular_Contactor".
@@ -1679,13 +1679,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetAllModularContactorList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1716,7 +1716,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_TimeSwitch".
@@ -1730,13 +1730,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetAllTimeSwitchesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1767,7 +1767,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_IndicatingLamps". Its local
@@ -1782,13 +1782,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLIndicatingLampsList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1819,7 +1819,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_LoosePnS");
@@ -1832,13 +1832,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLLoosePnSList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1868,7 +1868,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "FDP_MCCBs".
@@ -1882,13 +1882,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objFDPWebServicesCall.GetALLFDP_MCCBList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -1940,7 +1940,7 @@ namespace CyleRa.View.Catalog
 
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // The key "Automation_HMI" is a literal, independent of
@@ -1955,10 +1955,6 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 // Connectivity is checked again just before fetching. A connection
                                 // lost since the tap then shows the label instead of starting a
                                 // fetch.
@@ -1968,6 +1964,10 @@ namespace CyleRa.View.Catalog
                                     // The HMI fetch method is named GetAllHML, and the local table
                                     // holder is objHMLDB.
                                     objAutomationWebServiceCall.GetAllHML();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -2003,7 +2003,7 @@ namespace CyleRa.View.Catalog
 
                                    if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // The key "Automation_PLC" is a literal. The fetch method below is named
@@ -2018,16 +2018,16 @@ namespace CyleRa.View.Catalog
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 // As in the HMI branch, connectivity is re-read before the fetch
                                 // is started.
                                 IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                                 if (IsInternetConnected)
                                 {
                                     objAutomationWebServiceCall.GetPCL();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -2071,7 +2071,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Panel Accessories branches use the same sync rule through
@@ -2086,13 +2086,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPanelAccWebServiceCall.GetAllPanelBuzzerList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2123,7 +2123,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "PanelAcc_CableDucts".
@@ -2137,13 +2137,13 @@ namespace CyleRa.View.Catalog
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPanelAccWebServiceCall.GetAllCableDuctslist();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2175,7 +2175,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PanelAcc_ContactBlock".
@@ -2189,13 +2189,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPanelAccWebServiceCall.GetAllContactBlockList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -2226,7 +2226,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "PanelAcc_HourMeters".
@@ -2240,13 +2240,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPanelAccWebServiceCall.GetAllHourMeterList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2279,7 +2279,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
    
                                         if (IsInternetConnected)
                 {
-                    GetSyncUpdatedList();
+                    await GetSyncUpdatedList();
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                     {
                         // Same sync rule, keyed on "PanelAcc_PushButtonStation".
@@ -2293,13 +2293,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                             }
                             else
                             {
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                }
                                 if (IsInternetConnected)
                                 {
                                     objPanelAccWebServiceCall.GetAllPushButtonStationList();
+                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    {
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                    }
                                 }
                                 else
                                 {
@@ -2331,7 +2331,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PanelAcc_IL_LEDIntegrators");
@@ -2344,13 +2344,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPanelAccWebServiceCall.GetAllLEDIntegratorList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2383,7 +2383,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "PanelAcc_TimeSwitches".
@@ -2397,13 +2397,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objPanelAccWebServiceCall.GetAllTimeSwitchesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2454,7 +2454,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                                         if (IsInternetConnected)
                                         {
-                                            GetSyncUpdatedList();
+                                            await GetSyncUpdatedList();
                                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                             {
                                                 // Same sync rule, keyed on "PanelAcc_LEDHolders".
@@ -2468,13 +2468,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                                     }
                                                     else
                                                     {
-                                                        if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                                        {
-                                                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                                        }
                                                         if (IsInternetConnected)
                                                         {
                                                             objPanelAccWebServiceCall.GetAllLEDHolderList();
+                                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                            {
+                                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                            }
                                                         }
                                                         else
                                                         {
@@ -2508,7 +2508,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Agri Products branches use the same sync rule through
@@ -2523,13 +2523,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLPhase1List();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2560,7 +2560,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // The "Submersible cables" sub-family is checked only against
@@ -2575,13 +2575,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLFlatCablesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2612,7 +2612,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // The key is "AgriProducts_Capacitors", with a plural prefix,
@@ -2627,13 +2627,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALlAgriCapacitorsList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2664,7 +2664,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "AgriProduct_CommDevice".
@@ -2678,13 +2678,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALlCommunicationDeviceList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2715,7 +2715,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     var syncDataFromDBModel = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "AgriProduct_Timers");
@@ -2728,13 +2728,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetAllAgriTimersList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2766,7 +2766,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "AgriProduct_SCPD".
@@ -2780,13 +2780,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLSCPDDBList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2817,7 +2817,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "AgriProduct_WaterLevel".
@@ -2831,13 +2831,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLWaterLevelList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2868,7 +2868,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "AgriProduct_SPPR".
@@ -2882,13 +2882,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLSPPRList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2919,7 +2919,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "AgriProduct_Spares".
@@ -2933,13 +2933,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLSparesList();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -2970,7 +2970,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                         {
                             if (IsInternetConnected)
                             {
-                                GetSyncUpdatedList();
+                                await GetSyncUpdatedList();
                                 if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                                 {
                                     // Same sync rule, keyed on "AgriProduct_3PhaseStarter".
@@ -2984,13 +2984,13 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         }
                                         else
                                         {
-                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
-                                            {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
-                                            }
                                             if (IsInternetConnected)
                                             {
                                                 objAgriProductsWebServiceCall.GetALLPhase3List();
+                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                {
+                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
+                                                }
                                             }
                                             else
                                             {
@@ -3029,8 +3029,9 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                 // a generated state-machine type rather than this page.
                 var methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
                 // Errors are only logged; the user sees no message, and the grid disabled at the
-                // start is not re-enabled here.
+                // start is enabled again, as no page opens.
                 AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, e.Message, e.StackTrace,Convert.ToString(e.InnerException));
+                Maingrid.IsEnabled = true;
             }
         }
     }

@@ -91,7 +91,7 @@ namespace CyleRa.View.Catalog
                         {
                             // The server list is read right after this call returns, so this call
                             // must have filled it in by then.
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             // Power Contactors and Control Contactors test only for null here, not
                             // for an empty list. On an empty list, FirstOrDefault returns null and
                             // the code falls through to the same plain navigation, so the result
@@ -125,15 +125,6 @@ namespace CyleRa.View.Catalog
                                                 // server date is newer. A refresh triggered by an
                                                 // empty table or a count mismatch leaves the stored
                                                 // date as it is.
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    // The sync row is written before the fetch. If the
-                                                    // fetch then fails, the stored date already matches
-                                                    // the server. A later tap only refreshes again if
-                                                    // the row count is still wrong or the table is
-                                                    // empty.
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
 
                                                 // This repeats the connectivity test from the outer
                                                 // branch against the same field, which has not been
@@ -141,10 +132,19 @@ namespace CyleRa.View.Catalog
                                                 if (IsInternetConnected == true)
                                                 {
                                                     // The fetch is called without await. The page push
-                                                    // on the next reachable line therefore happens after
+                                                    // below therefore happens after
                                                     // this call returns, not after any background work
                                                     // it may start.
                                                     objControlGearWebServiceCall.GetAllPowerContactorList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        // The sync row is written after the fetch. If the
+                                                        // fetch then fails, the stored date already matches
+                                                        // the server. A later tap only refreshes again if
+                                                        // the row count is still wrong or the table is
+                                                        // empty.
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -197,7 +197,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromServer != null)
                             {
 
@@ -218,14 +218,14 @@ namespace CyleRa.View.Catalog
                                             {
                                                 // The date is stored only when it moves forward, so
                                                 // a count-only refresh keeps the older stamp.
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
 
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objControlGearWebServiceCall.GetAllControlContactorList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -265,7 +265,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -291,14 +291,14 @@ namespace CyleRa.View.Catalog
                                                 // The stored date changes only on a strictly newer
                                                 // server date. Equal dates leave the sync row as it
                                                 // is.
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
 
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objFDPWebServicesCall.GetALLSMDBList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -338,7 +338,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
 
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
@@ -356,14 +356,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objSMDBAccessoriesDB.GetDBAccessoriesList().Count() == 0
                                                 || tempobjserver.ItemCount != (objSMDBAccessoriesDB.GetDBAccessoriesList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
-
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objFDPWebServicesCall.GetAllSMDBAccessoriesList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -403,7 +402,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -420,14 +419,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objDBDistributionBoards.GetDistributionBoardsList().Count() == 0
                                                 || tempobjserver.ItemCount != (objDBDistributionBoards.GetDistributionBoardsList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
-
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objFDPWebServicesCall.GetAllDBDistributionBoardsList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -467,7 +465,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -484,14 +482,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objDBAccessoriesDB.GetDBAccessoriesList().Count() == 0
                                                 || tempobjserver.ItemCount != (objDBAccessoriesDB.GetDBAccessoriesList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
-
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objFDPWebServicesCall.GetALLDBAccessoriesList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -531,7 +528,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -552,13 +549,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objAcDriversDB.GetAutomation_ACDriversList().Count() == 0
                                                 || tempobjserver.ItemCount != (objAcDriversDB.GetAutomation_ACDriversList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objAutomationWebServiceCall.GetAllACdrivers();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -599,7 +596,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -616,13 +613,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objAutomation_AC_DrivesSql.GetobjAutomation_AC_DrivesList().Count() == 0
                                                 || tempobjserver.ItemCount != (objAutomation_AC_DrivesSql.GetobjAutomation_AC_DrivesList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objAutomationWebServiceCall.GetAllAutomation_AC_DrivesList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -662,7 +659,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -681,14 +678,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objACBDataAccDB.GetDataAccList().Count() == 0
                                                 || tempobjserver.ItemCount != (objACBDataAccDB.GetDataAccList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
-
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPowerGearWebServiceCall.GetAllPowergearACBDataAccList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -728,7 +724,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
 
 
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
@@ -750,13 +746,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objACBDataBreakerDB.GetDataBreakerList().Count() == 0
                                                 || tempobjserver.ItemCount != (objACBDataBreakerDB.GetDataBreakerList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPowerGearWebServiceCall.GetAllPowergearACBDataBreakerList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -797,7 +793,7 @@ namespace CyleRa.View.Catalog
                         if (IsInternetConnected == true)
                         {
 
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -815,13 +811,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objMCCBAccDB.GetMCCBAccList().Count() == 0
                                                 || tempobjserver.ItemCount != (objMCCBAccDB.GetMCCBAccList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPowerGearWebServiceCall.GetAllMCCBAccList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -863,7 +859,7 @@ namespace CyleRa.View.Catalog
                         if (IsInternetConnected == true)
                         {
 
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -881,14 +877,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objPGMCCBDB.GetPGMCCBList().Count() == 0
                                                 || tempobjserver.ItemCount != (objPGMCCBDB.GetPGMCCBList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
-
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPowerGearWebServiceCall.GetAllMCCBList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -931,7 +926,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -948,13 +943,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objActuatorDB.GetActuatorsList().Count() == 0
                                                 || tempobjserver.ItemCount != (objActuatorDB.GetActuatorsList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllAcuatorsList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -995,7 +990,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
 
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
@@ -1013,13 +1008,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objIngegralDB.GetIntegralList().Count() == 0
                                                 || tempobjserver.ItemCount != (objIngegralDB.GetIntegralList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllIntegralList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1061,7 +1056,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1078,13 +1073,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objLensCapDB.GetLensCapList().Count() == 0
                                                 || tempobjserver.ItemCount != (objLensCapDB.GetLensCapList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllLenscapList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1125,7 +1120,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
 
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
@@ -1142,13 +1137,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objMetalPlateDB.GetMetalPlateList().Count() == 0
                                                 || tempobjserver.ItemCount != (objMetalPlateDB.GetMetalPlateList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllMetalPlateList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1189,7 +1184,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1205,13 +1200,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objMiscellaneousDB.GetMiscellaneousList().Count() == 0
                                                 || tempobjserver.ItemCount != (objMiscellaneousDB.GetMiscellaneousList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllMicelionusList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1252,7 +1247,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1268,13 +1263,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objShroudBootActuatorsDB.GetShroudBootList().Count() == 0
                                                 || tempobjserver.ItemCount != (objShroudBootActuatorsDB.GetShroudBootList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllShroudBootList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1316,7 +1311,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1329,17 +1324,17 @@ namespace CyleRa.View.Catalog
                                         {
                                             // Example: if the server date is newer, a fetch runs
                                             // even when the counts already match, and the stored
-                                            // date is advanced first.
+                                            // date is advanced after it.
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objCurrentMonitroingDB.GetCurrentMonitoringList().Count() == 0
                                                 || tempobjserver.ItemCount != (objCurrentMonitroingDB.GetCurrentMonitoringList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllCurrentMonitoringList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1380,7 +1375,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1401,10 +1396,6 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objSoftStarterAccDB.GetAutomation_SoftStartersList().Count() == 0
                                                 || tempobjserver.ItemCount != (objSoftStarterAccDB.GetAutomation_SoftStartersList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 // Connectivity is checked again just before
                                                 // fetching, because it can change after
                                                 // GetSyncUpdatedList. The refreshed value stays in
@@ -1415,6 +1406,10 @@ namespace CyleRa.View.Catalog
                                                     // The fetch goes to GetSoftStartersAcc on the
                                                     // automation service.
                                                     objAutomationWebServiceCall.GetSoftStartersAcc();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1456,7 +1451,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1472,10 +1467,6 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objSoftStarterDB.GetAutomation_SoftStartList().Count() == 0
                                                 || tempobjserver.ItemCount != (objSoftStarterDB.GetAutomation_SoftStartList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 // As in the accessories branch, connectivity is read
                                                 // again here, so a connection lost during the sync
                                                 // check shows the offline label instead of
@@ -1484,6 +1475,10 @@ namespace CyleRa.View.Catalog
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objAutomationWebServiceCall.GetSoftStarters();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1525,7 +1520,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1542,13 +1537,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objELRCBCT_DB.GetELRCBCTList().Count() == 0
                                                 || tempobjserver.ItemCount != (objELRCBCT_DB.GetELRCBCTList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllELRCBCTList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1589,7 +1584,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1605,13 +1600,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objFrequencyAndTempratureDB.GetFrequencyAndTempratureList().Count() == 0
                                                 || tempobjserver.ItemCount != (objFrequencyAndTempratureDB.GetFrequencyAndTempratureList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllFrequencyAndTempList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1652,7 +1647,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1668,13 +1663,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objVoltageMonitoringDB.GetVoltageMonitoringDBList().Count() == 0
                                                 || tempobjserver.ItemCount != (objVoltageMonitoringDB.GetVoltageMonitoringDBList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllVoltageMonitoringList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1716,7 +1711,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
 
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
@@ -1733,13 +1728,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objPannelAcc_TimersDB.GetTimersList().Count() == 0
                                                 || tempobjserver.ItemCount != (objPannelAcc_TimersDB.GetTimersList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllPanelTimerList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1780,7 +1775,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
 
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
@@ -1797,13 +1792,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objPannelAcc_EM1000DB.GetEM1000List().Count() == 0
                                                 || tempobjserver.ItemCount != (objPannelAcc_EM1000DB.GetEM1000List().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllPanelEM1000List();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1845,7 +1840,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1862,13 +1857,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objRS_ACRotrayDB.GetRS_ACRotaryList().Count() == 0
                                                 || tempobjserver.ItemCount != (objRS_ACRotrayDB.GetRS_ACRotaryList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllACRotaryList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -1909,7 +1904,7 @@ namespace CyleRa.View.Catalog
                     {
                         if (IsInternetConnected == true)
                         {
-                            GetSyncUpdatedList();
+                            await GetSyncUpdatedList();
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0)
                             {
                                 if (lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
@@ -1925,13 +1920,13 @@ namespace CyleRa.View.Catalog
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objRS_DCRotaryDB.GetRS_DCRotaryList().Count() == 0
                                                 || tempobjserver.ItemCount != (objRS_DCRotaryDB.GetRS_DCRotaryList().Count()))
                                             {
-                                                if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
-                                                {
-                                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
-                                                }
                                                 if (IsInternetConnected == true)
                                                 {
                                                     objPanelAccWebServiceCall.GetAllDCRotaryList();
+                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    {
+                                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
+                                                    }
                                                 }
                                                 else
                                                 {

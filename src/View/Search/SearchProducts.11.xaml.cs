@@ -53,20 +53,21 @@ namespace CyleRa.View.Search
                         // Only a strictly newer server date is written to the local sync record. A
                         // count mismatch with equal dates downloads again but keeps the local date
                         // as it is.
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            // The newer date is saved before the download is attempted. If the
-                            // device is offline and the method returns below, the local record
-                            // already shows the new date, so on the next call only the count check
-                            // can trigger this category's download.
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         // Connectivity is checked afresh for each category that needs data, so a
                         // connection lost partway through stops at the first category that needs
                         // it.
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLMCBList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                // The newer date is saved only after the download is requested. If
+                                // the device is offline and the method returns below, the local
+                                // record keeps its old date, so the next call compares dates again.
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             // Returning here leaves every later category unchecked and not
@@ -95,15 +96,17 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        // A newer server date is saved before the download, so an offline return
-                        // still leaves the local date advanced.
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
+                        // A newer server date is saved only after the download is requested, so an
+                        // offline return leaves the local date as it was.
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLIsolatorsList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -129,13 +132,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetAllRCCBList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -159,13 +164,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLRCBOList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -189,13 +196,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLAccessoriesList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -219,13 +228,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLCommSolutionsList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -249,13 +260,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLSPDsList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -279,13 +292,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLACCLList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -309,13 +324,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLCOSwitchesList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -339,13 +356,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetAllModularContactorList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -370,13 +389,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetAllTimeSwitchesList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -400,13 +421,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLIndicatingLampsList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -430,13 +453,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLLoosePnSList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -461,13 +486,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLFDP_MCCBList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -494,15 +521,17 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         // No connectivity check is made in this block; it uses whatever
                         // IsInternetConnected holds from an earlier block or from outside this
                         // method.
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLSMDBList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -529,13 +558,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetAllSMDBAccessoriesList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -560,13 +591,15 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetALLDBAccessoriesList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;
@@ -590,15 +623,17 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
-                        {
-                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
-                        }
                         // Like the SMDB block, no connectivity check is made here; the last stored
                         // IsInternetConnected value decides between downloading and showing the
                         // notice.
                         if (IsInternetConnected)
+                        {
                             objFDPWebServicesCall.GetAllDBDistributionBoardsList();
+                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            {
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                            }
+                        }
                         else
                         {
                             xNoInterConnectionlbl.IsVisible = true;

@@ -51,7 +51,14 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
                 using (var dialog = Acr.UserDialogs.UserDialogs.Instance.Progress("Loading DisConitnued Products..."))
                 {
                     lstSyncDataFromDBModel = objSyncDataFromLocalDB.GetSyncDataFromLocalDBList().ToList();
-                    GetSyncUpdatedList();
+                    if (Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
+                    {
+                        lstSyncDataFromServer = await ConsumeRestAPIs<SyncDataFromDBModel>.GetAsync("SyncALLUpdatedDatasApi");
+                    }
+                    else
+                    {
+                        xNoInterConnectionlbl.IsVisible = true;
+                    }
                     if (lstSyncDataFromDBModel != null && lstSyncDataFromServer != null)
                     {
                         // Both lists are matched on the same table name. If either side has no
@@ -65,16 +72,16 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
                             // mismatch alone also triggers a download.
                             if (objSeverUpdatedData.UpdatedDate > objLocalUpdatedData.UpdatedDate || objDiscontinuedDBSql.GetDiscontinuedlist().Count() == 0 || objSeverUpdatedData.ItemCount != objDiscontinuedDBSql.GetDiscontinuedlist().Count())
                             {
-                                if (objSeverUpdatedData.UpdatedDate > objLocalUpdatedData.UpdatedDate)
-                                {
-                                    // The stored sync record is overwritten with the server's
-                                    // before the download. Only a newer date does this; a count
-                                    // mismatch leaves it as is.
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSeverUpdatedData);
-                                }
                                 if (Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
                                 {
                                     GetDiscontinuedProductList();
+                                    if (objSeverUpdatedData.UpdatedDate > objLocalUpdatedData.UpdatedDate)
+                                    {
+                                        // The stored sync record is overwritten with the server's
+                                        // only once the download is requested. Only a newer date
+                                        // does this; a count mismatch leaves it as is.
+                                        objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSeverUpdatedData);
+                                    }
                                     // The progress bar steps 100 times at 20 ms each, about 2
                                     // seconds. It is driven by this loop, not by the download.
                                     for (int i = 1; i <= 100; i++)
@@ -131,8 +138,8 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
 
         public async void GetDiscontinuedProductList()
         {
-            // These locals shadow the page fields of the same names. The fields and the bound list
-            // keep their values.
+            // These locals shadow the page fields of the same names, so the fields keep their values;
+            // the list is bound to the downloaded rows below.
             List<DiscontinueModel> lstDiscontinueModel = new List<DiscontinueModel>();
             DiscontinuedDBSql objDiscontinuedDBSql = new DiscontinuedDBSql();
 
@@ -149,11 +156,13 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
                     {
                         objDiscontinuedDBSql.AddToDiscontinued(itemLstDiscontinueModel);
                     }
+                    xDiscontinuedProducts.ItemsSource = lstDiscontinueModel;
                 }
             }
-            catch (Exception)
+            catch (Exception ExceptionalError)
             {
-              
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ExceptionalError.Message, ExceptionalError.StackTrace, Convert.ToString(ExceptionalError.InnerException));
             }
         }
 
