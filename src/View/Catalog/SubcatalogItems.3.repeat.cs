@@ -1,4 +1,4 @@
-// The rest of SubcatalogItems.3.xaml.cs: its copies of three fields that SubcatalogItems.xaml.cs
+// The rest of SubcatalogItems.SubFamilyImages.cs: its copies of three fields that SubcatalogItems.xaml.cs
 // declares (with initialisers) and builds. A repeat, out of the build.
 using Xamarin.Forms;
 
