@@ -6,9 +6,10 @@ using Xamarin.Forms.Internals;
 
 namespace CyleRa.View.HomePage
 {
-    // The page's layout, built in code (moved from MasterHomePageDetail.4), and its list templates
-    // (from .6 and the dropped .7, with .7's two template classes); the rest of those pieces (another
-    // app's page in .4, the constructor .6 repeats) stays out of the build.
+    // The page's layout, built in code (moved from MasterHomePageDetail.ShareHistoryRepeat.cs), and its
+    // list templates with their two template classes; the rest of those pieces (another app's page in
+    // MasterHomePageDetail.ShareHistoryRepeat.cs, the constructor MasterHomePageDetail.ConstructorRepeat.cs
+    // repeats) stays out of the build.
     public partial class MasterHomePageDetail : ContentPage
     {
         private ToolbarItem xSearchProducts;

@@ -827,7 +827,7 @@ namespace CyleRa.View.Selection.Agri_Products
             }
         }
 
-        // The layout and its name templates, from OnePhaseView.2.xaml.cs (the rest of that piece is another app's page).
+        // The layout and its name templates, from OnePhaseView.LeadsRepeat.cs (the rest of that piece is another app's page).
         private Grid Gridmain;
         private StackLayout mainStack;
         private Frame FramePhase;

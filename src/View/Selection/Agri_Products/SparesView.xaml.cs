@@ -290,7 +290,7 @@ namespace CyleRa.View.Selection.Agri_Products
             }
         }
 
-        // The layout, from SparesView.2.xaml.cs (the rest of that piece is another app's page).
+        // The layout, from SparesView.PrescriptionRepeat.cs (the rest of that piece is another app's page).
         #region Declaration
 
         private Grid Gridmain;

@@ -820,7 +820,7 @@ namespace CyleRa.View.Selection.Agri_Products
             }
         }
 
-        // The layout, from ThreePhaseView.2.xaml.cs (the rest of that piece is another app's page), and the fields it assigns.
+        // The layout, from ThreePhaseView.CartValuesRepeat.cs (the rest of that piece is another app's page), and the fields it assigns.
         private Picker xPhase;
         private Picker xStartingMethod;
         private Picker xHP;

@@ -1,5 +1,5 @@
 // The code layout of ControlGear_AccView: fields and InitializeComponent copied from
-// ControlGear_AccView.4.xaml.cs (lines 19-61, 67-534), which stays out of the build with another app's page.
+// ControlGear_AccView.CadTabsRepeat.cs (lines 19-61, 67-534), which stays out of the build with another app's page.
 using System;
 using Xamarin.Forms;
 

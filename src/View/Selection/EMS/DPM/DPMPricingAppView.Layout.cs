@@ -1,5 +1,5 @@
 // The code layout of DPMPricingAppView: fields and InitializeComponent with its builders copied from
-// DPMPricingAppView.4.xaml.cs (lines 81-129, 1708-2099), which stays out of the build with another app's page.
+// DPMPricingAppView.JetPricingRepeat.cs (lines 81-129, 1708-2099), which stays out of the build with another app's page.
 using System;
 using Xamarin.Forms;
 
