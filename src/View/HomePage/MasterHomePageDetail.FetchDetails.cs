@@ -65,10 +65,10 @@ namespace CyleRa.View.HomePage
             {
                 // The pattern is anchored, so only a plain number such as "5" or "12.5" matches;
                 // text such as "5x" or "1.2.3" goes to the error branch below.
-                bool flag = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (!(xDiscount.Text == "" || xDiscount.Text == string.Empty))
                 {
-                    if (flag)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text.ToString());
                         // The allowed range is 0 up to but not including 100. For example, 99.5

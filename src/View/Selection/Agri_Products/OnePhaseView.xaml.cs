@@ -793,10 +793,10 @@ namespace CyleRa.View.Selection.Agri_Products
         {
             try
             {
-                bool s = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (s)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         if (discountValue < 0 || discountValue >= 100)

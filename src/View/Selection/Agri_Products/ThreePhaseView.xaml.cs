@@ -784,10 +784,10 @@ namespace CyleRa.View.Selection.Agri_Products
         {
             try
             {
-                bool s = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (s)
+                    if (isNumeric)
                     {
                         // discountValue is parsed only when the text matches the number pattern;
                         // text that does not match sets it out of range.

@@ -499,10 +499,10 @@ namespace CyleRa.View.Selection.PQS
             {
                 // IsMatch is anchored, so "5a" fails this check, shows the label and sets
                 // discountValue to -1 for ValidateFieldsInput to refuse.
-                bool containsAlphabets = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
-                    if (containsAlphabets)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // The allowed range is 0 up to but not including 100. For example, 99.5 is

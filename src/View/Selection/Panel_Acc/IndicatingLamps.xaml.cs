@@ -617,10 +617,10 @@ namespace CyleRa.View.Selection.Panel_Acc
             {
                 // The pattern is anchored, so it matches only when the whole text is a number.
                 // Conversion errors fall through to the catch block and are logged.
-                bool isInt = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
-                    if (isInt)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // Same range as ValidateFieldsInput: a value is valid if it is at least 0

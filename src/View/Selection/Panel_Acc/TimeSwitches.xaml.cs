@@ -606,10 +606,10 @@ namespace CyleRa.View.Selection.Panel_Acc
         {
             try
             {
-                bool isUsename = Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
-                    if (isUsename)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // Allowed range is 0 up to, but not including, 100. The same range is

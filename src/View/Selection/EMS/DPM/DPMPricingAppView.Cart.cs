@@ -125,12 +125,12 @@ namespace CyleRa.View.Selection.EMS.DPM
         {
             try
             {
-                bool ans = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 // Clearing the box hides the error and resets discountValue to 0.
                 // ValidateFieldsInput checks that stored value.
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
-                    if (ans == true)
+                    if (isNumeric == true)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // The valid range is 0 up to but not including 100. For example, 99.5 is

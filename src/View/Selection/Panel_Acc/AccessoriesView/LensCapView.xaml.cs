@@ -568,10 +568,10 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
             try
             {
                 // IsMatch is anchored, so text like "5a" fails and shows the error label.
-                bool IsTrue = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
-                    if (IsTrue)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         if (discountValue < 0 || discountValue >= 100)

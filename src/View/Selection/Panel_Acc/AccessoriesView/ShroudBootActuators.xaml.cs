@@ -512,11 +512,11 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
             {
                 // The pattern is anchored, so only text that is wholly a number passes. Other
                 // text marks discountValue as out of range, so validation refuses it.
-                bool stringCheckInteger = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
                     
-                    if (stringCheckInteger)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         if (discountValue < 0 || discountValue >= 100)

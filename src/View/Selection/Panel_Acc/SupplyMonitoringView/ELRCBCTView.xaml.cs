@@ -754,10 +754,10 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             {
                 // The pattern is anchored, so it matches only when the whole text is a number;
                 // other text marks discountValue as out of range, so validation refuses it.
-                bool containsTwoDigits = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$"); //To check for 2 digit value
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (containsTwoDigits == true)
+                    if (isNumeric == true)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // Same range rule as ValidateFieldsInput: 0 up to, but not including, 100.

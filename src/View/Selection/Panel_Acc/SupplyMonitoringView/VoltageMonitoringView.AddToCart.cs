@@ -471,10 +471,10 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             {
                 // The pattern accepts an optional minus sign, digits and an optional decimal part.
                 // Values that parse are then range-checked the same way as in ValidateFieldsInput.
-                bool flag = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"-?\d+(?:\.\d+)?");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (flag == true && decimal.TryParse(xDiscount.Text, out decimal parsedDiscount))
+                    if (isNumeric == true && decimal.TryParse(xDiscount.Text, out decimal parsedDiscount))
                     {
                         // Text the pattern let through but that does not parse as a whole goes
                         // to the else branch and shows the error label.

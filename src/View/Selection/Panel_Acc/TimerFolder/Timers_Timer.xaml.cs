@@ -685,11 +685,11 @@ namespace CyleRa.View.Selection.Panel_Acc.TimerFolder
             {
                 // IsMatch succeeds only if the whole text is a number. Any other text marks
                 // discountValue as out of range, so validation refuses it.
-                bool containsLetters = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
 
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
-                    if (containsLetters)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
 

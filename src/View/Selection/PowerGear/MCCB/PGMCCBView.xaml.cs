@@ -458,10 +458,10 @@ namespace CyleRa.View.Selection.PowerGear.MCCB
             {
                 // The pattern is anchored, so only text that is all one number counts as a
                 // match; other text shows the error.
-                bool ire = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (ire)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // Valid discounts are 0 up to, but not including, 100. For example, 99.5
