@@ -26,18 +26,18 @@ namespace CyleRa.View.Search
             {
                 // FirstOrDefault takes the first record with this name, so any duplicate records
                 // after it are ignored.
-                Model.SyncDataModel.SyncDataFromDBModel objCustomeridole = this.lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_Reactor");
-                Model.SyncDataModel.SyncDataFromDBModel objCustomerServer = this.lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PQS_Reactor");
+                Model.SyncDataModel.SyncDataFromDBModel objSyncDataFromDB = this.lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_Reactor");
+                Model.SyncDataModel.SyncDataFromDBModel objSyncDataFromServer = this.lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PQS_Reactor");
                 // A table missing from either the local or the server sync list is skipped with no
                 // download and no notice.
-                if (objCustomeridole != null && objCustomerServer != null)
+                if (objSyncDataFromDB != null && objSyncDataFromServer != null)
                 {
                     // A table is left alone only when the server date is not newer, the local
                     // table has rows, and its row count equals the server's ItemCount. If any one
                     // fails, the table is downloaded again, so an empty table or a count mismatch
                     // forces a download even when the dates agree. GetReactors is queried twice
                     // here, once for the empty check and once for the count.
-                    if (objCustomerServer.UpdatedDate <= objCustomeridole.UpdatedDate && this.objReactorDB.GetReactors().Count() != 0 && objCustomerServer.ItemCount == this.objReactorDB.GetReactors().Count())
+                    if (objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate && this.objReactorDB.GetReactors().Count() != 0 && objSyncDataFromServer.ItemCount == this.objReactorDB.GetReactors().Count())
                     {
                     }
                     else
@@ -54,10 +54,10 @@ namespace CyleRa.View.Search
                         if (this.IsInternetConnected)
                         {
                             objPQSWebServiceCall.GetAllReactorDataList();
-                            if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 //update the Tablename in syncdb also
-                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -76,13 +76,13 @@ namespace CyleRa.View.Search
 
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                Model.SyncDataModel.SyncDataFromDBModel objCustomeridole = this.lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_APFCRelay");
-                Model.SyncDataModel.SyncDataFromDBModel objCustomerServer = this.lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PQS_APFCRelay");
-                if (objCustomeridole != null && objCustomerServer != null)
+                Model.SyncDataModel.SyncDataFromDBModel objSyncDataFromDB = this.lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_APFCRelay");
+                Model.SyncDataModel.SyncDataFromDBModel objSyncDataFromServer = this.lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PQS_APFCRelay");
+                if (objSyncDataFromDB != null && objSyncDataFromServer != null)
                 {
                     // Same rule as for reactors: the table is skipped only when the date is not
                     // newer, the table has rows, and the count matches ItemCount.
-                    if (objCustomerServer.UpdatedDate <= objCustomeridole.UpdatedDate && this.objAPFCRelayDB.GetAPFC_RelayList().Count() != 0 && objCustomerServer.ItemCount == this.objAPFCRelayDB.GetAPFC_RelayList().Count())
+                    if (objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate && this.objAPFCRelayDB.GetAPFC_RelayList().Count() != 0 && objSyncDataFromServer.ItemCount == this.objAPFCRelayDB.GetAPFC_RelayList().Count())
                     {
                     }
                     else
@@ -91,10 +91,10 @@ namespace CyleRa.View.Search
                         if (this.IsInternetConnected)
                         {
                             objPQSWebServiceCall.GetALLAPFCRelayList();
-                            if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 //update the Tablename in syncdb also
-                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -108,12 +108,12 @@ namespace CyleRa.View.Search
 
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                Model.SyncDataModel.SyncDataFromDBModel objCustomeridole = this.lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_TSM");
-                Model.SyncDataModel.SyncDataFromDBModel objCustomerServer = this.lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PQS_TSM");
-                if (objCustomeridole != null && objCustomerServer != null)
+                Model.SyncDataModel.SyncDataFromDBModel objSyncDataFromDB = this.lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_TSM");
+                Model.SyncDataModel.SyncDataFromDBModel objSyncDataFromServer = this.lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PQS_TSM");
+                if (objSyncDataFromDB != null && objSyncDataFromServer != null)
                 {
                     // Same rule as for reactors, using the TSM list count.
-                    if (objCustomerServer.UpdatedDate <= objCustomeridole.UpdatedDate && this.objTSMDB.GetTSMList().Count() != 0 && objCustomerServer.ItemCount == this.objTSMDB.GetTSMList().Count())
+                    if (objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate && this.objTSMDB.GetTSMList().Count() != 0 && objSyncDataFromServer.ItemCount == this.objTSMDB.GetTSMList().Count())
                     {
                     }
                     else
@@ -122,10 +122,10 @@ namespace CyleRa.View.Search
                         if (this.IsInternetConnected)
                         {
                             objPQSWebServiceCall.GetALLTSMList();
-                            if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 //update the Tablename in syncdb also
-                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -139,12 +139,12 @@ namespace CyleRa.View.Search
 
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                Model.SyncDataModel.SyncDataFromDBModel objCustomeridole = this.lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_Capacitor");
-                Model.SyncDataModel.SyncDataFromDBModel objCustomerServer = this.lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PQS_Capacitor");
-                if (objCustomeridole != null && objCustomerServer != null)
+                Model.SyncDataModel.SyncDataFromDBModel objSyncDataFromDB = this.lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_Capacitor");
+                Model.SyncDataModel.SyncDataFromDBModel objSyncDataFromServer = this.lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PQS_Capacitor");
+                if (objSyncDataFromDB != null && objSyncDataFromServer != null)
                 {
                     // Same rule as for reactors, using the capacitor list count.
-                    if (objCustomerServer.UpdatedDate <= objCustomeridole.UpdatedDate && this.objCapacitorDB.GetCapacitorlist().Count() != 0 && objCustomerServer.ItemCount == this.objCapacitorDB.GetCapacitorlist().Count())
+                    if (objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate && this.objCapacitorDB.GetCapacitorlist().Count() != 0 && objSyncDataFromServer.ItemCount == this.objCapacitorDB.GetCapacitorlist().Count())
                     {
                     }
                     else
@@ -153,10 +153,10 @@ namespace CyleRa.View.Search
                         if (this.IsInternetConnected)
                         {
                             objPQSWebServiceCall.GetALLCapacitorList();
-                            if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 //update the Tablename in syncdb also
-                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -170,12 +170,12 @@ namespace CyleRa.View.Search
 
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                Model.SyncDataModel.SyncDataFromDBModel objCustomeridole = this.lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_CapacitorDutyContactor");
-                Model.SyncDataModel.SyncDataFromDBModel objCustomerServer = this.lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PQS_CapacitorDutyContactor");
-                if (objCustomeridole != null && objCustomerServer != null)
+                Model.SyncDataModel.SyncDataFromDBModel objSyncDataFromDB = this.lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_CapacitorDutyContactor");
+                Model.SyncDataModel.SyncDataFromDBModel objSyncDataFromServer = this.lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PQS_CapacitorDutyContactor");
+                if (objSyncDataFromDB != null && objSyncDataFromServer != null)
                 {
                     // Same rule as for reactors, using the capacitor duty contactor list count.
-                    if (objCustomerServer.UpdatedDate <= objCustomeridole.UpdatedDate && this.objCapacitorDutyContactorDB.GetCapacitorDutyContactorlist().Count() != 0 && objCustomerServer.ItemCount == this.objCapacitorDutyContactorDB.GetCapacitorDutyContactorlist().Count())
+                    if (objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate && this.objCapacitorDutyContactorDB.GetCapacitorDutyContactorlist().Count() != 0 && objSyncDataFromServer.ItemCount == this.objCapacitorDutyContactorDB.GetCapacitorDutyContactorlist().Count())
                     {
                     }
                     else
@@ -184,10 +184,10 @@ namespace CyleRa.View.Search
                         if (this.IsInternetConnected)
                         {
                             objPQSWebServiceCall.GetALLCapacitorDutyContactorList();
-                            if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 //update the Tablename in syncdb also
-                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -201,13 +201,13 @@ namespace CyleRa.View.Search
 
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                Model.SyncDataModel.SyncDataFromDBModel objCustomeridole = this.lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_AHF");
-                Model.SyncDataModel.SyncDataFromDBModel objCustomerServer = this.lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PQS_AHF");
-                if (objCustomeridole != null && objCustomerServer != null)
+                Model.SyncDataModel.SyncDataFromDBModel objSyncDataFromDB = this.lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PQS_AHF");
+                Model.SyncDataModel.SyncDataFromDBModel objSyncDataFromServer = this.lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PQS_AHF");
+                if (objSyncDataFromDB != null && objSyncDataFromServer != null)
                 {
                     // Same rule as for reactors, using the AHF list count. AHF is checked last, so
                     // it is never reached when any earlier table needs a download while offline.
-                    if (objCustomerServer.UpdatedDate <= objCustomeridole.UpdatedDate && this.objAHFDB.GetAHFList().Count() != 0 && objCustomerServer.ItemCount == this.objAHFDB.GetAHFList().Count())
+                    if (objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate && this.objAHFDB.GetAHFList().Count() != 0 && objSyncDataFromServer.ItemCount == this.objAHFDB.GetAHFList().Count())
                     {
                     }
                     else
@@ -216,10 +216,10 @@ namespace CyleRa.View.Search
                         if (this.IsInternetConnected)
                         {
                             objPQSWebServiceCall.GetALLAHFList();
-                            if (objCustomerServer.UpdatedDate > objCustomeridole.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 //update the Tablename in syncdb also
-                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCustomerServer);
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
