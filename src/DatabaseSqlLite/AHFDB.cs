@@ -45,9 +45,9 @@ namespace CyleRa.DatabaseSqlLite
         {
             App.connection.DeleteAll<AHF>();
         }
-        public void AddAHF(AHF objReactorDB)
+        public void AddAHF(AHF objAHF)
         {
-            App.connection.Insert(objReactorDB);
+            App.connection.Insert(objAHF);
         }
     }
 }

@@ -45,9 +45,9 @@ namespace CyleRa.DatabaseSqlLite
         /// Insert gives a new Id on each call, so adding the same catalogue number twice leaves two
         /// rows.
         /// </summary>
-        public void AddAPFC_Relay(APFC_Relay objAgriTimersModel)
+        public void AddAPFC_Relay(APFC_Relay objAPFC_Relay)
         {
-                App.connection.Insert(objAgriTimersModel);
+                App.connection.Insert(objAPFC_Relay);
         }
     }
 }

@@ -32,9 +32,9 @@ namespace CyleRa.DatabaseSqlLite
         /// Update finds the row by its primary key, so an object without a matching key changes
         /// nothing.
         /// </summary>
-        public void Update(AppManagementModel student)
+        public void Update(AppManagementModel objAppManagementModel)
         {
-            App.connection.Update(student);
+            App.connection.Update(objAppManagementModel);
         }
 
         /// <summary>

@@ -46,9 +46,9 @@ namespace CyleRa.DatabaseSqlLite
         /// <summary>
         /// Matched by primary key, so the object must come from this table with its Id set.
         /// </summary>
-        public void UpdateFromCapacitor(Capacitors objUpDateCart)
+        public void UpdateFromCapacitor(Capacitors objUpDateCapacitors)
         {
-                App.connection.Update(objUpDateCart);
+                App.connection.Update(objUpDateCapacitors);
         }
         /// <summary>
         /// Every call adds a new row; duplicates are not checked.

@@ -28,9 +28,9 @@ namespace CyleRa.DatabaseSqlLite
             return App.connection.Table<UserModel>().Where(i => i.UserID == id).FirstOrDefault();
         }
 
-        public void Update(UserModel student)
+        public void Update(UserModel objUserModel)
         {
-            App.connection.Update(student);
+            App.connection.Update(objUserModel);
         }
 
         /// <summary>
@@ -41,9 +41,9 @@ namespace CyleRa.DatabaseSqlLite
             App.connection.Delete<UserModel>(id);
         }
 
-        public void Add(UserModel student)
+        public void Add(UserModel objUserModel)
         {
-            App.connection.Insert(student);
+            App.connection.Insert(objUserModel);
         }
 
         /// <summary>

@@ -42,9 +42,9 @@ namespace CyleRa.DatabaseSqlLite.BrowsingDataBIDB
         {
             App.connection.DeleteAll<BrowsingModel>();
         }
-        public void AddBrowsingModel(BrowsingModel objReactorDB)
+        public void AddBrowsingModel(BrowsingModel objBrowsingModel)
         {
-            App.connection.Insert(objReactorDB);
+            App.connection.Insert(objBrowsingModel);
         }
     }
 }

@@ -43,9 +43,9 @@ namespace CyleRa.DatabaseSqlLite.CATNO_MappingDB
             // Removes every mapping row.
             App.connection.DeleteAll<CATNo_URLMapping>();
         }
-        public void AddCATNo_URLMappingModel(CATNo_URLMapping objAgriTimersModel)
+        public void AddCATNo_URLMappingModel(CATNo_URLMapping objCATNo_URLMapping)
         {
-            App.connection.Insert(objAgriTimersModel);
+            App.connection.Insert(objCATNo_URLMapping);
         }
     }
 }

@@ -28,17 +28,17 @@ namespace CyleRa.DatabaseSqlLite.DiscontinuedProducts
             App.connection.DeleteAll<DiscontinueModel>();
         }
 
-        public void UpdateFromDiscontinued(DiscontinueModel objUpDateCart)
+        public void UpdateFromDiscontinued(DiscontinueModel objUpDateDiscontinueModel)
         {
             // The row is matched by the model's primary key, so an object that was never inserted
             // changes nothing.
-            App.connection.Update(objUpDateCart);
+            App.connection.Update(objUpDateDiscontinueModel);
         }
 
-        public void AddToDiscontinued(DiscontinueModel objCart)
+        public void AddToDiscontinued(DiscontinueModel objDiscontinueModel)
         {
             // Each call adds a new row, so adding the same product twice stores it twice.
-            App.connection.Insert(objCart);
+            App.connection.Insert(objDiscontinueModel);
         }
     }
 }

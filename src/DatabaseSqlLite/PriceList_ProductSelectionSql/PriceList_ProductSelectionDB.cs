@@ -35,18 +35,18 @@ namespace CyleRa.DatabaseSqlLite.PriceList_ProductSelectionSql
         {
             App.connection.Delete<PriceListProduct_SelectionModel>(CATNo);
         }
-        public void UpdateFromPriceList_ProductSelection(PriceListProduct_SelectionModel objUpDateCart)
+        public void UpdateFromPriceList_ProductSelection(PriceListProduct_SelectionModel objUpDatePriceListProduct_SelectionModel)
         {
-            App.connection.Update(objUpDateCart);
+            App.connection.Update(objUpDatePriceListProduct_SelectionModel);
         }
         public void DeleteAllProjectSelection()
         {
             App.connection.DeleteAll<PriceListProduct_SelectionModel>();
         }
 
-        public void AddToPriceList_ProductSelection(PriceListProduct_SelectionModel objCart)
+        public void AddToPriceList_ProductSelection(PriceListProduct_SelectionModel objPriceListProduct_SelectionModel)
         {
-            App.connection.Insert(objCart);
+            App.connection.Insert(objPriceListProduct_SelectionModel);
         }
     }
 }

@@ -53,9 +53,9 @@ namespace CyleRa.DatabaseSqlLite.SyncData
         /// Insert fails on a duplicate key, so check for an existing family row first and update it
         /// instead.
         /// </summary>
-        public void AddSyncDataFromDBModel(SyncDataFromDBModel objControlContactors)
+        public void AddSyncDataFromDBModel(SyncDataFromDBModel objSyncDataFromDBModel)
         {
-            App.connection.Insert(objControlContactors);
+            App.connection.Insert(objSyncDataFromDBModel);
         }
     }
 }

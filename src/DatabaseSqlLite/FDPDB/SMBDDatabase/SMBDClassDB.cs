@@ -36,10 +36,10 @@ namespace CyleRa.DatabaseSqlLite.FDPDB.SMBDDatabase
             App.connection.DeleteAll<SMBDClass>();
         }
 
-        public void AddSMBDClass(SMBDClass objDBAccessoriesrDB)
+        public void AddSMBDClass(SMBDClass objSMBDClass)
         {
             // Adds a row with no uniqueness check, so a repeated fill needs DeleteSMBDClass first.
-            App.connection.Insert(objDBAccessoriesrDB);
+            App.connection.Insert(objSMBDClass);
         }
     }
 }

@@ -38,9 +38,9 @@ namespace CyleRa.DatabaseSqlLite.FDPDB.SMBDDatabase
             App.connection.DeleteAll<SMDBAccessories>();
         }
 
-        public void AddDBAccessories(SMDBAccessories objDBAccessoriesrDB)
+        public void AddDBAccessories(SMDBAccessories objSMDBAccessories)
         {
-            App.connection.Insert(objDBAccessoriesrDB);
+            App.connection.Insert(objSMDBAccessories);
         }
     }
 }

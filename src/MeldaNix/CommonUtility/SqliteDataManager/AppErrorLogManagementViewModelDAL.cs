@@ -50,10 +50,10 @@ namespace MeldaNix.CommonUtility.SqliteDataManager
         /// <summary>
         /// Update method used to update single data.
         /// </summary>
-        /// <param name="student"></param>
-        public void Update(AppErrorLogManagementDTO student)
+        /// <param name="objAppErrorLogManagementDTO"></param>
+        public void Update(AppErrorLogManagementDTO objAppErrorLogManagementDTO)
         {
-            App.connection.Update(student);
+            App.connection.Update(objAppErrorLogManagementDTO);
         }
         #endregion Update method
 
@@ -83,10 +83,10 @@ namespace MeldaNix.CommonUtility.SqliteDataManager
         /// <summary>
         /// Add method used to add single data.
         /// </summary>
-        /// <param name="student"></param>
-        public void Add(AppErrorLogManagementDTO student)
+        /// <param name="objAppErrorLogManagementDTO"></param>
+        public void Add(AppErrorLogManagementDTO objAppErrorLogManagementDTO)
         {
-            App.connection.Insert(student);
+            App.connection.Insert(objAppErrorLogManagementDTO);
         }
         #endregion Add method
 

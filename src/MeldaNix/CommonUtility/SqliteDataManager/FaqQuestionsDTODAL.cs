@@ -49,10 +49,10 @@ namespace MeldaNix.CommonUtility.SqliteDataManager
         /// <summary>
         /// Update method used to update single data.
         /// </summary>
-        /// <param name="student"></param>
-        public void Update(FaqQuestionsDTO student)
+        /// <param name="objFaqQuestionsDTO"></param>
+        public void Update(FaqQuestionsDTO objFaqQuestionsDTO)
         {
-            App.connection.Update(student);
+            App.connection.Update(objFaqQuestionsDTO);
         }
         #endregion Update method
 
@@ -71,10 +71,10 @@ namespace MeldaNix.CommonUtility.SqliteDataManager
         /// <summary>
         /// Add method used to add single data.
         /// </summary>
-        /// <param name="student"></param>
-        public void Add(FaqQuestionsDTO student)
+        /// <param name="objFaqQuestionsDTO"></param>
+        public void Add(FaqQuestionsDTO objFaqQuestionsDTO)
         {
-            App.connection.Insert(student);
+            App.connection.Insert(objFaqQuestionsDTO);
         }
         #endregion Add method
 
