@@ -30,9 +30,9 @@ namespace CyleRa.DatabaseSqlLite
         /// Delete takes the primary key value, so the int passed here must be the Cart key, not a
         /// catalogue number string.
         /// </summary>
-        public void DeleteFromCartByCATNo(int CATNo)
+        public void DeleteFromCartByCATNo(int id)
         {
-            App.connection.Delete<Cart>(CATNo);
+            App.connection.Delete<Cart>(id);
         }
         public void DeleteAllCartItems()
         {

@@ -17,12 +17,12 @@ namespace CyleRa.DatabaseSqlLite
             return App.connection.Table<OffersImageModel>().Select(t => t).ToList();
         }
         /// <summary>
-        /// BannerID is used as the primary key value, so it must match the key column of
+        /// The id is used as the primary key value, so it must match the key column of
         /// OffersImageModel.
         /// </summary>
-        public void DeleteFromOffersImageModel(int BannerID)
+        public void DeleteFromOffersImageModel(int id)
         {
-            App.connection.Delete<OffersImageModel>(BannerID);
+            App.connection.Delete<OffersImageModel>(id);
         }
         public void DeleteAllOffersImageModel()
         {

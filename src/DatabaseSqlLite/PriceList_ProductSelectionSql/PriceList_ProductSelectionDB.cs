@@ -31,9 +31,9 @@ namespace CyleRa.DatabaseSqlLite.PriceList_ProductSelectionSql
         /// <summary>
         /// The int is used as the primary key value, not as a catalogue number string.
         /// </summary>
-        public void DeleteFromPriceList_ProductSelectionByCATNo(int CATNo)
+        public void DeleteFromPriceList_ProductSelectionByCATNo(int id)
         {
-            App.connection.Delete<PriceListProduct_SelectionModel>(CATNo);
+            App.connection.Delete<PriceListProduct_SelectionModel>(id);
         }
         public void UpdateFromPriceList_ProductSelection(PriceListProduct_SelectionModel objUpDatePriceListProduct_SelectionModel)
         {
