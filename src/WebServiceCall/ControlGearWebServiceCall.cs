@@ -221,7 +221,7 @@ namespace CyleRa.WebServiceCall
         /// </summary>
         public async void GetAllControlGearMPCBAccList()
         {
-            ControlGear_MPCBAccSql objControlGear_Acc = new ControlGear_MPCBAccSql();
+            ControlGear_MPCBAccSql objControlGear_MPCBAcc = new ControlGear_MPCBAccSql();
             List<ControlGear_MPCBAccModel> objControlGearMPCBAccTable = new List<ControlGear_MPCBAccModel>();
             try
             {
@@ -230,14 +230,14 @@ namespace CyleRa.WebServiceCall
                 objControlGearMPCBAccTable = await ConsumeRestAPIs<ControlGear_MPCBAccModel>.GetAsync("ControlGear_MPCBAccAPI");
                 if (objControlGearMPCBAccTable != null && objControlGearMPCBAccTable.Count > 0)
                 {
-                    objControlGear_Acc.DeleteControlGear_MPCBAccModel();
+                    objControlGear_MPCBAcc.DeleteControlGear_MPCBAccModel();
                     foreach (var item in objControlGearMPCBAccTable)
                     {
                         if (!item.IsMRPShown)
                         {
                             item.MRP = "MRP is Available On Request";
                         }
-                        objControlGear_Acc.AddControlGear_MPCBAccModel(item);
+                        objControlGear_MPCBAcc.AddControlGear_MPCBAccModel(item);
                     }
                 }
 

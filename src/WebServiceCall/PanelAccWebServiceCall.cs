@@ -490,24 +490,23 @@ namespace CyleRa.WebServiceCall
 
 
         /// <summary>
-        /// Replace-all refresh for the integral category. The local list reuses the name
-        /// acuatorslist but holds IntegralModel items.
+        /// Replace-all refresh for the integral category.
         /// </summary>
         public async void GetAllIntegralList()
         {
             try
             {
                 var objReq = new ConsumeRestAPIs<IntegralModel>();
-                var acuatorslist = new System.Collections.Generic.List<IntegralModel>();
+                var IntegralList = new System.Collections.Generic.List<IntegralModel>();
                 IngegralDB objIngegralDB = new IngegralDB();
                 // Sent exactly as spelled here, so the service's controller name must match it.
                 ApiControllerName = "IntergralApi";
-                acuatorslist = await ConsumeRestAPIs<IntegralModel>.GetAsync(ApiControllerName);
+                IntegralList = await ConsumeRestAPIs<IntegralModel>.GetAsync(ApiControllerName);
                 // Integral rows are replaced only when the download has items.
-                if (acuatorslist != null && acuatorslist.Count > 0)
+                if (IntegralList != null && IntegralList.Count > 0)
                 {
                     objIngegralDB.DeleteIntegralModel();
-                    foreach (var i in acuatorslist)
+                    foreach (var i in IntegralList)
                     {
                         if (i.IsMRPShown == false)
                         {
