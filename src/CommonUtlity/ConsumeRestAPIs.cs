@@ -243,8 +243,7 @@ namespace CyleRa.CommonUtlity
                 var response = (HttpWebResponse)request.GetResponse();
                 using (var streamReader = new StreamReader(response.GetResponseStream()))
                 {
-                    string result = streamReader.ReadToEnd();
-                    strResponse = JsonConvert.DeserializeObject<bool>(result);
+                    strResponse = JsonConvert.DeserializeObject<bool>(streamReader.ReadToEnd());
                 }
             }
             catch (Exception ex)
@@ -306,8 +305,7 @@ namespace CyleRa.CommonUtlity
                 HttpResponseMessage responseMessage = await client.GetAsync(id);
                 if (responseMessage.IsSuccessStatusCode)
                 {
-                    string JsonData = responseMessage.Content.ReadAsStringAsync().Result;
-                    responseData = JsonConvert.DeserializeObject<TResponse>(JsonData);
+                    responseData = JsonConvert.DeserializeObject<TResponse>(responseMessage.Content.ReadAsStringAsync().Result);
                 }
             }
             catch (Exception ex)
@@ -339,8 +337,7 @@ namespace CyleRa.CommonUtlity
                 }
                 using (StreamReader NewReader = new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream()))
                 {
-                    string resultString = NewReader.ReadToEnd();
-                    return resultString;
+                    return NewReader.ReadToEnd();
                 }
             }
             catch (Exception ex)
@@ -373,8 +370,7 @@ namespace CyleRa.CommonUtlity
                 }
                 using (StreamReader NewReader = new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream()))
                 {
-                    string resultString = NewReader.ReadToEnd();
-                    strResponse = JsonConvert.DeserializeObject<bool>(resultString);
+                    strResponse = JsonConvert.DeserializeObject<bool>(NewReader.ReadToEnd());
                     return strResponse;
                 }
             }
@@ -408,8 +404,7 @@ namespace CyleRa.CommonUtlity
                 }
                 using (StreamReader streamReader = new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream()))
                 {
-                    string result = streamReader.ReadToEnd();
-                    objTResponse = JsonConvert.DeserializeObject<TResponse>(result);
+                    objTResponse = JsonConvert.DeserializeObject<TResponse>(streamReader.ReadToEnd());
                     return objTResponse;
                 }
             }
@@ -458,8 +453,7 @@ namespace CyleRa.CommonUtlity
                 var response = (HttpWebResponse)request.GetResponse();
                 using (var streamReader = new StreamReader(response.GetResponseStream()))
                 {
-                    string result = streamReader.ReadToEnd();
-                    strResponse = JsonConvert.DeserializeObject<bool>(result);
+                    strResponse = JsonConvert.DeserializeObject<bool>(streamReader.ReadToEnd());
                 }
             }
             catch (Exception ex)

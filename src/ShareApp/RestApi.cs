@@ -81,8 +81,7 @@ namespace ShareApp
 
 
                 HttpClient c = new HttpClient();
-                string response = await (await c.GetAsync("http://values-api.example:9000/api/values")).Content.ReadAsStringAsync();
-                return response;
+                return await (await c.GetAsync("http://values-api.example:9000/api/values")).Content.ReadAsStringAsync();
             }
             catch (Exception ex)
             {
