@@ -149,8 +149,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                var strProjectName = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, strProjectName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
 
 
@@ -211,8 +211,8 @@ namespace CyleRa.View.Selection.Panel_Acc
 
             catch (Exception ex)
             {
-                var strProjectName = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, strProjectName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         /// <summary>
@@ -260,8 +260,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                var strProjectName = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, strProjectName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -309,8 +309,8 @@ namespace CyleRa.View.Selection.Panel_Acc
                 }
                 catch (Exception ex)
                 {
-                    var strProductSelectionView = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
-                    AppErrorLogManagementViewModel.ApplicationError(GetType().Name, strProductSelectionView, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                    var methodName = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
+                    AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
                 }
             }
 
@@ -528,8 +528,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                var strProjectName = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, strProjectName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -590,8 +590,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                var strProductListView = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, strProductListView, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -666,8 +666,8 @@ namespace CyleRa.View.Selection.Panel_Acc
 
             catch (Exception ex)
             {
-                var reviewSubmitPageDiscountValidation = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, reviewSubmitPageDiscountValidation, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod()?.DeclaringType?.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
     }

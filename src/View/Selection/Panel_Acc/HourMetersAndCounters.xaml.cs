@@ -122,8 +122,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string ConstructorName = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, ConstructorName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -195,8 +195,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string ConstructorName = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, ConstructorName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
 
         }
@@ -239,8 +239,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string ConstructorName = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, ConstructorName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -281,8 +281,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string ConstructorName = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, ConstructorName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
 
         }
@@ -330,8 +330,8 @@ namespace CyleRa.View.Selection.Panel_Acc
                 }
                 catch (Exception ex)
                 {
-                    string ConstructorName = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                    AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, ConstructorName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                    string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                    AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
                 }
             }
         }
@@ -376,8 +376,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string ConstructorName = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, ConstructorName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -432,8 +432,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string ConstructorName = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, ConstructorName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -475,8 +475,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string ConstructorName = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, ConstructorName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -560,8 +560,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string ConstructorName = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, ConstructorName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -621,8 +621,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string ConstructorName = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, ConstructorName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -695,8 +695,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string ConstructorName = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, ConstructorName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
     }

@@ -108,8 +108,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string strValue = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, strValue, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         /// <summary>
@@ -168,8 +168,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string strValue = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, strValue, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -202,8 +202,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string strValue = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, strValue, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -235,8 +235,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string strValue = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, strValue, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -276,8 +276,8 @@ namespace CyleRa.View.Selection.Panel_Acc
                 }
                 catch (Exception ex)
                 {
-                    string strValue = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                    AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, strValue, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                    string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                    AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
                 }
             }
         }
@@ -323,8 +323,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string strValue = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, strValue, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -378,8 +378,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string strValue = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, strValue, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -423,8 +423,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string strValue = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, strValue, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -499,8 +499,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string strValue = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, strValue, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         /// <summary>
@@ -558,8 +558,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string strValue = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, strValue, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         /// <summary>
@@ -636,8 +636,8 @@ namespace CyleRa.View.Selection.Panel_Acc
             }
             catch (Exception ex)
             {
-                string strValue = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, strValue, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
     }

@@ -64,8 +64,8 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
             catch (Exception ex)
             {
 
-                var LineNumber = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, LineNumber, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -123,8 +123,8 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
                 }
                 catch (Exception ex)
                 {
-                    var LineNumber = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                    AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, LineNumber, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                    var methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                    AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
                 }
             }
             else
@@ -177,8 +177,8 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
             }
             catch (Exception ex)
             {
-                var LineNumber = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, LineNumber, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -203,8 +203,8 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
             }
             catch (Exception ex)
             {
-                var LineNumber = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, LineNumber, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -239,8 +239,8 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
             }
             catch (Exception ex)
             {
-                var LineNumber = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, LineNumber, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         private void ProjectNameList_ItemTapped(object sender, ItemTappedEventArgs e)
@@ -282,8 +282,8 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
             }
             catch (Exception ex)
             {
-                var LineNumber = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, LineNumber, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
 
         }
@@ -364,8 +364,8 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
             }
             catch (Exception ex)
             {
-                var LineNumber = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, LineNumber, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
 
         }
@@ -422,8 +422,8 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
             }
             catch (Exception ex)
             {
-                var LineNumber = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, LineNumber, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -504,8 +504,8 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
             }
             catch (Exception ex)
             {
-                var LineNumber = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, LineNumber, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 

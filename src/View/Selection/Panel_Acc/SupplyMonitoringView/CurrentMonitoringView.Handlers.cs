@@ -58,8 +58,8 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             {
                 // This passes the declaring type's name as the location, the same in every handler
                 // of this page.
-                string loc = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, loc, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodname = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodname, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         private void xFunctionTwo_SelectedIndexChanged(object sender, EventArgs e)
@@ -93,8 +93,8 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             }
             catch (Exception ex)
             {
-                string loc = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, loc, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodname = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodname, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         private void xOutput_SelectedIndexChanged(object sender, EventArgs e)
@@ -144,8 +144,8 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             }
             catch (Exception ex)
             {
-                string loc = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, loc, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodname = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodname, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         private void OnStackGestureExploreTapped(object sender, EventArgs e)
@@ -188,8 +188,8 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             }
             catch (Exception ex)
             {
-                string loc = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, loc, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodname = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodname, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         /// <summary>
@@ -215,8 +215,8 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             }
             catch (Exception ex)
             {
-                string loc = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, loc, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodname = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodname, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         private void ProjectSelectEntry_TextChanged(object sender, TextChangedEventArgs e)
@@ -249,8 +249,8 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             }
             catch (Exception ex)
             {
-                string loc = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, loc, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodname = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodname, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         private void ProjectNameList_ItemTapped(object sender, ItemTappedEventArgs e)
@@ -287,8 +287,8 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             }
             catch (Exception ex)
             {
-                string loc = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, loc, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodname = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodname, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         private void SectionNameList_ItemTapped(object sender, ItemTappedEventArgs e)
@@ -359,8 +359,8 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             }
             catch (Exception ex)
             {
-                string loc = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, loc, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodname = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodname, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         public bool ValidateFieldsInput()
@@ -411,8 +411,8 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             }
             catch (Exception ex)
             {
-                string loc = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, loc, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodname = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodname, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         public void UpdatSelectionView()
@@ -432,8 +432,8 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             }
             catch (Exception ex)
             {
-                string loc = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, loc, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodname = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodname, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         private void btnCancel_Clicked(object sender, EventArgs e)
@@ -486,8 +486,8 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             }
             catch (Exception ex)
             {
-                string loc = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, loc, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodname = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodname, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
     }
