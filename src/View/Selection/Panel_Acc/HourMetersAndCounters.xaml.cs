@@ -664,10 +664,10 @@ namespace CyleRa.View.Selection.Panel_Acc
             {
                 // This pattern is anchored, so only text that is wholly a number matches. Text
                 // such as "5a" shows the error and marks discountValue as out of range.
-                Boolean result = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                Boolean isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
-                    if (result)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // The same bounds as ValidateFieldsInput: negative values and 100 or more

@@ -639,13 +639,13 @@ namespace CyleRa.View.Selection.Panel_Acc
 
 
                 // The pattern is anchored, so the whole text must be a number.
-                Boolean isSuccess = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$"); ;
+                Boolean isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$"); ;
 
 
 
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (isSuccess)
+                    if (isNumeric)
                     {
                         // A value outside 0 <= d < 100 shows the error label but is still stored,
                         // and ValidateFieldsInput then rejects it.

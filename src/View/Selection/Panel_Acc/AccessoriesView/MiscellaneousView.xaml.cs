@@ -465,10 +465,10 @@ namespace CyleRa.View.Selection.Panel_Acc.AccessoriesView
             {
                 // The pattern is anchored, so only the whole text as a number passes; text such
                 // as "5a" fails and shows the error label.
-                var result = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                var isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != String.Empty)
                 {
-                    if (result)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         if (discountValue < 0 || discountValue >= 100)

@@ -455,10 +455,10 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
             {
                 // The pattern is anchored, so only text that is wholly a number is converted;
                 // other text marks discountValue as out of range, so validation refuses it.
-                var value = Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
+                var isNumeric = Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (value)
+                    if (isNumeric)
                     {
                         // discountValue keeps the parsed number for ValidateFieldsInput.
                         discountValue = Convert.ToDecimal(xDiscount.Text);
