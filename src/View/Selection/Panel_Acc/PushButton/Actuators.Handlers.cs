@@ -260,14 +260,14 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
                 if (lstStrSectionName != null)
                 {
                     errorSelectionSelectEntry.IsVisible = false;
-                    List<string> lstProjectname = new List<string>();
+                    List<string> lstSectionname = new List<string>();
                     // Section suggestions use the same case-insensitive substring rule as project
                     // names.
-                    lstProjectname = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+                    lstSectionname = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
 
-                    if (lstProjectname.Count() > 0)
+                    if (lstSectionname.Count() > 0)
                     {
-                        SectionNameList.ItemsSource = lstProjectname;
+                        SectionNameList.ItemsSource = lstSectionname;
                         SectionNameList.IsVisible = true;
                     }
                     else

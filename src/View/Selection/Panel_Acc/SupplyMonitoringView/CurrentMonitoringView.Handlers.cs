@@ -266,12 +266,12 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
                 if (lstStrSectionName != null)
                 {
                     errorSelectionSelectEntry.IsVisible = false;
-                    var lstTempDistributionSubstation = new List<string>();
+                    var lstTempList = new List<string>();
                     // The match is a case-insensitive substring, the same as for project names.
-                    lstTempDistributionSubstation = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
-                    if (lstTempDistributionSubstation.Count() > 0)
+                    lstTempList = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+                    if (lstTempList.Count() > 0)
                     {
-                        SectionNameList.ItemsSource = lstTempDistributionSubstation;
+                        SectionNameList.ItemsSource = lstTempList;
                         SectionNameList.IsVisible = true;
                     }
                     else

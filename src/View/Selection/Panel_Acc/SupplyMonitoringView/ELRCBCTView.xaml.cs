@@ -513,13 +513,13 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
                 if (lstStrSectionName != null)
                 {
                     errorSelectionSelectEntry.IsVisible = false;
-                    List<string> filteredBomSearch = new List<string>();
+                    List<string> filteredSectionNamesSearch = new List<string>();
                     // Same case-insensitive substring match as for projects, over section names.
-                    filteredBomSearch = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+                    filteredSectionNamesSearch = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
 
-                    if (filteredBomSearch.Count() > 0)
+                    if (filteredSectionNamesSearch.Count() > 0)
                     {
-                        SectionNameList.ItemsSource = filteredBomSearch;
+                        SectionNameList.ItemsSource = filteredSectionNamesSearch;
                         SectionNameList.IsVisible = true;
                     }
                     else

@@ -493,11 +493,11 @@ namespace CyleRa.View.Selection.Panel_Acc.TimerFolder
 				if (lstStrSectionName != null)
 				{
 					errorSelectionSelectEntry.IsVisible = false;
-					var ListitemsAfterSearchingProjectname = new List<string>();
-					ListitemsAfterSearchingProjectname = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
-					if (ListitemsAfterSearchingProjectname.Count() > 0)
+					var ListitemsAfterSearchingSectionname = new List<string>();
+					ListitemsAfterSearchingSectionname = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+					if (ListitemsAfterSearchingSectionname.Count() > 0)
 					{
-						SectionNameList.ItemsSource = ListitemsAfterSearchingProjectname;
+						SectionNameList.ItemsSource = ListitemsAfterSearchingSectionname;
 						SectionNameList.IsVisible = true;
 					}
 					else
