@@ -271,8 +271,8 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
                     // keeps its previous visibility, and the count drives Explore instead.
                     if (filteredFrequencyAndTempratureModel.Count == 1)
                     {
-                        string subFam = lstFrequencyAndTempratureModel.Where(s => s.Product.Equals(xProduct.SelectedItem) && s.Functions.Equals(xFunction.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.Output == selectedOption.ToString()).FirstOrDefault().Description;
-                        xDescription.Text = subFam;
+                        string description = lstFrequencyAndTempratureModel.Where(s => s.Product.Equals(xProduct.SelectedItem) && s.Functions.Equals(xFunction.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.Output == selectedOption.ToString()).FirstOrDefault().Description;
+                        xDescription.Text = description;
 
                         var mrp = lstFrequencyAndTempratureModel.Where(s => s.Product.Equals(xProduct.SelectedItem) && s.Functions.Equals(xFunction.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.Output == selectedOption.ToString()).FirstOrDefault().MRP;
                         xMRP.Text = mrp.ToString();

@@ -343,8 +343,8 @@ namespace CyleRa.View.Selection.Panel_Acc.TimerFolder
 					{
 						// Each detail field is fetched with the same six-field lookup. The item is
 						// unique here because the count was checked to be 1.
-						var selectedOption = lstEM1000Model.FirstOrDefault(s => s.Delay.Equals(xDelay.SelectedItem) && s.Mounting.Equals(xMounting.SelectedItem) && s.Contact.Equals(xContact.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.TimingRange.Equals(xTimingRange.SelectedItem) && s.ProductFamily.Equals(xProduct.SelectedItem)).Description;
-						xDescription.Text = selectedOption;
+						var SelectedDescription = lstEM1000Model.FirstOrDefault(s => s.Delay.Equals(xDelay.SelectedItem) && s.Mounting.Equals(xMounting.SelectedItem) && s.Contact.Equals(xContact.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.TimingRange.Equals(xTimingRange.SelectedItem) && s.ProductFamily.Equals(xProduct.SelectedItem)).Description;
+						xDescription.Text = SelectedDescription;
 						var MRPSelectedOption = lstEM1000Model.FirstOrDefault(s => s.Delay.Equals(xDelay.SelectedItem) && s.Mounting.Equals(xMounting.SelectedItem) && s.Contact.Equals(xContact.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.TimingRange.Equals(xTimingRange.SelectedItem) && s.ProductFamily.Equals(xProduct.SelectedItem)).MRP;
 						xMRP.Text = MRPSelectedOption.ToString();
 						var CatNoOption = lstEM1000Model.FirstOrDefault(s => s.Delay.Equals(xDelay.SelectedItem) && s.Mounting.Equals(xMounting.SelectedItem) && s.Contact.Equals(xContact.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.TimingRange.Equals(xTimingRange.SelectedItem) && s.ProductFamily.Equals(xProduct.SelectedItem)).CATNO;
