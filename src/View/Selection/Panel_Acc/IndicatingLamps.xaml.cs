@@ -467,7 +467,7 @@ namespace CyleRa.View.Selection.Panel_Acc
                     // catalogue number may appear again under another project or section, or once
                     // its status changes.
                     var blankitemcart = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
-                    CommonUtlity.Cart objMyMCBCatalogueItems = new CommonUtlity.Cart();
+                    CommonUtlity.Cart objCart = new CommonUtlity.Cart();
                     // The popup opens only when the count is 1, so the first row is the selected
                     // item.
                     objCatNo = filteredLEDIntrigatorModel.FirstOrDefault().CATNO;
@@ -481,23 +481,23 @@ namespace CyleRa.View.Selection.Panel_Acc
                     // here, exactly one entry is added.
                     foreach (var s in filteredLEDIntrigatorModel)
                     {
-                        objMyMCBCatalogueItems.CATNO = s.CATNO;
-                        objMyMCBCatalogueItems.Description = s.Description;
-                        objMyMCBCatalogueItems.MRP = s.MRP;
-                        objMyMCBCatalogueItems.Features = s.Features; objMyMCBCatalogueItems.SubFamily = "Indicating Lamps";
-                        objMyMCBCatalogueItems.ItemAddedDate = DateTime.Now;
-                        objMyMCBCatalogueItems.Family = "Panel Accessories";
-                        objMyMCBCatalogueItems.ProjectName = ProjectSelectEntry.Text;
-                        objMyMCBCatalogueItems.SectionName = SelectSectionEntry.Text;
-                        objMyMCBCatalogueItems.IsSavedToServer = false;
-                        objMyMCBCatalogueItems.status = false;
-                        objMyMCBCatalogueItems.Quantity = Convert.ToInt32(QuantityLabel.Text);
+                        objCart.CATNO = s.CATNO;
+                        objCart.Description = s.Description;
+                        objCart.MRP = s.MRP;
+                        objCart.Features = s.Features; objCart.SubFamily = "Indicating Lamps";
+                        objCart.ItemAddedDate = DateTime.Now;
+                        objCart.Family = "Panel Accessories";
+                        objCart.ProjectName = ProjectSelectEntry.Text;
+                        objCart.SectionName = SelectSectionEntry.Text;
+                        objCart.IsSavedToServer = false;
+                        objCart.status = false;
+                        objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
                         // An empty discount leaves DiscountPercentage unset on the new entry.
                         if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                         {
-                            objMyMCBCatalogueItems.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
+                            objCart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
                         }
-                        objCartDB.AddToCart(objMyMCBCatalogueItems);
+                        objCartDB.AddToCart(objCart);
                     }
                     AbsoluteLay.IsVisible = false;
                     mainStack.IsEnabled = true;

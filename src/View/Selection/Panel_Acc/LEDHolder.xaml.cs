@@ -318,7 +318,7 @@ namespace CyleRa.View.Selection.Panel_Acc
                 // separate page, while "Add to Cart" opens the project/section popup.
                 if (LabelText.Text == "Explore")
                 {
-                    List<Cart> objMCB = new List<Cart>();
+                    List<Cart> listCart = new List<Cart>();
                     Cart objCart = null;
                     foreach (var k in filteredLEDHoldersModel)
                     {
@@ -332,10 +332,10 @@ namespace CyleRa.View.Selection.Panel_Acc
                         // Every explored item takes the quantity currently shown in the popup,
                         // which is 1 unless the stepper has been changed.
                         objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
-                        objMCB.Add(objCart);
+                        listCart.Add(objCart);
                     }
 
-                    Navigation.PushAsync(new SharedExploreItems(objMCB));
+                    Navigation.PushAsync(new SharedExploreItems(listCart));
                 }
                 else
                 {
@@ -463,9 +463,9 @@ namespace CyleRa.View.Selection.Panel_Acc
             {
                 if (ValidateFieldsInput())
                 {
-                    Cart objMCB = new Cart();
+                    Cart objCart = new Cart();
 
-                    var objMCBProductList = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
+                    var lstPendingCart = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
 
                     // The popup is reached only when the count label reads "1", so the filtered
                     // list holds exactly one match here.
@@ -474,7 +474,7 @@ namespace CyleRa.View.Selection.Panel_Acc
                     // An item counts as a duplicate only among entries whose status is false, and
                     // only when the catalogue number, project name and section name all match. The
                     // same item may still be added under another project or section.
-                    var recordIsPresentorNot = objMCBProductList.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
+                    var recordIsPresentorNot = lstPendingCart.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
                     if (recordIsPresentorNot != null)
                     {
                         var toastMessage = DependencyService.Get<ToastMessage>();
@@ -487,27 +487,27 @@ namespace CyleRa.View.Selection.Panel_Acc
                         // present.
                         foreach (var k in filteredLEDHoldersModel)
                         {
-                            objMCB.CATNO = k.CATNO;
-                            objMCB.Description = k.Description;
-                            objMCB.MRP = k.MRP;
-                            objMCB.Features = k.Features;
-                            objMCB.SubFamily = "LED Holder";
-                            objMCB.ItemAddedDate = DateTime.Now;
-                            objMCB.Family = "Panel Accessories";
+                            objCart.CATNO = k.CATNO;
+                            objCart.Description = k.Description;
+                            objCart.MRP = k.MRP;
+                            objCart.Features = k.Features;
+                            objCart.SubFamily = "LED Holder";
+                            objCart.ItemAddedDate = DateTime.Now;
+                            objCart.Family = "Panel Accessories";
 
-                            objMCB.ProjectName = ProjectSelectEntry.Text;
-                            objMCB.SectionName = SelectSectionEntry.Text;
-                            objMCB.IsSavedToServer = false;
-                            objMCB.status = false;
-                            objMCB.Quantity = Convert.ToInt32(QuantityLabel.Text);
+                            objCart.ProjectName = ProjectSelectEntry.Text;
+                            objCart.SectionName = SelectSectionEntry.Text;
+                            objCart.IsSavedToServer = false;
+                            objCart.status = false;
+                            objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
                             // Leaves DiscountPercentage unset when the entry is empty. Otherwise
                             // the text is parsed as a double, separately from the decimal kept in
                             // discountValue.
                             if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                             {
-                                objMCB.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
+                                objCart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
                             }
-                            objCartDB.AddToCart(objMCB);
+                            objCartDB.AddToCart(objCart);
                         }
                         AbsoluteLay.IsVisible = false;
                         mainStack.IsEnabled = true;

@@ -484,11 +484,11 @@ namespace CyleRa.View.Selection.Panel_Acc
                         mainStack.Opacity = 0.9;
 
                         lstcart = objCartDB.GetCartlist().ToList();
-                        var quantity = lstcart.Where(s => s.status.Equals(false)).Count();
+                        var cartCount = lstcart.Where(s => s.status.Equals(false)).Count();
                         if (ToolbarItems.Count > 0)
                         {
                             DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this,
-                       ToolbarItems.First(), $"{quantity}", Color.DarkRed, Color.White);
+                       ToolbarItems.First(), $"{cartCount}", Color.DarkRed, Color.White);
                         }
                         DependencyService.Get<ToastMessage>().Show("Item is added to cart successfully");
                     }
@@ -563,13 +563,13 @@ namespace CyleRa.View.Selection.Panel_Acc
         public void UpdatSelectionView()
         {
             lstcart = objCartDB.GetCartlist().ToList();
-            var quantity = lstcart.Where(s => s.status.Equals(false)).Count();
+            var cartCount = lstcart.Where(s => s.status.Equals(false)).Count();
             if (ToolbarItems.Count > 0)
             {
                 // This blocks the UI thread for 300 ms before the badge is set.
                 System.Threading.Thread.Sleep(300);
                 DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this,
-           ToolbarItems.First(), $"{quantity}", Color.DarkRed, Color.White);
+           ToolbarItems.First(), $"{cartCount}", Color.DarkRed, Color.White);
             }           
         }
 

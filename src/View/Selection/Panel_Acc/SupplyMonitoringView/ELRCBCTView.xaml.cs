@@ -563,10 +563,10 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
                     Cart cart = new Cart();
                     // Only entries with status false are checked for duplicates. The same
                     // catalogue number may appear again under another project or section.
-                    var countAddtoCart = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
+                    var lstPendingCart = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
                     // The popup only opens when the count is 1, so there is one row here.
                     strCatNo = filteredELRCBCTModel.FirstOrDefault().CATNO;
-                    if (countAddtoCart.Find(s => s.CATNO.Equals(strCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text)) != null)//This condition Says that if the item is already added to the cart.
+                    if (lstPendingCart.Find(s => s.CATNO.Equals(strCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text)) != null)//This condition Says that if the item is already added to the cart.
                     {
                         DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
                     }
