@@ -520,9 +520,8 @@ namespace CyleRa.View.Selection.Panel_Acc
                         var currentCount = lstcart.Where(s => s.status.Equals(false)).Count();
                         if (this.ToolbarItems.Count > 0)
                         {
-                            var toolbaritem = ToolbarItems.First();
                             DependencyService.Get<IToolbarItemBadgeService>().
-                            SetBadge(this, toolbaritem,
+                            SetBadge(this, ToolbarItems.First(),
                             string.Format("{0}", currentCount), Color.DarkRed, Color.White);
                         }
 

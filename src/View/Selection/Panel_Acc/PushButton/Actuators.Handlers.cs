@@ -466,8 +466,7 @@ namespace CyleRa.View.Selection.Panel_Acc.PushButton
                 // "-5" and "12.5" match. Negative values are then rejected by the range check
                 // below. It is anchored, so text such as "5a" does not match.
                 Regex regex = new Regex("^-?\\d+(?:\\.\\d+)?$");
-                var discountTxt = xDiscount.Text;
-                bool checkNumericValue = regex.IsMatch(discountTxt); //This will result in true or false
+                bool checkNumericValue = regex.IsMatch(xDiscount.Text); //This will result in true or false
 
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
