@@ -66,7 +66,7 @@ namespace CyleRa.View.Selection.Panel_Acc.TimerFolder
 				btnokayAddtoCart.WidthRequest = (CommonUtlity.ScreenheightWidth.Instance.GetScreenWidth()) * 0.2;
 				btnCancel.WidthRequest = (CommonUtlity.ScreenheightWidth.Instance.GetScreenWidth()) * 0.2;
 
-				StackSubmit.WidthRequest = Convert.ToDouble(App.Screen_Width);
+				StackSubmit.WidthRequest = App.Screen_Width;
 				// For Explore element formatting: 
 				exploreCounts.WidthRequest = App.Screen_Width * 0.2;
 				LabelText.WidthRequest = App.Screen_Width * 0.7;
