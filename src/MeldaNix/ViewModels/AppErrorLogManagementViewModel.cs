@@ -58,7 +58,7 @@ namespace MeldaNix.ViewModels
             // rather than null when there is none, so this check rarely skips.
             if (innerException != null)
             {
-                objAppErrorLogManagementDTO.InnerException = Convert.ToString(innerException);
+                objAppErrorLogManagementDTO.InnerException = innerException;
             }
             objAppErrorLogManagementDTO.CreatedDate = DateTime.Now;
             objAppErrorLogManagementDTO.UpdatedDate = DateTime.Now;
@@ -111,7 +111,7 @@ namespace MeldaNix.ViewModels
             objAppErrorLogManagementDTO.StackTrackError = stackTrack;
             if (innerException != null)
             {
-                objAppErrorLogManagementDTO.InnerException = Convert.ToString(innerException);
+                objAppErrorLogManagementDTO.InnerException = innerException;
             }
             objAppErrorLogManagementDTO.CreatedDate = DateTime.Now;
             objAppErrorLogManagementDTO.UpdatedDate = DateTime.Now;
