@@ -430,10 +430,10 @@ namespace CyleRa.View.Selection.FDP
             {
                 // The pattern is anchored, so text like "5x" fails this check and shows the
                 // error label.
-                bool ischeck = Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
-                    if (ischeck)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // The valid range is 0 up to, but not including, 100. For example 99.5 is

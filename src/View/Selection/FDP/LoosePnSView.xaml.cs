@@ -448,10 +448,10 @@ namespace CyleRa.View.Selection.FDP
             {
                 // IsMatch is anchored, so only text that is wholly a number passes; text such as
                 // "5x" marks discountValue as out of range, so ValidateFieldsInput rejects it.
-                var isDigit = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                var isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (isDigit)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // The allowed range is 0 up to but not including 100, so 100 itself is

@@ -414,10 +414,10 @@ namespace CyleRa.View.Selection.FDP
             {
                 // The pattern is anchored, so the whole text must be a number; text such as "5x"
                 // shows the error label, which also blocks Add to Cart.
-                var result = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                var isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (result)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // The allowed range is 0 inclusive up to 100 exclusive: 99.5 is accepted,

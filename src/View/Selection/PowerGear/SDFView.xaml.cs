@@ -543,10 +543,10 @@ namespace CyleRa.View.Selection.PowerGear
             {
                 // The pattern is anchored, so only the whole text as a number passes here and is
                 // then parsed by Convert.ToDecimal.
-                var numericValue = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                var isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != String.Empty)
                 {
-                    if (numericValue == true)
+                    if (isNumeric == true)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // Accepted range is 0 up to but not including 100: 99.5 passes, 100 and -1

@@ -402,10 +402,10 @@ namespace CyleRa.View.Selection.FDP.SMBD
             {
                 // The pattern is anchored, so only text that is wholly a number passes this
                 // check. Other text shows the error and marks discountValue as out of range.
-                bool IsValidDigit = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (!string.IsNullOrEmpty(xDiscount.Text))
                 {
-                    if (IsValidDigit)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // The accepted range is 0 inclusive up to 100 exclusive: 99.5 is allowed

@@ -429,13 +429,13 @@ namespace CyleRa.View.Selection.PowerGear.ACB
             {
                 // The pattern is anchored, so the whole text must be a number; input such as "5a"
                 // shows the error label.
-                var checkDiscountType = Regex.IsMatch(xDiscount.Text, (@"^-?\d+(?:\.\d+)?$"));
+                var isNumeric = Regex.IsMatch(xDiscount.Text, (@"^-?\d+(?:\.\d+)?$"));
 
                 // Comparing with "" and with string.Empty is the same test; an empty entry clears
                 // the error and resets discountValue to no discount.
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
-                    if (checkDiscountType)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
 
