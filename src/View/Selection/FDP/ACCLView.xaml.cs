@@ -311,23 +311,23 @@ namespace CyleRa.View.Selection.FDP
             if (lstStrProjectName != null)
             {
 
-                List<string> temp = new List<string>();
+                List<string> suggestions = new List<string>();
                 // An exact case-insensitive match ends the handler early, leaving the suggestion
                 // list and error label as they are. This keeps the list from reopening after a
                 // suggestion is tapped. A null Text throws here.
                 int exactmatch = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
-                temp = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
+                suggestions = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
 
 
                 if (exactmatch > 0)
                 {
                     return;
                 }
-                if (temp.Count() > 0)
+                if (suggestions.Count() > 0)
                 {
                     ProjectNameList.IsVisible = true;
                     errorProjectSelectEntry.IsVisible = false;
-                    ProjectNameList.ItemsSource = temp;
+                    ProjectNameList.ItemsSource = suggestions;
                 }
                 else
                 {
@@ -355,18 +355,18 @@ namespace CyleRa.View.Selection.FDP
             if (lstStrSectionName != null)
             {
 
-                List<string> temp = new List<string>();
+                List<string> suggestions = new List<string>();
                 int exactmatch = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
-                temp = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+                suggestions = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
 
                 if (exactmatch > 0)
                 {
                     return;
                 }
 
-                if (temp.Count() > 0)
+                if (suggestions.Count() > 0)
                 {
-                    SectionNameList.ItemsSource = temp;
+                    SectionNameList.ItemsSource = suggestions;
                     SectionNameList.IsVisible = true;
                     errorSelectionSelectEntry.IsVisible = false;
                 }

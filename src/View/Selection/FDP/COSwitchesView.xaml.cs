@@ -330,21 +330,21 @@ namespace CyleRa.View.Selection.FDP
         {
             if (lstStrProjectName != null)
             {
-                List<string> lststrFilterAssMast = new List<string>();
+                List<string> lststrFilter = new List<string>();
                 // Exact matches are counted without regard to case. If the text is already a known
                 // name, suggestions are left as they are instead of being filtered again.
                 int count = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
-                lststrFilterAssMast = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
+                lststrFilter = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
 
                 if (count > 0)
                 {
                     return;
                 }
-                else if (lststrFilterAssMast.Count() > 0)
+                else if (lststrFilter.Count() > 0)
                 {
                     ProjectNameList.IsVisible = true;
                     errorProjectSelectEntry.IsVisible = false;
-                    ProjectNameList.ItemsSource = lststrFilterAssMast;
+                    ProjectNameList.ItemsSource = lststrFilter;
                 }
                 else
                 {

@@ -295,18 +295,18 @@ namespace CyleRa.View.Selection.FDP
         {
             if (lstStrProjectName != null)
             {
-                List<string> autoCompleteMachineCode = new List<string>();
+                List<string> filteredNames = new List<string>();
                 int entryExist = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
-                autoCompleteMachineCode = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
+                filteredNames = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
                 if (entryExist > 0)
                 {
                     return;
                 }
-                if (autoCompleteMachineCode.Count() > 0)
+                if (filteredNames.Count() > 0)
                 {
                     ProjectNameList.IsVisible = true;
                     errorProjectSelectEntry.IsVisible = false;
-                    ProjectNameList.ItemsSource = autoCompleteMachineCode;
+                    ProjectNameList.ItemsSource = filteredNames;
                 }
                 else
                 {
@@ -336,16 +336,16 @@ namespace CyleRa.View.Selection.FDP
         {
             if (lstStrSectionName != null)
             {
-                List<string> autoCompleteMachineCode = new List<string>();
+                List<string> filteredNames = new List<string>();
                 int entryExist = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
-                autoCompleteMachineCode = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+                filteredNames = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
                 if (entryExist > 0)
                 {
                     return;
                 }
-                if (autoCompleteMachineCode.Count() > 0)
+                if (filteredNames.Count() > 0)
                 {
-                    SectionNameList.ItemsSource = autoCompleteMachineCode;
+                    SectionNameList.ItemsSource = filteredNames;
                     SectionNameList.IsVisible = true;
                     errorSelectionSelectEntry.IsVisible = false;
                 }

@@ -391,16 +391,16 @@ namespace CyleRa.View.Selection.FDP
     {
       if (lstStrProjectName != null)
       {
-        List<string> lstStrGoa = new List<string>();
+        List<string> filteredNames = new List<string>();
         int projectCount = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
-        lstStrGoa = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
+        filteredNames = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
         if (projectCount > 0)
           return;
-        else if (lstStrGoa.Count() > 0)
+        else if (filteredNames.Count() > 0)
         {
           ProjectNameList.IsVisible = true;
           errorProjectSelectEntry.IsVisible = false;
-          ProjectNameList.ItemsSource = lstStrGoa;
+          ProjectNameList.ItemsSource = filteredNames;
         }
         else
         {
@@ -430,14 +430,14 @@ namespace CyleRa.View.Selection.FDP
     {
       if (lstStrSectionName != null)
       {
-        List<string> lstStrGoa = new List<string>();
+        List<string> filteredNames = new List<string>();
         int ssnCount = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
-        lstStrGoa = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+        filteredNames = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
         if (ssnCount > 0)
           return;
-        else if (lstStrGoa.Count() > 0)
+        else if (filteredNames.Count() > 0)
         {
-          SectionNameList.ItemsSource = lstStrGoa;
+          SectionNameList.ItemsSource = filteredNames;
           SectionNameList.IsVisible = true;
           errorSelectionSelectEntry.IsVisible = false;
         }

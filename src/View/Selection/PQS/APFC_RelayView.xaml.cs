@@ -373,14 +373,14 @@ namespace CyleRa.View.Selection.PQS
                 if (lstStrProjectName != null)
                 {
                     errorProjectSelectEntry.IsVisible = false;
-                    var Customer = new List<string>();
+                    var filteredNames = new List<string>();
                     // Matching is a case-insensitive substring search over the known project
                     // names.
-                    Customer = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
-                    if (Customer.Count() > 0)
+                    filteredNames = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
+                    if (filteredNames.Count() > 0)
                     {
                         ProjectNameList.IsVisible = true;
-                        ProjectNameList.ItemsSource = Customer;
+                        ProjectNameList.ItemsSource = filteredNames;
                     }
                     else
                     {
@@ -408,13 +408,13 @@ namespace CyleRa.View.Selection.PQS
                 if (lstStrSectionName != null)
                 {
                     errorSelectionSelectEntry.IsVisible = false;
-                    var Customer = new List<string>();
+                    var filteredNames = new List<string>();
                     // Matching is a case-insensitive substring search over the known section
                     // names.
-                    Customer = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
-                    if (Customer.Count() > 0)
+                    filteredNames = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+                    if (filteredNames.Count() > 0)
                     {
-                        SectionNameList.ItemsSource = Customer;
+                        SectionNameList.ItemsSource = filteredNames;
                         SectionNameList.IsVisible = true;
                     }
                     else

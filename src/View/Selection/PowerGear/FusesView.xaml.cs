@@ -362,16 +362,16 @@ namespace CyleRa.View.Selection.PowerGear
                 if (lstStrProjectName != null)
                 {
                     errorProjectSelectEntry.IsVisible = false;
-                    List<string> lisp = new List<string>();
+                    List<string> filteredNames = new List<string>();
 
                     // Matching is case-insensitive substring search. If the entry text is null,
                     // ToLower throws and the exception is logged by the catch below.
-                    lisp = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
+                    filteredNames = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
 
-                    if (lisp.Count() > 0)
+                    if (filteredNames.Count() > 0)
                     {
                         ProjectNameList.IsVisible = true;
-                        ProjectNameList.ItemsSource = lisp;
+                        ProjectNameList.ItemsSource = filteredNames;
                     }
                     else
                     {
@@ -399,14 +399,14 @@ namespace CyleRa.View.Selection.PowerGear
                 if (lstStrSectionName != null)
                 {
                     errorSelectionSelectEntry.IsVisible = false;
-                    List<string> lisp = new List<string>();
+                    List<string> filteredNames = new List<string>();
 
                     // Same case-insensitive substring search as for project names.
-                    lisp = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+                    filteredNames = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
 
-                    if (lisp.Count() > 0)
+                    if (filteredNames.Count() > 0)
                     {
-                        SectionNameList.ItemsSource = lisp;
+                        SectionNameList.ItemsSource = filteredNames;
                         SectionNameList.IsVisible = true;
                     }
                     else
