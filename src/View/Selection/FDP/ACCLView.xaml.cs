@@ -263,13 +263,13 @@ namespace CyleRa.View.Selection.FDP
                 {
                     List<Cart> lstCart = new List<Cart>();
                     Cart objCart = null;
-                    foreach (ACCL variable in filteredACCLList)
+                    foreach (ACCL objACCL in filteredACCLList)
                     {
                         objCart = new Cart();
-                        objCart.CATNO = variable.CATNO;
-                        objCart.Description = variable.Description;
-                        objCart.MRP = variable.MRP;
-                        objCart.Features = variable.Features;
+                        objCart.CATNO = objACCL.CATNO;
+                        objCart.Description = objACCL.Description;
+                        objCart.MRP = objACCL.MRP;
+                        objCart.Features = objACCL.Features;
                         objCart.SubFamily = ConstantValue.ACCLsubFamily;
                         objCart.Family = ConstantValue.FDPFamily;
                         // The quantity comes from the popup's label, which holds "1" until the
@@ -475,12 +475,12 @@ namespace CyleRa.View.Selection.FDP
 
                     // A single Cart instance is reused across the loop. The loop is reached only
                     // with one filtered item, so exactly one row is added.
-                    foreach (ACCL variable in filteredACCLList)
+                    foreach (ACCL objACCL in filteredACCLList)
                     {
-                        objCart.CATNO = variable.CATNO;
-                        objCart.Description = variable.Description;
-                        objCart.MRP = variable.MRP;
-                        objCart.Features = variable.Features;
+                        objCart.CATNO = objACCL.CATNO;
+                        objCart.Description = objACCL.Description;
+                        objCart.MRP = objACCL.MRP;
+                        objCart.Features = objACCL.Features;
                         objCart.Family = ConstantValue.FDPFamily;
                         objCart.SubFamily = ConstantValue.ACCLsubFamily;
                         objCart.ItemAddedDate = DateTime.Now;

@@ -300,17 +300,17 @@ namespace CyleRa.View.Selection.FDP
           // the list to exactly one item. Any other count hides the card.
           if (filteredRCBOList.Count == 1)
           {
-            var lstget = filteredRCBOList.FirstOrDefault();
-            xMRP.Text = lstget.MRP;
-            xDescription.Text = lstget.Description;
-            xCATNO.Text = lstget.CATNO;
+            var objRCBO = filteredRCBOList.FirstOrDefault();
+            xMRP.Text = objRCBO.MRP;
+            xDescription.Text = objRCBO.Description;
+            xCATNO.Text = objRCBO.CATNO;
             // TrimEnd removes trailing whitespace from the stored features text before it is
             // displayed.
-            xFeatures.Text = lstget.Features.TrimEnd();
+            xFeatures.Text = objRCBO.Features.TrimEnd();
 
             FrameMCD.IsVisible = true;
             FrameRecommedProduct.IsVisible = true;
-            UserBrowsingData.FillData(lstget.CATNO, "FDP", "RCBO", null);
+            UserBrowsingData.FillData(objRCBO.CATNO, "FDP", "RCBO", null);
           }
           else
           {

@@ -236,19 +236,19 @@ namespace CyleRa.View.Selection.FDP
                     if (filteredTimeSwitchesList.Count == 1)
                     {
                         //explore screen
-                        TimeSwitches lsttimeSwitches = filteredTimeSwitchesList.FirstOrDefault();
-                        xMRP.Text = lsttimeSwitches.MRP;
-                        xDescription.Text = lsttimeSwitches.Description;
-                        xCATNO.Text = lsttimeSwitches.CATNO;
+                        TimeSwitches objTimeSwitch = filteredTimeSwitchesList.FirstOrDefault();
+                        xMRP.Text = objTimeSwitch.MRP;
+                        xDescription.Text = objTimeSwitch.Description;
+                        xCATNO.Text = objTimeSwitch.CATNO;
                         // TrimEnd throws if Features is null. The exception is caught below and
                         // logged, and the frames then stay hidden.
-                        xFeatures.Text = lsttimeSwitches.Features.TrimEnd();
+                        xFeatures.Text = objTimeSwitch.Features.TrimEnd();
                         FrameMCD.IsVisible = true;
                         FrameRecommedProduct.IsVisible = true;
                         // The browse is recorded only when a single product is resolved, keyed by
                         // catalogue number under the fixed family and subfamily names used for
                         // cart rows.
-                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(lsttimeSwitches.CATNO,"FDP","Time Switches");
+                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(objTimeSwitch.CATNO,"FDP","Time Switches");
 
                     }
                     else
@@ -286,13 +286,13 @@ namespace CyleRa.View.Selection.FDP
                     // name.
                     List<Cart> lstcart = new List<Cart>();
                     Cart objcart = null;
-                    foreach (TimeSwitches objmcbLubeValve in filteredTimeSwitchesList)
+                    foreach (TimeSwitches objTimeSwitch in filteredTimeSwitchesList)
                     {
                         objcart = new Cart();
-                        objcart.CATNO = objmcbLubeValve.CATNO;
-                        objcart.Description = objmcbLubeValve.Description;
-                        objcart.MRP = objmcbLubeValve.MRP;
-                        objcart.Features = objmcbLubeValve.Features;
+                        objcart.CATNO = objTimeSwitch.CATNO;
+                        objcart.Description = objTimeSwitch.Description;
+                        objcart.MRP = objTimeSwitch.MRP;
+                        objcart.Features = objTimeSwitch.Features;
                         objcart.SubFamily = "Time Switches";
                         objcart.Family = "FDP";
                         // QuantityLabel always holds the integer text from the stepper (1 to 199),
@@ -536,12 +536,12 @@ namespace CyleRa.View.Selection.FDP
                     {
                         // A single Cart object is reused across iterations. With the one-item list
                         // reachable here, one row is written.
-                        foreach (TimeSwitches objmcbLubeValve in filteredTimeSwitchesList)
+                        foreach (TimeSwitches objTimeSwitch in filteredTimeSwitchesList)
                         {
-                            objCartDB.CATNO = objmcbLubeValve.CATNO;
-                            objCartDB.Description = objmcbLubeValve.Description;
-                            objCartDB.MRP = objmcbLubeValve.MRP;
-                            objCartDB.Features = objmcbLubeValve.Features;
+                            objCartDB.CATNO = objTimeSwitch.CATNO;
+                            objCartDB.Description = objTimeSwitch.Description;
+                            objCartDB.MRP = objTimeSwitch.MRP;
+                            objCartDB.Features = objTimeSwitch.Features;
                             objCartDB.Family = "FDP";
                             objCartDB.SubFamily = "Time Switches";
                             objCartDB.ItemAddedDate = DateTime.Now;

@@ -317,16 +317,16 @@ namespace CyleRa.View.Selection.PQS
                     // exactly one item matches. Any other count hides them.
                     if (filteredAHFList.Count == 1)
                     {
-                        var selectedItemList = filteredAHFList.FirstOrDefault();
-                        xDescription.Text = selectedItemList.Description;
-                        xMRP.Text = Convert.ToString(selectedItemList.MRP);
-                        xCATNO.Text = selectedItemList.CATNO;
-                        xFeatures.Text = selectedItemList.Features;
+                        var objAHF = filteredAHFList.FirstOrDefault();
+                        xDescription.Text = objAHF.Description;
+                        xMRP.Text = Convert.ToString(objAHF.MRP);
+                        xCATNO.Text = objAHF.CATNO;
+                        xFeatures.Text = objAHF.Features;
                         FrameMCD.IsVisible = true;
                         xRecommedProduct.IsVisible = true;
 
                         // Records the viewed item's CATNO under fixed PQS / AHF keys.
-                        UserBrowsingData.FillData(selectedItemList.CATNO, "PQS", "AHF");
+                        UserBrowsingData.FillData(objAHF.CATNO, "PQS", "AHF");
                     }
                     else
                     {

@@ -290,23 +290,23 @@ namespace CyleRa.View.Selection.PQS
                     lstCount.Text = filteredCapacitorList.Count().ToString();
                     // If nothing matches, FirstOrDefault returns null and the member access
                     // throws. The catch below then logs it and the frames stay as they were.
-                    var xDecription  = lstCapacitor.Where(s => s.SubFamily.Equals(xCategory.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.RatingKVAr == Convert.ToDouble(xKVAr.SelectedItem)).FirstOrDefault().Description;
-                    var xmrp = lstCapacitor.Where(s => s.SubFamily.Equals(xCategory.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.RatingKVAr == Convert.ToDouble(xKVAr.SelectedItem)).FirstOrDefault().MRP;
-                    var xcatno = lstCapacitor.Where(s => s.SubFamily.Equals(xCategory.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.RatingKVAr == Convert.ToDouble(xKVAr.SelectedItem)).FirstOrDefault().CATNO;
-                    var xfeatures  = lstCapacitor.Where(s => s.SubFamily.Equals(xCategory.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.RatingKVAr == Convert.ToDouble(xKVAr.SelectedItem)).FirstOrDefault().Features;
+                    var description  = lstCapacitor.Where(s => s.SubFamily.Equals(xCategory.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.RatingKVAr == Convert.ToDouble(xKVAr.SelectedItem)).FirstOrDefault().Description;
+                    var mrp = lstCapacitor.Where(s => s.SubFamily.Equals(xCategory.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.RatingKVAr == Convert.ToDouble(xKVAr.SelectedItem)).FirstOrDefault().MRP;
+                    var cat = lstCapacitor.Where(s => s.SubFamily.Equals(xCategory.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.RatingKVAr == Convert.ToDouble(xKVAr.SelectedItem)).FirstOrDefault().CATNO;
+                    var features  = lstCapacitor.Where(s => s.SubFamily.Equals(xCategory.SelectedItem) && s.Voltage.Equals(xVoltage.SelectedItem) && s.RatingKVAr == Convert.ToDouble(xKVAr.SelectedItem)).FirstOrDefault().Features;
                     // The result is read from the count label text rather than the list, so this
                     // test and the bottom-bar mode in lstCount_PropertyChanged always agree.
                     if (lstCount.Text == "1")
                     {
-                        this.xDescription.Text = xDecription;
-                        this.xMRP.Text = xmrp.ToString();
-                        this.xCATNO.Text = xcatno;
-                        this.xFeatures.Text = xfeatures;
+                        this.xDescription.Text = description;
+                        this.xMRP.Text = mrp.ToString();
+                        this.xCATNO.Text = cat;
+                        this.xFeatures.Text = features;
                         this.xRecommedProduct.IsVisible = true;
                         this.FrameMCD.IsVisible = true;
                         // Records the displayed catalogue number as browsing data under family
                         // "PQS" and subfamily "Capacitor".
-                        UserBrowsingData.FillData(xcatno, "PQS", "Capacitor", null);
+                        UserBrowsingData.FillData(cat, "PQS", "Capacitor", null);
                     }
                     else
                     {

@@ -284,18 +284,18 @@ namespace CyleRa.View.Selection.PowerGear
                     // Explore instead.
                     if(filteredFusesList.Count == 1)
                     {
-                        var items = filteredFusesList.FirstOrDefault();
+                        var objFuse = filteredFusesList.FirstOrDefault();
 
-                        xMRP.Text = items.MRP.ToString();
-                        xDescription.Text = items.Description;
-                        xCATNO.Text = items.CATNO;
-                        xFeatures.Text = items.Features;
+                        xMRP.Text = objFuse.MRP.ToString();
+                        xDescription.Text = objFuse.Description;
+                        xCATNO.Text = objFuse.CATNO;
+                        xFeatures.Text = objFuse.Features;
                         FrameMCD.IsVisible = true;
                         xRecommedProduct.IsVisible = true;
 
                         // The browse is recorded only once a single catalogue number has been
                         // resolved.
-                        UserBrowsingData.FillData(items.CATNO, "Powergear", "Fuses", null);
+                        UserBrowsingData.FillData(objFuse.CATNO, "Powergear", "Fuses", null);
                     }
                     else
                     {

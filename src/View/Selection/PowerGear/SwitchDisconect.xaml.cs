@@ -270,13 +270,13 @@ namespace CyleRa.View.Selection.PowerGear
                 {
                     List<Cart> lstcart = new List<Cart>();
                     Cart cartitem = null;
-                    foreach (var lstSwitchDisconnec in filteredSwitchDisconnectModel)
+                    foreach (var objSwitchDisconnect in filteredSwitchDisconnectModel)
                     {
                         cartitem = new Cart();
-                        cartitem.CATNO = lstSwitchDisconnec.CATNO;
-                        cartitem.Description = lstSwitchDisconnec.Description;
-                        cartitem.MRP = lstSwitchDisconnec.MRP;
-                        cartitem.Features = lstSwitchDisconnec.Features;
+                        cartitem.CATNO = objSwitchDisconnect.CATNO;
+                        cartitem.Description = objSwitchDisconnect.Description;
+                        cartitem.MRP = objSwitchDisconnect.MRP;
+                        cartitem.Features = objSwitchDisconnect.Features;
                         cartitem.SubFamily = "Switch Disconnectors";
                         cartitem.Family = "Powergear";
                         // Explore uses the current quantity label for every listed item.
@@ -458,12 +458,12 @@ namespace CyleRa.View.Selection.PowerGear
                         // This loop writes into one Cart instance on every pass. The popup only
                         // opens when exactly one record matched, so normally there is a single
                         // pass.
-                        foreach (var lstSwitchDisconnect in filteredSwitchDisconnectModel)
+                        foreach (var objSwitchDisconnect in filteredSwitchDisconnectModel)
                         {
-                            cartitem.CATNO = lstSwitchDisconnect.CATNO;
-                            cartitem.Description = lstSwitchDisconnect.Description;
-                            cartitem.MRP = lstSwitchDisconnect.MRP;
-                            cartitem.Features = lstSwitchDisconnect.Features;
+                            cartitem.CATNO = objSwitchDisconnect.CATNO;
+                            cartitem.Description = objSwitchDisconnect.Description;
+                            cartitem.MRP = objSwitchDisconnect.MRP;
+                            cartitem.Features = objSwitchDisconnect.Features;
                             cartitem.Family = "Powergear";
                             cartitem.SubFamily = "Switch Disconnectors";
                             cartitem.ItemAddedDate = System.DateTime.Now;

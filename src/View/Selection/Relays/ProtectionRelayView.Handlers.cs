@@ -218,13 +218,13 @@ namespace CyleRa.View.Selection.Relays
                 {
                     List<Cart> Explorelist = new List<Cart>();
                     Cart objcart = null;
-                    foreach (var number in filteredRelays_PRList)
+                    foreach (var objRelay in filteredRelays_PRList)
                     {
                         objcart = new Cart();
-                        objcart.CATNO = number.CATNO;
-                        objcart.Description = number.Description;
-                        objcart.MRP = number.MRP;
-                        objcart.Features = number.Features;
+                        objcart.CATNO = objRelay.CATNO;
+                        objcart.Description = objRelay.Description;
+                        objcart.MRP = objRelay.MRP;
+                        objcart.Features = objRelay.Features;
                         objcart.SubFamily = "Protection Relays";
                         objcart.Family = "Protection Relays";
                         objcart.Quantity = Convert.ToInt32(QuantityLabel.Text);
@@ -424,18 +424,18 @@ namespace CyleRa.View.Selection.Relays
                     }
                     else
                     {
-                        foreach (var objIndex in filteredRelays_PRList)
+                        foreach (var objRelay in filteredRelays_PRList)
                         {
-                            objCart.CATNO = objIndex.CATNO;
-                            objCart.Description = objIndex.Description;
-                            objCart.Features = objIndex.Features;
+                            objCart.CATNO = objRelay.CATNO;
+                            objCart.Description = objRelay.Description;
+                            objCart.Features = objRelay.Features;
                             objCart.ItemAddedDate = DateTime.Now;
                             objCart.Family = "Protection Relays";
                             objCart.SubFamily = "Protection Relays";
                             objCart.ItemAddedDate = DateTime.Now;
                             objCart.ProjectName = ProjectSelectEntry.Text;
                             objCart.SectionName = SelectSectionEntry.Text;
-                            objCart.MRP = objIndex.MRP;
+                            objCart.MRP = objRelay.MRP;
                             objCart.status = false; // mark as cart items not checked out
                             objCart.IsSavedToServer = false;
                             objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);

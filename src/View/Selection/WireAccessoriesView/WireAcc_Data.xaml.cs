@@ -449,12 +449,12 @@ namespace CyleRa.View.Selection.WireAccessoriesView
                     {
                         // One Cart object is filled and passed to AddToCart. In this mode there is
                         // one match, so one row is written.
-                        foreach (var Cartitem in filteredWireAccessoriesData)
+                        foreach (var objWireAccessoriesData in filteredWireAccessoriesData)
                         {
-                            objCartResource.CATNO = Cartitem.CATNO;
-                            objCartResource.Description = Cartitem.Description;
-                            objCartResource.MRP = Cartitem.MRP;
-                            objCartResource.Features = Cartitem.Features;
+                            objCartResource.CATNO = objWireAccessoriesData.CATNO;
+                            objCartResource.Description = objWireAccessoriesData.Description;
+                            objCartResource.MRP = objWireAccessoriesData.MRP;
+                            objCartResource.Features = objWireAccessoriesData.Features;
                             objCartResource.SubFamily = "";
 
                             objCartResource.ItemAddedDate = DateTime.Now;

@@ -257,19 +257,19 @@ namespace CyleRa.View.Selection.PowerGear.ACB
                     lstCount.Text = filteredDataAccList.Count().ToString();
                     if (filteredDataAccList.Count == 1)
                         {
-                            DataAcc objmsubd = filteredDataAccList.FirstOrDefault();
+                            DataAcc objDataAcc = filteredDataAccList.FirstOrDefault();
 
-                            xMRP.Text = objmsubd.MRP;
-                            xCATNO.Text = objmsubd.CATNO;
-                            xFeatures.Text = objmsubd.Features;
-                            xDescription.Text = objmsubd.Description;
+                            xMRP.Text = objDataAcc.MRP;
+                            xCATNO.Text = objDataAcc.CATNO;
+                            xFeatures.Text = objDataAcc.Features;
+                            xDescription.Text = objDataAcc.Description;
 
                             FrameMCD.IsVisible = true;
                             xRecommedProduct.IsVisible = true;
 
                         // Browsing is recorded only for a uniquely identified product, keyed by
                         // its catalogue number.
-                        CyleRa.CommonUtlity.BrowsingData.UserBrowsingData.FillData(objmsubd.CATNO, "PowerGear", "ACB", "Accessories and Spares");
+                        CyleRa.CommonUtlity.BrowsingData.UserBrowsingData.FillData(objDataAcc.CATNO, "PowerGear", "ACB", "Accessories and Spares");
                     }
                     else
                     {
@@ -301,20 +301,20 @@ namespace CyleRa.View.Selection.PowerGear.ACB
                     // A local list that shadows the lstcart field; it only carries the matching
                     // items to the explore page and is never written to the cart database.
                     List<Cart> lstcart = new List<Cart>();
-                    Cart objmsubd = null;
-                    foreach (DataAcc objmsub in filteredDataAccList)
+                    Cart objCart = null;
+                    foreach (DataAcc objDataAcc in filteredDataAccList)
                     {
-                        objmsubd = new Cart();
-                        objmsubd.CATNO = objmsub.CATNO;
-                        objmsubd.Description = objmsub.Description;
-                        objmsubd.MRP = objmsub.MRP;
-                        objmsubd.Features = objmsub.Features;
-                        objmsubd.SubFamily = "ACB";
-                        objmsubd.Family = "Powergear";
+                        objCart = new Cart();
+                        objCart.CATNO = objDataAcc.CATNO;
+                        objCart.Description = objDataAcc.Description;
+                        objCart.MRP = objDataAcc.MRP;
+                        objCart.Features = objDataAcc.Features;
+                        objCart.SubFamily = "ACB";
+                        objCart.Family = "Powergear";
                         // Quantity comes from the popup's stepper label, which starts at "1", so
                         // it holds a number even before the popup has been opened.
-                        objmsubd.Quantity = Convert.ToInt32(QuantityLabel.Text);
-                        lstcart.Add(objmsubd);
+                        objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
+                        lstcart.Add(objCart);
                     }
                     Navigation.PushAsync(new CyleRa.View.SharedItemsExplore.SharedExploreItems(lstcart, "Accessories and Spares"));
                 }
@@ -482,7 +482,7 @@ namespace CyleRa.View.Selection.PowerGear.ACB
             {
                 if (ValidateFieldsInput())
                 {
-                    Cart objmsubd = new Cart();
+                    Cart objCart = new Cart();
                     // Only rows with status false count as unsaved; the duplicate check below
                     // looks only at those, so an item that was already saved can be added again.
                     List<Cart> checkNonSavedItem = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();  //to check non saved records in the table
@@ -503,28 +503,28 @@ namespace CyleRa.View.Selection.PowerGear.ACB
 
                     // A single Cart instance is reused for every iteration, so the loop is meant
                     // to run once, for the one matching item.
-                    foreach (DataAcc objmsub in filteredDataAccList)
+                    foreach (DataAcc objDataAcc in filteredDataAccList)
                     {
 
-                        objmsubd.CATNO = objmsub.CATNO;
-                        objmsubd.Description = objmsub.Description;
-                        objmsubd.MRP = objmsub.MRP;
-                        objmsubd.Features = objmsub.Features;
-                        objmsubd.Family = "Powergear";
-                        objmsubd.SubFamily = "ACB";
-                        objmsubd.ItemAddedDate = DateTime.Now;
-                        objmsubd.ProjectName = ProjectSelectEntry.Text;
-                        objmsubd.SectionName = SelectSectionEntry.Text;
-                        objmsubd.IsSavedToServer = false;
-                        objmsubd.status = false;
-                        objmsubd.Quantity = Convert.ToInt32(QuantityLabel.Text);
+                        objCart.CATNO = objDataAcc.CATNO;
+                        objCart.Description = objDataAcc.Description;
+                        objCart.MRP = objDataAcc.MRP;
+                        objCart.Features = objDataAcc.Features;
+                        objCart.Family = "Powergear";
+                        objCart.SubFamily = "ACB";
+                        objCart.ItemAddedDate = DateTime.Now;
+                        objCart.ProjectName = ProjectSelectEntry.Text;
+                        objCart.SectionName = SelectSectionEntry.Text;
+                        objCart.IsSavedToServer = false;
+                        objCart.status = false;
+                        objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
                         // With no discount text, DiscountPercentage keeps the default of a new
                         // Cart.
                         if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                         {
-                            objmsubd.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
+                            objCart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
                         }
-                        objCartDB.AddToCart(objmsubd);
+                        objCartDB.AddToCart(objCart);
                     }
 
                     AbsoluteLay.IsVisible = false;

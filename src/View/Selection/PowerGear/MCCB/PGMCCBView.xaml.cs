@@ -281,16 +281,16 @@ namespace CyleRa.View.Selection.PowerGear.MCCB
                     lstCount.Text = filteredPGMCCBList.Count().ToString();
                     if (filteredPGMCCBList.Count == 1)
                     {
-                        var lstproduct = filteredPGMCCBList.FirstOrDefault();
-                        xMRP.Text = lstproduct.MRP.ToString();
-                        xDescription.Text = lstproduct.Description;
-                        xCATNO.Text = lstproduct.CATNO;
-                        xFeatures.Text = lstproduct.Features;
+                        var objPGMCCB = filteredPGMCCBList.FirstOrDefault();
+                        xMRP.Text = objPGMCCB.MRP.ToString();
+                        xDescription.Text = objPGMCCB.Description;
+                        xCATNO.Text = objPGMCCB.CATNO;
+                        xFeatures.Text = objPGMCCB.Features;
                         FrameMCD.IsVisible = true;
                         xRecommedProduct.IsVisible = true;
                         // Records the browsed catalogue number under the PowerGear/MCCB family and
                         // subfamily. This happens only when exactly one item matches.
-                        CyleRa.CommonUtlity.BrowsingData.UserBrowsingData.FillData(lstproduct.CATNO, "PowerGear", "MCCB", "MCCB");
+                        CyleRa.CommonUtlity.BrowsingData.UserBrowsingData.FillData(objPGMCCB.CATNO, "PowerGear", "MCCB", "MCCB");
                     }
                     else
                     {
@@ -322,11 +322,11 @@ namespace CyleRa.View.Selection.PowerGear.MCCB
                     lstCount.Text = filteredPGMCCBList.Count().ToString();
                     if (filteredPGMCCBList.Count == 1)
                     {
-                        var lstproduct = filteredPGMCCBList.FirstOrDefault();
-                        xMRP.Text = lstproduct.MRP.ToString();
-                        xDescription.Text = lstproduct.Description;
-                        xCATNO.Text = lstproduct.CATNO;
-                        xFeatures.Text = lstproduct.Features;
+                        var objPGMCCB = filteredPGMCCBList.FirstOrDefault();
+                        xMRP.Text = objPGMCCB.MRP.ToString();
+                        xDescription.Text = objPGMCCB.Description;
+                        xCATNO.Text = objPGMCCB.CATNO;
+                        xFeatures.Text = objPGMCCB.Features;
                         FrameMCD.IsVisible = true;
                         xRecommedProduct.IsVisible = true;
                     }
@@ -503,9 +503,9 @@ namespace CyleRa.View.Selection.PowerGear.MCCB
                     // Only rows with status false count as pending cart items. The badge count
                     // below uses the same rule.
                     var lstcheck = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
-                    var lstproduct = filteredPGMCCBList.FirstOrDefault();
+                    var objPGMCCB = filteredPGMCCBList.FirstOrDefault();
 
-                    var objCatNo = lstproduct.CATNO;
+                    var objCatNo = objPGMCCB.CATNO;
 
                     // An item counts as a duplicate only when the catalogue number, project and
                     // section all match exactly, with case and spacing significant. The same item
@@ -689,13 +689,13 @@ namespace CyleRa.View.Selection.PowerGear.MCCB
                     // unset.
                     var lstCart = new List<Cart>();
                     Cart objCart = null;
-                    foreach (var lstproduct in filteredPGMCCBList)
+                    foreach (var objPGMCCB in filteredPGMCCBList)
                     {
                         objCart = new Cart();
-                        objCart.CATNO = lstproduct.CATNO;
-                        objCart.Description = lstproduct.Description;
-                        objCart.MRP = lstproduct.MRP;
-                        objCart.Features = lstproduct.Features;
+                        objCart.CATNO = objPGMCCB.CATNO;
+                        objCart.Description = objPGMCCB.Description;
+                        objCart.MRP = objPGMCCB.MRP;
+                        objCart.Features = objPGMCCB.Features;
                         objCart.SubFamily = "MCCB";
                         objCart.Family = "Powergear";
                         objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
