@@ -41,9 +41,9 @@ namespace CyleRa.View.Selection
         /// </summary>
         public void FillingDataOfOffers()
         {
-            List<OffersImageModel> lstCoffer = new List<OffersImageModel>();
-            lstCoffer = objOffersDB.GetOffersImageModellist().ToList();
-            xlastSharedItemslist.ItemsSource = lstCoffer;
+            List<OffersImageModel> lstOffers = new List<OffersImageModel>();
+            lstOffers = objOffersDB.GetOffersImageModellist().ToList();
+            xlastSharedItemslist.ItemsSource = lstOffers;
         }
 
         /// <summary>

@@ -635,8 +635,8 @@ namespace CyleRa.View.Selection.FDP
                     // FirstOrDefault assumes at least one match. The popup is reached only in "Add
                     // to Cart" mode, which the count label sets when there is exactly one.
                     var objCatNo = this.filteredAccessoriesList.FirstOrDefault().CATNO;
-                    var newitem = lstCart.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(this.ProjectSelectEntry.Text) && s.SectionName.Equals(this.SelectSectionEntry.Text));
-                    if (newitem != null)
+                    var existing = lstCart.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(this.ProjectSelectEntry.Text) && s.SectionName.Equals(this.SelectSectionEntry.Text));
+                    if (existing != null)
                     {
                         DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
                         return;

@@ -232,23 +232,23 @@ namespace CyleRa.View.Selection.FDP
             {
                 if (LabelText.Text == "Explore")
                 {
-                    List<Cart> lstSample = new List<Cart>();
-                    Cart objsam = null;
+                    List<Cart> listExploreCart = new List<Cart>();
+                    Cart objCart = null;
                     foreach (var data in filteredLisIndicatingLamps)
                     {
-                        objsam = new Cart();
-                        objsam.CATNO = data.CATNO;
-                        objsam.Description = data.Description;
-                        objsam.MRP = data.MRP;
-                        objsam.Features = data.Features;
-                        objsam.SubFamily = "Indicating Lights";
-                        objsam.Family = "FDP";
+                        objCart = new Cart();
+                        objCart.CATNO = data.CATNO;
+                        objCart.Description = data.Description;
+                        objCart.MRP = data.MRP;
+                        objCart.Features = data.Features;
+                        objCart.SubFamily = "Indicating Lights";
+                        objCart.Family = "FDP";
                         // The quantity comes from the popup label, so it reflects the stepper even
                         // when the popup was never opened. Its default is 1.
-                        objsam.Quantity = Convert.ToInt32(QuantityLabel.Text);
-                        lstSample.Add(objsam);
+                        objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
+                        listExploreCart.Add(objCart);
                     }
-                    Navigation.PushAsync(new SharedExploreItems(lstSample, ""));
+                    Navigation.PushAsync(new SharedExploreItems(listExploreCart, ""));
                 }
                 else
                 {

@@ -545,13 +545,13 @@ namespace CyleRa.View.Selection.FDP
                         lstcart = objCartDB.GetCartlist().ToList();
 
                         // The badge shows how many entries still have status false after the add.
-                        int lstCount = lstcart.Where(s => s.status.Equals(false)).Count();
+                        int itemCount = lstcart.Where(s => s.status.Equals(false)).Count();
                         if (this.ToolbarItems.Count > 0)
                         {
                             DependencyService.Get<Services.IToolbarItemBadgeService>().SetBadge(
                             this,
                             this.ToolbarItems.First(),
-                            string.Format("{0}", lstCount),
+                            string.Format("{0}", itemCount),
                             Xamarin.Forms.Color.DarkRed,
                             Color.White);
                         }
@@ -671,7 +671,7 @@ namespace CyleRa.View.Selection.FDP
             lstcart = objCartDB.GetCartlist().ToList();
             // The count covers only cart entries with status false, matching the count after an
             // add.
-            int lstCount = lstcart.Where(s => s.status.Equals(false)).Count();
+            int itemCount = lstcart.Where(s => s.status.Equals(false)).Count();
             if (this.ToolbarItems.Count > 0)
             {
                 // This blocks the calling thread for 300 ms before the badge is set.
@@ -680,7 +680,7 @@ namespace CyleRa.View.Selection.FDP
                 DependencyService.Get<Services.IToolbarItemBadgeService>().SetBadge(
                 this,
                 this.ToolbarItems.First(),
-                string.Format("{0}", lstCount),
+                string.Format("{0}", itemCount),
                 Color.DarkRed,
                 Color.White);
             }

@@ -516,7 +516,7 @@ namespace CyleRa.View.Selection.FDP
             {
                 if (ValidateFieldsInput())
                 {
-                    Cart objCartDB = new Cart();
+                    Cart objCart = new Cart();
                     List<Cart> lstGetCart = new List<Cart>();
                     // Only rows with status false count for the duplicate check and the badge.
                     lstGetCart = this.objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
@@ -538,26 +538,26 @@ namespace CyleRa.View.Selection.FDP
                         // reachable here, one row is written.
                         foreach (TimeSwitches objTimeSwitch in filteredTimeSwitchesList)
                         {
-                            objCartDB.CATNO = objTimeSwitch.CATNO;
-                            objCartDB.Description = objTimeSwitch.Description;
-                            objCartDB.MRP = objTimeSwitch.MRP;
-                            objCartDB.Features = objTimeSwitch.Features;
-                            objCartDB.Family = "FDP";
-                            objCartDB.SubFamily = "Time Switches";
-                            objCartDB.ItemAddedDate = DateTime.Now;
-                            objCartDB.ProjectName = ProjectSelectEntry.Text;
-                            objCartDB.SectionName = SelectSectionEntry.Text;
-                            objCartDB.IsSavedToServer = false;
-                            objCartDB.status = false;
+                            objCart.CATNO = objTimeSwitch.CATNO;
+                            objCart.Description = objTimeSwitch.Description;
+                            objCart.MRP = objTimeSwitch.MRP;
+                            objCart.Features = objTimeSwitch.Features;
+                            objCart.Family = "FDP";
+                            objCart.SubFamily = "Time Switches";
+                            objCart.ItemAddedDate = DateTime.Now;
+                            objCart.ProjectName = ProjectSelectEntry.Text;
+                            objCart.SectionName = SelectSectionEntry.Text;
+                            objCart.IsSavedToServer = false;
+                            objCart.status = false;
 
-                            objCartDB.Quantity = Convert.ToInt32(QuantityLabel.Text);
+                            objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
                             // When the discount entry is empty, DiscountPercentage keeps its
                             // default value.
                             if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                             {
-                                objCartDB.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
+                                objCart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
                             }
-                            this.objCartDB.AddToCart(objCartDB);
+                            this.objCartDB.AddToCart(objCart);
                         }
 
                         AbsoluteLay.IsVisible = false;

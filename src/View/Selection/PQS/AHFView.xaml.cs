@@ -509,12 +509,12 @@ namespace CyleRa.View.Selection.PQS
                 if (ValidateFieldsInput())
                 {
                     Cart cart = new Cart();
-                   var lstCartCount = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
+                   var lstPendingCart = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
                     // The duplicate check compares against pending lines only (status false). A
                     // line counts as a duplicate when it has the same CATNO, project name and
                     // section name.
                     objCatNo = filteredAHFList.FirstOrDefault().CATNO;
-                    var res = lstCartCount.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
+                    var res = lstPendingCart.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
                     if (res != null)
                     {
                         // A duplicate stops the add with a toast. Nothing is written to the cart.

@@ -147,14 +147,14 @@ namespace CyleRa.View.Selection.PQS
             lstcart = objCartDB.GetCartlist().ToList();
             // The badge counts only cart rows whose status is false. These are the same rows the
             // duplicate check in btnokayAddtoCart_Clicked looks at.
-            var quntity = lstcart.Where(s => s.status.Equals(false)).Count();
+            var cartCount = lstcart.Where(s => s.status.Equals(false)).Count();
 
             // The badge goes on the first toolbar item, the cart icon. When the page has no
             // toolbar items, it is skipped.
             if (ToolbarItems.Count > 0)
             {
                 Thread.Sleep(300);
-                DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}",quntity), Color.DarkRed, Color.White);
+                DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}",cartCount), Color.DarkRed, Color.White);
             }
         }
         protected override void OnAppearing()
@@ -531,10 +531,10 @@ namespace CyleRa.View.Selection.PQS
                         // The cart is re-read after saving so the badge reflects the row just
                         // added.
                         lstcart = objCartDB.GetCartlist().ToList();
-                        var quntity = lstcart.Where(s => s.status.Equals(false)).Count();
+                        var cartCount = lstcart.Where(s => s.status.Equals(false)).Count();
                         if (ToolbarItems.Count > 0)
                         {
-                            DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}", quntity), Color.DarkRed, Color.White);
+                            DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}", cartCount), Color.DarkRed, Color.White);
                         }
                         DependencyService.Get<ToastMessage>().Show("Item is added to cart successfully");
                     }

@@ -73,11 +73,11 @@ namespace CyleRa.View.Selection.PQS
         public void UpdatePage()
         {
             lstcart = objCartDB.GetCartlist().ToList();
-            var quntity = lstcart.Where(s => s.status.Equals(false)).Count();
+            var cartCount = lstcart.Where(s => s.status.Equals(false)).Count();
             if (ToolbarItems.Count > 0)
             {
                 Thread.Sleep(300);
-                DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}", quntity), Color.DarkRed, Color.White);
+                DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}", cartCount), Color.DarkRed, Color.White);
             }
         }
         protected override void OnAppearing()
@@ -320,10 +320,10 @@ namespace CyleRa.View.Selection.PQS
                     this.mainStack.IsEnabled = true;
                     this.mainStack.Opacity = 0.9;
                     lstcart = objCartDB.GetCartlist().ToList();
-                    var quntity = lstcart.Where(s => s.status.Equals(false)).Count();
+                    var cartCount = lstcart.Where(s => s.status.Equals(false)).Count();
                     if (ToolbarItems.Count > 0)
                     {
-                        DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}", quntity), Color.DarkRed, Color.White);
+                        DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}", cartCount), Color.DarkRed, Color.White);
                     }
                     DependencyService.Get<ToastMessage>().Show("Item is added to cart successfully");
                 }

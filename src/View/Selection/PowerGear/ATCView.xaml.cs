@@ -304,21 +304,21 @@ namespace CyleRa.View.Selection.PowerGear
                 if (LabelText.Text == "Explore")
                 {
                     var selectedList = new List<Cart>();
-                    var objlsitcart = new Cart();
+                    var objCart = new Cart();
                     foreach (var s in filteredPowerGear_ATC)
                     {
-                        objlsitcart = new Cart();
-                        objlsitcart.CATNO = s.CATNO;
-                        objlsitcart.Description = s.Description;
-                        objlsitcart.MRP = s.MRP;
-                        objlsitcart.Features = s.Features;
-                        objlsitcart.SubFamily = "ATC";
-                        objlsitcart.Family = "Powergear";
+                        objCart = new Cart();
+                        objCart.CATNO = s.CATNO;
+                        objCart.Description = s.Description;
+                        objCart.MRP = s.MRP;
+                        objCart.Features = s.Features;
+                        objCart.SubFamily = "ATC";
+                        objCart.Family = "Powergear";
                         // The quantity is taken from the popup stepper even in explore mode, so it
                         // carries over any value set during an earlier add.
-                        objlsitcart.Quantity = Convert.ToInt32(QuantityLabel.Text);
+                        objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
 
-                        selectedList.Add(objlsitcart);
+                        selectedList.Add(objCart);
 
                     }
 
@@ -482,7 +482,7 @@ namespace CyleRa.View.Selection.PowerGear
             {
                 if (ValidateFieldsInput())
                 {
-                    Cart objlsitcart = new Cart();
+                    Cart objCart = new Cart();
                     var listItemsCartDb = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
                     // This relies on exactly one match remaining, which is what makes the bar read
                     // "Add to Cart". The loop below reuses one Cart object for every row.
@@ -496,25 +496,25 @@ namespace CyleRa.View.Selection.PowerGear
                         foreach (var s in filteredPowerGear_ATC)
                         {
                        
-                            objlsitcart.CATNO = s.CATNO;
-                            objlsitcart.Description = s.Description;
-                            objlsitcart.MRP = s.MRP;
-                            objlsitcart.Features = s.Features;
-                            objlsitcart.Family = "Powergear";
-                            objlsitcart.SubFamily = "ATC";
-                            objlsitcart.ItemAddedDate = DateTime.Now;
-                            objlsitcart.ProjectName = ProjectSelectEntry.Text;
-                            objlsitcart.SectionName = SelectSectionEntry.Text;
-                            objlsitcart.IsSavedToServer = false;
-                            objlsitcart.status = false;
-                            objlsitcart.Quantity = Convert.ToInt32(QuantityLabel.Text);
+                            objCart.CATNO = s.CATNO;
+                            objCart.Description = s.Description;
+                            objCart.MRP = s.MRP;
+                            objCart.Features = s.Features;
+                            objCart.Family = "Powergear";
+                            objCart.SubFamily = "ATC";
+                            objCart.ItemAddedDate = DateTime.Now;
+                            objCart.ProjectName = ProjectSelectEntry.Text;
+                            objCart.SectionName = SelectSectionEntry.Text;
+                            objCart.IsSavedToServer = false;
+                            objCart.status = false;
+                            objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
                             // When the entry is empty, no discount is written and the Cart default
                             // applies.
                             if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                             {
-                                objlsitcart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
+                                objCart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
                             }
-                            objCartDB.AddToCart(objlsitcart);
+                            objCartDB.AddToCart(objCart);
                         }
                         AbsoluteLay.IsVisible = false;
                         mainStack.IsEnabled = true;

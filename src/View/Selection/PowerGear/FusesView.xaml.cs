@@ -322,20 +322,20 @@ namespace CyleRa.View.Selection.PowerGear
                 if (LabelText.Text == "Explore")
                 {
                     List<Cart> objCartList = new List<Cart>();
-                    Cart objList = null;
+                    Cart objCart = null;
                     foreach (var item in filteredFusesList)
                     {
-                        objList = new Cart();
-                        objList.CATNO = item.CATNO;
-                        objList.Description = item.Description;
-                        objList.MRP = item.MRP;
-                        objList.Features = item.Features;
-                        objList.SubFamily = "Fuses";
-                        objList.Family = "Powergear";
+                        objCart = new Cart();
+                        objCart.CATNO = item.CATNO;
+                        objCart.Description = item.Description;
+                        objCart.MRP = item.MRP;
+                        objCart.Features = item.Features;
+                        objCart.SubFamily = "Fuses";
+                        objCart.Family = "Powergear";
                         // QuantityLabel holds the stepper value and starts at "1", so explored
                         // items carry that quantity.
-                        objList.Quantity = Convert.ToInt32(QuantityLabel.Text);
-                        objCartList.Add(objList);
+                        objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
+                        objCartList.Add(objCart);
                     }
 
                     Navigation.PushAsync(new SharedExploreItems(objCartList, ""));

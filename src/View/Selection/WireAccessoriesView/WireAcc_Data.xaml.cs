@@ -437,11 +437,11 @@ namespace CyleRa.View.Selection.WireAccessoriesView
                     // Only rows with status false count as open cart lines. For both the duplicate
                     // test and the badge, an item is the same line when catalogue number, project
                     // and section all match.
-                    var Slectionname = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
+                    var lstPendingCart = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
                     // The popup is reached only in "Add to Cart" mode, which needs a count of
                     // exactly one. So the first match is the chosen item.
                     var objCatNo = filteredWireAccessoriesData.FirstOrDefault().CATNO;
-                    if (Slectionname.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text)) != null)
+                    if (lstPendingCart.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text)) != null)
                     {
                         DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
                     }

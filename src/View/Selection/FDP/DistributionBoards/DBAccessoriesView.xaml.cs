@@ -280,7 +280,7 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
             {
                 if (LabelText.Text == "Explore")
                 {
-                    var outParameters = new List<Cart>();
+                    var listExploreCart = new List<Cart>();
                     Cart objCart = null;
                     foreach (DBAccessories objDBAccessoriesModel in filteredDBAccessoriesList)
                     {
@@ -294,10 +294,10 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
                         // The quantity comes from the label that the stepper keeps in step. It
                         // starts at "1", and the stepper keeps it within 1 to 199.
                         objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
-                        outParameters.Add(objCart);
+                        listExploreCart.Add(objCart);
                     }
                     // Every current match goes to the shared explore page, including zero matches.
-                    Navigation.PushAsync(new SharedExploreItems(outParameters, "DB Accessories"));
+                    Navigation.PushAsync(new SharedExploreItems(listExploreCart, "DB Accessories"));
                 }
                 else
                 {
@@ -478,11 +478,11 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
                 {
                     // Only cart rows with status false count as pending. The duplicate test
                     // matches catalogue number, project and section exactly and case-sensitively.
-                    var iscartDataAvailable = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
+                    var lstPendingCart = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
                     // FirstOrDefault is taken without a null check, so an empty match list throws
                     // here, and the catch logs it.
                     objCatNo = filteredDBAccessoriesList.FirstOrDefault().CATNO;
-                    if (iscartDataAvailable.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text)) == null)
+                    if (lstPendingCart.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text)) == null)
                     {
                         foreach (var objDBAccessoriesModel in filteredDBAccessoriesList)
                         {

@@ -550,13 +550,13 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
                         lstcart = objCartDB.GetCartlist().ToList();
                         // The badge shows the number of cart items whose status is false, the same
                         // set used for the duplicate check.
-                        int mycoll =
+                        int cartCount =
                             lstcart.Where(s => s.status.Equals(false)).Count();
                         // The badge is attached to the first toolbar item, which is the cart icon
                         // declared in XAML.
                         if (this.ToolbarItems.Count > 0)
                         {
-                            DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), String.Format("{0}", mycoll), Color.DarkRed, Color.White);
+                            DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), String.Format("{0}", cartCount), Color.DarkRed, Color.White);
                         }
                         DependencyService.Get<ToastMessage>().Show("Item is added to cart successfully");
                     }
@@ -664,13 +664,13 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
         public void UpdatSelectionView()
         {
             lstcart = objCartDB.GetCartlist().ToList();
-            int mycoll =
+            int cartCount =
                 lstcart.Where(s => s.status.Equals(false)).Count();
             if (this.ToolbarItems.Count > 0)
             {
                 // This pauses the calling thread for 300 ms before the badge is set.
                 Thread.Sleep(300);
-                DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), String.Format("{0}", mycoll), Color.DarkRed, Color.White);
+                DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), String.Format("{0}", cartCount), Color.DarkRed, Color.White);
             }
         }
         #endregion

@@ -452,11 +452,11 @@ namespace CyleRa.View.Selection.FDP.SMBD
                     // Only rows with status false count as the current cart. Rows with any other
                     // status do not block adding the same item again.
                     List<Cart> lstCart = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
-                    var xCAtNo = filteredListSMBD.FirstOrDefault().CATNO;
+                    var objCatNo = filteredListSMBD.FirstOrDefault().CATNO;
                     // A duplicate is the same catalogue number under the same project and section,
                     // compared case-sensitively. The same item may be added under another project
                     // or section.
-                    var currentUSerCart = lstCart.Find(s => s.CATNO.Equals(xCAtNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
+                    var currentUSerCart = lstCart.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
                     if (currentUSerCart != null)
                     {
                         DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");

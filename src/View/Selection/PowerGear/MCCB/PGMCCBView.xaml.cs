@@ -510,8 +510,8 @@ namespace CyleRa.View.Selection.PowerGear.MCCB
                     // An item counts as a duplicate only when the catalogue number, project and
                     // section all match exactly, with case and spacing significant. The same item
                     // can therefore be added under a different project or section.
-                    var parentMaterial = lstcheck.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
-                    if (parentMaterial != null)
+                    var existing = lstcheck.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
+                    if (existing != null)
                     {
                         DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
                         return;
