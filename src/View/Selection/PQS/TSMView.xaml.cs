@@ -43,15 +43,15 @@ namespace CyleRa.View.Selection.PQS
         {
             InitializeComponent();
             this.StackSubmit.HeightRequest = ScreenheightWidth.Instance.GetScreenHeight() * 0.07;
-            this.Gridmain.HeightRequest = (double)App.Screen_Height;
-            this.mainStack.HeightRequest = (double)App.Screen_Height;
+            this.Gridmain.HeightRequest = App.Screen_Height;
+            this.mainStack.HeightRequest = App.Screen_Height;
             this.SectionNameList.HeightRequest = App.Screen_Height * 0.5;
             this.ProjectNameList.HeightRequest = App.Screen_Height * 0.5;
             this.FramePopup.WidthRequest = ScreenheightWidth.Instance.GetScreenWidth() * 0.8;
             this.FramePopup.HeightRequest = ScreenheightWidth.Instance.GetScreenHeight() * 0.5;
             this.btnokayAddtoCart.WidthRequest = ScreenheightWidth.Instance.GetScreenWidth() * 0.2;
             this.btnCancel.WidthRequest = ScreenheightWidth.Instance.GetScreenWidth() * 0.2;
-            this.StackSubmit.WidthRequest = (double)App.Screen_Width;
+            this.StackSubmit.WidthRequest = App.Screen_Width;
             this.exploreCounts.WidthRequest = App.Screen_Width * 0.2;
             this.LabelText.WidthRequest = App.Screen_Width * 0.7;
             lstTsm = objTsmDB.GetTSMList().ToList();

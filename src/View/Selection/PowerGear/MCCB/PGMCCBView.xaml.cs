@@ -57,7 +57,7 @@ namespace CyleRa.View.Selection.PowerGear.MCCB
             // The bottom bar takes 7% of the screen height, and the popup takes 80% of the width
             // and 50% of the height. For example, on a 640-unit-high screen the bar is 44.8 units
             // high.
-            StackSubmit.HeightRequest = (double)ScreenheightWidth.Instance.GetScreenHeight() * 0.07;
+            StackSubmit.HeightRequest = ScreenheightWidth.Instance.GetScreenHeight() * 0.07;
             Gridmain.HeightRequest = App.Screen_Height;
             mainStack.HeightRequest = App.Screen_Height;
             SectionNameList.HeightRequest = App.Screen_Height * 0.5;
