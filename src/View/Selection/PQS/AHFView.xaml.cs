@@ -416,9 +416,8 @@ namespace CyleRa.View.Selection.PQS
                 {
                     errorProjectSelectEntry.IsVisible = false;
                     List<string> suggestions = new List<string>();
-                    var oldSelection = lstStrProjectName;
                     // This is a case-insensitive substring match against the typed text.
-                    suggestions = oldSelection.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
+                    suggestions = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
                     if (suggestions.Count() > 0)
                     {
                         ProjectNameList.IsVisible = true;
@@ -450,8 +449,7 @@ namespace CyleRa.View.Selection.PQS
                 {
                     errorSelectionSelectEntry.IsVisible = false;
                     List<string> suggestions = new List<string>();
-                    var oldSelection = lstStrSectionName;
-                    suggestions = oldSelection.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+                    suggestions = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
                     if (suggestions.Count() > 0)
                     {
                         SectionNameList.ItemsSource = suggestions;
