@@ -392,7 +392,7 @@ namespace CyleRa.View.Selection.Relays
             FramePopup.Padding = new Thickness(6);
             FramePopup.OutlineColor = Color.Black;
             FramePopup.BackgroundColor = Color.White;
-            AbsoluteLayout.SetLayoutBounds(FramePopup, new Rectangle(0.5, 0.5, -1, -1));
+            AbsoluteLayout.SetLayoutBounds(FramePopup, new Rectangle(0.5, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
             AbsoluteLayout.SetLayoutFlags(FramePopup, AbsoluteLayoutFlags.PositionProportional);
 
             StackLayout layOut2 = new StackLayout
