@@ -727,7 +727,7 @@ namespace CyleRa.View.Selection.Panel_Acc.RotratSwitchesView
                     }
                 }
             };
-            AbsoluteLayout.SetLayoutBounds(FramePopup, new Rectangle(0.5, 0.5, -1, -1));
+            AbsoluteLayout.SetLayoutBounds(FramePopup, new Rectangle(0.5, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
             AbsoluteLayout.SetLayoutFlags(FramePopup, AbsoluteLayoutFlags.PositionProportional);
 
             BoxView popupBackground = new BoxView { Color = Color.Black, BackgroundColor = Color.Red };

@@ -669,7 +669,7 @@ namespace CyleRa.View.Selection.Panel_Acc.SupplyMonitoringView
                 OutlineColor = Xamarin.Forms.Color.Black,
                 BackgroundColor = Xamarin.Forms.Color.White
             };
-            Xamarin.Forms.AbsoluteLayout.SetLayoutBounds(FramePopup, new Xamarin.Forms.Rectangle(0.5, 0.5, -1, -1));
+            Xamarin.Forms.AbsoluteLayout.SetLayoutBounds(FramePopup, new Xamarin.Forms.Rectangle(0.5, 0.5, Xamarin.Forms.AbsoluteLayout.AutoSize, Xamarin.Forms.AbsoluteLayout.AutoSize));
             Xamarin.Forms.AbsoluteLayout.SetLayoutFlags(FramePopup, Xamarin.Forms.AbsoluteLayoutFlags.PositionProportional);
 
             var popupContentScroll = new Xamarin.Forms.ScrollView();
