@@ -161,8 +161,8 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
             }
             catch (Exception ex)
             {
-                var parameter = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, parameter, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         private void xDBType_SelectedIndexChanged(object sender, EventArgs e)
@@ -194,8 +194,8 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
             }
             catch (Exception ex)
             {
-                var parameter = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, parameter, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         private void xNoofWaysMods_SelectedIndexChanged(object sender, EventArgs e)
@@ -227,8 +227,8 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
             }
             catch (Exception ex)
             {
-                var parameter = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, parameter, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         private void xFamily_SelectedIndexChanged(object sender, EventArgs e)
@@ -265,8 +265,8 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
             }
             catch (Exception ex)
             {
-                var parameter = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, parameter, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -311,8 +311,8 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
             }
             catch (Exception ex)
             {
-                var parameter = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, parameter, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -460,8 +460,8 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
             }
             catch (Exception ex)
             {
-                var parameter = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, parameter, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         /// <summary>
@@ -532,8 +532,8 @@ namespace CyleRa.View.Selection.FDP.DistributionBoards
             }
             catch (Exception ex)
             {
-                var parameter = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, parameter, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                MeldaNix.ViewModels.AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 

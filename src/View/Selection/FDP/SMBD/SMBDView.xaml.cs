@@ -153,8 +153,8 @@ namespace CyleRa.View.Selection.FDP.SMBD
             }
             catch (Exception ex)
             {
-                var MethodBase = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, MethodBase, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         void xFrameNoof250Aoutgoing_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -185,8 +185,8 @@ namespace CyleRa.View.Selection.FDP.SMBD
             }
             catch (Exception ex)
             {
-                var MethodBase = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, MethodBase, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -215,8 +215,8 @@ namespace CyleRa.View.Selection.FDP.SMBD
             }
             catch (Exception ex)
             {
-                var MethodBase = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, MethodBase, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -253,8 +253,8 @@ namespace CyleRa.View.Selection.FDP.SMBD
             }
             catch (Exception ex)
             {
-                var MethodBase = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, MethodBase, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -296,8 +296,8 @@ namespace CyleRa.View.Selection.FDP.SMBD
             }
             catch (Exception ex)
             {
-                var MethodBase = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, MethodBase, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -436,8 +436,8 @@ namespace CyleRa.View.Selection.FDP.SMBD
             }
             catch (Exception ex)
             {
-                var MethodBase = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, MethodBase, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
 
         }
@@ -506,8 +506,8 @@ namespace CyleRa.View.Selection.FDP.SMBD
             }
             catch (Exception ex)
             {
-                var MethodBase = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, MethodBase, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                var methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
