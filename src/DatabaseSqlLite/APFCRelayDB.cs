@@ -35,9 +35,9 @@ namespace CyleRa.DatabaseSqlLite
                 return App.connection.Table<APFC_Relay>().FirstOrDefault(t => t.CATNO == CATNumber);
         }
         /// <summary>
-        /// Despite its name, this clears all APFC_Relay rows.
+        /// Clears all APFC_Relay rows.
         /// </summary>
-        public void DeleteAgriTimersModel()
+        public void DeleteAPFC_Relay()
         {
                 App.connection.DeleteAll<APFC_Relay>();
         }

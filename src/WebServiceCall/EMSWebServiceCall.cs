@@ -34,7 +34,7 @@ namespace CyleRa.WebServiceCall
                         {
                             item.MRP = "MRP is Available On Request";
                         }
-                        objDPMPricingAppDB.AddTSM(item);
+                        objDPMPricingAppDB.AddDPMPricingApp(item);
                     }
                 }
 

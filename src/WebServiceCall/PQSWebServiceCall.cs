@@ -113,7 +113,7 @@ namespace CyleRa.WebServiceCall
                 {
                     // This delete call belongs to APFCRelayDB and runs before the relay rows are
                     // added.
-                    objAPFCRelayDB.DeleteAgriTimersModel();
+                    objAPFCRelayDB.DeleteAPFC_Relay();
                     foreach (APFC_Relay items in APFC_RelayData)
                     {
                         if (items.IsMRPShown == false)

@@ -44,7 +44,7 @@ namespace CyleRa.DatabaseSqlLite.EMSDB
         /// <summary>
         /// Adds one DPM pricing row, and a second call with the same data adds a second row.
         /// </summary>
-        public void AddTSM(DPMPricingApp objDPMPricingApp)
+        public void AddDPMPricingApp(DPMPricingApp objDPMPricingApp)
         {
             App.connection.Insert(objDPMPricingApp);
         }
