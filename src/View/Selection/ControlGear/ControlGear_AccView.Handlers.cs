@@ -65,7 +65,7 @@ namespace CyleRa.View.Selection.ControlGear
                         // With a single option, it is selected automatically. That raises
                         // xTypeOfMonting_SelectedIndexChanged, so one-way paths cascade down
                         // without a tap.
-                        bool flag2 = (int?)this.lststrTypeOfMonting?.Count == 1;
+                        bool flag2 = this.lststrTypeOfMonting?.Count == 1;
                         if (flag2)
                         {
                             this.xTypeOfMonting.SelectedItem = this.lststrTypeOfMonting.FirstOrDefault<string>();
@@ -113,7 +113,7 @@ namespace CyleRa.View.Selection.ControlGear
                         this.FrameADDOnCombinations.IsVisible = false;
                         this.xRecommedProduct.IsVisible = false;
                         this.FrameMCD.IsVisible = false;
-                        bool flag2 = (int?)this.lststrFrames?.Count == 1;
+                        bool flag2 = this.lststrFrames?.Count == 1;
                         if (flag2)
                         {
                             this.xFrame.SelectedItem = this.lststrFrames.FirstOrDefault<string>();
@@ -158,7 +158,7 @@ namespace CyleRa.View.Selection.ControlGear
                         this.FrameMCD.IsVisible = false;
                         // A single voltage is selected automatically, which raises
                         // xCoilVoltage_SelectedIndexChanged.
-                        bool flag2 = (int?)this.lststrCoilVoltage?.Count == 1;
+                        bool flag2 = this.lststrCoilVoltage?.Count == 1;
                         if (flag2)
                         {
                             this.xCoilVoltage.SelectedItem = this.lststrCoilVoltage.FirstOrDefault<string>();
@@ -201,7 +201,7 @@ namespace CyleRa.View.Selection.ControlGear
                         this.FrameMCD.IsVisible = false;
                         // A single combination is selected automatically, which raises
                         // xADDOnCombinations_SelectedIndexChanged and may show the final item.
-                        bool flag2 = (int?)this.lststrAddOnCombinations?.Count == 1;
+                        bool flag2 = this.lststrAddOnCombinations?.Count == 1;
                         if (flag2)
                         {
                             this.xADDOnCombinations.SelectedItem = this.lststrAddOnCombinations.FirstOrDefault<string>();
