@@ -49,8 +49,8 @@ namespace CyleRa.View.Selection.ControlGear
                                                 .Distinct<string>().ToList<string>();
                     // If nothing matches, the pickers and frames are left as they were. The count
                     // label still shows 0.
-                    bool flag = this.lststrTypeOfMonting != null && this.lststrTypeOfMonting.Count > 0;
-                    if (flag)
+                    bool hasMountingTypes = this.lststrTypeOfMonting != null && this.lststrTypeOfMonting.Count > 0;
+                    if (hasMountingTypes)
                     {
                         this.xTypeOfMonting.ItemsSource = this.lststrTypeOfMonting;
                         // Opening this level hides every level below it, as well as the result and
@@ -65,8 +65,8 @@ namespace CyleRa.View.Selection.ControlGear
                         // With a single option, it is selected automatically. That raises
                         // xTypeOfMonting_SelectedIndexChanged, so one-way paths cascade down
                         // without a tap.
-                        bool flag2 = this.lststrTypeOfMonting?.Count == 1;
-                        if (flag2)
+                        bool isSingleMountingType = this.lststrTypeOfMonting?.Count == 1;
+                        if (isSingleMountingType)
                         {
                             this.xTypeOfMonting.SelectedItem = this.lststrTypeOfMonting.FirstOrDefault<string>();
                         }
@@ -104,8 +104,8 @@ namespace CyleRa.View.Selection.ControlGear
                                          .Distinct<string>().ToList<string>();
                     // The same empty-result rule applies here. Auto-selecting a single option
                     // chains on to xFrame_SelectedIndexChanged.
-                    bool flag = this.lststrFrames != null && this.lststrFrames.Count > 0;
-                    if (flag)
+                    bool hasFrames = this.lststrFrames != null && this.lststrFrames.Count > 0;
+                    if (hasFrames)
                     {
                         this.xFrame.ItemsSource = this.lststrFrames;
                         this.FrameControlGearFrame.IsVisible = true;
@@ -113,8 +113,8 @@ namespace CyleRa.View.Selection.ControlGear
                         this.FrameADDOnCombinations.IsVisible = false;
                         this.xRecommedProduct.IsVisible = false;
                         this.FrameMCD.IsVisible = false;
-                        bool flag2 = this.lststrFrames?.Count == 1;
-                        if (flag2)
+                        bool isSingleFrame = this.lststrFrames?.Count == 1;
+                        if (isSingleFrame)
                         {
                             this.xFrame.SelectedItem = this.lststrFrames.FirstOrDefault<string>();
                         }
@@ -148,8 +148,8 @@ namespace CyleRa.View.Selection.ControlGear
                                               .Select((ControlGear_AccModel s) => s.CoilVoltage)
                                               .OrderBy((string s) => PadNumbers(s))
                                               .Distinct<string>().ToList<string>();
-                    bool flag = this.lststrCoilVoltage != null && this.lststrCoilVoltage.Count > 0;
-                    if (flag)
+                    bool hasCoilVoltages = this.lststrCoilVoltage != null && this.lststrCoilVoltage.Count > 0;
+                    if (hasCoilVoltages)
                     {
                         this.xCoilVoltage.ItemsSource = this.lststrCoilVoltage;
                         this.FrameCoilVoltage.IsVisible = true;
@@ -158,8 +158,8 @@ namespace CyleRa.View.Selection.ControlGear
                         this.FrameMCD.IsVisible = false;
                         // A single voltage is selected automatically, which raises
                         // xCoilVoltage_SelectedIndexChanged.
-                        bool flag2 = this.lststrCoilVoltage?.Count == 1;
-                        if (flag2)
+                        bool isSingleCoilVoltage = this.lststrCoilVoltage?.Count == 1;
+                        if (isSingleCoilVoltage)
                         {
                             this.xCoilVoltage.SelectedItem = this.lststrCoilVoltage.FirstOrDefault<string>();
                         }
@@ -192,8 +192,8 @@ namespace CyleRa.View.Selection.ControlGear
                                                     .Select((ControlGear_AccModel s) => s.AddOnCombination)
                                                     .OrderBy((string s) => PadNumbers(s))
                                                     .Distinct<string>().ToList<string>();
-                    bool flag = this.lststrAddOnCombinations != null && this.lststrAddOnCombinations.Count > 0;
-                    if (flag)
+                    bool hasAddOnCombinations = this.lststrAddOnCombinations != null && this.lststrAddOnCombinations.Count > 0;
+                    if (hasAddOnCombinations)
                     {
                         this.xADDOnCombinations.ItemsSource = this.lststrAddOnCombinations;
                         this.FrameADDOnCombinations.IsVisible = true;
@@ -201,8 +201,8 @@ namespace CyleRa.View.Selection.ControlGear
                         this.FrameMCD.IsVisible = false;
                         // A single combination is selected automatically, which raises
                         // xADDOnCombinations_SelectedIndexChanged and may show the final item.
-                        bool flag2 = this.lststrAddOnCombinations?.Count == 1;
-                        if (flag2)
+                        bool isSingleAddOnCombination = this.lststrAddOnCombinations?.Count == 1;
+                        if (isSingleAddOnCombination)
                         {
                             this.xADDOnCombinations.SelectedItem = this.lststrAddOnCombinations.FirstOrDefault<string>();
                         }
@@ -234,8 +234,8 @@ namespace CyleRa.View.Selection.ControlGear
                     this.lstCount.Text = this.filteredControlGear_AccModel.Count<ControlGear_AccModel>().ToString();
                     // The decision is made on the label text rather than the list. It relies on
                     // the line above having just written the count.
-                    bool flag = this.lstCount.Text == "1";
-                    if (flag)
+                    bool isSingleMatch = this.lstCount.Text == "1";
+                    if (isSingleMatch)
                     {
                         ControlGear_AccModel objControlGear_AccModel = this.filteredControlGear_AccModel.FirstOrDefault<ControlGear_AccModel>();
                         this.xCATNO.Text = objControlGear_AccModel.CATNO;
@@ -272,8 +272,8 @@ namespace CyleRa.View.Selection.ControlGear
         {
             try
             {
-                bool flag = this.LabelText.Text == "Explore";
-                if (flag)
+                bool isExplore = this.LabelText.Text == "Explore";
+                if (isExplore)
                 {
                     // Each match becomes a Cart entry for display only; nothing is saved to the
                     // cart store here. Every entry gets the current stepper quantity.
@@ -324,19 +324,19 @@ namespace CyleRa.View.Selection.ControlGear
         /// </summary>
         private void ProjectSelectEntry_TextChanged(object sender, TextChangedEventArgs e)
         {
-            bool flag = this.lstStrProjectName != null;
-            if (flag)
+            bool hasProjectNames = this.lstStrProjectName != null;
+            if (hasProjectNames)
             {
                 List<string> projectNames = new List<string>();
                 // Example: with the names "Plant A" and "Plant B", typing "plant a" gives
                 // existCount 1, and nothing below runs.
                 int existCount = this.lstStrProjectName.Where((string s) => s.ToLower().Equals(this.ProjectSelectEntry.Text.ToLower())).Count<string>();
                 projectNames = this.lstStrProjectName.Where((string s) => s.ToLower().Contains(this.ProjectSelectEntry.Text.ToLower())).ToList<string>();
-                bool flag2 = existCount > 0;
-                if (!flag2)
+                bool isExactMatch = existCount > 0;
+                if (!isExactMatch)
                 {
-                    bool flag3 = projectNames.Count<string>() > 0;
-                    if (flag3)
+                    bool hasSuggestions = projectNames.Count<string>() > 0;
+                    if (hasSuggestions)
                     {
                         this.ProjectNameList.IsVisible = true;
                         this.errorProjectSelectEntry.IsVisible = false;
@@ -349,8 +349,8 @@ namespace CyleRa.View.Selection.ControlGear
                     }
                     // Empty text matches every name through Contains. This check then hides the
                     // list again and shows the required-field error.
-                    bool flag4 = this.ProjectSelectEntry.Text == "";
-                    if (flag4)
+                    bool isEmpty = this.ProjectSelectEntry.Text == "";
+                    if (isEmpty)
                     {
                         this.errorProjectSelectEntry.IsVisible = true;
                         this.ProjectNameList.IsVisible = false;
@@ -370,17 +370,17 @@ namespace CyleRa.View.Selection.ControlGear
         /// </summary>
         private void SelectSectionEntry_TextChanged(object sender, TextChangedEventArgs e)
         {
-            bool flag = this.lstStrSectionName != null;
-            if (flag)
+            bool hasSectionNames = this.lstStrSectionName != null;
+            if (hasSectionNames)
             {
                 List<string> sectionNames = new List<string>();
                 int existCount = this.lstStrSectionName.Where((string s) => s.ToLower().Equals(this.SelectSectionEntry.Text.ToLower())).Count<string>();
                 sectionNames = this.lstStrSectionName.Where((string s) => s.ToLower().Contains(this.SelectSectionEntry.Text.ToLower())).ToList<string>();
-                bool flag2 = existCount > 0;
-                if (!flag2)
+                bool isExactMatch = existCount > 0;
+                if (!isExactMatch)
                 {
-                    bool flag3 = sectionNames.Count<string>() > 0;
-                    if (flag3)
+                    bool hasSuggestions = sectionNames.Count<string>() > 0;
+                    if (hasSuggestions)
                     {
                         this.SectionNameList.ItemsSource = sectionNames;
                         this.SectionNameList.IsVisible = true;
@@ -391,8 +391,8 @@ namespace CyleRa.View.Selection.ControlGear
                         this.errorSelectionSelectEntry.IsVisible = false;
                         this.SectionNameList.IsVisible = false;
                     }
-                    bool flag4 = this.SelectSectionEntry.Text == "";
-                    if (flag4)
+                    bool isEmpty = this.SelectSectionEntry.Text == "";
+                    if (isEmpty)
                     {
                         this.errorSelectionSelectEntry.IsVisible = true;
                         this.SectionNameList.IsVisible = false;
@@ -428,8 +428,8 @@ namespace CyleRa.View.Selection.ControlGear
             try
             {
                 bool isnumeric = Regex.IsMatch(this.xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
-                bool flag = this.xDiscount.Text != "" && this.xDiscount.Text != string.Empty;
-                if (flag)
+                bool hasText = this.xDiscount.Text != "" && this.xDiscount.Text != string.Empty;
+                if (hasText)
                 {
                     bool flag2 = isnumeric;
                     if (flag2)
@@ -437,8 +437,8 @@ namespace CyleRa.View.Selection.ControlGear
                         // The parsed value is kept in discountValue. The cart entry itself
                         // converts the text again, as a double.
                         this.discountValue = Convert.ToDecimal(this.xDiscount.Text);
-                        bool flag3 = this.discountValue >= 0m && this.discountValue < 100m;
-                        if (flag3)
+                        bool isInRange = this.discountValue >= 0m && this.discountValue < 100m;
+                        if (isInRange)
                         {
                             this.errorDiscountLabel.IsVisible = false;
                         }
@@ -474,8 +474,8 @@ namespace CyleRa.View.Selection.ControlGear
             string CatNo;
             try
             {
-                bool flag = this.ValidateFieldsInput();
-                if (flag)
+                bool isValid = this.ValidateFieldsInput();
+                if (isValid)
                 {
                     Cart objCart = new Cart();
                     // Only entries whose status is false take part in the duplicate check. Entries
@@ -486,8 +486,8 @@ namespace CyleRa.View.Selection.ControlGear
                     // section name all match exactly. The names are case-sensitive here, unlike
                     // the suggestion search.
                     Cart findCart = lstCart.Find((Cart s) => s.CATNO.Equals(CatNo) && s.ProjectName.Equals(this.ProjectSelectEntry.Text) && s.SectionName.Equals(this.SelectSectionEntry.Text));
-                    bool flag2 = findCart != null;
-                    if (flag2)
+                    bool isDuplicate = findCart != null;
+                    if (isDuplicate)
                     {
                         DependencyService.Get<ToastMessage>(DependencyFetchTarget.GlobalInstance).Show("This item is already added to cart.");
                     }
@@ -508,8 +508,8 @@ namespace CyleRa.View.Selection.ControlGear
                             objCart.Quantity = Convert.ToInt32(this.QuantityLabel.Text);
                             // When the field is empty, DiscountPercentage keeps its default
                             // instead of being set to zero.
-                            bool flag3 = this.xDiscount.Text != "" && this.xDiscount.Text != string.Empty;
-                            if (flag3)
+                            bool hasDiscount = this.xDiscount.Text != "" && this.xDiscount.Text != string.Empty;
+                            if (hasDiscount)
                             {
                                 objCart.DiscountPercentage = new double?(Convert.ToDouble(this.xDiscount.Text));
                             }
@@ -524,8 +524,8 @@ namespace CyleRa.View.Selection.ControlGear
                         int lstcartCount = this.lstcart.Where((Cart s) => s.status.Equals(false)).Count<Cart>();
                         // The badge goes on the first toolbar item, and only if the page has one.
                         // The count includes only entries whose status is false.
-                        bool flag4 = base.ToolbarItems.Count > 0;
-                        if (flag4)
+                        bool hasToolbarItems = base.ToolbarItems.Count > 0;
+                        if (hasToolbarItems)
                         {
                             DependencyService.Get<IToolbarItemBadgeService>(DependencyFetchTarget.GlobalInstance).SetBadge(this, base.ToolbarItems.First<ToolbarItem>(), string.Format("{0}", lstcartCount), Color.DarkRed, Color.White);
                         }
@@ -556,11 +556,11 @@ namespace CyleRa.View.Selection.ControlGear
         /// </summary>
         private void lstCount_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            bool flag = this.lstCount != null;
-            if (flag)
+            bool hasCountLabel = this.lstCount != null;
+            if (hasCountLabel)
             {
-                bool flag2 = this.lstCount.Text == "1";
-                if (flag2)
+                bool isSingleMatch = this.lstCount.Text == "1";
+                if (isSingleMatch)
                 {
                     this.LabelText.Text = "Add to Cart";
                 }
