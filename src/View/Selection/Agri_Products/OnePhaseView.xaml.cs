@@ -1331,7 +1331,7 @@ namespace CyleRa.View.Selection.Agri_Products
 
         private DataTemplate xProjectList_DataList()
         {
-            DataTemplate cell = new DataTemplate(() =>
+            return new DataTemplate(() =>
             {
                 Grid grid = new Grid
                 {
@@ -1362,12 +1362,11 @@ namespace CyleRa.View.Selection.Agri_Products
                 grid.BackgroundColor = Color.FromRgb(225, 225, 225);
                 return new ViewCell { View = grid };
             });
-            return cell;
         }
 
         private DataTemplate SectionName_DataList()
         {
-            DataTemplate cell = new DataTemplate(() =>
+            return new DataTemplate(() =>
             {
                 Grid grid = new Grid
                 {
@@ -1395,7 +1394,6 @@ namespace CyleRa.View.Selection.Agri_Products
                 grid.BackgroundColor = Color.FromRgb(225, 225, 225);
                 return new ViewCell { View = grid };
             });
-            return cell;
         }
 
 

@@ -305,8 +305,7 @@ namespace CyleRa.View.Selection.Automation
 		private void ProjectNameList_ItemTapped(object sender, ItemTappedEventArgs e)
 		{
 			isSelectedfromProjectList = true;
-			var name = e.Item;
-			ProjectSelectEntry.Text = name.ToString();
+			ProjectSelectEntry.Text = e.Item.ToString();
 			ProjectNameList.IsVisible = false;
 		}
 
@@ -401,8 +400,7 @@ namespace CyleRa.View.Selection.Automation
 		private void SectionNameList_ItemTapped(object sender, ItemTappedEventArgs e)
 		{
 			isSelectedfromSectionList = true;
-			var name = e.Item;
-			SelectSectionEntry.Text = name.ToString();
+			SelectSectionEntry.Text = e.Item.ToString();
 			SectionNameList.IsVisible = false;
 		}
 

@@ -431,8 +431,7 @@ namespace CyleRa.View.Selection.ControlGear
                 bool hasText = this.xDiscount.Text != "" && this.xDiscount.Text != string.Empty;
                 if (hasText)
                 {
-                    bool flag2 = isnumeric;
-                    if (flag2)
+                    if (isnumeric)
                     {
                         // The parsed value is kept in discountValue. The cart entry itself
                         // converts the text again, as a double.

@@ -472,9 +472,8 @@ namespace CyleRa.View.Selection.ControlGear
         {
             try
             {
-                string value = xDiscount.Text;
                 // The pattern is anchored, so mixed text such as "5a" fails it and is refused.
-                bool validation = Regex.IsMatch(value, @"^-?\d+(?:\.\d+)?$");
+                bool validation = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != String.Empty)
                 {
                     if (validation)
