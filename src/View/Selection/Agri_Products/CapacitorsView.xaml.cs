@@ -692,10 +692,10 @@ namespace CyleRa.View.Selection.Agri_Products
                 // The pattern is anchored, so only text that is a single number matches. Other
                 // text marks the discount invalid so validation refuses the add.
                 Regex regex = new Regex(@"^-?\d+(?:\.\d+)?$");
-                var IsMatch = regex.IsMatch(xDiscount.Text);
+                var isNumeric = regex.IsMatch(xDiscount.Text);
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
-                    if (IsMatch)
+                    if (isNumeric)
                     {
                         this.discountValue = Convert.ToDecimal(xDiscount.Text);
                         // This uses the same bounds as ValidateFieldsInput, so the error label

@@ -630,10 +630,10 @@ namespace CyleRa.View.Selection.Agri_Products
             {
                 // The pattern is anchored, so it matches only text that is a single number. A
                 // conversion failure in Convert.ToDecimal is caught and logged below.
-                var result = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                var isNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != string.Empty)
                 {
-                    if (result)
+                    if (isNumeric)
                     {
                         // The value is kept in a field so that ValidateFieldsInput can check it
                         // later without parsing the text again.

@@ -572,10 +572,10 @@ namespace CyleRa.View.Selection.Automation
 		{
 			try
 			{
-				var isDigit = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+				var isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
 				if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
 				{
-					if (isDigit)
+					if (isNumeric)
 					{
 						// Values from 0 up to, but not including, 100 clear the error. The same
 						// range is enforced again when Ok is pressed.

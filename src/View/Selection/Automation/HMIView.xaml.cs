@@ -576,11 +576,11 @@ namespace CyleRa.View.Selection.Automation
             {
                 // The pattern is anchored, so only text that is a single number counts as a
                 // match.
-                bool isMatch = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
 
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (isMatch)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
 

@@ -530,10 +530,10 @@ namespace CyleRa.View.Selection.Automation
             {
                 // The pattern is anchored, so it matches only text that is a single number. Other
                 // text sets discountValue out of range, so validation refuses it.
-                bool result = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (result)
+                    if (isNumeric)
                     {
                         // The parsed value is kept even when it falls outside the allowed range,
                         // so ValidateFieldsInput can reject it later.

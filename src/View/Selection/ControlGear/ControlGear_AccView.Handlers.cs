@@ -427,11 +427,11 @@ namespace CyleRa.View.Selection.ControlGear
         {
             try
             {
-                bool isnumeric = Regex.IsMatch(this.xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
+                bool isNumeric = Regex.IsMatch(this.xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
                 bool hasText = this.xDiscount.Text != "" && this.xDiscount.Text != string.Empty;
                 if (hasText)
                 {
-                    if (isnumeric)
+                    if (isNumeric)
                     {
                         // The parsed value is kept in discountValue. The cart entry itself
                         // converts the text again, as a double.

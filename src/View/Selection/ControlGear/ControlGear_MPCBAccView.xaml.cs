@@ -654,10 +654,10 @@ namespace CyleRa.View.Selection.ControlGear
                 // Allowed discounts are from 0 up to, but not including, 100. The error label here
                 // only gives live feedback. The value is checked again in ValidateFieldsInput
                 // before saving.
-                bool match = Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, "^-?\\d+(?:\\.\\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (match == true)
+                    if (isNumeric == true)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // For example, 100 and -5 show the error, while 0 and 99.5 do not.

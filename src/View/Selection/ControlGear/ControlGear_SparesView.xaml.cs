@@ -473,10 +473,10 @@ namespace CyleRa.View.Selection.ControlGear
             try
             {
                 // The pattern is anchored, so mixed text such as "5a" fails it and is refused.
-                bool validation = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" && xDiscount.Text != String.Empty)
                 {
-                    if (validation)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // Allowed discounts run from 0 up to but not including 100.

@@ -294,10 +294,10 @@ namespace CyleRa.View.Selection.ControlGear
         {
             try
             {
-                bool match = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                bool isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (match)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // Accepted range is 0 up to but not including 100. For example, 99.5

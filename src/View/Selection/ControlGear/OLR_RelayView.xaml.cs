@@ -420,10 +420,10 @@ namespace CyleRa.View.Selection.ControlGear
         {
             try
             {
-                var matchRegex = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                var isNumeric = System.Text.RegularExpressions.Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                 {
-                    if (matchRegex)
+                    if (isNumeric)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // The accepted range is 0 inclusive to 100 exclusive. For example, 99.5

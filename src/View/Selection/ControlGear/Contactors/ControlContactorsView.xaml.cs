@@ -486,10 +486,10 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
             {
                 // Only a text that passes the pattern is converted. The accepted range is 0 or
                 // more and strictly under 100, so 99.5 passes and 100 shows the error.
-                var isDigit = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
+                var isNumeric = Regex.IsMatch(xDiscount.Text, @"^-?\d+(?:\.\d+)?$");
                 if ((xDiscount.Text != "") && (xDiscount.Text != string.Empty))
                 {
-                    if (isDigit == true)
+                    if (isNumeric == true)
                     {
                         discountValue = Convert.ToDecimal(xDiscount.Text);
                         // This is the same range that ValidateFieldsInput checks before adding to
