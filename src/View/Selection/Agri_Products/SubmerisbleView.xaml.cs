@@ -398,14 +398,14 @@ namespace CyleRa.View.Selection.Agri_Products
                 // An exact case-insensitive match means the text already names a known project,
                 // for example right after a tap fills the entry. The list is not reopened in that
                 // case.
-                int s = (from item in lstStrProjectName
+                int count = (from item in lstStrProjectName
                             where item.ToLower().Equals(ProjectSelectEntry.Text.ToLower())
                             select item).Count();
 
                 filteredstrProjectName = (from item in lstStrProjectName
                                           where item.ToLower().Contains(ProjectSelectEntry.Text.ToLower())
                                           select item).ToList();
-                if (s > 0)
+                if (count > 0)
                 {
                     return;
                 }
@@ -444,14 +444,14 @@ namespace CyleRa.View.Selection.Agri_Products
                 List<string> filteredstrSectionName = new List<string>();
                 // This works the same way as the project entry: an exact match leaves the list
                 // hidden, and partial matches are shown as suggestions.
-                int s = (from item in lstStrSectionName
+                int count = (from item in lstStrSectionName
                             where item.ToLower().Equals(SelectSectionEntry.Text.ToLower())
                             select item).Count();
 
                 filteredstrSectionName = (from item in lstStrSectionName
                                           where item.ToLower().Contains(SelectSectionEntry.Text.ToLower())
                                           select item).ToList();
-                if (s > 0)
+                if (count > 0)
                 {
                     return;
                 }

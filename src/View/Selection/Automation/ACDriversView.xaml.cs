@@ -322,9 +322,9 @@ namespace CyleRa.View.Selection.Automation
 				// An exact case-insensitive match, such as after tapping a suggestion, returns
 				// early so the list is not reopened. Otherwise suggestions are the names that
 				// contain the typed text, ignoring case.
-				var isTrue = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
+				var count = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
 				dataAutocomplete = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
-				if (isTrue > 0)
+				if (count > 0)
 				{
 					return;
 				}
@@ -366,9 +366,9 @@ namespace CyleRa.View.Selection.Automation
 				List<string> dataAutocomplete = new List<string>();
 				// This follows the same matching rules as the project entry: an exact match
 				// returns early, and any other text filters by a case-insensitive contains.
-				var isTrue = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
+				var count = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
 				dataAutocomplete = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
-				if (isTrue > 0)
+				if (count > 0)
 				{
 					return;
 				}

@@ -317,9 +317,9 @@ namespace CyleRa.View.Selection.Automation
             if (lstStrProjectName != null)
             {
                 var lstToPopulateProjectName = new List<string>();
-                var selectedItems = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
+                var count = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
                 lstToPopulateProjectName = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
-                if (selectedItems > 0)
+                if (count > 0)
                 {
                     return;
                 }
@@ -358,9 +358,9 @@ namespace CyleRa.View.Selection.Automation
             if (lstStrSectionName != null)
             {
                 var lstToPopulateProjectName = new List<string>();
-                var selectedItems = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
+                var count = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
                 lstToPopulateProjectName = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
-                if (selectedItems > 0)
+                if (count > 0)
                 {
                     return;
                 }

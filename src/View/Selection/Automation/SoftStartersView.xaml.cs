@@ -291,9 +291,9 @@ namespace CyleRa.View.Selection.Automation
                 List<string> lstPattern = new List<string>();
                 // An exact case-insensitive match leaves the suggestion list as it is. Any other
                 // text shows the names that contain the typed text.
-                var res = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
+                var count = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
                 lstPattern = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
-                if (res > 0)
+                if (count > 0)
                 {
 
                 }
@@ -331,9 +331,9 @@ namespace CyleRa.View.Selection.Automation
             if (lstStrSectionName != null)
             {
                 List<string> lstPattern = new List<string>();
-                var res = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
+                var count = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
                 lstPattern = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
-                if (res > 0)
+                if (count > 0)
                 {
 
                 }

@@ -337,9 +337,9 @@ namespace CyleRa.View.Selection.ControlGear {
                 List<string> filterdProject = new List<string>();
                 // An exact match, ignoring case, leaves the suggestion list as it is and returns
                 // early. This keeps a tapped suggestion from reopening the list.
-                var validConfiurationname = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
+                var count = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
                 filterdProject = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
-                if (validConfiurationname > 0) {
+                if (count > 0) {
                     return;
                 }
                 if (filterdProject.Count() > 0) {
@@ -365,9 +365,9 @@ namespace CyleRa.View.Selection.ControlGear {
         private void SelectSectionEntry_TextChanged(object sender, TextChangedEventArgs e) {
             if (lstStrSectionName != null) {
                 List<string> filterdSelection = new List<string>();
-                var validConfiurationname = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
+                var count = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
                 filterdSelection = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
-                if (validConfiurationname > 0) {
+                if (count > 0) {
                     return;
                 }
                 if (filterdSelection.Count() > 0) {

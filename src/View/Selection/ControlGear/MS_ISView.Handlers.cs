@@ -210,10 +210,10 @@ namespace CyleRa.View.Selection.ControlGear
 
                 // A case-insensitive exact match returns early and leaves the list and error label
                 // as they were.
-                int result = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
+                int count = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
                 lst_Search_Result = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
 
-                if (result > 0)
+                if (count > 0)
                 {
                     return;
                 }
@@ -250,10 +250,10 @@ namespace CyleRa.View.Selection.ControlGear
 
                 // Same rules as the project entry: an exact match returns early, a partial match
                 // lists suggestions, and empty text shows the error.
-                int result = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
+                int count = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
                 lst_Search_Result = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
 
-                if (result > 0)
+                if (count > 0)
                 {
                     return;
                 }
