@@ -421,21 +421,21 @@ namespace CyleRa.View.Selection.Agri_Products
         {
             if (this.lstStrProjectName != null)
             {
-                List<string> listProject = new List<string>();
+                List<string> projectNames = new List<string>();
                 // An exact match, ignoring case, stops here so an accepted name does not reopen
                 // the list. Contains("") matches every name, so empty text first fills the list
                 // and is then hidden below.
                 int resultequals = this.lstStrProjectName.Where(s => s.ToLower().Equals(this.ProjectSelectEntry.Text.ToLower())).Count();
-                listProject = this.lstStrProjectName.Where(s => s.ToLower().Contains(this.ProjectSelectEntry.Text.ToLower())).ToList();
+                projectNames = this.lstStrProjectName.Where(s => s.ToLower().Contains(this.ProjectSelectEntry.Text.ToLower())).ToList();
                 if (resultequals > 0)
                 {
                     return;
                 }
-                if (listProject?.Count() > 0)
+                if (projectNames?.Count() > 0)
                 {
                     this.ProjectNameList.IsVisible = true;
                     this.errorProjectSelectEntry.IsVisible = false;
-                    this.ProjectNameList.ItemsSource = listProject;
+                    this.ProjectNameList.ItemsSource = projectNames;
                 }
                 else
                 {
@@ -464,16 +464,16 @@ namespace CyleRa.View.Selection.Agri_Products
         {
             if (this.lstStrSectionName != null)
             {
-                List<string> listProject = new List<string>();
+                List<string> sectionNames = new List<string>();
                 int resultequals = this.lstStrSectionName.Where(s => s.ToLower().Equals(this.SelectSectionEntry.Text.ToLower())).Count();
-                listProject = this.lstStrSectionName.Where(s => s.ToLower().Contains(this.SelectSectionEntry.Text.ToLower())).ToList();
+                sectionNames = this.lstStrSectionName.Where(s => s.ToLower().Contains(this.SelectSectionEntry.Text.ToLower())).ToList();
                 if (resultequals > 0)
                 {
                     return;
                 }
-                if (listProject?.Count() > 0)
+                if (sectionNames?.Count() > 0)
                 {
-                    this.SectionNameList.ItemsSource = listProject;
+                    this.SectionNameList.ItemsSource = sectionNames;
                     this.SectionNameList.IsVisible = true;
                     this.errorSelectionSelectEntry.IsVisible = false;
                 }

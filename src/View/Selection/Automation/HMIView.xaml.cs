@@ -357,16 +357,16 @@ namespace CyleRa.View.Selection.Automation
 
             if (lstStrSectionName != null)
             {
-                var lstToPopulateProjectName = new List<string>();
+                var lstToPopulateSectionName = new List<string>();
                 var count = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
-                lstToPopulateProjectName = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+                lstToPopulateSectionName = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
                 if (count > 0)
                 {
                     return;
                 }
-                else if (lstToPopulateProjectName.Count() > 0)
+                else if (lstToPopulateSectionName.Count() > 0)
                 {
-                    SectionNameList.ItemsSource = lstToPopulateProjectName;
+                    SectionNameList.ItemsSource = lstToPopulateSectionName;
                     SectionNameList.IsVisible = true;
                     errorSelectionSelectEntry.IsVisible = false;
                 }

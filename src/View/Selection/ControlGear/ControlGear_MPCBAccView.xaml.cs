@@ -532,14 +532,14 @@ namespace CyleRa.View.Selection.ControlGear
         {
             if (lstStrProjectName != null)
             {
-                List<string> QouteControlGear_LPBD_ProjectListData = new List<string>();
+                List<string> projectNames = new List<string>();
                 int count = 0;
 
                 // Matching ignores case. The exact-match count stops suggestions from opening
                 // again once a full existing name is present. Contains gives the suggestion list,
                 // so an empty entry matches every name.
                 count = lstStrProjectName.Where(s => s.ToLower().Equals(ProjectSelectEntry.Text.ToLower())).Count();
-                QouteControlGear_LPBD_ProjectListData = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
+                projectNames = lstStrProjectName.Where(s => s.ToLower().Contains(ProjectSelectEntry.Text.ToLower())).ToList();
 
                 // The early return on an exact match also skips the empty-text check below. That
                 // is safe because the names come from stored rows.
@@ -547,11 +547,11 @@ namespace CyleRa.View.Selection.ControlGear
                 {
                     return;
                 }
-                else if (QouteControlGear_LPBD_ProjectListData.Count() > 0)
+                else if (projectNames.Count() > 0)
                 {
                     ProjectNameList.IsVisible = true;
                     errorProjectSelectEntry.IsVisible = false;
-                    this.ProjectNameList.ItemsSource = QouteControlGear_LPBD_ProjectListData;
+                    this.ProjectNameList.ItemsSource = projectNames;
                 }
                 else
                 {
@@ -587,22 +587,22 @@ namespace CyleRa.View.Selection.ControlGear
         {
             if (lstStrSectionName != null)
             {
-                List<string> QouteControlGear_LPBD_ProjectListData = new List<string>();
+                List<string> sectionNames = new List<string>();
                 int count = 0;
 
                 // Section search follows the same rules as project search: the exact match ignores
                 // case and returns early, and partial matches fill the list.
                 count = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
-                QouteControlGear_LPBD_ProjectListData = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+                sectionNames = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
 
                 if (count > 0)
                 {
                     return;
                 }
-                else if (QouteControlGear_LPBD_ProjectListData.Count() > 0)
+                else if (sectionNames.Count() > 0)
                 {
 
-                    this.SectionNameList.ItemsSource = QouteControlGear_LPBD_ProjectListData;
+                    this.SectionNameList.ItemsSource = sectionNames;
                     SectionNameList.IsVisible = true;
                     errorSelectionSelectEntry.IsVisible = false;
                 }

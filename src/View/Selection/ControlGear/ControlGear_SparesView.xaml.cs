@@ -419,18 +419,18 @@ namespace CyleRa.View.Selection.ControlGear
         {
             if (lstStrSectionName != null)
             {
-                List<string> strNewProject = new List<string>();
+                List<string> sectionNames = new List<string>();
                 // This mirrors the project Entry logic for section names.
                 int count = lstStrSectionName.Where(s => s.ToLower().Equals(SelectSectionEntry.Text.ToLower())).Count();
 
-                strNewProject = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
+                sectionNames = lstStrSectionName.Where(s => s.ToLower().Contains(SelectSectionEntry.Text.ToLower())).ToList();
                 if (count > 0)
                 {
                     return;
                 }
-                if (strNewProject.Count() > 0)
+                if (sectionNames.Count() > 0)
                 {
-                    SectionNameList.ItemsSource = strNewProject;
+                    SectionNameList.ItemsSource = sectionNames;
                     SectionNameList.IsVisible = true;
                     errorSelectionSelectEntry.IsVisible = false;
 
