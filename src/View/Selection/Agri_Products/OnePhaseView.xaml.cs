@@ -664,9 +664,9 @@ namespace CyleRa.View.Selection.Agri_Products
 
                     List<Cart> cartlist = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
                     objCatNo = filteredPhase1Model.FirstOrDefault().CATNO;
-                    var data1 = cartlist.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
+                    var foundItem = cartlist.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
 
-                    if (data1 != null)
+                    if (foundItem != null)
                     {
                         DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
                     }

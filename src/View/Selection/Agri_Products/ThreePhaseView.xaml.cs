@@ -627,9 +627,9 @@ namespace CyleRa.View.Selection.Agri_Products
                     // The popup is only reached while the count is "1", so the first match is the
                     // item being added.
                     objCatNo = filteredPhase3Model.FirstOrDefault().CATNO;
-                    var data1 = cartlist.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
+                    var foundItem = cartlist.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
 
-                    if (data1 != null)
+                    if (foundItem != null)
                     {
 
                         DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");

@@ -355,8 +355,8 @@ namespace CyleRa.View.Selection.Agri_Products
                     // This popup is reached only in Add to Cart mode, where the filtered list
                     // holds one item.
                     var objCatNo = filteredAgriTimersModel.FirstOrDefault().CATNO;
-                    var cartList = lstData.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
-                    if (cartList != null)
+                    var foundItem = lstData.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
+                    if (foundItem != null)
                     {
                         DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
                     }

@@ -418,8 +418,8 @@ namespace CyleRa.View.Selection.Automation
 					// status false and needs the same catalogue number, project and section. The
 					// project and section names are compared with case.
 					var objCatNo = filteredACDriversList.FirstOrDefault().CATNO;
-					var extbook = lstAddToCart.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
-					if (extbook != null)
+					var foundItem = lstAddToCart.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
+					if (foundItem != null)
 					{
 						DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
 					}

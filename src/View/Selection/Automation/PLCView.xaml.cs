@@ -380,8 +380,8 @@ namespace CyleRa.View.Selection.Automation
                     // An item counts as a duplicate when it matches on all three of CATNO, project
                     // name and section name, compared case-sensitively. The same CATNO may go
                     // under another project or section.
-                    var innerProjName = lstCart.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
-                    if (innerProjName != null)
+                    var foundItem = lstCart.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
+                    if (foundItem != null)
                     {
                         DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
                     }

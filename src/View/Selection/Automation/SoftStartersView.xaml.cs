@@ -386,8 +386,8 @@ namespace CyleRa.View.Selection.Automation
                     var CatNo = filteredAutomation_SoftStarters.FirstOrDefault().CATNO;
                     // Duplicates are matched on catalogue number, project and section together, so
                     // the same item may be added under a different project or section.
-                    var cat = lstCart_filter.Find(s => s.CATNO.Equals(CatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
-                    if (cat != null)
+                    var foundItem = lstCart_filter.Find(s => s.CATNO.Equals(CatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
+                    if (foundItem != null)
                     {
                         DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
                     }

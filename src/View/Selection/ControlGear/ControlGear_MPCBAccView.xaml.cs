@@ -711,8 +711,8 @@ namespace CyleRa.View.Selection.ControlGear
                     // An item counts as a duplicate only for the same catalogue number in the same
                     // project and section. The same item under another section is added as a new
                     // row.
-                    var cb = lstbeforeAddtoCartlst.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
-                    if (cb != null)
+                    var foundItem = lstbeforeAddtoCartlst.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
+                    if (foundItem != null)
                     {
                         DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
                     }

@@ -526,8 +526,8 @@ namespace CyleRa.View.Selection.ControlGear
                     // The popup opens only when exactly one spare matches, so this first item is
                     // the one shown.
                     string objCatNo = filteredControlGear_SparesModel.FirstOrDefault().CATNO;
-                    var plist = lstFilteredCart.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
-                    if (plist != null)
+                    var foundItem = lstFilteredCart.Find(s => s.CATNO.Equals(objCatNo) && s.ProjectName.Equals(ProjectSelectEntry.Text) && s.SectionName.Equals(SelectSectionEntry.Text));
+                    if (foundItem != null)
                     {
                         DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
                     }

@@ -442,9 +442,9 @@ namespace CyleRa.View.Selection.ControlGear {
                     // catalogue number, project and section already there blocks the add.
                     var lstCartDB = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
                     objCatNo = filteredMPCBList.FirstOrDefault().CATNO;
-                    var shareExists = lstCartDB.Find(s => s.CATNO.Equals(objCatNo)&& s.ProjectName.Equals(ProjectSelectEntry.Text)&& s.SectionName.Equals(SelectSectionEntry.Text));
+                    var foundItem = lstCartDB.Find(s => s.CATNO.Equals(objCatNo)&& s.ProjectName.Equals(ProjectSelectEntry.Text)&& s.SectionName.Equals(SelectSectionEntry.Text));
 
-                    if (shareExists != null) {
+                    if (foundItem != null) {
                         DependencyService.Get<ToastMessage>().Show("This item is already added to cart.");
                         return;
                     }
