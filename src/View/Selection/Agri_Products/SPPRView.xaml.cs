@@ -335,22 +335,22 @@ namespace CyleRa.View.Selection.Agri_Products
                 if (LabelText.Text == "Explore")
                 {
                     List<Cart> lstCart = new List<Cart>();
-                    Cart cartFilterList = null;
+                    Cart objCart = null;
                     // Builds cart rows only for display in the explore view. Nothing is written to
                     // the cart table here.
                     foreach (var item in filteredSPPRModel)
                     {
-                        cartFilterList = new Cart();
-                        cartFilterList.CATNO = item.CATNO;
-                        cartFilterList.Description = item.Description;
-                        cartFilterList.MRP = item.MRP;
-                        cartFilterList.Features = item.Features;
-                        cartFilterList.SubFamily = "SPPR";
-                        cartFilterList.Family = "Agri Products";
+                        objCart = new Cart();
+                        objCart.CATNO = item.CATNO;
+                        objCart.Description = item.Description;
+                        objCart.MRP = item.MRP;
+                        objCart.Features = item.Features;
+                        objCart.SubFamily = "SPPR";
+                        objCart.Family = "Agri Products";
                         // QuantityLabel holds the stepper value, a whole number from 1 to 199, so
                         // Convert.ToInt32 reads it without a fraction.
-                        cartFilterList.Quantity = Convert.ToInt32(QuantityLabel.Text);
-                        lstCart.Add(cartFilterList);
+                        objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
+                        lstCart.Add(objCart);
                     }
                     Navigation.PushAsync(new SharedExploreItems(lstCart, ""));
                 }
@@ -513,7 +513,7 @@ namespace CyleRa.View.Selection.Agri_Products
             {
                 if (ValidateFieldsInput())
                 {
-                    Cart cartFilterList = new Cart();
+                    Cart objCart = new Cart();
                     // Only rows with status false count for duplicates, so a product whose earlier
                     // row has status true can be added again.
                     List<Cart> lstcart = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
@@ -531,26 +531,26 @@ namespace CyleRa.View.Selection.Agri_Products
                         // Insert Data to data base when there is no duplicate item
                         foreach (var item in filteredSPPRModel)
                         {
-                            cartFilterList.CATNO = item.CATNO;
-                            cartFilterList.Description = item.Description;
-                            cartFilterList.MRP = item.MRP;
-                            cartFilterList.Features = item.Features;
-                            cartFilterList.SubFamily = "SPPR";
-                            cartFilterList.ItemAddedDate = DateTime.Now;
-                            cartFilterList.Family = "Agri Products";
-                            cartFilterList.ProjectName = ProjectSelectEntry.Text;
-                            cartFilterList.SectionName = SelectSectionEntry.Text;
-                            cartFilterList.IsSavedToServer = false;
-                            cartFilterList.status = false;
-                            cartFilterList.Quantity = Convert.ToInt32(QuantityLabel.Text);
+                            objCart.CATNO = item.CATNO;
+                            objCart.Description = item.Description;
+                            objCart.MRP = item.MRP;
+                            objCart.Features = item.Features;
+                            objCart.SubFamily = "SPPR";
+                            objCart.ItemAddedDate = DateTime.Now;
+                            objCart.Family = "Agri Products";
+                            objCart.ProjectName = ProjectSelectEntry.Text;
+                            objCart.SectionName = SelectSectionEntry.Text;
+                            objCart.IsSavedToServer = false;
+                            objCart.status = false;
+                            objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
                             // An empty discount leaves DiscountPercentage at the Cart default.
                             // Otherwise the entry text must parse as a double, or the exception is
                             // logged and nothing is added.
                             if (!(this.xDiscount.Text == "" || this.xDiscount.Text == string.Empty))
                             {
-                                cartFilterList.DiscountPercentage = Convert.ToDouble(this.xDiscount.Text);
+                                objCart.DiscountPercentage = Convert.ToDouble(this.xDiscount.Text);
                             }
-                            objCartDB.AddToCart(cartFilterList);
+                            objCartDB.AddToCart(objCart);
                         }
                         AbsoluteLay.IsVisible = false;
                         mainStack.IsEnabled = true;

@@ -410,7 +410,7 @@ namespace CyleRa.View.Selection.Automation
 			{
 				if (ValidateFieldsInput())
 				{
-					var motor = new Cart();
+					var objCart = new Cart();
 					var lstAddToCart = objCartDB.GetCartlist().Where(s => s.status.Equals(false)).ToList();
 
 					// The popup is reached only when a single item matches, so the first entry is
@@ -429,23 +429,23 @@ namespace CyleRa.View.Selection.Automation
 						// path that reaches here, that is one row.
 						foreach (var x in filteredACDriversList)
 						{
-							motor.CATNO = x.CATNO;
-							motor.Description = x.Description;
-							motor.MRP = x.MRP;
-							motor.Features = x.Features;
-							motor.SubFamily = "AC Drives";
-							motor.ItemAddedDate = DateTime.Now;
-							motor.Family = "Automation";
-							motor.ProjectName = ProjectSelectEntry.Text;
-							motor.SectionName = SelectSectionEntry.Text;
-							motor.IsSavedToServer = false;
-							motor.status = false;
-							motor.Quantity = Convert.ToInt32(QuantityLabel.Text);
+							objCart.CATNO = x.CATNO;
+							objCart.Description = x.Description;
+							objCart.MRP = x.MRP;
+							objCart.Features = x.Features;
+							objCart.SubFamily = "AC Drives";
+							objCart.ItemAddedDate = DateTime.Now;
+							objCart.Family = "Automation";
+							objCart.ProjectName = ProjectSelectEntry.Text;
+							objCart.SectionName = SelectSectionEntry.Text;
+							objCart.IsSavedToServer = false;
+							objCart.status = false;
+							objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
 							if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
 							{
-								motor.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
+								objCart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
 							}
-							objCartDB.AddToCart(motor);
+							objCartDB.AddToCart(objCart);
 						}
 						AbsoluteLay.IsVisible = false;
 						mainStack.IsEnabled = true;

@@ -435,7 +435,7 @@ namespace CyleRa.View.Selection.Automation
                 if (LabelText.Text == "Explore")
                 {
                     // Call the method to navigate to the explore page
-                    List<Cart> objcart = new List<Cart>();
+                    List<Cart> exploreList = new List<Cart>();
                     Cart objCart = null;
                     foreach (Automation_AC_Drives item in filteredAutomation_AC_DrivesList)
                     {
@@ -449,9 +449,9 @@ namespace CyleRa.View.Selection.Automation
                         // The popup quantity defaults to 1 and is kept between 1 and 199 by the
                         // stepper.
                         objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
-                        objcart.Add(objCart);
+                        exploreList.Add(objCart);
                     }
-                    Navigation.PushAsync(new SharedExploreItems(objcart, "Drives"));
+                    Navigation.PushAsync(new SharedExploreItems(exploreList, "Drives"));
 
 
                 }

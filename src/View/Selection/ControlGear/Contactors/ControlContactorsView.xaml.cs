@@ -339,7 +339,7 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
             {
                 if (LabelText.Text == "Explore")
                 {
-                    var lstCart_Feeder = new List<Cart>();
+                    var exploreList = new List<Cart>();
                     Cart cart = null;
                     foreach (ControlContactors obj in filteredControlContactorsList)
                     {
@@ -354,9 +354,9 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
                         cart.SubFamily = "Contactors";
                         cart.Family = "Controlgear";
                         cart.Quantity = Convert.ToInt32(QuantityLabel.Text);
-                        lstCart_Feeder.Add(cart);
+                        exploreList.Add(cart);
                     }
-                    Navigation.PushAsync(new SharedItemsExplore.SharedExploreItems(lstCart_Feeder, "Control Contactors"));
+                    Navigation.PushAsync(new SharedItemsExplore.SharedExploreItems(exploreList, "Control Contactors"));
                 }
                 else
                 {

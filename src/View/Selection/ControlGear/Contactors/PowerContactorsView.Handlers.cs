@@ -170,21 +170,21 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
                 {
 
                     List<Cart> lstcart = new List<Cart>();
-                    Cart _itemUser = null;
+                    Cart objCart = null;
 
                     // Every current match is passed to the explore page with the same quantity
                     // from QuantityLabel.
                     foreach (PowerContactors pc in filteredPowerContactorsList)
                     {
-                        _itemUser = new Cart();
-                        _itemUser.CATNO = pc.CATNO;
-                        _itemUser.Description = pc.Description;
-                        _itemUser.MRP = pc.MRP;
-                        _itemUser.Features = pc.Features;
-                        _itemUser.SubFamily = "Contactors";
-                        _itemUser.Family = "Controlgear";
-                        _itemUser.Quantity = Convert.ToInt32(QuantityLabel.Text);
-                        lstcart.Add(_itemUser);
+                        objCart = new Cart();
+                        objCart.CATNO = pc.CATNO;
+                        objCart.Description = pc.Description;
+                        objCart.MRP = pc.MRP;
+                        objCart.Features = pc.Features;
+                        objCart.SubFamily = "Contactors";
+                        objCart.Family = "Controlgear";
+                        objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
+                        lstcart.Add(objCart);
                     }
 
                     Navigation.PushAsync(new SharedExploreItems(lstcart,"Power Contactors"));
@@ -362,7 +362,7 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
             {
                 if (ValidateFieldsInput())
                 {
-                    Cart _itemUser = new Cart();
+                    Cart objCart = new Cart();
                     // Only cart rows with status false count for the duplicate check and for the
                     // badge. A duplicate is the same CATNO under the same project and section, so
                     // the same item under another section is still added.
@@ -378,25 +378,25 @@ namespace CyleRa.View.Selection.ControlGear.Contactors
                     {
                         foreach (PowerContactors pc in filteredPowerContactorsList)
                         {
-                            _itemUser.CATNO = pc.CATNO;
-                            _itemUser.Description = pc.Description;
-                            _itemUser.MRP = pc.MRP;
-                            _itemUser.Features = pc.Features;
-                            _itemUser.Family = "Controlgear";
-                            _itemUser.SubFamily = "Power Contactors";
-                            _itemUser.ItemAddedDate = DateTime.Now;
-                            _itemUser.ProjectName = ProjectSelectEntry.Text;
-                            _itemUser.SectionName = SelectSectionEntry.Text;
-                            _itemUser.IsSavedToServer = false;
-                            _itemUser.status = false;
-                            _itemUser.Quantity = Convert.ToInt32(QuantityLabel.Text);
+                            objCart.CATNO = pc.CATNO;
+                            objCart.Description = pc.Description;
+                            objCart.MRP = pc.MRP;
+                            objCart.Features = pc.Features;
+                            objCart.Family = "Controlgear";
+                            objCart.SubFamily = "Power Contactors";
+                            objCart.ItemAddedDate = DateTime.Now;
+                            objCart.ProjectName = ProjectSelectEntry.Text;
+                            objCart.SectionName = SelectSectionEntry.Text;
+                            objCart.IsSavedToServer = false;
+                            objCart.status = false;
+                            objCart.Quantity = Convert.ToInt32(QuantityLabel.Text);
                             // When this branch is skipped, DiscountPercentage keeps the Cart
                             // default.
                             if (xDiscount.Text != "" || xDiscount.Text != string.Empty)
                             {
-                                _itemUser.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
+                                objCart.DiscountPercentage = Convert.ToDouble(xDiscount.Text);
                             }
-                            objCartDB.AddToCart(_itemUser);
+                            objCartDB.AddToCart(objCart);
                         }
                         AbsoluteLay.IsVisible = false;
                         mainStack.IsEnabled = true;
