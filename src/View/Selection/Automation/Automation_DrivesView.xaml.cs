@@ -397,16 +397,16 @@ namespace CyleRa.View.Selection.Automation
                     // The counter then reads "1", and the bar offers Add to Cart.
                     if (filteredAutomation_AC_DrivesList.Count == 1)
                     {
-                        var FiltereditemEnclsoure = filteredAutomation_AC_DrivesList.FirstOrDefault();
-                        xCATNO.Text = FiltereditemEnclsoure.CATNO;
-                        xDescription.Text = FiltereditemEnclsoure.Description;
-                        xFeatures.Text = FiltereditemEnclsoure.Features;
-                        xMRP.Text = FiltereditemEnclsoure.MRP;
+                        var filteredItem = filteredAutomation_AC_DrivesList.FirstOrDefault();
+                        xCATNO.Text = filteredItem.CATNO;
+                        xDescription.Text = filteredItem.Description;
+                        xFeatures.Text = filteredItem.Features;
+                        xMRP.Text = filteredItem.MRP;
                         FrameMCD.IsVisible = true;
                         xRecommedProduct.IsVisible = true;
                         // Records the viewed catalogue number under fixed family, sub-family and
                         // category labels.
-                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(FiltereditemEnclsoure.CATNO, "Automation", "AC Drives", "Drives"); 
+                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(filteredItem.CATNO, "Automation", "AC Drives", "Drives"); 
                     }
                 }
             }

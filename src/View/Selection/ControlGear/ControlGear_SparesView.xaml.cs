@@ -561,10 +561,10 @@ namespace CyleRa.View.Selection.ControlGear
                         mainStack.Opacity = 0.9;
                         lstcart = objCartDB.GetCartlist().ToList();
                         // The badge shows the number of cart rows whose status is false.
-                        int loc_number = lstcart.Where(s => s.status.Equals(false)).Count();
+                        int count = lstcart.Where(s => s.status.Equals(false)).Count();
                         if (ToolbarItems.Count > 0)
                         {
-                            DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}", loc_number), Color.DarkRed, Color.White);
+                            DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}", count), Color.DarkRed, Color.White);
                         }
                         DependencyService.Get<ToastMessage>().Show("Item is added to cart successfully");
 
@@ -670,12 +670,12 @@ namespace CyleRa.View.Selection.ControlGear
         public void UpdatSelectionView()
         {
             lstcart = objCartDB.GetCartlist().ToList();
-            int loc_number = lstcart.Where(s => s.status.Equals(false)).Count();
+            int count = lstcart.Where(s => s.status.Equals(false)).Count();
             if (ToolbarItems.Count > 0)
             {
                 // This blocks the UI thread for 300 ms before the badge is set.
                 System.Threading.Thread.Sleep(300);
-                DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}", loc_number), Color.DarkRed, Color.White);
+                DependencyService.Get<IToolbarItemBadgeService>().SetBadge(this, ToolbarItems.First(), string.Format("{0}", count), Color.DarkRed, Color.White);
             }
         }
     }

@@ -263,9 +263,9 @@ namespace CyleRa.View.Selection.ControlGear {
                         var selectedMCD = filteredMPCBList.FirstOrDefault();
                         xCATNO.Text = selectedMCD.CATNO;
                         xDescription.Text = selectedMCD.Description;
-                        var xMrpVall = selectedMCD.MRP;
+                        var mrp = selectedMCD.MRP;
                         xFeatures.Text = selectedMCD.Features;
-                        xMRP.Text = xMrpVall.ToString();
+                        xMRP.Text = mrp.ToString();
                         xRecommedProduct.IsVisible = true;
                         FrameMCD.IsVisible = true;
                         // A browsing record is written only when one product is shown. The family

@@ -47,7 +47,7 @@ namespace CyleRa.View.Selection.ControlGear
         public List<MS_IS> filteredMS_ISList = new List<MS_IS>();
         List<MS_IS> lstMS_IS = new List<MS_IS>();
 
-        MS_ISDB objMPCBDB = new MS_ISDB();
+        MS_ISDB objMS_ISDB = new MS_ISDB();
         PriceList_ProductSelectionDB objPriceList_ProductSelectionDB = new PriceList_ProductSelectionDB();
         ObservableCollection<PriceListProduct_SelectionModel> objPriceListProduct_SelectionModel = new ObservableCollection<PriceListProduct_SelectionModel>();
         CartDB objCartDB = new CartDB();
@@ -76,7 +76,7 @@ namespace CyleRa.View.Selection.ControlGear
             exploreCounts.WidthRequest = App.Screen_Width * 0.20;
             LabelText.WidthRequest = App.Screen_Width * 0.70;
 
-            lstMS_IS = objMPCBDB.GetMS_ISList().ToList();
+            lstMS_IS = objMS_ISDB.GetMS_ISList().ToList();
             // Ordering happens before Distinct, and Distinct keeps the first occurrence, so the
             // sorted order survives. The padded key is used only for sorting; the shown values
             // keep their original text.

@@ -367,18 +367,18 @@ namespace CyleRa.View.Selection.Automation.SoftstartersSecondView
                     // The browsing record is written only in that case.
                     if (filteredAutomation_SoftStarters.Count == 1)
                     {
-                        Automation_SoftStarters temp = filteredAutomation_SoftStarters.FirstOrDefault();
-                        xDescription.Text = temp.Description;
-                        xCATNO.Text = temp.CATNO;
-                        xFeatures.Text = temp.Features;
+                        Automation_SoftStarters selectedItem = filteredAutomation_SoftStarters.FirstOrDefault();
+                        xDescription.Text = selectedItem.Description;
+                        xCATNO.Text = selectedItem.CATNO;
+                        xFeatures.Text = selectedItem.Features;
                         // MRP is shown with plain ToString, so its format follows the current
                         // culture.
-                        xMRP.Text = temp.MRP.ToString();
+                        xMRP.Text = selectedItem.MRP.ToString();
 
                         FrameMCD.IsVisible = true;
                         xRecommedProduct.IsVisible = true;
 
-                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(temp.CATNO, "Automation", "Soft Starters", "Soft Starters");
+                        CommonUtlity.BrowsingData.UserBrowsingData.FillData(selectedItem.CATNO, "Automation", "Soft Starters", "Soft Starters");
                     }
                     else
                     {
