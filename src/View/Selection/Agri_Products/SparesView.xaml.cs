@@ -110,9 +110,9 @@ namespace CyleRa.View.Selection.Agri_Products
             catch (Exception ex)
             {
                 // DeclaringType is used because the current method here is the constructor, so the
-                // error code is the class name.
-                string errorCode = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, errorCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                // logged method name is the class name.
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -172,8 +172,8 @@ namespace CyleRa.View.Selection.Agri_Products
             }
             catch (Exception ex)
             {
-                string errorCode = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, errorCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -213,8 +213,8 @@ namespace CyleRa.View.Selection.Agri_Products
             }
             catch (Exception ex)
             {
-                string errorCode = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, errorCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -247,8 +247,8 @@ namespace CyleRa.View.Selection.Agri_Products
             }
             catch (Exception ex)
             {
-                string errorCode = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, errorCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 
@@ -285,8 +285,8 @@ namespace CyleRa.View.Selection.Agri_Products
             }
             catch (Exception ex)
             {
-                string errorCode = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, errorCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
 

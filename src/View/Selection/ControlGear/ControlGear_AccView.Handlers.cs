@@ -75,10 +75,10 @@ namespace CyleRa.View.Selection.ControlGear
             }
             catch (Exception ex)
             {
-                // The declaring type name, not the method name, is what gets logged as the status
-                // code.
-                string methodStatusCode = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodStatusCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                // The declaring type name, not the method's own name, is what gets logged as the
+                // method name.
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         /// <summary>
@@ -123,8 +123,8 @@ namespace CyleRa.View.Selection.ControlGear
             }
             catch (Exception ex)
             {
-                string methodStatusCode = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodStatusCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         /// <summary>
@@ -168,8 +168,8 @@ namespace CyleRa.View.Selection.ControlGear
             }
             catch (Exception ex)
             {
-                string methodStatusCode = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodStatusCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         /// <summary>
@@ -211,8 +211,8 @@ namespace CyleRa.View.Selection.ControlGear
             }
             catch (Exception ex)
             {
-                string methodStatusCode = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodStatusCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         /// <summary>
@@ -259,8 +259,8 @@ namespace CyleRa.View.Selection.ControlGear
             }
             catch (Exception ex)
             {
-                string methodStatusCode = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodStatusCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         /// <summary>
@@ -305,8 +305,8 @@ namespace CyleRa.View.Selection.ControlGear
             }
             catch (Exception ex)
             {
-                string methodStatusCode = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodStatusCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         private void ProjectNameList_ItemTapped(object sender, ItemTappedEventArgs e)
@@ -460,8 +460,8 @@ namespace CyleRa.View.Selection.ControlGear
             }
             catch (Exception ex)
             {
-                string methodStatusCode = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodStatusCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         /// <summary>
@@ -534,8 +534,8 @@ namespace CyleRa.View.Selection.ControlGear
             }
             catch (Exception ex)
             {
-                string methodStatusCode = MethodBase.GetCurrentMethod().DeclaringType.Name;
-                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodStatusCode, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
+                string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
+                AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
         }
         /// <summary>
