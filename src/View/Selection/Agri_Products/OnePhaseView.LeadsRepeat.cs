@@ -111,9 +111,9 @@ namespace CyleRa.View.Selection.Agri_Products
                         if (Buttons.CanFamily == true)
                         {
                             Phase _selectedPhase = (Phase)xPhase.SelectedItem;
-                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
-                            Family _selectedFamily = (Family)xFamily.SelectedItem;
-                            List<HP> hpList = DBase.GetHP(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, _selectedFamily.Name, null, SortProduct.SortSelection);
+                            string _selectedType = (string)xType.SelectedItem;
+                            string _selectedFamily = (string)xFamily.SelectedItem;
+                            List<HP> hpList = DBase.GetHP(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType, _selectedFamily, null, SortProduct.SortSelection);
                             foreach (var item in hpList)
                             {
                                 xHP.Items.Add(item.Name);
@@ -139,10 +139,10 @@ namespace CyleRa.View.Selection.Agri_Products
                         if (Buttons.CanHP == true)
                         {
                             Phase _selectedPhase = (Phase)xPhase.SelectedItem;
-                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
-                            Family _selectedFamily = (Family)xFamily.SelectedItem;
-                            HP _selectedHp = (HP)xHP.SelectedItem;
-                            List<Relay> relayList = DBase.GetRelayList(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, _selectedFamily.Name, _selectedHp.Name, null, SortProduct.SortSelection);
+                            string _selectedType = (string)xType.SelectedItem;
+                            string _selectedFamily = (string)xFamily.SelectedItem;
+                            string _selectedHp = (string)xHP.SelectedItem;
+                            List<Relay> relayList = DBase.GetRelayList(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType, _selectedFamily, _selectedHp, null, SortProduct.SortSelection);
                             foreach (var item in relayList)
                             {
                                 xRelay.Items.Add(item.Name);
@@ -169,11 +169,11 @@ namespace CyleRa.View.Selection.Agri_Products
                         if (Buttons.CanRelay == true)
                         {
                             Phase _selectedPhase = (Phase)xPhase.SelectedItem;
-                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
-                            Family _selectedFamily = (Family)xFamily.SelectedItem;
-                            HP _selectedHp = (HP)xHP.SelectedItem;
-                            Relay _selectedRelay = (Relay)xRelay.SelectedItem;
-                            List<Coil> coilList = DBase.GetCoilList(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, _selectedFamily.Name, _selectedHp.Name, _selectedRelay.Name, null, SortProduct.SortSelection);
+                            string _selectedType = (string)xType.SelectedItem;
+                            string _selectedFamily = (string)xFamily.SelectedItem;
+                            string _selectedHp = (string)xHP.SelectedItem;
+                            string _selectedRelay = (string)xRelay.SelectedItem;
+                            List<Coil> coilList = DBase.GetCoilList(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType, _selectedFamily, _selectedHp, _selectedRelay, null, SortProduct.SortSelection);
                             foreach (var item in coilList)
                             {
                                 xCoil.Items.Add(item.Name);
@@ -199,14 +199,14 @@ namespace CyleRa.View.Selection.Agri_Products
                         if (Buttons.CanCoil == true)
                         {
                             Phase _selectedPhase = (Phase)xPhase.SelectedItem;
-                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
-                            Family _selectedFamily = (Family)xFamily.SelectedItem;
-                            HP _selectedHp = (HP)xHP.SelectedItem;
-                            Relay _selectedRelay = (Relay)xRelay.SelectedItem;
-                            Coil _selectedCoil = (Coil)xCoil.SelectedItem;
+                            string _selectedType = (string)xType.SelectedItem;
+                            string _selectedFamily = (string)xFamily.SelectedItem;
+                            string _selectedHp = (string)xHP.SelectedItem;
+                            string _selectedRelay = (string)xRelay.SelectedItem;
+                            string _selectedCoil = (string)xCoil.SelectedItem;
                             // The start-cap lookup is keyed by the coil id as well as the names.
                             // Duplicate names are skipped, since the query can return repeats.
-                            List<StartCap> startCaps = DBase.GetStartCap(_selectedCoil.PkCoilId, CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, _selectedFamily.Name, _selectedHp.Name, _selectedRelay.Name, _selectedCoil.Name, SortProduct.SortSelection);
+                            List<StartCap> startCaps = DBase.GetStartCap(_selectedCoil.PkCoilId, CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType, _selectedFamily, _selectedHp, _selectedRelay, _selectedCoil, SortProduct.SortSelection);
                             foreach (var item in startCaps)
                             {
                                 if (!xStartCap.Items.Contains(item.Name))
@@ -236,14 +236,14 @@ namespace CyleRa.View.Selection.Agri_Products
                         if (Buttons.CanCoil == true)
                         {
                             Phase _selectedPhase = (Phase)xPhase.SelectedItem;
-                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
-                            Family _selectedFamily = (Family)xFamily.SelectedItem;
-                            HP _selectedHp = (HP)xHP.SelectedItem;
-                            Relay _selectedRelay = (Relay)xRelay.SelectedItem;
-                            Coil _selectedCoil = (Coil)xCoil.SelectedItem;
-                            StartCap _selectedStartCap = (StartCap)xStartCap.SelectedItem;
+                            string _selectedType = (string)xType.SelectedItem;
+                            string _selectedFamily = (string)xFamily.SelectedItem;
+                            string _selectedHp = (string)xHP.SelectedItem;
+                            string _selectedRelay = (string)xRelay.SelectedItem;
+                            string _selectedCoil = (string)xCoil.SelectedItem;
+                            string _selectedStartCap = (string)xStartCap.SelectedItem;
 
-                            List<RunCap> runCaps = DBase.GetRunCap(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, _selectedFamily.Name, _selectedHp.Name, _selectedRelay.Name, _selectedCoil.Name, _selectedStartCap.Name, null, SortProduct.SortSelection);
+                            List<RunCap> runCaps = DBase.GetRunCap(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType, _selectedFamily, _selectedHp, _selectedRelay, _selectedCoil, _selectedStartCap, null, SortProduct.SortSelection);
                             foreach (var item in runCaps)
                             {
                                 xRunCap.Items.Add(item.Name);
@@ -270,15 +270,15 @@ namespace CyleRa.View.Selection.Agri_Products
                         if (Buttons.CanCoil == true)
                         {
                             Phase _selectedPhase = (Phase)xPhase.SelectedItem;
-                            DAL.DataModels.Type _selectedType = (DAL.DataModels.Type)xType.SelectedItem;
-                            Family _selectedFamily = (Family)xFamily.SelectedItem;
-                            HP _selectedHp = (HP)xHP.SelectedItem;
-                            Relay _selectedRelay = (Relay)xRelay.SelectedItem;
-                            Coil _selectedCoil = (Coil)xCoil.SelectedItem;
-                            StartCap _selectedStartCap = (StartCap)xStartCap.SelectedItem;
-                            RunCap _selectedRunCap = (RunCap)xRunCap.SelectedItem;
+                            string _selectedType = (string)xType.SelectedItem;
+                            string _selectedFamily = (string)xFamily.SelectedItem;
+                            string _selectedHp = (string)xHP.SelectedItem;
+                            string _selectedRelay = (string)xRelay.SelectedItem;
+                            string _selectedCoil = (string)xCoil.SelectedItem;
+                            string _selectedStartCap = (string)xStartCap.SelectedItem;
+                            string _selectedRunCap = (string)xRunCap.SelectedItem;
 
-                            List<Meter> meters = DBase.GetMeter(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType.Name, _selectedFamily.Name, _selectedHp.Name, _selectedRelay.Name, _selectedCoil.Name, _selectedStartCap.Name, _selectedRunCap.Name,null,SortProduct.SortSelection);
+                            List<Meter> meters = DBase.GetMeter(CountryPicker.DataModel.Name, _selectedPhase.Name, _selectedType, _selectedFamily, _selectedHp, _selectedRelay, _selectedCoil, _selectedStartCap, _selectedRunCap,null,SortProduct.SortSelection);
                             foreach (var item in meters)
                             {
                                 xMeter.Items.Add(item.Name);
@@ -319,15 +319,15 @@ namespace CyleRa.View.Selection.Agri_Products
                 && xMeter.SelectedIndex != -1)
             {
                 var xPhaseName = (Phase)xPhase.SelectedItem;
-                var xTypeName = (DAL.DataModels.Type)xType.SelectedItem;
-                var xFamilyName = (Family)xFamily.SelectedItem;
-                var xHPName = (HP)xHP.SelectedItem;
-                var xRelayName = (Relay)xRelay.SelectedItem;
-                var xCoilName = (Coil)xCoil.SelectedItem;
-                var xStartCapName = (StartCap)xStartCap.SelectedItem;
-                var xRunCapName = (RunCap)xRunCap.SelectedItem;
-                var xMeterName = (Meter)xMeter.SelectedItem;
-                var newData = DAL.DBase.GetNewData(CountryPicker.DataModel.Name, xPhaseName.Name, xTypeName.Name, xFamilyName.Name, xHPName.Name, xRelayName.Name, xCoilName.Name, xStartCapName.Name, xRunCapName.Name, xMeterName.Name, SortProduct.SortSelection);
+                var xTypeName = (string)xType.SelectedItem;
+                var xFamilyName = (string)xFamily.SelectedItem;
+                var xHPName = (string)xHP.SelectedItem;
+                var xRelayName = (string)xRelay.SelectedItem;
+                var xCoilName = (string)xCoil.SelectedItem;
+                var xStartCapName = (string)xStartCap.SelectedItem;
+                var xRunCapName = (string)xRunCap.SelectedItem;
+                var xMeterName = (string)xMeter.SelectedItem;
+                var newData = DAL.DBase.GetNewData(CountryPicker.DataModel.Name, xPhaseName.Name, xTypeName, xFamilyName, xHPName, xRelayName, xCoilName, xStartCapName, xRunCapName, xMeterName, SortProduct.SortSelection);
                 if (newData != null)
                 {
                     // Labels are written on the main thread, so this method can be called from any
@@ -590,20 +590,20 @@ namespace CyleRa.View.Selection.Agri_Products
         private void lstCount_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             var xPhaseName = (Phase)xPhase.SelectedItem;
-            var xTypeName = (DAL.DataModels.Type)xType.SelectedItem;
-            var xFamilyName = (Family)xFamily.SelectedItem;
-            var xHPName = (HP)xHP.SelectedItem;
-            var xRelayName = (Relay)xRelay.SelectedItem;
-            var xCoilName = (Coil)xCoil.SelectedItem;
-            var xStartCapname = (StartCap)xStartCap.SelectedItem;
-            var xRunCapName = (RunCap)xRunCap.SelectedItem;
-            var xMeterName = (Meter)xMeter.SelectedItem;
+            var xTypeName = (string)xType.SelectedItem;
+            var xFamilyName = (string)xFamily.SelectedItem;
+            var xHPName = (string)xHP.SelectedItem;
+            var xRelayName = (string)xRelay.SelectedItem;
+            var xCoilName = (string)xCoil.SelectedItem;
+            var xStartCapname = (string)xStartCap.SelectedItem;
+            var xRunCapName = (string)xRunCap.SelectedItem;
+            var xMeterName = (string)xMeter.SelectedItem;
 
             if (xPhaseName == null || xTypeName == null || xFamilyName == null || xHPName == null || xRelayName == null
                 || xCoilName == null || xStartCapname == null || xRunCapName == null || xMeterName == null)
                 return;
 
-            var newData = DBase.GetNewData(CountryPicker.DataModel.Name, xPhaseName.Name, xTypeName.Name, xFamilyName.Name, xHPName.Name, xRelayName.Name, xCoilName.Name, xStartCapname.Name, xRunCapName.Name, xMeterName.Name, SortProduct.SortSelection);
+            var newData = DBase.GetNewData(CountryPicker.DataModel.Name, xPhaseName.Name, xTypeName, xFamilyName, xHPName, xRelayName, xCoilName, xStartCapname, xRunCapName, xMeterName, SortProduct.SortSelection);
             if (newData != null)
             {
                 xCATNO.Text = newData.CatNo;
