@@ -604,7 +604,7 @@ namespace CyleRa.View.Selection.Agri_Products
             FramePopup.Padding = new Thickness(6);
             FramePopup.OutlineColor = Color.Black;
             FramePopup.BackgroundColor = Color.White;
-            AbsoluteLayout.SetLayoutBounds(FramePopup, new Rectangle(0.5, 0.5, -1, -1));
+            AbsoluteLayout.SetLayoutBounds(FramePopup, new Rectangle(0.5, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
             AbsoluteLayout.SetLayoutFlags(FramePopup, AbsoluteLayoutFlags.PositionProportional);
 
             popupStack.Orientation = StackOrientation.Vertical;
