@@ -31,19 +31,18 @@ namespace CyleRa.View.Search
             {
                 // Matching is by exact table name, and only the first entry with that name is
                 // used.
-                SyncDataFromDBModel objSyncDataTimeingFromLocalDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_ACDrives");
-                // Despite its name, this entry comes from the server list. It holds the server's
-                // UpdatedDate and ItemCount.
-                SyncDataFromDBModel objSyncDataFromLocalDB = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_ACDrives");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_ACDrives");
+                // This entry comes from the server list and holds its UpdatedDate and ItemCount.
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_ACDrives");
 
-                if (objSyncDataTimeingFromLocalDB != null && objSyncDataFromLocalDB != null)
+                if (objSyncDataFromDB != null && objSyncDataFromServer != null)
                 {
                     // Unwrapped, this reads: download when the server date is later than the local
                     // date, OR the local table is empty, OR the server ItemCount differs from the
                     // local row count. For example, equal dates with a server ItemCount of 120 and
                     // 118 local rows still trigger a download. A table whose server ItemCount is 0
                     // is downloaded on every call, because the local count stays 0.
-                    if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objAcDriversDB.GetAutomation_ACDriversList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objAcDriversDB.GetAutomation_ACDriversList()).Count())))
+                    if (!(!(objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate) && ((objAcDriversDB.GetAutomation_ACDriversList()).Count() != 0 && objSyncDataFromServer.ItemCount == (objAcDriversDB.GetAutomation_ACDriversList()).Count())))
                     {
                         // Only a newer server date is copied into the local sync record. A
                         // download triggered by the count check alone leaves the stored date
@@ -51,11 +50,10 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objAutomationWebServiceCall.GetAllACdrivers();
-                            if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                // This is the instance field, not the local variable above. It writes
-                                // the server's sync entry into the local sync store.
-                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                                // This writes the server's sync entry into the local sync store.
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -74,19 +72,19 @@ namespace CyleRa.View.Search
             {
                 // "Automation_AC_Drives" is a separate sync entry from "Automation_ACDrives"
                 // above, with its own table and download call.
-                SyncDataFromDBModel objSyncDataTimeingFromLocalDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_AC_Drives");
-                SyncDataFromDBModel objSyncDataFromLocalDB = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_AC_Drives");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_AC_Drives");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_AC_Drives");
 
-                if (objSyncDataTimeingFromLocalDB != null && objSyncDataFromLocalDB != null)
+                if (objSyncDataFromDB != null && objSyncDataFromServer != null)
                 {
-                    if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objAutomation_AC_DrivesSql.GetobjAutomation_AC_DrivesList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objAutomation_AC_DrivesSql.GetobjAutomation_AC_DrivesList()).Count())))
+                    if (!(!(objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate) && ((objAutomation_AC_DrivesSql.GetobjAutomation_AC_DrivesList()).Count() != 0 && objSyncDataFromServer.ItemCount == (objAutomation_AC_DrivesSql.GetobjAutomation_AC_DrivesList()).Count())))
                     {
                         if (IsInternetConnected)
                         {
                             objAutomationWebServiceCall.GetAllAutomation_AC_DrivesList();
-                            if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -99,12 +97,12 @@ namespace CyleRa.View.Search
             }
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objSyncDataTimeingFromLocalDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_HMI");
-                SyncDataFromDBModel objSyncDataFromLocalDB = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_HMI");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_HMI");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_HMI");
 
-                if (objSyncDataTimeingFromLocalDB != null && objSyncDataFromLocalDB != null)
+                if (objSyncDataFromDB != null && objSyncDataFromServer != null)
                 {
-                    if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objHMLDB.GetAutomation_HMIList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objHMLDB.GetAutomation_HMIList()).Count())))
+                    if (!(!(objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate) && ((objHMLDB.GetAutomation_HMIList()).Count() != 0 && objSyncDataFromServer.ItemCount == (objHMLDB.GetAutomation_HMIList()).Count())))
                     {
                         // From this family on, connectivity is checked again just before each
                         // download. This lets a connection that drops or returns during the
@@ -113,9 +111,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objAutomationWebServiceCall.GetAllHML();
-                            if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -128,20 +126,20 @@ namespace CyleRa.View.Search
             }
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objSyncDataTimeingFromLocalDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStartersAcc");
-                SyncDataFromDBModel objSyncDataFromLocalDB = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStartersAcc");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStartersAcc");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStartersAcc");
 
-                if (objSyncDataTimeingFromLocalDB != null && objSyncDataFromLocalDB != null)
+                if (objSyncDataFromDB != null && objSyncDataFromServer != null)
                 {
-                    if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objSoftStarterAccDB.GetAutomation_SoftStartersList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objSoftStarterAccDB.GetAutomation_SoftStartersList()).Count())))
+                    if (!(!(objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate) && ((objSoftStarterAccDB.GetAutomation_SoftStartersList()).Count() != 0 && objSyncDataFromServer.ItemCount == (objSoftStarterAccDB.GetAutomation_SoftStartersList()).Count())))
                     {
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
                             objAutomationWebServiceCall.GetSoftStartersAcc();
-                            if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -156,20 +154,20 @@ namespace CyleRa.View.Search
             {
                 // "Automation_SoftStarters" is compared against its own local list and fetches
                 // that table, as "Automation_SoftStartersAcc" above fetches the accessories.
-                SyncDataFromDBModel objSyncDataTimeingFromLocalDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStarters");
-                SyncDataFromDBModel objSyncDataFromLocalDB = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStarters");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStarters");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_SoftStarters");
 
-                if (objSyncDataTimeingFromLocalDB != null && objSyncDataFromLocalDB != null)
+                if (objSyncDataFromDB != null && objSyncDataFromServer != null)
                 {
-                    if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objSoftStarterDB.GetAutomation_SoftStartList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objSoftStarterDB.GetAutomation_SoftStartList()).Count())))
+                    if (!(!(objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate) && ((objSoftStarterDB.GetAutomation_SoftStartList()).Count() != 0 && objSyncDataFromServer.ItemCount == (objSoftStarterDB.GetAutomation_SoftStartList()).Count())))
                     {
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
                             objAutomationWebServiceCall.GetSoftStarters();
-                            if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -184,20 +182,20 @@ namespace CyleRa.View.Search
             // family follows it.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objSyncDataTimeingFromLocalDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_PLC");
-                SyncDataFromDBModel objSyncDataFromLocalDB = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_PLC");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "Automation_PLC");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "Automation_PLC");
 
-                if (objSyncDataTimeingFromLocalDB != null && objSyncDataFromLocalDB != null)
+                if (objSyncDataFromDB != null && objSyncDataFromServer != null)
                 {
-                    if (!(!(objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate) && ((objPLC.GetAutomation_PLCList()).Count() != 0 && objSyncDataFromLocalDB.ItemCount == (objPLC.GetAutomation_PLCList()).Count())))
+                    if (!(!(objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate) && ((objPLC.GetAutomation_PLCList()).Count() != 0 && objSyncDataFromServer.ItemCount == (objPLC.GetAutomation_PLCList()).Count())))
                     {
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
                             objAutomationWebServiceCall.GetPCL();
-                            if (objSyncDataFromLocalDB.UpdatedDate > objSyncDataTimeingFromLocalDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromLocalDB);
+                                this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
