@@ -33,19 +33,19 @@ namespace CyleRa.View.Search
             {
                 // Reads the first entry whose SyncTableName matches, so a duplicate name in either
                 // list is ignored after the first match.
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_MCB");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_MCB");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_MCB");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_MCB");
 
                 // A category missing from either the local or the server sync list is skipped
                 // silently, even if its local table is empty.
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
                     // Nothing needs doing only when all three hold: the server date is not after
                     // the local one, the local table has rows, and its row count equals the
                     // server's ItemCount. For example, dates equal with server 120 and local 118
                     // still downloads, and an empty local table always downloads even when the
                     // dates match.
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objMCBDB.GetMCBList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objMCBDB.GetMCBList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objMCBDB.GetMCBList().Count() != 0 && objSyncDataFromServer.ItemCount == objMCBDB.GetMCBList().Count()))
                     {
                     }
                     else
@@ -60,12 +60,12 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetALLMCBList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 // The newer date is saved only after the download is requested. If
                                 // the device is offline and the method returns below, the local
                                 // record keeps its old date, so the next call compares dates again.
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -84,14 +84,14 @@ namespace CyleRa.View.Search
             // FDP_Isolators.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_Isolators");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_Isolators");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_Isolators");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_Isolators");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
                     // Downloads unless the server date is not after the local one and the local
                     // isolator count is non-zero and equal to the server's ItemCount.
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objIsolatorsDB.GetIsolatorsList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objIsolatorsDB.GetIsolatorsList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objIsolatorsDB.GetIsolatorsList().Count() != 0 && objSyncDataFromServer.ItemCount == objIsolatorsDB.GetIsolatorsList().Count()))
                     {
                     }
                     else
@@ -102,9 +102,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetALLIsolatorsList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -120,14 +120,14 @@ namespace CyleRa.View.Search
             // Same rule as above for the sync name FDP_RCCB.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_RCCB");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_RCCB");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_RCCB");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_RCCB");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
                     // An empty local RCCB table always leads to a download, whatever the dates
                     // say.
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objRCCBDB.GetRCCBList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objRCCBDB.GetRCCBList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objRCCBDB.GetRCCBList().Count() != 0 && objSyncDataFromServer.ItemCount == objRCCBDB.GetRCCBList().Count()))
                     {
                     }
                     else
@@ -136,9 +136,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetAllRCCBList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -154,12 +154,12 @@ namespace CyleRa.View.Search
             // Same rule as above for the sync name FDP_RCBO.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_RCBO");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_RCBO");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_RCBO");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_RCBO");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objRCBODB.GetRCBOList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objRCBODB.GetRCBOList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objRCBODB.GetRCBOList().Count() != 0 && objSyncDataFromServer.ItemCount == objRCBODB.GetRCBOList().Count()))
                     {
                     }
                     else
@@ -168,9 +168,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetALLRCBOList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -186,12 +186,12 @@ namespace CyleRa.View.Search
             // Same rule as above for the sync name FDP_Accessories.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_Accessories");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_Accessories");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_Accessories");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_Accessories");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objAccessoriesDB.GetAccessoriesList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objAccessoriesDB.GetAccessoriesList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objAccessoriesDB.GetAccessoriesList().Count() != 0 && objSyncDataFromServer.ItemCount == objAccessoriesDB.GetAccessoriesList().Count()))
                     {
                     }
                     else
@@ -200,9 +200,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetALLAccessoriesList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -218,12 +218,12 @@ namespace CyleRa.View.Search
             // Same rule as above for the sync name FDP_CommSolutions.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_CommSolutions");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_CommSolutions");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_CommSolutions");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_CommSolutions");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objCommSolutionsDB.GetCommSolutionsList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objCommSolutionsDB.GetCommSolutionsList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objCommSolutionsDB.GetCommSolutionsList().Count() != 0 && objSyncDataFromServer.ItemCount == objCommSolutionsDB.GetCommSolutionsList().Count()))
                     {
                     }
                     else
@@ -232,9 +232,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetALLCommSolutionsList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -250,12 +250,12 @@ namespace CyleRa.View.Search
             // Same rule as above for the sync name FDP_SPDs.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_SPDs");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_SPDs");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_SPDs");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_SPDs");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objSPDDB.GetSPDsList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objSPDDB.GetSPDsList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objSPDDB.GetSPDsList().Count() != 0 && objSyncDataFromServer.ItemCount == objSPDDB.GetSPDsList().Count()))
                     {
                     }
                     else
@@ -264,9 +264,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetALLSPDsList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -282,12 +282,12 @@ namespace CyleRa.View.Search
             // Same rule as above for the sync name FDP_ACCL.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_ACCL");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_ACCL");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_ACCL");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_ACCL");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objACCLDB.GetACCLList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objACCLDB.GetACCLList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objACCLDB.GetACCLList().Count() != 0 && objSyncDataFromServer.ItemCount == objACCLDB.GetACCLList().Count()))
                     {
                     }
                     else
@@ -296,9 +296,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetALLACCLList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -314,12 +314,12 @@ namespace CyleRa.View.Search
             // Same rule as above for the sync name FDP_COSwitches.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_COSwitches");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_COSwitches");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_COSwitches");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_COSwitches");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objCOSwitchesDB.GetCOSwitchesList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objCOSwitchesDB.GetCOSwitchesList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objCOSwitchesDB.GetCOSwitchesList().Count() != 0 && objSyncDataFromServer.ItemCount == objCOSwitchesDB.GetCOSwitchesList().Count()))
                     {
                     }
                     else
@@ -328,9 +328,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetALLCOSwitchesList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -346,12 +346,12 @@ namespace CyleRa.View.Search
             // Same rule as above for the sync name FDP_Modular_Contactor.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_Modular_Contactor");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_Modular_Contactor");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_Modular_Contactor");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_Modular_Contactor");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objModularContactorDB.GetModularContactorList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objModularContactorDB.GetModularContactorList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objModularContactorDB.GetModularContactorList().Count() != 0 && objSyncDataFromServer.ItemCount == objModularContactorDB.GetModularContactorList().Count()))
                     {
                     }
                     else
@@ -360,9 +360,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetAllModularContactorList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -379,12 +379,12 @@ namespace CyleRa.View.Search
             // SyncTableName stored in both lists, or this category is skipped.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_TimeSwitch");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_TimeSwitch");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_TimeSwitch");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_TimeSwitch");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objTimeSwitchesDB.GetTimeSwitchesList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objTimeSwitchesDB.GetTimeSwitchesList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objTimeSwitchesDB.GetTimeSwitchesList().Count() != 0 && objSyncDataFromServer.ItemCount == objTimeSwitchesDB.GetTimeSwitchesList().Count()))
                     {
                     }
                     else
@@ -393,9 +393,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetAllTimeSwitchesList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -411,12 +411,12 @@ namespace CyleRa.View.Search
             // Same rule as above for the sync name FDP_IndicatingLamps.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_IndicatingLamps");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_IndicatingLamps");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_IndicatingLamps");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_IndicatingLamps");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objIndicatingLampsDB.GetIndicatingLampsList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objIndicatingLampsDB.GetIndicatingLampsList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objIndicatingLampsDB.GetIndicatingLampsList().Count() != 0 && objSyncDataFromServer.ItemCount == objIndicatingLampsDB.GetIndicatingLampsList().Count()))
                     {
                     }
                     else
@@ -425,9 +425,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetALLIndicatingLampsList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -443,12 +443,12 @@ namespace CyleRa.View.Search
             // Same rule as above for the sync name FDP_LoosePnS.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_LoosePnS");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_LoosePnS");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_LoosePnS");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_LoosePnS");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objLoosePnSDB.GetLoosePnSList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objLoosePnSDB.GetLoosePnSList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objLoosePnSDB.GetLoosePnSList().Count() != 0 && objSyncDataFromServer.ItemCount == objLoosePnSDB.GetLoosePnSList().Count()))
                     {
                     }
                     else
@@ -457,9 +457,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetALLLoosePnSList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -476,12 +476,12 @@ namespace CyleRa.View.Search
             // Same rule as above for the sync name FDP_MCCBs.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_MCCBs");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_MCCBs");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_MCCBs");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_MCCBs");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objFDP_MCCBDB.GetFDP_MCCBList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objFDP_MCCBDB.GetFDP_MCCBList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objFDP_MCCBDB.GetFDP_MCCBList().Count() != 0 && objSyncDataFromServer.ItemCount == objFDP_MCCBDB.GetFDP_MCCBList().Count()))
                     {
                     }
                     else
@@ -490,9 +490,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetALLFDP_MCCBList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -509,14 +509,14 @@ namespace CyleRa.View.Search
             // names; only FDP_SMDB entries are matched.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_SMDB");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_SMDB");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_SMDB");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_SMDB");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
                     // Compares against the count from the SMBD class table, while the download
                     // below calls the SMDB list method.
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objSMBDClassDB.GetSMBDClassList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objSMBDClassDB.GetSMBDClassList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objSMBDClassDB.GetSMBDClassList().Count() != 0 && objSyncDataFromServer.ItemCount == objSMBDClassDB.GetSMBDClassList().Count()))
                     {
                     }
                     else
@@ -527,9 +527,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetALLSMDBList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -545,15 +545,15 @@ namespace CyleRa.View.Search
             // Same rule as above for the sync name FDP_SMDBAccessories.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_SMDBAccessories");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_SMDBAccessories");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_SMDBAccessories");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_SMDBAccessories");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
                     // This block and the FDP_DB_DBAccessories block both call
                     // GetDBAccessoriesList, each on its own table object, and compare against
                     // their own ItemCount.
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objSMDBAccessoriesDB.GetDBAccessoriesList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objSMDBAccessoriesDB.GetDBAccessoriesList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objSMDBAccessoriesDB.GetDBAccessoriesList().Count() != 0 && objSyncDataFromServer.ItemCount == objSMDBAccessoriesDB.GetDBAccessoriesList().Count()))
                     {
                     }
                     else
@@ -562,9 +562,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetAllSMDBAccessoriesList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -581,12 +581,12 @@ namespace CyleRa.View.Search
             // name.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_DB_DBAccessories");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_DB_DBAccessories");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_DB_DBAccessories");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_DB_DBAccessories");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objDBAccessoriesDB.GetDBAccessoriesList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objDBAccessoriesDB.GetDBAccessoriesList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objDBAccessoriesDB.GetDBAccessoriesList().Count() != 0 && objSyncDataFromServer.ItemCount == objDBAccessoriesDB.GetDBAccessoriesList().Count()))
                     {
                     }
                     else
@@ -595,9 +595,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetALLDBAccessoriesList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
@@ -613,12 +613,12 @@ namespace CyleRa.View.Search
             // Same rule as above for the sync name FDP_DistributionBoards.
             if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
             {
-                SyncDataFromDBModel objMCBDBSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_DistributionBoards");
-                SyncDataFromDBModel objMCBDBSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_DistributionBoards");
+                SyncDataFromDBModel objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "FDP_DistributionBoards");
+                SyncDataFromDBModel objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "FDP_DistributionBoards");
 
-                if (objMCBDBSyncDataFromServer != null && objMCBDBSyncDataFromDB != null)
+                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                 {
-                    if ((objMCBDBSyncDataFromServer.UpdatedDate <= objMCBDBSyncDataFromDB.UpdatedDate) && (objDBDistributionBoards.GetDistributionBoardsList().Count() != 0 && objMCBDBSyncDataFromServer.ItemCount == objDBDistributionBoards.GetDistributionBoardsList().Count()))
+                    if ((objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate) && (objDBDistributionBoards.GetDistributionBoardsList().Count() != 0 && objSyncDataFromServer.ItemCount == objDBDistributionBoards.GetDistributionBoardsList().Count()))
                     {
                     }
                     else
@@ -629,9 +629,9 @@ namespace CyleRa.View.Search
                         if (IsInternetConnected)
                         {
                             objFDPWebServicesCall.GetAllDBDistributionBoardsList();
-                            if (objMCBDBSyncDataFromServer.UpdatedDate > objMCBDBSyncDataFromDB.UpdatedDate)
+                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objMCBDBSyncDataFromServer);
+                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
                         }
                         else
