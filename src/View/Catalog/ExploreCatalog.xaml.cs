@@ -720,13 +720,13 @@ namespace CyleRa.View.Catalog
                             
                             if (lstSyncDataFromDBModel != null && lstSyncDataFromServer != null)
                             {
-                                var sfcdb = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "WireAcc_WAData");
-                                var sfcdf = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "WireAcc_WAData");
-                                if (sfcdf != null && sfcdb != null)
+                                var objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "WireAcc_WAData");
+                                var objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "WireAcc_WAData");
+                                if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                                 {
                                     // This is the same currency rule as the family tables, applied
                                     // to the wire accessory data rows.
-                                    if (sfcdf.UpdatedDate <= sfcdb.UpdatedDate && (objWireAccessoriesSqlDB.GetWireAccessoriesDataList().Count() != 0 && sfcdf.ItemCount == objWireAccessoriesSqlDB.GetWireAccessoriesDataList().Count()))
+                                    if (objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate && (objWireAccessoriesSqlDB.GetWireAccessoriesDataList().Count() != 0 && objSyncDataFromServer.ItemCount == objWireAccessoriesSqlDB.GetWireAccessoriesDataList().Count()))
                                     {
                                     }
                                     else
@@ -734,9 +734,9 @@ namespace CyleRa.View.Catalog
                                         if (IsInternetConnected)
                                         {
                                             objWireAccWebServiceCall.GetAllWireAccList();
-                                            if (sfcdf.UpdatedDate > sfcdb.UpdatedDate)
+                                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                                             {
-                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sfcdf);
+                                                objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                                             }
                                             // These progress steps only animate the dialog, for
                                             // about four seconds, and do not track the fetch.
@@ -788,13 +788,13 @@ namespace CyleRa.View.Catalog
                         
                         if (lstSyncDataFromDBModel != null && lstSyncDataFromDBModel.Count > 0 && lstSyncDataFromServer != null && lstSyncDataFromServer.Count > 0)
                         {
-                            var sfcdb = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "ProtectionRelays");
-                            var sfcdf = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "ProtectionRelays");
-                            if (sfcdf != null && sfcdb != null)
+                            var objSyncDataFromDB = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "ProtectionRelays");
+                            var objSyncDataFromServer = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "ProtectionRelays");
+                            if (objSyncDataFromServer != null && objSyncDataFromDB != null)
                             {
                                 // This is the same currency rule, applied to the protection relay
                                 // rows.
-                                if (sfcdf.UpdatedDate <= sfcdb.UpdatedDate && (objRelays_PRSqlDB.GetRelays_PRList().Count() != 0 && sfcdf.ItemCount == objRelays_PRSqlDB.GetRelays_PRList().Count()))
+                                if (objSyncDataFromServer.UpdatedDate <= objSyncDataFromDB.UpdatedDate && (objRelays_PRSqlDB.GetRelays_PRList().Count() != 0 && objSyncDataFromServer.ItemCount == objRelays_PRSqlDB.GetRelays_PRList().Count()))
                                 {
                                 }
                                 else
@@ -802,9 +802,9 @@ namespace CyleRa.View.Catalog
                                     if (IsInternetConnected)
                                     {
                                         objRelaysWebServiceCall.GetAllRelays_PRList();
-                                        if (sfcdf.UpdatedDate > sfcdb.UpdatedDate)
+                                        if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                                         {
-                                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sfcdf);
+                                            objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                                         }
 
                                     }

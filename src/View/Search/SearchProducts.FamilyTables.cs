@@ -101,16 +101,16 @@ namespace CyleRa.View.Search
                 {
                     // The local and server entries are matched on the same SyncTableName. If
                     // either side has no entry for the table, that table is skipped.
-                    SyncDataFromDBModel objNewFamilyObj = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PriceList_SubFamily");
-                    SyncDataFromDBModel objNewSubFamilyObj = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PriceList_SubFamily");
+                    SyncDataFromDBModel objLocalObj = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PriceList_SubFamily");
+                    SyncDataFromDBModel objServerObj = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PriceList_SubFamily");
 
-                    if ((objNewSubFamilyObj != null) && (objNewFamilyObj != null))
+                    if ((objServerObj != null) && (objLocalObj != null))
                     {
                         // Refresh when the server stamp is newer, the local table is empty, or the
                         // local row count differs from the stored ItemCount. For example,
                         // ItemCount 120 with 118 local rows forces a reload even when the dates
                         // match.
-                        if (objNewSubFamilyObj.UpdatedDate > objNewFamilyObj.UpdatedDate || objSubProductFamily.GetProductSubFamilyList().Count() == 0 || (objNewFamilyObj.ItemCount != objSubProductFamily.GetProductSubFamilyList().Count()))
+                        if (objServerObj.UpdatedDate > objLocalObj.UpdatedDate || objSubProductFamily.GetProductSubFamilyList().Count() == 0 || (objLocalObj.ItemCount != objSubProductFamily.GetProductSubFamilyList().Count()))
                         {
                             // The local sync stamp is advanced only when the server date is newer,
                             // and only after the download has stored the new rows. A reload

@@ -263,19 +263,19 @@ namespace CyleRa.View.Search
                     // The ACB and MCCB tables use the PG_ prefix rather than PowerGear_. Local and
                     // server records are matched on that same name.
                     var objLocalacc = lstSyncDataFromDBModel.FirstOrDefault(s => s.SyncTableName == "PG_ACB_DataACC");
-                    var objServerchracc = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PG_ACB_DataACC");
+                    var objServeracc = lstSyncDataFromServer.FirstOrDefault(s => s.SyncTableName == "PG_ACB_DataACC");
 
-                    if (objServerchracc != null && objLocalacc != null)
+                    if (objServeracc != null && objLocalacc != null)
                     {
-                        if (!(objServerchracc.UpdatedDate <= objLocalacc.UpdatedDate && objACBDataAccDB.GetDataAccList().Count() != 0 && (objServerchracc.ItemCount == objACBDataAccDB.GetDataAccList().Count())))
+                        if (!(objServeracc.UpdatedDate <= objLocalacc.UpdatedDate && objACBDataAccDB.GetDataAccList().Count() != 0 && (objServeracc.ItemCount == objACBDataAccDB.GetDataAccList().Count())))
                         {
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
                                 webServiceCall.GetAllPowergearACBDataAccList();
-                                if (objServerchracc.UpdatedDate > objLocalacc.UpdatedDate)
+                                if (objServeracc.UpdatedDate > objLocalacc.UpdatedDate)
                                 {
-                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerchracc);
+                                    objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServeracc);
                                 }
                             }
                             else
