@@ -13,9 +13,9 @@ namespace CyleRa.View.SharedItemsExplore
         /// Both templates share one factory, which builds a fresh cell on every call, so no view is
         /// shared between rows or lists.
         /// </summary>
-        private readonly DataTemplate firstItemTemplate = new DataTemplate(CreateItemCell);
+        private readonly DataTemplate ProjectNameItemTemplate = new DataTemplate(CreateItemCell);
 
-        private readonly DataTemplate secondItemTemplate = new DataTemplate(CreateItemCell);
+        private readonly DataTemplate SectionNameItemTemplate = new DataTemplate(CreateItemCell);
 
         private static object CreateItemCell()
         {

@@ -38,8 +38,8 @@ namespace CyleRa.View.SharedItemsExplore
             {
             InitializeComponent();
             ExploreListItems.ItemTemplate = CreateItemTemplate();
-            ProjectNameList.ItemTemplate = ProjectNameListPopUp.ItemTemplate = firstItemTemplate;
-            SectionNameList.ItemTemplate = SectionNameListpopUp.ItemTemplate = secondItemTemplate;
+            ProjectNameList.ItemTemplate = ProjectNameListPopUp.ItemTemplate = ProjectNameItemTemplate;
+            SectionNameList.ItemTemplate = SectionNameListpopUp.ItemTemplate = SectionNameItemTemplate;
             // A failure is logged, and the page still opens with whatever was set before the
             // exception.
             try
