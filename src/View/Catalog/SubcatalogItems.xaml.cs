@@ -170,11 +170,11 @@ namespace CyleRa.View.Catalog
         /// </summary>
         string FamilyNameTemp = string.Empty;
         /// <summary>
-        /// Builds the page for one product family. Items is the family name; it is kept in
+        /// Builds the page for one product family. FamilyName is kept in
         /// FamilyNameTemp and later shown as the page title. The popup size and the data load both
         /// run here, before the page is first shown.
         /// </summary>
-        public SubcatalogItems(string Items)
+        public SubcatalogItems(string FamilyName)
         {
             InitializeComponent();
             // Sizes the popup against the current screen: 80% of the width and half of the height.
@@ -184,7 +184,7 @@ namespace CyleRa.View.Catalog
             StackPopup.HeightRequest = ScreenheightWidth.Instance.GetScreenHeight() * 0.5;
             // Stores the family name before loadingData runs, so the load and any later refresh
             // can use it.
-            FamilyNameTemp = Items;
+            FamilyNameTemp = FamilyName;
             loadingData();
         }
         /// <summary>
