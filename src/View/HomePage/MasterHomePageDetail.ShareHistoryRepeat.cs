@@ -439,9 +439,9 @@ namespace CyleRa.View.HomePage
                     {
                         // Blocks on the read, but only after the response headers have arrived.
                         var responseData = response.Content.ReadAsStringAsync().Result;
-                        var ProjectServerToIPadConssignments = JsonConvert.DeserializeObject<List<SectionList>>(responseData);
+                        var sections = JsonConvert.DeserializeObject<List<SectionList>>(responseData);
 
-                        SectionNameList.ItemsSource = ProjectServerToIPadConssignments;
+                        SectionNameList.ItemsSource = sections;
                     }
                     aindicator.IsVisible = false;
                     stackIndicator.IsVisible = false;
