@@ -189,8 +189,7 @@ namespace CyleRa.View.SharedItemsExplore
             try
             {
                 isSelectedfromSectionList = true;
-                var projname = e.Item.ToString();
-                SearchByProjectName.Text = projname;
+                SearchByProjectName.Text = e.Item.ToString();
                 SectionNameList.IsVisible = false;
                 ProjectNameList.IsVisible = false;
                 SearchBySectionName.IsVisible = true;
@@ -211,8 +210,7 @@ namespace CyleRa.View.SharedItemsExplore
             try
             {
                 isSelectedfromProjectList = true;
-                string valueSectionName = Convert.ToString(e.Item);
-                SearchBySectionName.Text = valueSectionName;
+                SearchBySectionName.Text = Convert.ToString(e.Item);
                 ProjectNameList.IsVisible = false;
                 SectionNameList.IsVisible = false;
                 // An item is shown when either its project or its section matches, not only when
@@ -229,15 +227,13 @@ namespace CyleRa.View.SharedItemsExplore
 
         private void ProjectNameListPopUp_ItemTapped(object sender, ItemTappedEventArgs e)
         {
-            string projname = e.Item.ToString();
-            ProjectSelectEntryPopuUp.Text = projname;
+            ProjectSelectEntryPopuUp.Text = e.Item.ToString();
             ProjectNameListPopUp.IsVisible = false;
         }
 
         private void SectionNameListpopUp_ItemTapped(object sender, ItemTappedEventArgs e)
         {
-            string projname = Convert.ToString(e.Item);
-            SelectSectionEntryPopUp.Text = projname;
+            SelectSectionEntryPopUp.Text = Convert.ToString(e.Item);
             SectionNameListpopUp.IsVisible = false;
         }
 
