@@ -226,7 +226,7 @@ namespace CyleRa.View.HomePage
                 BorderColor = Color.Black,
                 BackgroundColor = Color.White
             };
-            Xamarin.Forms.AbsoluteLayout.SetLayoutBounds(FramePopup, new Rectangle(0.5, 0.5, -1, -1));
+            Xamarin.Forms.AbsoluteLayout.SetLayoutBounds(FramePopup, new Rectangle(0.5, 0.5, Xamarin.Forms.AbsoluteLayout.AutoSize, Xamarin.Forms.AbsoluteLayout.AutoSize));
             Xamarin.Forms.AbsoluteLayout.SetLayoutFlags(FramePopup, AbsoluteLayoutFlags.PositionProportional);
 
             var popupScroll = new ScrollView { Orientation = ScrollOrientation.Vertical };
@@ -442,7 +442,7 @@ namespace CyleRa.View.HomePage
                 Orientation = StackOrientation.Vertical,
                 BackgroundColor = Color.FromHex("#80000000")
             };
-            Xamarin.Forms.AbsoluteLayout.SetLayoutBounds(stackIndicator, new Rectangle(0.5, 0.5, -1, -1));
+            Xamarin.Forms.AbsoluteLayout.SetLayoutBounds(stackIndicator, new Rectangle(0.5, 0.5, Xamarin.Forms.AbsoluteLayout.AutoSize, Xamarin.Forms.AbsoluteLayout.AutoSize));
             Xamarin.Forms.AbsoluteLayout.SetLayoutFlags(stackIndicator, AbsoluteLayoutFlags.PositionProportional);
 
             aindicator = new ActivityIndicator
