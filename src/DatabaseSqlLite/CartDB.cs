@@ -27,10 +27,9 @@ namespace CyleRa.DatabaseSqlLite
             return App.connection.Table<Cart>().FirstOrDefault(t => t.CATNO == CATNo);
         }
         /// <summary>
-        /// Delete takes the primary key value, so the int passed here must be the Cart key, not a
-        /// catalogue number string.
+        /// Delete takes the primary key value, so the int passed here must be the Cart key.
         /// </summary>
-        public void DeleteFromCartByCATNo(int id)
+        public void DeleteFromCartById(int id)
         {
             App.connection.Delete<Cart>(id);
         }

@@ -29,9 +29,9 @@ namespace CyleRa.DatabaseSqlLite.PriceList_ProductSelectionSql
             return list;
         }
         /// <summary>
-        /// The int is used as the primary key value, not as a catalogue number string.
+        /// The int is used as the primary key value.
         /// </summary>
-        public void DeleteFromPriceList_ProductSelectionByCATNo(int id)
+        public void DeleteFromPriceList_ProductSelectionById(int id)
         {
             App.connection.Delete<PriceListProduct_SelectionModel>(id);
         }

@@ -96,8 +96,7 @@ namespace CyleRa.View.CartView
         {
             try
             {
-                // DeleteFromCartByCATNo deletes by the primary key, so the row's Id is passed.
-                objCartDB.DeleteFromCartByCATNo(selectedCart.Id);
+                objCartDB.DeleteFromCartById(selectedCart.Id);
                 btnCancel_Clicked(sender, e);
                 UpdateCartView();
                 DependencyService.Get<ToastMessage>().Show("Item is removed from cart.");
