@@ -416,8 +416,8 @@ namespace CyleRa.View.HomePage
                 SectionNameList.IsVisible = true;
                 string jsonresponses = JsonConvert.SerializeObject(ProjectsList);
                 // The query fragment travels inside the project name. For example, "Alpha" posts
-                // to base_uri + "/api/Projects/?ProjectName=Alpha?IsPrinting=0".
-                await SharedSectionData(e.Item.ToString() + "?IsPrinting=0", jsonresponses);
+                // to base_uri + "/api/Projects/?ProjectName=Alpha&IsPrinting=0".
+                await SharedSectionData(e.Item.ToString() + "&IsPrinting=0", jsonresponses);
             }
         }
 
