@@ -109,16 +109,23 @@ using System.Threading.Tasks;
 
                     var lstFamily = SingleItemPushButton.GetPushButtonFamilyHeader(selectedProduct);
 
+                    AppSettings.ActuatorProduct = selectedProduct;
+
                     // With exactly one family, it is taken automatically and its picker stays
-                    // hidden. The cascade then continues straight to illumination.
+                    // hidden. The cascade then continues straight to illumination. With several,
+                    // the family picker is filled and shown for the user to choose.
                     if (lstFamily.Count == 1)
                     {
                         AppSettings.ActuatorFamilyHeader = lstFamily[0];
                         Framefamily.IsVisible = false;
                         IlluminatedSelection();
                     }
-
-                    AppSettings.ActuatorProduct = selectedProduct;
+                    else
+                    {
+                        xFamily.ItemsSource = lstFamily;
+                        xFamily.SelectedIndex = 0;
+                        Framefamily.IsVisible = true;
+                    }
 
 
                     // Reaching here with no family header means more than one family exists and
@@ -436,18 +443,18 @@ using System.Threading.Tasks;
 
             var lstcolorSelectedPrice = SingleItemPushButton.GetProductPrice(selectedColorSingleItem);
 
-            AppSettings.ActuatorImage = lstcolorSelectedPrice.FirstOrDefault().Image;
-            AppSettings.ActuatorColorCode = lstcolorSelectedPrice.FirstOrDefault().ColourCode;
-            AppSettings.ActuatorDescription = lstcolorSelectedPrice.FirstOrDefault().DescriptionfurtherdetailsNotes;
-            AppSettings.ActuatorPlantMaterial = lstcolorSelectedPrice.FirstOrDefault().Plant;
-            AppSettings.ActuatorLtPrice = lstcolorSelectedPrice.FirstOrDefault().MaterialListPrice;
-            AppSettings.ActuatorMinOrderQty = (int)lstcolorSelectedPrice.FirstOrDefault().MinOrderQuantity;
-            AppSettings.ActuatorDiscountAvailable = lstcolorSelectedPrice.FirstOrDefault().DiscountAvailable;
+            AppSettings.ActuatorImage = lstcolorSelectedPrice.FirstOrDefault()?.Image;
+            AppSettings.ActuatorColorCode = lstcolorSelectedPrice.FirstOrDefault()?.ColourCode;
+            AppSettings.ActuatorDescription = lstcolorSelectedPrice.FirstOrDefault()?.DescriptionfurtherdetailsNotes;
+            AppSettings.ActuatorPlantMaterial = lstcolorSelectedPrice.FirstOrDefault()?.Plant;
+            AppSettings.ActuatorLtPrice = lstcolorSelectedPrice.FirstOrDefault()?.MaterialListPrice;
+            AppSettings.ActuatorMinOrderQty = (int)(lstcolorSelectedPrice.FirstOrDefault()?.MinOrderQuantity ?? 0);
+            AppSettings.ActuatorDiscountAvailable = lstcolorSelectedPrice.FirstOrDefault()?.DiscountAvailable;
 
-            // When the row has no minimum order quantity, the colour choice is undone and the
-            // result panel, submit bar and recommendation frame are reset as if index 0 had been
-            // picked.
-            if (lstcolorSelectedPrice.FirstOrDefault().MinOrderQuantity == null)
+            // When there is no row or the row has no minimum order quantity, the colour choice is
+            // undone and the result panel, submit bar and recommendation frame are reset as if
+            // index 0 had been picked.
+            if (lstcolorSelectedPrice.FirstOrDefault()?.MinOrderQuantity == null)
             {
                 await DisplayAlert(AppResource.AlertTitle,
                     AppResource.ExistErr + AppResource.MinOrderQty + AppResource.Space +
