@@ -238,6 +238,8 @@ using Plugin.Settings;
                             _product.lstIlluminated.Add(new KeyValuePair<int, string>(4, "Non-illuminated"));
                             xIlluminated.ItemsSource = _product.lstIlluminated;
                             xIlluminated.SelectedIndex = 1;
+                            _product.filterData(Variables.newFamilyData, Variables.newIlluminatedData);
+                            _product.CurrentLevel = _product.LoadAccessoryValue(_product.lstFamily[0].Key, _product.lstIlluminated[0].Key, _product.lstWiring[0].Key, 1,item.Key, Variables.port, "pushbutton");
                         }
                     }
                 }
