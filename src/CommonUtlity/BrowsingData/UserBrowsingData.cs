@@ -49,8 +49,8 @@ namespace CyleRa.CommonUtlity.BrowsingData
             }
         }
         /// <summary>
-        /// Uploads every unsent row in a single POST. After success, the whole local table is
-        /// deleted, including rows added while the upload was running. Returns false when offline.
+        /// Uploads every unsent row in a single POST. After success, the rows sent are deleted; rows
+        /// added while the upload was running stay for the next call. Returns false when offline.
         /// </summary>
         public static async Task<bool> SendBrowsingDataToServer()
         {
@@ -76,7 +76,7 @@ namespace CyleRa.CommonUtlity.BrowsingData
                         response = await ConsumeRestAPIs<BrowsingModel>.PostAsyncData("BrowsingModelBIAPI", ResponseModelList);
                         if (response)
                         {
-                            DeleteBrowsingData();
+                            ResponseModelList.ForEach(ObjDBase.DeleteBrowsingModel);
                         }
                     }
                 }

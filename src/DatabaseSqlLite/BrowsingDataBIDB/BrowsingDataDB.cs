@@ -42,6 +42,10 @@ namespace CyleRa.DatabaseSqlLite.BrowsingDataBIDB
         {
             App.connection.DeleteAll<BrowsingModel>();
         }
+        public void DeleteBrowsingModel(BrowsingModel objBrowsingModel)
+        {
+            App.connection.Delete(objBrowsingModel);
+        }
         public void AddBrowsingModel(BrowsingModel objBrowsingModel)
         {
             App.connection.Insert(objBrowsingModel);
