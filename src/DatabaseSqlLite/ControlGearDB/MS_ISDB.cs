@@ -25,9 +25,9 @@ namespace CyleRa.DatabaseSqlLite.ControlGearDB
         }
 
 
-        public MPCB GetMS_IS(int id)
+        public MS_IS GetMS_IS(int id)
         {
-            return App.connection.Table<MPCB>().FirstOrDefault(t => t.Id == id);
+            return App.connection.Table<MS_IS>().FirstOrDefault(t => t.Id == id);
         }
 
 
