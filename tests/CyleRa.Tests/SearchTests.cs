@@ -9,9 +9,11 @@ using CyleRa.CommonUtlity;
 using CyleRa.DatabaseSqlLite;
 using CyleRa.DatabaseSqlLite.SyncData;
 using CyleRa.Host;
+using CyleRa.Model.SearchKeyword;
 using CyleRa.Model.SyncDataModel;
 using CyleRa.View.Search;
 using CyleRa.View.Selection.FDP;
+using CyleRa.View.Selection.PowerGear.MCCB;
 using DLToolkit.Forms.Controls;
 using Newtonsoft.Json;
 using Xamarin.Forms;
@@ -164,6 +166,27 @@ namespace CyleRa.Tests
 
             Headless.Tap(tiles.OfType<Image>().First(i => i.GestureRecognizers.Any()));
             Assert.True(Headless.WaitFor(() => Headless.Current is MCBView), "still on " + Headless.Current);
+            Assert.Empty(Headless.Errors);
+        }
+
+        // ACB and MCCB both have an "Accessories and Spares" child; a keyword naming MCCB's (stored as the
+        // home page's sync stores it, and read by the search page when it is next opened) opens MCCB's page.
+        [Fact]
+        public void KeywordSearch_MccbAccessoriesAndSparesTile_OpensMccbAccView()
+        {
+            Headless.Run(() =>
+            {
+                new KeywordSearchDB().AddKeywordSearchModel(new KeywordSearchModel { Family = "Powergear", SubFamily = "MCCB", SubFamilyChild = "Accessories and Spares", KeyWord = "MCCB spares" });
+                page = new SearchProducts();
+                SignIn.Home.Detail.Navigation.PushAsync(page);
+            });
+            Headless.Settle();
+            Search(1, "mccb spares");
+
+            var list = Field<FlowListView>("FlowListviewList");
+            var tiles = Cell(list, Headless.Run(() => list.ItemsSource.Cast<object>().Single()));
+            Headless.Tap(tiles.OfType<Image>().First(i => i.GestureRecognizers.Any()));
+            Assert.True(Headless.WaitFor(() => Headless.Current is MCCB_AccView), "still on " + Headless.Current);
             Assert.Empty(Headless.Errors);
         }
     }

@@ -487,7 +487,8 @@ namespace CyleRa.View.Search
 
             #region Control gear-III
             // This block and the ones after it are checked on every tap, whatever the FamilyName
-            // and whether or not a page was already pushed above. They match on ItemName alone.
+            // and whether or not a page was already pushed above. They match on ItemName alone,
+            // except "Accessories and Spares", which ACB and MCCB share and SubFamilyName tells apart.
             if (selectedCatalogue.ItemName == "Power Contactors")
             {
                 Navigation.PushAsync(new CyleRa.View.Selection.ControlGear.Contactors.PowerContactorsView());
@@ -518,7 +519,7 @@ namespace CyleRa.View.Search
             #endregion
 
             #region Powergear-III
-            if (selectedCatalogue.ItemName == "Accessories and Spares")
+            if (selectedCatalogue.ItemName == "Accessories and Spares" && selectedCatalogue.SubFamilyName == "ACB")
             {
                 Navigation.PushAsync(new CyleRa.View.Selection.PowerGear.ACB.DataAccView());
             }
@@ -526,7 +527,7 @@ namespace CyleRa.View.Search
             {
                 Navigation.PushAsync(new CyleRa.View.Selection.PowerGear.ACB.DataBreakerView());
             }
-            else if (selectedCatalogue.ItemName == "Accessories and Spares")
+            else if (selectedCatalogue.ItemName == "Accessories and Spares" && selectedCatalogue.SubFamilyName == "MCCB")
             {
                 Navigation.PushAsync(new CyleRa.View.Selection.PowerGear.MCCB.MCCB_AccView());
             }
