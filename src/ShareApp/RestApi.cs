@@ -25,8 +25,8 @@ namespace ShareApp
         /// </summary>
         public static string credidentials = userName + ":" + password;
         /// <summary>
-        /// Returns the response body, or an empty string on a null name or any failure, since
-        /// exceptions are swallowed. The work is synchronous despite the async signature.
+        /// Returns the response body, an empty string on a null name, or null on any failure, so
+        /// callers must check for null. The work is synchronous despite the async signature.
         /// </summary>
         public static async Task<string> PostAsync(string apiControllerName, List<TResponse> lstTResponse)
         {
@@ -67,6 +67,7 @@ namespace ShareApp
             }
             catch (System.Exception ex)
             {
+                return null;
             }
             return strReturn;
         }
