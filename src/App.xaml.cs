@@ -4,6 +4,7 @@ using CyleRa.CommonUtlity;
 using CyleRa.DependencyServices;
 using CyleRa.Interface;
 using CyleRa.View.PermissionPage;
+using Renci.SshNet.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -24,6 +25,9 @@ namespace CyleRa
         public static string ftpServerUserName => Setting("CYLERA_SFTP_USER", "cylera");
         public static string ftpServerUserPassword => Setting("CYLERA_SFTP_PASSWORD", "cylera-sftp");
         public static string SFTPDir => Setting("CYLERA_SFTP_DIR", "images");
+        // The SFTP server's host key: its SHA256 fingerprint as ssh-keygen -l prints it, without "SHA256:". Unset, no server is trusted.
+        public static string SFTPHostKey => Setting("CYLERA_SFTP_HOSTKEY", "");
+        public static void CheckSFTPHostKey(object sender, HostKeyEventArgs e) => e.CanTrust = e.FingerPrintSHA256 == SFTPHostKey;
 
         public static bool IsInternetRequiredForLogin { get; set; }
         public static bool IsContainerAppInstalled { get; set; }

@@ -351,6 +351,7 @@ namespace CyleRa.View.Catalog
                 // directory all come from App settings.
                 using (SftpClient sftp = new SftpClient(App.FtpBaseUrl, App.SFTPport, App.ftpServerUserName, App.ftpServerUserPassword))
                 {
+                sftp.HostKeyReceived += App.CheckSFTPHostKey;
                 sftp.Connect();
                 // Image paths are resolved relative to this directory.
                 sftp.ChangeDirectory(App.SFTPDir);

@@ -27,8 +27,9 @@ namespace CyleRa.View.Catalog
                 // this call, instead of reconnecting for each image.
                 using (var sftpClient = new SftpClient(App.FtpBaseUrl, App.SFTPport, App.ftpServerUserName, App.ftpServerUserPassword))
                 {
-                    // A failed connect throws straight to the catch, so an unreachable server
-                    // leaves every image column as it was.
+                    sftpClient.HostKeyReceived += App.CheckSFTPHostKey;
+                    // A failed connect throws straight to the catch, so an unreachable server, or one
+                    // whose host key is not App.SFTPHostKey, leaves every image column as it was.
                     sftpClient.Connect();
                     // Image paths stored in the rows are resolved relative to this directory when
                     // they are not absolute. Moving the files on the server means changing

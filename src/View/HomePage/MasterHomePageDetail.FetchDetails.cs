@@ -382,6 +382,7 @@ namespace CyleRa.View.HomePage
                     byte[] buffer = new byte[2048];
                     using (var sftp = new SftpClient(App.FtpBaseUrl, App.SFTPport, App.ftpServerUserName, App.ftpServerUserPassword))
                     {
+                        sftp.HostKeyReceived += App.CheckSFTPHostKey;
                         sftp.Connect();
                         sftp.ChangeDirectory(App.SFTPDir);
                         foreach (BannerModel item in lstBannerModel)
@@ -619,6 +620,7 @@ namespace CyleRa.View.HomePage
                 byte[] buffer = new byte[2048];
                 using (var sftp = new SftpClient(App.FtpBaseUrl, App.SFTPport, App.ftpServerUserName, App.ftpServerUserPassword))
                 {
+                    sftp.HostKeyReceived += App.CheckSFTPHostKey;
                     sftp.Connect();
                     sftp.ChangeDirectory(App.SFTPDir);
                     foreach (var item in bannerLst)

@@ -80,6 +80,7 @@ namespace CyleRa.View.Selection
                         objOffersDB.DeleteAllOffersImageModel();
                         using (SftpClient client = new SftpClient(App.FtpBaseUrl, App.SFTPport, App.ftpServerUserName, App.ftpServerUserPassword))
                         {
+                            client.HostKeyReceived += App.CheckSFTPHostKey;
                             client.Connect();
                             client.ChangeDirectory(App.SFTPDir);
                             foreach (OffersImageModel objOffers in objOffersImageModel)
