@@ -190,6 +190,7 @@ else
     echo "sftp.sh: started sshd (pid $pid)"
 fi
 
+FINGERPRINT="$(ssh-keygen -lf "$HOSTKEY.pub" | cut -d' ' -f2)"
 cat <<EOF
 CyleRa SFTP server
   host      127.0.0.1
@@ -197,6 +198,7 @@ CyleRa SFTP server
   user      $SFTP_USER          (CYLERA_SFTP_USER)
   password  $SFTP_PASSWORD     (CYLERA_SFTP_PASSWORD)
   folder    $SFTP_DIR            (CYLERA_SFTP_DIR: relative to the login folder $SFTP_HOME)
+  hostkey   $FINGERPRINT  (export CYLERA_SFTP_HOSTKEY=${FINGERPRINT#SHA256:})
   images    $IMAGES
   config    $CONFIG (log $LOG, pid $PIDFILE)
   stop      $0 --stop
