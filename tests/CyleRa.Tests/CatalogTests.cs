@@ -55,6 +55,18 @@ namespace CyleRa.Tests
             Assert.Empty(Headless.Errors);
         }
 
+        // An SFTP server whose host key is not CYLERA_SFTP_HOSTKEY is refused: no family image is downloaded.
+        [Fact]
+        public void Explore_WrongSftpHostKey_DownloadsNoImage()
+        {
+            var key = Environment.GetEnvironmentVariable("CYLERA_SFTP_HOSTKEY");
+            Environment.SetEnvironmentVariable("CYLERA_SFTP_HOSTKEY", "AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAA");
+            try { SignIn.ToHome(); Headless.Settle(); Headless.Tap("Explore"); Headless.Settle(); }
+            finally { Environment.SetEnvironmentVariable("CYLERA_SFTP_HOSTKEY", key); }
+            Assert.IsType<ExploreCatalog>(Headless.Current);
+            Assert.Null(Headless.Run(() => new ProductFamilyDB().GetProductFamilyList().Single(f => f.FamilyName == "FDP").FamilyImagURLBytesData));
+        }
+
         // A table whose server date is newer but whose download cannot start (the connection dropped
         // after the family's popup opened) keeps its old local sync date, so the next tap fetches it.
         [Fact]

@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using CyleRa.Host;
 using CyleRa.Stubs.ApiServer;
 using CyleRa.View.HomePage;
@@ -16,7 +17,8 @@ namespace CyleRa.Tests
         static WebApplication server;
         public static string ApiData;
 
-        // Starts the server on a free loopback port and points the app (and a fresh device data folder) at it.
+        // Starts the server on a free loopback port and points the app (and a fresh device data folder) at it,
+        // and at the SFTP stand-in's host key (stubs/sftp.sh) unless CYLERA_SFTP_HOSTKEY names one.
         public static void StartServer()
         {
             server?.StopAsync().Wait();
@@ -31,6 +33,9 @@ namespace CyleRa.Tests
             Environment.SetEnvironmentVariable("CYLERA_DEVICE_ID", null);
             Environment.SetEnvironmentVariable("CYLERA_CONTAINER_INSTALLED", null);
             Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null);
+            var hostKey = Path.Combine(Environment.GetEnvironmentVariable("CYLERA_SFTP_STATE") ?? "/var/lib/cylera-sftp", "ssh_host_ed25519_key.pub");
+            if (Environment.GetEnvironmentVariable("CYLERA_SFTP_HOSTKEY") == null && File.Exists(hostKey)) // the SFTP stand-in's key, as ssh-keygen -l prints it
+                Environment.SetEnvironmentVariable("CYLERA_SFTP_HOSTKEY", Convert.ToBase64String(SHA256.HashData(Convert.FromBase64String(File.ReadAllText(hostKey).Split(' ')[1]))).TrimEnd('='));
         }
 
         // Starts the app and grants the permissions; Finish then checks the device against the server.
