@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Collections.Generic;
 using CyleRa.Model.AgriProductsModel;
 using CyleRa.CommonUtlity;
@@ -24,7 +25,7 @@ namespace CyleRa.WebServiceCall
         /// async void: exceptions are swallowed by the catch below and the caller cannot await
         /// completion.
         /// </summary>
-        public async void GetAllAgriTimersList()
+        public async Task<bool> GetAllAgriTimersList()
         {
             try
             {
@@ -55,6 +56,7 @@ namespace CyleRa.WebServiceCall
                         ObjagriTimersDB.AddAgriTimersModel(agriTimersModel);
 
                     }
+                    return true;
                 }
             }
             catch (Exception exp)
@@ -62,6 +64,7 @@ namespace CyleRa.WebServiceCall
 
             }
 
+            return false;
         }
 
 
@@ -69,7 +72,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// Same replace-on-success refresh for the CapacitorApi group.
         /// </summary>
-        public async void GetALlAgriCapacitorsList()
+        public async Task<bool> GetALlAgriCapacitorsList()
         {
             try
             {
@@ -96,19 +99,21 @@ namespace CyleRa.WebServiceCall
                         objCapacitorsDB.AddCapacitorsModel(item);
 
                     }
+                    return true;
                 }
             }
             catch (Exception exp)
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Same replace-on-success refresh for the CommDeviceApi group.
         /// </summary>
-        public async void GetALlCommunicationDeviceList()
+        public async Task<bool> GetALlCommunicationDeviceList()
         {
             try
             {
@@ -131,19 +136,21 @@ namespace CyleRa.WebServiceCall
                         objCommunicationDeviceDB.AddCommunicationDeviceModel(item);
 
                     }
+                    return true;
                 }
             }
             catch (Exception exp)
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Same replace-on-success refresh for the FlatCablesApi group.
         /// </summary>
-        public async void GetALLFlatCablesList()
+        public async Task<bool> GetALLFlatCablesList()
         {
             try
             {
@@ -167,12 +174,14 @@ namespace CyleRa.WebServiceCall
                         objFlatCableDB.AddFlatCableModel(item);
 
                     }
+                    return true;
                 }
             }
             catch (Exception exp)
             {
 
             }
+            return false;
         }
 
 
@@ -180,7 +189,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// Same replace-on-success refresh for the OnePhaseAPi group.
         /// </summary>
-        public async void GetALLPhase1List()
+        public async Task<bool> GetALLPhase1List()
         {
             try
             {
@@ -202,18 +211,20 @@ namespace CyleRa.WebServiceCall
                         }
                         objPhase1DB.AddPhase1Model(item);
                     }
+                    return true;
                 }
             }
             catch (Exception exp)
             {
 
             }
+            return false;
         }
 
         /// <summary>
         /// Same replace-on-success refresh for the ThreePhaseApi group.
         /// </summary>
-        public async void GetALLPhase3List()
+        public async Task<bool> GetALLPhase3List()
         {
             try
             {
@@ -236,19 +247,21 @@ namespace CyleRa.WebServiceCall
                         objPhase3DB.AddPhase3Model(item);
 
                     }
+                    return true;
                 }
             }
             catch (Exception exp)
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Same replace-on-success refresh for the SCPDApi group.
         /// </summary>
-        public async void GetALLSCPDDBList()
+        public async Task<bool> GetALLSCPDDBList()
         {
             try
             {
@@ -273,18 +286,20 @@ namespace CyleRa.WebServiceCall
                     }
 
 
+                    return true;
                 }
             }
             catch (Exception exp)
             {
 
             }
+            return false;
         }
 
         /// <summary>
         /// Same replace-on-success refresh for the SparesApi group.
         /// </summary>
-        public async void GetALLSparesList()
+        public async Task<bool> GetALLSparesList()
         {
             try
             {
@@ -308,19 +323,21 @@ namespace CyleRa.WebServiceCall
                         objSparesDB.AddSparesModel(item);
 
                     }
+                    return true;
                 }
             }
             catch (Exception exp)
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Same replace-on-success refresh for the SPPRApi group.
         /// </summary>
-        public async void GetALLSPPRList()
+        public async Task<bool> GetALLSPPRList()
         {
             try
             {
@@ -343,12 +360,14 @@ namespace CyleRa.WebServiceCall
                         objSPPRDB.AddSPPRModel(item);
 
                     }
+                    return true;
                 }
             }
             catch (Exception exp)
             {
 
             }
+            return false;
         }
 
 
@@ -356,7 +375,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// Same replace-on-success refresh for the WaterLevelsApi group.
         /// </summary>
-        public async void GetALLWaterLevelList()
+        public async Task<bool> GetALLWaterLevelList()
         {
             try
             {
@@ -382,12 +401,14 @@ namespace CyleRa.WebServiceCall
                     }
 
 
+                    return true;
                 }
             }
             catch (Exception exp)
             {
 
             }
+            return false;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Collections.Generic;
 using CyleRa.CommonUtlity;
 using CyleRa.DatabaseSqlLite.AutomationDB;
@@ -23,7 +24,7 @@ namespace CyleRa.WebServiceCall
         /// Fire-and-forget: callers cannot await completion or observe failure, so the table may
         /// still be mid-refresh when the caller continues.
         /// </summary>
-        public async void GetAllAutomation_AC_DrivesList()
+        public async Task<bool> GetAllAutomation_AC_DrivesList()
         {
             try
             {
@@ -56,6 +57,7 @@ namespace CyleRa.WebServiceCall
                         objAutomation_AC_Drives.AddobjAutomation_AC_Drives(item);
 
                     }
+                    return true;
                 }
             }
             catch (Exception exp)
@@ -63,13 +65,14 @@ namespace CyleRa.WebServiceCall
 
             }
 
+            return false;
         }
 
 
         /// <summary>
         /// Same replace-on-success refresh as above, for the ACDriveApi group and its own table.
         /// </summary>
-        public async void GetAllACdrivers()
+        public async Task<bool> GetAllACdrivers()
         {
             try
             {
@@ -95,6 +98,7 @@ namespace CyleRa.WebServiceCall
                         objAcDriversDB.AddAutomation_ACDrivers(item);
 
                     }
+                    return true;
                 }
             }
             catch (Exception exp)
@@ -102,13 +106,14 @@ namespace CyleRa.WebServiceCall
 
             }
 
+            return false;
         }
 
 
         /// <summary>
         /// Same replace-on-success refresh for the HMIApi group.
         /// </summary>
-        public async void GetAllHML()
+        public async Task<bool> GetAllHML()
         {
             try
             {
@@ -133,6 +138,7 @@ namespace CyleRa.WebServiceCall
                         objHMLDB.AddAutomation_HMI(item);
 
                     }
+                    return true;
                 }
             }
             catch (Exception exp)
@@ -140,12 +146,13 @@ namespace CyleRa.WebServiceCall
 
             }
 
+            return false;
         }
 
         /// <summary>
         /// Same replace-on-success refresh for the PLCApi group.
         /// </summary>
-        public async void GetPCL()
+        public async Task<bool> GetPCL()
         {
             try
             {
@@ -169,6 +176,7 @@ namespace CyleRa.WebServiceCall
                         objPLC.AddAutomation_PLC(item);
 
                     }
+                    return true;
                 }
             }
             catch (Exception exp)
@@ -176,6 +184,7 @@ namespace CyleRa.WebServiceCall
 
             }
 
+            return false;
         }
 
 
@@ -183,7 +192,7 @@ namespace CyleRa.WebServiceCall
         /// Same pattern for the SoftStartersApi controller, stored through SoftStarterAccDB;
         /// GetSoftStarters below uses a different controller and table.
         /// </summary>
-        public async void GetSoftStartersAcc()
+        public async Task<bool> GetSoftStartersAcc()
         {
             try
             {
@@ -207,6 +216,7 @@ namespace CyleRa.WebServiceCall
                         objSoftStarterDB.AddAutomation_SoftStarters(item);
 
                     }
+                    return true;
                 }
             }
             catch (Exception exp)
@@ -214,6 +224,7 @@ namespace CyleRa.WebServiceCall
 
             }
 
+            return false;
         }
 
 
@@ -221,7 +232,7 @@ namespace CyleRa.WebServiceCall
         /// Same pattern for the Automation_SoftStartersApi controller, stored through
         /// SoftStarterDB.
         /// </summary>
-        public async void GetSoftStarters()
+        public async Task<bool> GetSoftStarters()
         {
             try
             {
@@ -246,12 +257,14 @@ namespace CyleRa.WebServiceCall
 
                     }
 
+                    return true;
                 }
             }
             catch (Exception exp)
             {
 
             }
+            return false;
         }
     }
 }

@@ -4,6 +4,7 @@ using CyleRa.Model;
 using CyleRa.Model.ControlGear;
 using Plugin.Connectivity;
 using System;
+using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Net.Http;
 
@@ -19,7 +20,7 @@ namespace CyleRa.WebServiceCall
         /// Runs as async void, so callers cannot await completion or observe failures; any
         /// exception is swallowed by the catch below and the old table is left as it was.
         /// </summary>
-        public async void GetALLMPCBList()
+        public async Task<bool> GetALLMPCBList()
         {
 
             List<MPCB> objMPCBs = new List<MPCB>();
@@ -45,6 +46,7 @@ namespace CyleRa.WebServiceCall
                         }
                         objMPCBDB.AddMPCB(item);
                     }
+                    return true;
                 }
 
             }
@@ -53,11 +55,12 @@ namespace CyleRa.WebServiceCall
 
             }
 
+            return false;
         }
         /// <summary>
         /// Same refresh pattern as the breaker list, for the motor starter table.
         /// </summary>
-        public async void GetALLMS_ISList()
+        public async Task<bool> GetALLMS_ISList()
         {
 
             MS_ISDB objMS_ISDB = new MS_ISDB();
@@ -80,6 +83,7 @@ namespace CyleRa.WebServiceCall
                         }
                         objMS_ISDB.AddMS_IS(item);
                     }
+                    return true;
                 }
 
             }
@@ -88,11 +92,12 @@ namespace CyleRa.WebServiceCall
 
             }
 
+            return false;
         }
         /// <summary>
         /// Same refresh pattern, for the overload relay table.
         /// </summary>
-        public async void GetALLOLR_RelayList()
+        public async Task<bool> GetALLOLR_RelayList()
         {
             OLR_RelayDB objOLR_RelayDB = new OLR_RelayDB();
             List<OLR_Relay> objOLR_Relays = new List<OLR_Relay>();
@@ -112,6 +117,7 @@ namespace CyleRa.WebServiceCall
                         }
                         objOLR_RelayDB.AddOLR_Relay(item);
                     }
+                    return true;
                 }
 
             }
@@ -120,11 +126,12 @@ namespace CyleRa.WebServiceCall
 
             }
 
+            return false;
         }
         /// <summary>
         /// Same refresh pattern, for the power contactor table.
         /// </summary>
-        public async void GetAllPowerContactorList()
+        public async Task<bool> GetAllPowerContactorList()
         {
             PowerContactorsDB objPowerContactorsDB = new PowerContactorsDB();
             List<PowerContactors> objPowerContactorss = new List<PowerContactors>();
@@ -144,6 +151,7 @@ namespace CyleRa.WebServiceCall
                         }
                         objPowerContactorsDB.AddPowerContactors(item);
                     }
+                    return true;
                 }
 
             }
@@ -151,11 +159,12 @@ namespace CyleRa.WebServiceCall
             {
             }
 
+            return false;
         }
         /// <summary>
         /// Same refresh pattern, for the control contactor table.
         /// </summary>
-        public async void GetAllControlContactorList()
+        public async Task<bool> GetAllControlContactorList()
         {
             ControlContactorsDB objControlContactorsDB = new ControlContactorsDB();
             List<ControlContactors> objControlContactorss = new List<ControlContactors>();
@@ -175,6 +184,7 @@ namespace CyleRa.WebServiceCall
                         }
                         objControlContactorsDB.AddControlContactors(item);
                     }
+                    return true;
                 }
 
             }
@@ -182,12 +192,13 @@ namespace CyleRa.WebServiceCall
             {
             }
 
+            return false;
         }
 
         /// <summary>
         /// Same refresh pattern, for the general accessories table.
         /// </summary>
-        public async void GetAllControlGearAccList()
+        public async Task<bool> GetAllControlGearAccList()
         {
             ControlGear_AccSql objControlGear_Acc = new ControlGear_AccSql();
             List<ControlGear_AccModel> objControlGearAccTable = new List<ControlGear_AccModel>();
@@ -207,6 +218,7 @@ namespace CyleRa.WebServiceCall
                         }
                         objControlGear_Acc.AddControlGear_Acc(item);
                     }
+                    return true;
                 }
 
             }
@@ -214,12 +226,13 @@ namespace CyleRa.WebServiceCall
             {
             }
 
+            return false;
         }
         /// <summary>
         /// Same refresh pattern, for the breaker accessories table, kept separate from the general
         /// accessories.
         /// </summary>
-        public async void GetAllControlGearMPCBAccList()
+        public async Task<bool> GetAllControlGearMPCBAccList()
         {
             ControlGear_MPCBAccSql objControlGear_MPCBAcc = new ControlGear_MPCBAccSql();
             List<ControlGear_MPCBAccModel> objControlGearMPCBAccTable = new List<ControlGear_MPCBAccModel>();
@@ -239,6 +252,7 @@ namespace CyleRa.WebServiceCall
                         }
                         objControlGear_MPCBAcc.AddControlGear_MPCBAccModel(item);
                     }
+                    return true;
                 }
 
             }
@@ -246,11 +260,12 @@ namespace CyleRa.WebServiceCall
             {
             }
 
+            return false;
         }
         /// <summary>
         /// Same refresh pattern, for the spares table.
         /// </summary>
-        public async void GetAllControlGearSparesList()
+        public async Task<bool> GetAllControlGearSparesList()
         {
             ControlGear_SparesSql objControlGear_Spares = new ControlGear_SparesSql();
             List<ControlGear_SparesModel> objControlGear_Spares_List = new List<ControlGear_SparesModel>();
@@ -270,6 +285,7 @@ namespace CyleRa.WebServiceCall
                         }
                         objControlGear_Spares.AddControlGear_SparesModel(item);
                     }
+                    return true;
                 }
 
             }
@@ -277,6 +293,7 @@ namespace CyleRa.WebServiceCall
             {
             }
 
+            return false;
         }
     }
 }

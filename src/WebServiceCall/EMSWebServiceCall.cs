@@ -3,6 +3,7 @@ using CyleRa.DatabaseSqlLite.EMSDB;
 using CyleRa.Model.EMSModel;
 using Plugin.Connectivity;
 using System;
+using System.Threading.Tasks;
 using System.Collections.Generic;
 
 namespace CyleRa.WebServiceCall
@@ -13,7 +14,7 @@ namespace CyleRa.WebServiceCall
         /// Async void with errors swallowed; an empty or null response leaves the meter price table
         /// unchanged.
         /// </summary>
-        public async void GetALLDPMList()
+        public async Task<bool> GetALLDPMList()
         {
             List<DPMPricingApp> objDPMPricingApps = new List<DPMPricingApp>();
             DPMPricingAppDB objDPMPricingAppDB = new DPMPricingAppDB();
@@ -36,6 +37,7 @@ namespace CyleRa.WebServiceCall
                         }
                         objDPMPricingAppDB.AddDPMPricingApp(item);
                     }
+                    return true;
                 }
 
             }
@@ -44,6 +46,7 @@ namespace CyleRa.WebServiceCall
 
             }
 
+            return false;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Collections.Generic;
 using CyleRa.CommonUtlity;
 using CyleRa.Model.FDP;
@@ -18,7 +19,7 @@ namespace CyleRa.WebServiceCall
         /// Being async void, callers cannot await this or observe its failure; it returns at the
         /// first await, and the table refresh finishes later in the background.
         /// </summary>
-        public async void GetALLAccessoriesList()
+        public async Task<bool> GetALLAccessoriesList()
         {
             List<Accessories> obj = new List<Accessories>();
             DatabaseSqlLite.FDPDB.AccessoriesDB objAccessoriesDB = new DatabaseSqlLite.FDPDB.AccessoriesDB();
@@ -48,18 +49,20 @@ namespace CyleRa.WebServiceCall
                         // Items are inserted one at a time in the order the service returned them.
                         objAccessoriesDB.AddAccessories(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// Same refresh as the other categories, except that a null result is requested once more
         /// before giving up.
         /// </summary>
-        public async void GetALLACCLList()
+        public async Task<bool> GetALLACCLList()
         {
             List<ACCL> obj = new List<ACCL>();
             DatabaseSqlLite.FDPDB.ACCLDB objACCLDB = new DatabaseSqlLite.FDPDB.ACCLDB();
@@ -88,18 +91,20 @@ namespace CyleRa.WebServiceCall
                         }
                         objACCLDB.AddACCL(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// Refreshes the CommSolutions table from the CommSolutionApi controller. The controller
         /// name differs from the type name, since it has no trailing s.
         /// </summary>
-        public async void GetALLCommSolutionsList()
+        public async Task<bool> GetALLCommSolutionsList()
         {
             List<CommSolutions> obj = new List<CommSolutions>();
             DatabaseSqlLite.FDPDB.CommSolutionsDB objCommSolutionsDB = new DatabaseSqlLite.FDPDB.CommSolutionsDB();
@@ -118,18 +123,20 @@ namespace CyleRa.WebServiceCall
                         }
                         objCommSolutionsDB.AddCommSolutions(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// Refreshes the COSwitches table from COSwitchesApi, keeping the old rows when the
         /// download fails or is empty.
         /// </summary>
-        public async void GetALLCOSwitchesList()
+        public async Task<bool> GetALLCOSwitchesList()
         {
             List<COSwitches> obj = new List<COSwitches>();
             DatabaseSqlLite.FDPDB.COSwitchesDB objCOSwitchesDB = new DatabaseSqlLite.FDPDB.COSwitchesDB();
@@ -148,18 +155,20 @@ namespace CyleRa.WebServiceCall
                         }
                         objCOSwitchesDB.AddCOSwitches(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// The FDP_MCCB table is fed from the MCCBApi controller. The controller name drops the
         /// FDP_ prefix of the model.
         /// </summary>
-        public async void GetALLFDP_MCCBList()
+        public async Task<bool> GetALLFDP_MCCBList()
         {
             List<FDP_MCCB> obj = new List<FDP_MCCB>();
             DatabaseSqlLite.FDPDB.FDP_MCCBDB objFDP_MCCBDB = new DatabaseSqlLite.FDPDB.FDP_MCCBDB();
@@ -178,18 +187,20 @@ namespace CyleRa.WebServiceCall
                         }
                         objFDP_MCCBDB.AddFDP_MCCB(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// Refreshes the IndicatingLamps table. The controller name is spelled "IndicatingLampsAPi"
         /// with mixed case, and it is sent exactly as written.
         /// </summary>
-        public async void GetALLIndicatingLampsList()
+        public async Task<bool> GetALLIndicatingLampsList()
         {
             List<IndicatingLamps> obj = new List<IndicatingLamps>();
             DatabaseSqlLite.FDPDB.IndicatingLampsDB objIndicatingLampsDB = new DatabaseSqlLite.FDPDB.IndicatingLampsDB();
@@ -208,18 +219,20 @@ namespace CyleRa.WebServiceCall
                         }
                         objIndicatingLampsDB.AddIndicatingLamps(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// Refreshes the Isolators table from IsolatorApi, which is singular while the type is
         /// plural.
         /// </summary>
-        public async void GetALLIsolatorsList()
+        public async Task<bool> GetALLIsolatorsList()
         {
             List<Isolators> obj = new List<Isolators>();
             DatabaseSqlLite.FDPDB.IsolatorsDB objIsolatorsDB = new DatabaseSqlLite.FDPDB.IsolatorsDB();
@@ -238,17 +251,19 @@ namespace CyleRa.WebServiceCall
                         }
                         objIsolatorsDB.AddIsolators(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// Refreshes the LoosePnS table from LoosePnSApi with the same keep-on-failure rule.
         /// </summary>
-        public async void GetALLLoosePnSList()
+        public async Task<bool> GetALLLoosePnSList()
         {
             List<LoosePnS> obj = new List<LoosePnS>();
             DatabaseSqlLite.FDPDB.LoosePnSDB objLoosePnSDB = new DatabaseSqlLite.FDPDB.LoosePnSDB();
@@ -267,18 +282,20 @@ namespace CyleRa.WebServiceCall
                         }
                         objLoosePnSDB.AddLoosePnS(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// Refreshes the MCB table from the "MCBAPi" controller, whose name is passed exactly as
         /// written.
         /// </summary>
-        public async void GetALLMCBList()
+        public async Task<bool> GetALLMCBList()
         {
             List<MCB> obj = new List<MCB>();
             DatabaseSqlLite.FDPDB.MCBDB objMCBDB = new DatabaseSqlLite.FDPDB.MCBDB();
@@ -297,17 +314,19 @@ namespace CyleRa.WebServiceCall
                         }
                         objMCBDB.AddMCB(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// The ModularContactor table is fed from the "ModularAPi" controller.
         /// </summary>
-        public async void GetAllModularContactorList()
+        public async Task<bool> GetAllModularContactorList()
         {
             List<ModularContactor> obj = new List<ModularContactor>();
             DatabaseSqlLite.FDPDB.ModularContactorDB objModularContactorDB = new DatabaseSqlLite.FDPDB.ModularContactorDB();
@@ -326,17 +345,19 @@ namespace CyleRa.WebServiceCall
                         }
                         objModularContactorDB.AddModularContactor(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// Refreshes the RCBO table from "RCBOAPi".
         /// </summary>
-        public async void GetALLRCBOList()
+        public async Task<bool> GetALLRCBOList()
         {
             List<RCBO> obj = new List<RCBO>();
             DatabaseSqlLite.FDPDB.RCBODB objRCBODB = new DatabaseSqlLite.FDPDB.RCBODB();
@@ -355,17 +376,19 @@ namespace CyleRa.WebServiceCall
                         }
                         objRCBODB.AddRCBO(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// Refreshes the RCCB table from "RCCBAPi".
         /// </summary>
-        public async void GetAllRCCBList()
+        public async Task<bool> GetAllRCCBList()
         {
             List<RCCB> obj = new List<RCCB>();
             DatabaseSqlLite.FDPDB.RCCBDB objRCCBDB = new DatabaseSqlLite.FDPDB.RCCBDB();
@@ -384,18 +407,20 @@ namespace CyleRa.WebServiceCall
                         }
                         objRCCBDB.AddRCCB(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// The SPDs type is stored through SPDDB and fetched from SPDApi. The singular and plural
         /// names differ between the model, the database helper and the controller.
         /// </summary>
-        public async void GetALLSPDsList()
+        public async Task<bool> GetALLSPDsList()
         {
             List<SPDs> obj = new List<SPDs>();
             DatabaseSqlLite.FDPDB.SPDDB objSPDDB = new DatabaseSqlLite.FDPDB.SPDDB();
@@ -414,17 +439,19 @@ namespace CyleRa.WebServiceCall
                         }
                         objSPDDB.AddSPDs(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// Refreshes the TimeSwitches table from TimeSwitchApi.
         /// </summary>
-        public async void GetAllTimeSwitchesList()
+        public async Task<bool> GetAllTimeSwitchesList()
         {
             List<TimeSwitches> obj = new List<TimeSwitches>();
             DatabaseSqlLite.FDPDB.TimeSwitchesDB objTimeSwitchesDB = new DatabaseSqlLite.FDPDB.TimeSwitchesDB();
@@ -443,11 +470,13 @@ namespace CyleRa.WebServiceCall
                         }
                         objTimeSwitchesDB.AddTimeSwitches(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         #region ROG DISTRIBUTION BOARDS
@@ -455,7 +484,7 @@ namespace CyleRa.WebServiceCall
         /// The DBAccessories table is fed from DBAccessoriesApi. It is a separate table from the
         /// Accessories one refreshed by GetALLAccessoriesList.
         /// </summary>
-        public async void GetALLDBAccessoriesList()
+        public async Task<bool> GetALLDBAccessoriesList()
         {
             List<DBAccessories> obj = new List<DBAccessories>();
             DatabaseSqlLite.FDPDB.DBAccessoriesDB.DBAccessoriesDB objDBAccessoriesDB = new DatabaseSqlLite.FDPDB.DBAccessoriesDB.DBAccessoriesDB();
@@ -474,18 +503,20 @@ namespace CyleRa.WebServiceCall
                         }
                         objDBAccessoriesDB.AddDBAccessories(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
         /// The distribution boards table is fed from "DistributionBoardsAPi". Its helper lives in
         /// the DistributionBoardsDB namespace.
         /// </summary>
-        public async void GetAllDBDistributionBoardsList()
+        public async Task<bool> GetAllDBDistributionBoardsList()
         {
             List<DistributionBoardsclass> obj = new List<DistributionBoardsclass>();
             DatabaseSqlLite.FDPDB.DistributionBoardsDB.DBDistributionBoards objDBDistributionBoards = new DatabaseSqlLite.FDPDB.DistributionBoardsDB.DBDistributionBoards();
@@ -504,11 +535,13 @@ namespace CyleRa.WebServiceCall
                         }
                         objDBDistributionBoards.AddDistributionBoards(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
         #endregion
 
@@ -517,7 +550,7 @@ namespace CyleRa.WebServiceCall
         /// The type, the helper and DeleteSMBDClass use "SMBD", while the controller is "SMDBAPI".
         /// Each name has to be kept exactly as it is, because none of them is derived from another.
         /// </summary>
-        public async void GetALLSMDBList()
+        public async Task<bool> GetALLSMDBList()
         {
             List<SMBDClass> obj = new List<SMBDClass>();
             DatabaseSqlLite.FDPDB.SMBDDatabase.SMBDClassDB objSMBDClassDB = new DatabaseSqlLite.FDPDB.SMBDDatabase.SMBDClassDB();
@@ -536,11 +569,13 @@ namespace CyleRa.WebServiceCall
                         }
                         objSMBDClassDB.AddSMBDClass(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>
@@ -548,7 +583,7 @@ namespace CyleRa.WebServiceCall
         /// named DeleteDBAccessories and AddDBAccessories. It still writes to the SMDB accessories
         /// table, not to the table used by GetALLDBAccessoriesList.
         /// </summary>
-        public async void GetAllSMDBAccessoriesList()
+        public async Task<bool> GetAllSMDBAccessoriesList()
         {
             List<SMDBAccessories> obj = new List<SMDBAccessories>();
             DatabaseSqlLite.FDPDB.SMBDDatabase.SMDBAccessoriesDB objSMDBAccessoriesDB = new DatabaseSqlLite.FDPDB.SMBDDatabase.SMDBAccessoriesDB();
@@ -568,11 +603,13 @@ namespace CyleRa.WebServiceCall
                         }
                         objSMDBAccessoriesDB.AddDBAccessories(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
         #endregion
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -27,7 +28,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the List ReactorModel Data
         /// </summary>
-        public async void GetAllReactorDataList()
+        public async Task<bool> GetAllReactorDataList()
         {
             // Reactor is taken from the GarsaNia.Model namespace and not from the
             // CyleRa models.
@@ -52,11 +53,13 @@ namespace CyleRa.WebServiceCall
 
                         objReactorDB.AddReactor(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
         #endregion
 
@@ -64,7 +67,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the List AHF Data
         /// </summary>
-        public async void GetALLAHFList()
+        public async Task<bool> GetALLAHFList()
         {
             DatabaseSqlLite.AHFDB objAHFDB = new DatabaseSqlLite.AHFDB();
             List<AHF> AHFData = new List<AHF>();
@@ -86,11 +89,13 @@ namespace CyleRa.WebServiceCall
 
                         objAHFDB.AddAHF(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         #endregion
@@ -99,7 +104,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the List APFCRelay Data
         /// </summary>
-        public async void GetALLAPFCRelayList()
+        public async Task<bool> GetALLAPFCRelayList()
         {
             DatabaseSqlLite.APFCRelayDB objAPFCRelayDB = new DatabaseSqlLite.APFCRelayDB();
             List<APFC_Relay> APFC_RelayData = new List<APFC_Relay>();
@@ -121,11 +126,13 @@ namespace CyleRa.WebServiceCall
 
                         objAPFCRelayDB.AddAPFC_Relay(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
         #endregion
 
@@ -133,7 +140,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the List TSM Data
         /// </summary>
-        public async void GetALLTSMList()
+        public async Task<bool> GetALLTSMList()
         {
             List<TSM> TSMData = new List<TSM>();
             DatabaseSqlLite.TSMDB objTSMDB = new DatabaseSqlLite.TSMDB();
@@ -154,11 +161,13 @@ namespace CyleRa.WebServiceCall
 
                         objTSMDB.AddTSM(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
         #endregion
 
@@ -166,7 +175,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the List Capacitor Data
         /// </summary>
-        public async void GetALLCapacitorList()
+        public async Task<bool> GetALLCapacitorList()
         {
             List<Capacitors> CapacitorsData = new List<Capacitors>();
             DatabaseSqlLite.CapacitorDB objCapacitorDB = new DatabaseSqlLite.CapacitorDB();
@@ -187,11 +196,13 @@ namespace CyleRa.WebServiceCall
 
                         objCapacitorDB.AddToCapacitors(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
         #endregion
 
@@ -199,7 +210,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the List CapacitorDutyContactor Data
         /// </summary>
-        public async void GetALLCapacitorDutyContactorList()
+        public async Task<bool> GetALLCapacitorDutyContactorList()
         {
             List<CapacitorDutyContactor> CapacitorDutyContactorData = new List<CapacitorDutyContactor>();
             DatabaseSqlLite.CapacitorDutyContactorDB objCapacitorDutyContactorDB = new DatabaseSqlLite.CapacitorDutyContactorDB();
@@ -219,11 +230,13 @@ namespace CyleRa.WebServiceCall
 
                         objCapacitorDutyContactorDB.AddToCapacitorDutyContactorDB(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
         #endregion
     }

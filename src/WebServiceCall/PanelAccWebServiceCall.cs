@@ -28,6 +28,7 @@ using CyleRa.Model.PannelAcc_Model.SupplyMonitorsModel;
 using CyleRa.Model.PannelAcc_Model.TimeSwitches;
 using CyleRa.Model.PannelAcc_Model.Timers;
 using System;
+using System.Threading.Tasks;
 
 namespace CyleRa.WebServiceCall
 {
@@ -57,7 +58,7 @@ namespace CyleRa.WebServiceCall
         /// leaves the existing rows untouched, so the app keeps the last good list when the service
         /// returns nothing.
         /// </summary>
-        public async void GetAllLenscapList()
+        public async Task<bool> GetAllLenscapList()
         {
             try
             {
@@ -90,6 +91,7 @@ namespace CyleRa.WebServiceCall
                         // Inserted once per fetched item, in the order the service returned them.
                         objLensCapDB.AddLensCapModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -97,13 +99,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
         /// <summary>
         /// Same replace-all refresh for load break switches. The data is stored through the
         /// LBS_ACRotarySqlDB table class.
         /// </summary>
-        public async void GetAllLoadBreakSwitchesList()
+        public async Task<bool> GetAllLoadBreakSwitchesList()
         {
             try
             {
@@ -129,6 +132,7 @@ namespace CyleRa.WebServiceCall
 
                         objLBS_ACRotarySqlDB.AddPanelAcc_LoadSwitch(i);
                     }
+                    return true;
                 }
             }
 
@@ -136,13 +140,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
         /// <summary>
         /// Replace-all refresh for metal plates. Unlike its siblings, this method creates no
         /// ConsumeRestAPIs instance, because GetAsync is called statically.
         /// </summary>
-        public async void GetAllMetalPlateList()
+        public async Task<bool> GetAllMetalPlateList()
         {
             try
             {
@@ -162,6 +167,7 @@ namespace CyleRa.WebServiceCall
 
                         objMetalPlateDB.AddMetalPlateModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -169,13 +175,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for the miscellaneous category.
         /// </summary>
-        public async void GetAllMicelionusList()
+        public async Task<bool> GetAllMicelionusList()
         {
             try
             {
@@ -197,6 +204,7 @@ namespace CyleRa.WebServiceCall
 
                         objMiscellaneousDB.AddMiscellaneousModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -204,12 +212,13 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
         /// <summary>
         /// Replace-all refresh for shroud boots. These are stored through ShroudBootActuatorsDB.
         /// </summary>
-        public async void GetAllShroudBootList()
+        public async Task<bool> GetAllShroudBootList()
         {
             try
             {
@@ -233,6 +242,7 @@ namespace CyleRa.WebServiceCall
 
                         objShroudBootActuatorsDB.AddShroudBootModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -240,12 +250,13 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
         /// <summary>
         /// Replace-all refresh for buzzers.
         /// </summary>
-        public async void GetAllPanelBuzzerList()
+        public async Task<bool> GetAllPanelBuzzerList()
         {
             try
             {
@@ -267,6 +278,7 @@ namespace CyleRa.WebServiceCall
 
                         objBuzzerSqlDb.AddBuzzerModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -274,13 +286,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for contact blocks.
         /// </summary>
-        public async void GetAllContactBlockList()
+        public async Task<bool> GetAllContactBlockList()
         {
             try
             {
@@ -302,6 +315,7 @@ namespace CyleRa.WebServiceCall
 
                         OBJContactBlockSqlDB.AddContactBlockModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -309,13 +323,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for hour meters.
         /// </summary>
-        public async void GetAllHourMeterList()
+        public async Task<bool> GetAllHourMeterList()
         {
             try
             {
@@ -337,6 +352,7 @@ namespace CyleRa.WebServiceCall
 
                         OBJHoursMeterSqlDB.AddHourMeterModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -344,6 +360,7 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
@@ -351,7 +368,7 @@ namespace CyleRa.WebServiceCall
         /// Replace-all refresh for LED integrators. Note that the model type name and the table
         /// class name are spelled differently.
         /// </summary>
-        public async void GetAllLEDIntegratorList()
+        public async Task<bool> GetAllLEDIntegratorList()
         {
             try
             {
@@ -373,6 +390,7 @@ namespace CyleRa.WebServiceCall
 
                         OBJLEDIntegratorSqlDB.AddLEDIntegratorModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -380,12 +398,13 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
         /// <summary>
         /// Replace-all refresh for LED holders.
         /// </summary>
-        public async void GetAllLEDHolderList()
+        public async Task<bool> GetAllLEDHolderList()
         {
             try
             {
@@ -409,6 +428,7 @@ namespace CyleRa.WebServiceCall
 
                         OBJLEDHolderSqlDB.AddLEDHoldersModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -416,13 +436,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for push button stations.
         /// </summary>
-        public async void GetAllPushButtonStationList()
+        public async Task<bool> GetAllPushButtonStationList()
         {
             try
             {
@@ -444,6 +465,7 @@ namespace CyleRa.WebServiceCall
 
                         objPushButtonStationSqlDB.AddPushButtonStations(i);
                     }
+                    return true;
                 }
             }
 
@@ -451,13 +473,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for actuators. The shared controller name serves the actuator list.
         /// </summary>
-        public async void GetAllAcuatorsList()
+        public async Task<bool> GetAllAcuatorsList()
         {
             try
             {
@@ -479,6 +502,7 @@ namespace CyleRa.WebServiceCall
 
                         objActuatorDB.AddActuators(i);
                     }
+                    return true;
                 }
             }
 
@@ -486,13 +510,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for the integral category.
         /// </summary>
-        public async void GetAllIntegralList()
+        public async Task<bool> GetAllIntegralList()
         {
             try
             {
@@ -515,6 +540,7 @@ namespace CyleRa.WebServiceCall
 
                         objIngegralDB.AddIntegralModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -522,12 +548,13 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
         /// <summary>
         /// Replace-all refresh for AC rotary switches, stored through RS_ACRotrayDB.
         /// </summary>
-        public async void GetAllACRotaryList()
+        public async Task<bool> GetAllACRotaryList()
         {
             try
             {
@@ -549,6 +576,7 @@ namespace CyleRa.WebServiceCall
 
                         objRC_ACRotrayDB.AddRS_ACRotaryModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -556,13 +584,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for DC rotary switches.
         /// </summary>
-        public async void GetAllDCRotaryList()
+        public async Task<bool> GetAllDCRotaryList()
         {
             try
             {
@@ -584,6 +613,7 @@ namespace CyleRa.WebServiceCall
 
                         objRS_DCRotaryDB.AddRS_DCRotaryModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -591,13 +621,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for current monitoring products.
         /// </summary>
-        public async void GetAllCurrentMonitoringList()
+        public async Task<bool> GetAllCurrentMonitoringList()
         {
             try
             {
@@ -619,6 +650,7 @@ namespace CyleRa.WebServiceCall
 
                         objCurrentMonitroingDB.AddCurrentMonitoring(i);
                     }
+                    return true;
                 }
             }
 
@@ -626,13 +658,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for the ELRCBCT category.
         /// </summary>
-        public async void GetAllELRCBCTList()
+        public async Task<bool> GetAllELRCBCTList()
         {
             try
             {
@@ -654,6 +687,7 @@ namespace CyleRa.WebServiceCall
 
                         objELRCBCT_DB.AddELRCBCT(i);
                     }
+                    return true;
                 }
             }
 
@@ -661,13 +695,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for frequency and temperature monitors.
         /// </summary>
-        public async void GetAllFrequencyAndTempList()
+        public async Task<bool> GetAllFrequencyAndTempList()
         {
             try
             {
@@ -691,6 +726,7 @@ namespace CyleRa.WebServiceCall
 
                         objFrequencyAndTempratureDB.AddFrequencyAndTemprature(i);
                     }
+                    return true;
                 }
             }
 
@@ -698,13 +734,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for voltage monitoring products.
         /// </summary>
-        public async void GetAllVoltageMonitoringList()
+        public async Task<bool> GetAllVoltageMonitoringList()
         {
             try
             {
@@ -727,6 +764,7 @@ namespace CyleRa.WebServiceCall
 
                         objVoltageMonitoringDB.AddVoltageMonitoring(i);
                     }
+                    return true;
                 }
             }
 
@@ -734,13 +772,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for cable ducts.
         /// </summary>
-        public async void GetAllCableDuctslist()
+        public async Task<bool> GetAllCableDuctslist()
         {
             try
             {
@@ -762,6 +801,7 @@ namespace CyleRa.WebServiceCall
 
                         objCableDuctsSqlDB.AddCableDuctsModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -769,6 +809,7 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
@@ -776,7 +817,7 @@ namespace CyleRa.WebServiceCall
         /// Replace-all refresh for time switches. Although the local variable is named like a
         /// single model, it holds the whole downloaded list.
         /// </summary>
-        public async void GetAllTimeSwitchesList()
+        public async Task<bool> GetAllTimeSwitchesList()
         {
             try
             {
@@ -798,6 +839,7 @@ namespace CyleRa.WebServiceCall
 
                         objTimeSwitchesSqlDB.AddTimeSwitchesModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -805,13 +847,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for timers.
         /// </summary>
-        public async void GetAllPanelTimerList()
+        public async Task<bool> GetAllPanelTimerList()
         {
             try
             {
@@ -833,6 +876,7 @@ namespace CyleRa.WebServiceCall
 
                         objPannelAcc_TimersDB.AddTimersModel(i);
                     }
+                    return true;
                 }
             }
 
@@ -840,13 +884,14 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 
         /// <summary>
         /// Replace-all refresh for the EM1000 category.
         /// </summary>
-        public async void GetAllPanelEM1000List()
+        public async Task<bool> GetAllPanelEM1000List()
         {
             try
             {
@@ -869,6 +914,7 @@ namespace CyleRa.WebServiceCall
 
                         objPannelAcc_EM1000DB.AddEM1000Model(i);
                     }
+                    return true;
                 }
             }
 
@@ -876,6 +922,7 @@ namespace CyleRa.WebServiceCall
             {
 
             }
+            return false;
         }
 
 

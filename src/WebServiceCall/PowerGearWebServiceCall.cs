@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Net.Http;
@@ -37,7 +38,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the SDF Price List
         /// </summary>
-        public async void GetAllPowerGear_SDFList()
+        public async Task<bool> GetAllPowerGear_SDFList()
         {
             // The table helper is built before the try, so a failure while constructing it is not
             // caught here and reaches the caller of an async void method.
@@ -70,11 +71,13 @@ namespace CyleRa.WebServiceCall
                         // row.
                         objSDFDB.AddSDF(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
         #endregion
 
@@ -83,7 +86,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the Changeover Price List
         /// </summary>
-        public async void GetAllPowergear_ChangeoverList()
+        public async Task<bool> GetAllPowergear_ChangeoverList()
         {
             // This follows the same pattern as the SDF method: fetch, skip if null or empty,
             // delete, then insert each row with hidden prices masked.
@@ -110,11 +113,13 @@ namespace CyleRa.WebServiceCall
 
                         objChangeoverDB.AddChangeover(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
         #endregion
 
@@ -123,7 +128,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the Fuse Price List
         /// </summary>
-        public async void GetAllPowergearFuseList()
+        public async Task<bool> GetAllPowergearFuseList()
         {
             // The type name is fully qualified here, so it resolves to the class in the
             // PowergearDB namespace.
@@ -148,11 +153,13 @@ namespace CyleRa.WebServiceCall
 
                         objFUSESDB.AddFuse(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
         #endregion
 
@@ -163,7 +170,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the DataAcc Price List
         /// </summary>
-        public async void GetAllPowergearACBDataAccList()
+        public async Task<bool> GetAllPowergearACBDataAccList()
         {
             ACBDataAccDB objACBDataAccDB = new ACBDataAccDB();
             List<DataAcc> ACBDataAccData = new List<DataAcc>();
@@ -186,11 +193,13 @@ namespace CyleRa.WebServiceCall
 
                         objACBDataAccDB.AddDataAcc(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
         #endregion
 
@@ -199,7 +208,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// This method repeats the fetch, delete and insert pattern for the breaker list.
         /// </summary>
-        public async void GetAllPowergearACBDataBreakerList()
+        public async Task<bool> GetAllPowergearACBDataBreakerList()
         {
             ACBDataBreakerDB objACBDataBreakerDB = new ACBDataBreakerDB();
             List<DataBreaker> ACBDataBreakerData = new List<DataBreaker>();
@@ -222,11 +231,13 @@ namespace CyleRa.WebServiceCall
 
                         objACBDataBreakerDB.AddDataBreaker(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         #endregion
@@ -239,7 +250,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the MCCB Acc Price List
         /// </summary>
-        public async void GetAllMCCBAccList()
+        public async Task<bool> GetAllMCCBAccList()
         {
             MCCBAccDB objMCCBAccDB = new MCCBAccDB();
 
@@ -263,11 +274,13 @@ namespace CyleRa.WebServiceCall
 
                         objMCCBAccDB.AddMCCBAcc(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
         #endregion
 
@@ -276,7 +289,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the MCCB Price List
         /// </summary>
-        public async void GetAllMCCBList()
+        public async Task<bool> GetAllMCCBList()
         {
             PGMCCBDB objPGMCCBDB = new PGMCCBDB();
 
@@ -298,11 +311,13 @@ namespace CyleRa.WebServiceCall
 
                         objPGMCCBDB.AddMCCB(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
         #endregion
 
@@ -312,7 +327,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the List ATC Data
         /// </summary>
-        public async void GetAllATCList()
+        public async Task<bool> GetAllATCList()
         {
             // From this method on, failures are passed to the application error log instead of
             // being swallowed.
@@ -333,6 +348,7 @@ namespace CyleRa.WebServiceCall
 
                         objATCDb.AddPowerGear_ATC(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
@@ -344,6 +360,7 @@ namespace CyleRa.WebServiceCall
                 // method cannot be caught by the caller.
                 AppErrorLogManagementViewModel.ApplicationError(GetType().Name, ClassName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
+            return false;
         }
         #endregion
 
@@ -352,7 +369,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the EnclosedATS Price List
         /// </summary>
-        public async void GetEnclosedATCList()
+        public async Task<bool> GetEnclosedATCList()
         {
             // The method is named for ATC, but it fetches and stores the enclosed ATS list.
             EnclosedATSDb objEnclosedATSDb = new EnclosedATSDb();
@@ -374,6 +391,7 @@ namespace CyleRa.WebServiceCall
 
                         objEnclosedATSDb.AddEnclosedATSModel(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
@@ -381,6 +399,7 @@ namespace CyleRa.WebServiceCall
                 string ClassName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
                 AppErrorLogManagementViewModel.ApplicationError(GetType().Name, ClassName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
+            return false;
         }
         #endregion
 
@@ -389,7 +408,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the SwitchDisconnectorModel Price List
         /// </summary>
-        public async void GetAllSwithDisconnectorsList()
+        public async Task<bool> GetAllSwithDisconnectorsList()
         {
             SwitchDisconnectDb objSwitchDisconnectDb = new SwitchDisconnectDb();
 
@@ -410,6 +429,7 @@ namespace CyleRa.WebServiceCall
 
                         objSwitchDisconnectDb.AddSwitchDisconnectModel(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
@@ -417,6 +437,7 @@ namespace CyleRa.WebServiceCall
                 string ClassName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
                 AppErrorLogManagementViewModel.ApplicationError(GetType().Name, ClassName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
+            return false;
         }
         #endregion
 
@@ -425,7 +446,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the SparesAccModel Price List
         /// </summary>
-        public async void GetAllSparesAcc()
+        public async Task<bool> GetAllSparesAcc()
         {
             SparesAccDb objSparesAccDb = new SparesAccDb();
 
@@ -447,6 +468,7 @@ namespace CyleRa.WebServiceCall
 
                         objSparesAccDb.AddSparesAccModel(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
@@ -454,6 +476,7 @@ namespace CyleRa.WebServiceCall
                 string ClassName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
                 AppErrorLogManagementViewModel.ApplicationError(GetType().Name, ClassName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
+            return false;
         }
         #endregion
     }

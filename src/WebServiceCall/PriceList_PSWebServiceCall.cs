@@ -31,7 +31,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the List PriceListProduct_Selection
         /// </summary>
-        public async Task GetPriceList_PSList()
+        public async Task<bool> GetPriceList_PSList()
         {
             try
             {
@@ -52,12 +52,14 @@ namespace CyleRa.WebServiceCall
                     {                        
                         ObjPriceList_ProductSelectionDBB.AddToPriceList_ProductSelection(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
 
             }
+            return false;
         }
         #endregion
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -29,7 +30,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the List Relays
         /// </summary>
-        public async void GetAllRelays_PRList()
+        public async Task<bool> GetAllRelays_PRList()
         {
             try
             {
@@ -53,12 +54,14 @@ namespace CyleRa.WebServiceCall
 
                         objRelays_PRSqlDB.AddRelays_PR(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
 
             }
+            return false;
         }
         #endregion
     }

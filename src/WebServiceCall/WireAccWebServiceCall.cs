@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -29,7 +30,7 @@ namespace CyleRa.WebServiceCall
         /// <summary>
         /// To Get the List WireAccessories
         /// </summary>
-        public async void GetAllWireAccList()
+        public async Task<bool> GetAllWireAccList()
         {
             try
             {
@@ -53,12 +54,14 @@ namespace CyleRa.WebServiceCall
 
                         objWireAccessoriesSqlDB.AddWireAccessoriesData(items);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
             {
 
             }
+            return false;
         }
         #endregion
     }

@@ -734,8 +734,7 @@ namespace CyleRa.View.Catalog
                                     {
                                         if (IsInternetConnected)
                                         {
-                                            objWireAccWebServiceCall.GetAllWireAccList();
-                                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                                            if (objWireAccWebServiceCall.GetAllWireAccList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                                             {
                                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                                             }
@@ -802,8 +801,7 @@ namespace CyleRa.View.Catalog
                                 {
                                     if (IsInternetConnected)
                                     {
-                                        objRelaysWebServiceCall.GetAllRelays_PRList();
-                                        if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                                        if (objRelaysWebServiceCall.GetAllRelays_PRList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                                         {
                                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                                         }

@@ -135,8 +135,7 @@ namespace CyleRa.View.Catalog
                                                     // below therefore happens after
                                                     // this call returns, not after any background work
                                                     // it may start.
-                                                    objControlGearWebServiceCall.GetAllPowerContactorList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objControlGearWebServiceCall.GetAllPowerContactorList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         // The sync row is written after the fetch. If the
                                                         // fetch then fails, the stored date already matches
@@ -221,8 +220,7 @@ namespace CyleRa.View.Catalog
 
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objControlGearWebServiceCall.GetAllControlContactorList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objControlGearWebServiceCall.GetAllControlContactorList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -294,8 +292,7 @@ namespace CyleRa.View.Catalog
 
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objFDPWebServicesCall.GetALLSMDBList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objFDPWebServicesCall.GetALLSMDBList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -358,8 +355,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objFDPWebServicesCall.GetAllSMDBAccessoriesList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objFDPWebServicesCall.GetAllSMDBAccessoriesList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -421,8 +417,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objFDPWebServicesCall.GetAllDBDistributionBoardsList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objFDPWebServicesCall.GetAllDBDistributionBoardsList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -484,8 +479,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objFDPWebServicesCall.GetALLDBAccessoriesList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objFDPWebServicesCall.GetALLDBAccessoriesList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -551,8 +545,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objAutomationWebServiceCall.GetAllACdrivers();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objAutomationWebServiceCall.GetAllACdrivers().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -615,8 +608,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objAutomationWebServiceCall.GetAllAutomation_AC_DrivesList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objAutomationWebServiceCall.GetAllAutomation_AC_DrivesList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -680,8 +672,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPowerGearWebServiceCall.GetAllPowergearACBDataAccList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPowerGearWebServiceCall.GetAllPowergearACBDataAccList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -748,8 +739,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPowerGearWebServiceCall.GetAllPowergearACBDataBreakerList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPowerGearWebServiceCall.GetAllPowergearACBDataBreakerList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -813,8 +803,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPowerGearWebServiceCall.GetAllMCCBAccList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPowerGearWebServiceCall.GetAllMCCBAccList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -879,8 +868,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPowerGearWebServiceCall.GetAllMCCBList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPowerGearWebServiceCall.GetAllMCCBList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -945,8 +933,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllAcuatorsList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllAcuatorsList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1010,8 +997,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllIntegralList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllIntegralList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1075,8 +1061,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllLenscapList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllLenscapList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1139,8 +1124,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllMetalPlateList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllMetalPlateList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1202,8 +1186,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllMicelionusList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllMicelionusList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1265,8 +1248,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllShroudBootList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllShroudBootList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1330,8 +1312,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllCurrentMonitoringList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllCurrentMonitoringList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1405,8 +1386,7 @@ namespace CyleRa.View.Catalog
                                                 {
                                                     // The fetch goes to GetSoftStartersAcc on the
                                                     // automation service.
-                                                    objAutomationWebServiceCall.GetSoftStartersAcc();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objAutomationWebServiceCall.GetSoftStartersAcc().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1474,8 +1454,7 @@ namespace CyleRa.View.Catalog
                                                 IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objAutomationWebServiceCall.GetSoftStarters();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objAutomationWebServiceCall.GetSoftStarters().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1539,8 +1518,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllELRCBCTList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllELRCBCTList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1602,8 +1580,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllFrequencyAndTempList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllFrequencyAndTempList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1665,8 +1642,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllVoltageMonitoringList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllVoltageMonitoringList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1730,8 +1706,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllPanelTimerList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllPanelTimerList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1794,8 +1769,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllPanelEM1000List();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllPanelEM1000List().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1859,8 +1833,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllACRotaryList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllACRotaryList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
@@ -1922,8 +1895,7 @@ namespace CyleRa.View.Catalog
                                             {
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    objPanelAccWebServiceCall.GetAllDCRotaryList();
-                                                    if (tempobjserver.UpdatedDate > tempobj.UpdatedDate)
+                                                    if (objPanelAccWebServiceCall.GetAllDCRotaryList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }

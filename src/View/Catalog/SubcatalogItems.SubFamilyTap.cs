@@ -114,8 +114,7 @@ namespace CyleRa.View.Catalog
                                                 // The fetch call is not awaited here. Whether the
                                                 // page below sees the new rows depends on this call
                                                 // finishing its work synchronously.
-                                                objPQSWebServiceCall.GetAllReactorDataList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objPQSWebServiceCall.GetAllReactorDataList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     // The metadata is written after the fetch is
                                                     // started. If the fetch then fails, the local date
@@ -182,8 +181,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objPQSWebServiceCall.GetALLCapacitorList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objPQSWebServiceCall.GetALLCapacitorList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -232,8 +230,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objPQSWebServiceCall.GetALLTSMList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objPQSWebServiceCall.GetALLTSMList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -282,8 +279,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objPQSWebServiceCall.GetALLAHFList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objPQSWebServiceCall.GetALLAHFList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -332,8 +328,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objPQSWebServiceCall.GetALLAPFCRelayList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objPQSWebServiceCall.GetALLAPFCRelayList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -382,8 +377,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objPQSWebServiceCall.GetALLCapacitorDutyContactorList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objPQSWebServiceCall.GetALLCapacitorDutyContactorList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -446,8 +440,7 @@ namespace CyleRa.View.Catalog
                             {
                                 // This fetch runs only after the comparison above failed. An
                                 // up-to-date table never reaches the network here.
-                                objPowerGearWebServiceCall.GetAllPowerGear_SDFList();
-                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                if (objPowerGearWebServiceCall.GetAllPowerGear_SDFList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                 }
@@ -497,8 +490,7 @@ namespace CyleRa.View.Catalog
                             {
                                 if (IsInternetConnected)
                                 {
-                                    objPowerGearWebServiceCall.GetAllPowergearFuseList();
-                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    if (objPowerGearWebServiceCall.GetAllPowergearFuseList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                     {
                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                     }
@@ -550,8 +542,7 @@ namespace CyleRa.View.Catalog
                             {
                                 if (IsInternetConnected)
                                 {
-                                    objPowerGearWebServiceCall.GetAllPowergear_ChangeoverList();
-                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    if (objPowerGearWebServiceCall.GetAllPowergear_ChangeoverList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                     {
                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                     }
@@ -603,8 +594,7 @@ namespace CyleRa.View.Catalog
                             {
                                 if (IsInternetConnected)
                                 {
-                                    objPowerGearWebServiceCall.GetAllATCList();
-                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    if (objPowerGearWebServiceCall.GetAllATCList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                     {
                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                     }
@@ -657,8 +647,7 @@ namespace CyleRa.View.Catalog
                             {
                                 if (IsInternetConnected)
                                 {
-                                    objPowerGearWebServiceCall.GetEnclosedATCList();
-                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    if (objPowerGearWebServiceCall.GetEnclosedATCList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                     {
                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                     }
@@ -711,8 +700,7 @@ namespace CyleRa.View.Catalog
                             {
                                 if (IsInternetConnected)
                                 {
-                                    objPowerGearWebServiceCall.GetAllSwithDisconnectorsList();
-                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    if (objPowerGearWebServiceCall.GetAllSwithDisconnectorsList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                     {
                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                     }
@@ -763,8 +751,7 @@ namespace CyleRa.View.Catalog
                             {
                                 if (IsInternetConnected)
                                 {
-                                    objPowerGearWebServiceCall.GetAllSparesAcc();
-                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    if (objPowerGearWebServiceCall.GetAllSparesAcc().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                     {
                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                     }
@@ -830,8 +817,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objControlGearWebServiceCall.GetALLMS_ISList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objControlGearWebServiceCall.GetALLMS_ISList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -881,8 +867,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objControlGearWebServiceCall.GetALLMPCBList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objControlGearWebServiceCall.GetALLMPCBList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -932,8 +917,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objControlGearWebServiceCall.GetALLOLR_RelayList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objControlGearWebServiceCall.GetALLOLR_RelayList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -984,8 +968,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objControlGearWebServiceCall.GetAllControlGearAccList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objControlGearWebServiceCall.GetAllControlGearAccList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1035,8 +1018,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objControlGearWebServiceCall.GetAllControlGearMPCBAccList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objControlGearWebServiceCall.GetAllControlGearMPCBAccList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1086,8 +1068,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objControlGearWebServiceCall.GetAllControlGearSparesList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objControlGearWebServiceCall.GetAllControlGearSparesList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1149,8 +1130,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objEMSWebServiceCall.GetALLDPMList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objEMSWebServiceCall.GetALLDPMList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1206,8 +1186,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetALLMCBList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetALLMCBList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1260,8 +1239,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetALLIsolatorsList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetALLIsolatorsList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1320,8 +1298,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetAllRCCBList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetAllRCCBList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1372,8 +1349,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetALLRCBOList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetALLRCBOList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1425,8 +1401,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetALLAccessoriesList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetALLAccessoriesList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1476,8 +1451,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetALLCommSolutionsList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetALLCommSolutionsList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1527,8 +1501,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetALLSPDsList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetALLSPDsList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1578,8 +1551,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetALLACCLList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetALLACCLList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1630,8 +1602,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetALLCOSwitchesList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetALLCOSwitchesList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1681,8 +1652,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetAllModularContactorList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetAllModularContactorList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1732,8 +1702,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetAllTimeSwitchesList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetAllTimeSwitchesList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1784,8 +1753,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetALLIndicatingLampsList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetALLIndicatingLampsList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1834,8 +1802,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetALLLoosePnSList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetALLLoosePnSList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1884,8 +1851,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objFDPWebServicesCall.GetALLFDP_MCCBList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objFDPWebServicesCall.GetALLFDP_MCCBList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -1963,8 +1929,7 @@ namespace CyleRa.View.Catalog
                                 {
                                     // The HMI fetch method is named GetAllHML, and the local table
                                     // holder is objHMLDB.
-                                    objAutomationWebServiceCall.GetAllHML();
-                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    if (objAutomationWebServiceCall.GetAllHML().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                     {
                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                     }
@@ -2023,8 +1988,7 @@ namespace CyleRa.View.Catalog
                                 IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                                 if (IsInternetConnected)
                                 {
-                                    objAutomationWebServiceCall.GetPCL();
-                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    if (objAutomationWebServiceCall.GetPCL().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                     {
                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                     }
@@ -2088,8 +2052,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objPanelAccWebServiceCall.GetAllPanelBuzzerList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objPanelAccWebServiceCall.GetAllPanelBuzzerList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2139,8 +2102,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objPanelAccWebServiceCall.GetAllCableDuctslist();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objPanelAccWebServiceCall.GetAllCableDuctslist().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2191,8 +2153,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                             {
                                 if (IsInternetConnected)
                                 {
-                                    objPanelAccWebServiceCall.GetAllContactBlockList();
-                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    if (objPanelAccWebServiceCall.GetAllContactBlockList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                     {
                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                     }
@@ -2242,8 +2203,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objPanelAccWebServiceCall.GetAllHourMeterList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objPanelAccWebServiceCall.GetAllHourMeterList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2295,8 +2255,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                             {
                                 if (IsInternetConnected)
                                 {
-                                    objPanelAccWebServiceCall.GetAllPushButtonStationList();
-                                    if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                    if (objPanelAccWebServiceCall.GetAllPushButtonStationList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                     {
                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                     }
@@ -2346,8 +2305,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objPanelAccWebServiceCall.GetAllLEDIntegratorList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objPanelAccWebServiceCall.GetAllLEDIntegratorList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2399,8 +2357,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objPanelAccWebServiceCall.GetAllTimeSwitchesList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objPanelAccWebServiceCall.GetAllTimeSwitchesList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2470,8 +2427,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                                     {
                                                         if (IsInternetConnected)
                                                         {
-                                                            objPanelAccWebServiceCall.GetAllLEDHolderList();
-                                                            if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                            if (objPanelAccWebServiceCall.GetAllLEDHolderList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                             {
                                                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                             }
@@ -2525,8 +2481,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objAgriProductsWebServiceCall.GetALLPhase1List();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objAgriProductsWebServiceCall.GetALLPhase1List().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2577,8 +2532,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objAgriProductsWebServiceCall.GetALLFlatCablesList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objAgriProductsWebServiceCall.GetALLFlatCablesList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2629,8 +2583,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objAgriProductsWebServiceCall.GetALlAgriCapacitorsList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objAgriProductsWebServiceCall.GetALlAgriCapacitorsList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2680,8 +2633,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objAgriProductsWebServiceCall.GetALlCommunicationDeviceList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objAgriProductsWebServiceCall.GetALlCommunicationDeviceList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2730,8 +2682,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objAgriProductsWebServiceCall.GetAllAgriTimersList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objAgriProductsWebServiceCall.GetAllAgriTimersList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2782,8 +2733,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objAgriProductsWebServiceCall.GetALLSCPDDBList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objAgriProductsWebServiceCall.GetALLSCPDDBList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2833,8 +2783,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objAgriProductsWebServiceCall.GetALLWaterLevelList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objAgriProductsWebServiceCall.GetALLWaterLevelList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2884,8 +2833,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objAgriProductsWebServiceCall.GetALLSPPRList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objAgriProductsWebServiceCall.GetALLSPPRList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2935,8 +2883,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objAgriProductsWebServiceCall.GetALLSparesList();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objAgriProductsWebServiceCall.GetALLSparesList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
@@ -2986,8 +2933,7 @@ else if (objProductSubFamily.SubFamilyName=="Contact Block")
                                         {
                                             if (IsInternetConnected)
                                             {
-                                                objAgriProductsWebServiceCall.GetALLPhase3List();
-                                                if (syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
+                                                if (objAgriProductsWebServiceCall.GetALLPhase3List().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }

@@ -193,8 +193,7 @@ namespace CyleRa.View.HomePage
                                     {
                                         // The sections are loaded before the progress continues,
                                         // so the home's project names below come from them.
-                                        await objPriceList_PSWebServiceCall.GetPriceList_PSList();
-                                        if (objPSSyncNewDate.UpdatedDate > objPSSyncOldDate.UpdatedDate)
+                                        if (await objPriceList_PSWebServiceCall.GetPriceList_PSList() && objPSSyncNewDate.UpdatedDate > objPSSyncOldDate.UpdatedDate)
                                         {
                                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objPSSyncNewDate);
                                         }

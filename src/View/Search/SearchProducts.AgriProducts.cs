@@ -58,8 +58,7 @@ namespace CyleRa.View.Search
                     {
                         // Only the newer date is written to the sync record here. The download
                         // call is responsible for replacing the table's rows.
-                        objAgriProductsWebServiceCall.GetALLPhase1List();
-                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                        if (objAgriProductsWebServiceCall.GetALLPhase1List().Result && objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
@@ -86,8 +85,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objAgriProductsWebServiceCall.GetALLFlatCablesList();
-                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                        if (objAgriProductsWebServiceCall.GetALLFlatCablesList().Result && objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
@@ -115,8 +113,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objAgriProductsWebServiceCall.GetALlAgriCapacitorsList();
-                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                        if (objAgriProductsWebServiceCall.GetALlAgriCapacitorsList().Result && objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
@@ -142,8 +139,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objAgriProductsWebServiceCall.GetALlCommunicationDeviceList();
-                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                        if (objAgriProductsWebServiceCall.GetALlCommunicationDeviceList().Result && objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
@@ -171,8 +167,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objAgriProductsWebServiceCall.GetAllAgriTimersList();
-                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                        if (objAgriProductsWebServiceCall.GetAllAgriTimersList().Result && objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
 
@@ -191,8 +186,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objAgriProductsWebServiceCall.GetALLSCPDDBList();
-                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                        if (objAgriProductsWebServiceCall.GetALLSCPDDBList().Result && objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
@@ -218,8 +212,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objAgriProductsWebServiceCall.GetALLWaterLevelList();
-                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                        if (objAgriProductsWebServiceCall.GetALLWaterLevelList().Result && objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
@@ -245,8 +238,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objAgriProductsWebServiceCall.GetALLSPPRList();
-                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                        if (objAgriProductsWebServiceCall.GetALLSPPRList().Result && objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
@@ -272,8 +264,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objAgriProductsWebServiceCall.GetALLSparesList();
-                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                        if (objAgriProductsWebServiceCall.GetALLSparesList().Result && objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else
@@ -299,8 +290,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objAgriProductsWebServiceCall.GetALLPhase3List();
-                        if (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
+                        if (objAgriProductsWebServiceCall.GetALLPhase3List().Result && objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate)
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objCloudDBTable);
                     }
                     else

@@ -49,8 +49,7 @@ namespace CyleRa.View.Search
                         // unchanged.
                         if (IsInternetConnected)
                         {
-                            objAutomationWebServiceCall.GetAllACdrivers();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objAutomationWebServiceCall.GetAllACdrivers().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 // This writes the server's sync entry into the local sync store.
                                 this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
@@ -81,8 +80,7 @@ namespace CyleRa.View.Search
                     {
                         if (IsInternetConnected)
                         {
-                            objAutomationWebServiceCall.GetAllAutomation_AC_DrivesList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objAutomationWebServiceCall.GetAllAutomation_AC_DrivesList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -110,8 +108,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objAutomationWebServiceCall.GetAllHML();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objAutomationWebServiceCall.GetAllHML().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -136,8 +133,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objAutomationWebServiceCall.GetSoftStartersAcc();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objAutomationWebServiceCall.GetSoftStartersAcc().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -164,8 +160,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objAutomationWebServiceCall.GetSoftStarters();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objAutomationWebServiceCall.GetSoftStarters().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -192,8 +187,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objAutomationWebServiceCall.GetPCL();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objAutomationWebServiceCall.GetPCL().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }

@@ -70,8 +70,7 @@ namespace CyleRa.View.Search
                             // The download call is not awaited or checked here. This method goes
                             // on to the next family without knowing whether the download
                             // succeeded.
-                            objControlGearWebServiceCall.GetAllPowerContactorList();
-                            if (serverDataPowerContactors.UpdatedDate > dBDataPowerContactors.UpdatedDate)
+                            if (objControlGearWebServiceCall.GetAllPowerContactorList().Result && serverDataPowerContactors.UpdatedDate > dBDataPowerContactors.UpdatedDate)
                             {
                                 // The sync record is written only after the download is requested.
                                 // If the device is offline, the local date stays old, so the next
@@ -110,8 +109,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objControlGearWebServiceCall.GetAllControlGearAccList();
-                            if (serverDataControlGear_Acc.UpdatedDate > dBDataControlGear_Acc.UpdatedDate)
+                            if (objControlGearWebServiceCall.GetAllControlGearAccList().Result && serverDataControlGear_Acc.UpdatedDate > dBDataControlGear_Acc.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_Acc);
                             }
@@ -144,8 +142,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objControlGearWebServiceCall.GetAllControlGearMPCBAccList();
-                            if (serverDataControlGear_MPCBAcc.UpdatedDate > dBDataControlGear_MPCBAcc.UpdatedDate)
+                            if (objControlGearWebServiceCall.GetAllControlGearMPCBAccList().Result && serverDataControlGear_MPCBAcc.UpdatedDate > dBDataControlGear_MPCBAcc.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_MPCBAcc);
                             }
@@ -177,8 +174,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objControlGearWebServiceCall.GetAllControlGearSparesList();
-                            if (serverDataControlGear_Spares.UpdatedDate > dBDataControlGear_Spares.UpdatedDate)
+                            if (objControlGearWebServiceCall.GetAllControlGearSparesList().Result && serverDataControlGear_Spares.UpdatedDate > dBDataControlGear_Spares.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_Spares);
                             }
@@ -211,8 +207,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objControlGearWebServiceCall.GetAllControlContactorList();
-                            if (serverDataControlGear_ControlContactors.UpdatedDate > dBDataControlGear_ControlContactors.UpdatedDate)
+                            if (objControlGearWebServiceCall.GetAllControlContactorList().Result && serverDataControlGear_ControlContactors.UpdatedDate > dBDataControlGear_ControlContactors.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_ControlContactors);
                             }
@@ -244,8 +239,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objControlGearWebServiceCall.GetALLMS_ISList();
-                            if (serverDataControlGear_MotorStarters_IS.UpdatedDate > dBDataControlGear_MotorStarters_IS.UpdatedDate)
+                            if (objControlGearWebServiceCall.GetALLMS_ISList().Result && serverDataControlGear_MotorStarters_IS.UpdatedDate > dBDataControlGear_MotorStarters_IS.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_MotorStarters_IS);
                             }
@@ -277,8 +271,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objControlGearWebServiceCall.GetALLMPCBList();
-                            if (serverDataControlGear_MPCB.UpdatedDate > dBDataControlGear_MPCB.UpdatedDate)
+                            if (objControlGearWebServiceCall.GetALLMPCBList().Result && serverDataControlGear_MPCB.UpdatedDate > dBDataControlGear_MPCB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_MPCB);
                             }
@@ -311,8 +304,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objControlGearWebServiceCall.GetALLOLR_RelayList();
-                            if (serverDataControlGear_OLR_Relay.UpdatedDate > dBDataControlGear_OLR_Relay.UpdatedDate)
+                            if (objControlGearWebServiceCall.GetALLOLR_RelayList().Result && serverDataControlGear_OLR_Relay.UpdatedDate > dBDataControlGear_OLR_Relay.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataControlGear_OLR_Relay);
                             }

@@ -58,8 +58,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {                            
-                            objEMSWebServiceCall.GetALLDPMList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDBModel.UpdatedDate)
+                            if (objEMSWebServiceCall.GetALLDPMList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDBModel.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);                           
                             }                        
@@ -94,8 +93,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {                            
-                            objWireAccWebServiceCall.GetAllWireAccList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDBModel.UpdatedDate)
+                            if (objWireAccWebServiceCall.GetAllWireAccList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDBModel.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }                     
@@ -129,8 +127,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {                            
-                            objWebServiceCall.GetAllRelays_PRList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDBModel.UpdatedDate)
+                            if (objWebServiceCall.GetAllRelays_PRList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDBModel.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }                     

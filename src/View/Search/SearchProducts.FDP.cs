@@ -59,8 +59,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetALLMCBList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetALLMCBList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 // The newer date is saved only after the download is requested. If
                                 // the device is offline and the method returns below, the local
@@ -101,8 +100,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetALLIsolatorsList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetALLIsolatorsList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -135,8 +133,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetAllRCCBList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetAllRCCBList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -167,8 +164,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetALLRCBOList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetALLRCBOList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -199,8 +195,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetALLAccessoriesList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetALLAccessoriesList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -231,8 +226,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetALLCommSolutionsList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetALLCommSolutionsList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -263,8 +257,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetALLSPDsList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetALLSPDsList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -295,8 +288,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetALLACCLList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetALLACCLList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -327,8 +319,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetALLCOSwitchesList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetALLCOSwitchesList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -359,8 +350,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetAllModularContactorList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetAllModularContactorList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -392,8 +382,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetAllTimeSwitchesList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetAllTimeSwitchesList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -424,8 +413,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetALLIndicatingLampsList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetALLIndicatingLampsList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -456,8 +444,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetALLLoosePnSList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetALLLoosePnSList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -489,8 +476,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetALLFDP_MCCBList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetALLFDP_MCCBList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -526,8 +512,7 @@ namespace CyleRa.View.Search
                         // method.
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetALLSMDBList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetALLSMDBList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -561,8 +546,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetAllSMDBAccessoriesList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetAllSMDBAccessoriesList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -594,8 +578,7 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetALLDBAccessoriesList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetALLDBAccessoriesList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }
@@ -628,8 +611,7 @@ namespace CyleRa.View.Search
                         // notice.
                         if (IsInternetConnected)
                         {
-                            objFDPWebServicesCall.GetAllDBDistributionBoardsList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objFDPWebServicesCall.GetAllDBDistributionBoardsList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
                             }

@@ -53,8 +53,7 @@ namespace CyleRa.View.Search
                         this.IsInternetConnected = this.objCheckInternetConnection.CheckInternetConnectivity();
                         if (this.IsInternetConnected)
                         {
-                            objPQSWebServiceCall.GetAllReactorDataList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objPQSWebServiceCall.GetAllReactorDataList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 //update the Tablename in syncdb also
                                 this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
@@ -90,8 +89,7 @@ namespace CyleRa.View.Search
                         this.IsInternetConnected = this.objCheckInternetConnection.CheckInternetConnectivity();
                         if (this.IsInternetConnected)
                         {
-                            objPQSWebServiceCall.GetALLAPFCRelayList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objPQSWebServiceCall.GetALLAPFCRelayList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 //update the Tablename in syncdb also
                                 this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
@@ -121,8 +119,7 @@ namespace CyleRa.View.Search
                         this.IsInternetConnected = this.objCheckInternetConnection.CheckInternetConnectivity();
                         if (this.IsInternetConnected)
                         {
-                            objPQSWebServiceCall.GetALLTSMList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objPQSWebServiceCall.GetALLTSMList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 //update the Tablename in syncdb also
                                 this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
@@ -152,8 +149,7 @@ namespace CyleRa.View.Search
                         this.IsInternetConnected = this.objCheckInternetConnection.CheckInternetConnectivity();
                         if (this.IsInternetConnected)
                         {
-                            objPQSWebServiceCall.GetALLCapacitorList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objPQSWebServiceCall.GetALLCapacitorList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 //update the Tablename in syncdb also
                                 this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
@@ -183,8 +179,7 @@ namespace CyleRa.View.Search
                         this.IsInternetConnected = this.objCheckInternetConnection.CheckInternetConnectivity();
                         if (this.IsInternetConnected)
                         {
-                            objPQSWebServiceCall.GetALLCapacitorDutyContactorList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objPQSWebServiceCall.GetALLCapacitorDutyContactorList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 //update the Tablename in syncdb also
                                 this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
@@ -215,8 +210,7 @@ namespace CyleRa.View.Search
                         this.IsInternetConnected = this.objCheckInternetConnection.CheckInternetConnectivity();
                         if (this.IsInternetConnected)
                         {
-                            objPQSWebServiceCall.GetALLAHFList();
-                            if (objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
+                            if (objPQSWebServiceCall.GetALLAHFList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
                                 //update the Tablename in syncdb also
                                 this.objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);

@@ -70,8 +70,7 @@ namespace CyleRa.View.Search
                     {
                         // The result is not checked here. The method moves straight on to the next
                         // table whether or not this download filled the local table.
-                        objPanelAccWebServiceCall.GetAllPanelBuzzerList();
-                        if (sync2.UpdatedDate > sync1.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllPanelBuzzerList().Result && sync2.UpdatedDate > sync1.UpdatedDate)
                         {
                             // This runs only once the download has been requested. An offline run
                             // keeps the old date, so on later runs the date test fires again for
@@ -102,8 +101,7 @@ namespace CyleRa.View.Search
                     if (IsInternetConnected)
                     {
                         // Called only when a connection was reported just above.
-                        objPanelAccWebServiceCall.GetAllCableDuctslist();
-                        if (sync4.UpdatedDate > sync3.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllCableDuctslist().Result && sync4.UpdatedDate > sync3.UpdatedDate)
                         {
                             // Stored after the download is requested, as for every table.
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync4);
@@ -131,8 +129,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllContactBlockList();
-                        if (sync6.UpdatedDate > sync5.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllContactBlockList().Result && sync6.UpdatedDate > sync5.UpdatedDate)
                         {
                             // The stored record advances only when the download above was requested.
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync6);
@@ -160,8 +157,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllHourMeterList();
-                        if (sync8.UpdatedDate > sync7.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllHourMeterList().Result && sync8.UpdatedDate > sync7.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync8);
                         }
@@ -186,8 +182,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllPushButtonStationList();
-                        if (sync12.UpdatedDate > sync11.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllPushButtonStationList().Result && sync12.UpdatedDate > sync11.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync12);
                         }
@@ -211,8 +206,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllLEDIntegratorList();
-                        if (sync14.UpdatedDate > sync13.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllLEDIntegratorList().Result && sync14.UpdatedDate > sync13.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync14);
                         }
@@ -236,8 +230,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllTimeSwitchesList();
-                        if (sync502.UpdatedDate > sync501.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllTimeSwitchesList().Result && sync502.UpdatedDate > sync501.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync502);
                         }
@@ -262,8 +255,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllLEDHolderList();
-                        if (sync1502.UpdatedDate > sync1501.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllLEDHolderList().Result && sync1502.UpdatedDate > sync1501.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync1502);
                         }
@@ -288,8 +280,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllPanelTimerList();
-                        if (syncNewServer18.UpdatedDate > syncNew18.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllPanelTimerList().Result && syncNewServer18.UpdatedDate > syncNew18.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer18);
                         }
@@ -314,8 +305,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllPanelEM1000List();
-                        if (syncNewServer19.UpdatedDate > syncNew19.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllPanelEM1000List().Result && syncNewServer19.UpdatedDate > syncNew19.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer19);
                         }
@@ -340,8 +330,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllCurrentMonitoringList();
-                        if (syncNewServer20.UpdatedDate > syncNew20.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllCurrentMonitoringList().Result && syncNewServer20.UpdatedDate > syncNew20.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer20);
                         }
@@ -365,8 +354,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllELRCBCTList();
-                        if (syncNewServer21.UpdatedDate > syncNew21.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllELRCBCTList().Result && syncNewServer21.UpdatedDate > syncNew21.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer21);
                         }
@@ -391,8 +379,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllFrequencyAndTempList();
-                        if (syncNewServer22.UpdatedDate > syncNew22.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllFrequencyAndTempList().Result && syncNewServer22.UpdatedDate > syncNew22.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer22);
                         }
@@ -416,8 +403,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllVoltageMonitoringList();
-                        if (syncNewServer56.UpdatedDate > syncNew56.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllVoltageMonitoringList().Result && syncNewServer56.UpdatedDate > syncNew56.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncNewServer56);
                         }
@@ -443,8 +429,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllACRotaryList();
-                        if (syncServer70.UpdatedDate > sync70.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllACRotaryList().Result && syncServer70.UpdatedDate > sync70.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer70);
                         }
@@ -469,8 +454,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllDCRotaryList();
-                        if (syncServer71.UpdatedDate > sync71.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllDCRotaryList().Result && syncServer71.UpdatedDate > sync71.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer71);
                         }
@@ -494,8 +478,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllLoadBreakSwitchesList();
-                        if (syncServer73.UpdatedDate > sync73.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllLoadBreakSwitchesList().Result && syncServer73.UpdatedDate > sync73.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer73);
                         }
@@ -519,8 +502,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllLenscapList();
-                        if (syncServer87.UpdatedDate > sync87.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllLenscapList().Result && syncServer87.UpdatedDate > sync87.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer87);
                         }
@@ -546,8 +528,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllMetalPlateList();
-                        if (syncServer89.UpdatedDate > sync89.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllMetalPlateList().Result && syncServer89.UpdatedDate > sync89.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer89);
                         }
@@ -573,8 +554,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllMicelionusList();
-                        if (syncServer92.UpdatedDate > sync92.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllMicelionusList().Result && syncServer92.UpdatedDate > sync92.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer92);
                         }
@@ -600,8 +580,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllShroudBootList();
-                        if (syncServer94.UpdatedDate > sync94.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllShroudBootList().Result && syncServer94.UpdatedDate > sync94.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer94);
                         }
@@ -628,8 +607,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllAcuatorsList();
-                        if (syncServer97.UpdatedDate > sync97.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllAcuatorsList().Result && syncServer97.UpdatedDate > sync97.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer97);
                         }
@@ -655,8 +633,7 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        objPanelAccWebServiceCall.GetAllIntegralList();
-                        if (syncServer100.UpdatedDate > sync100.UpdatedDate)
+                        if (objPanelAccWebServiceCall.GetAllIntegralList().Result && syncServer100.UpdatedDate > sync100.UpdatedDate)
                         {
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncServer100);
                         }

@@ -62,8 +62,7 @@ namespace CyleRa.View.Search
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
-                                webServiceCall.GetAllATCList();
-                                if (objServerPowergearATC.UpdatedDate > objLocalPowergearATC.UpdatedDate)
+                                if (webServiceCall.GetAllATCList().Result && objServerPowergearATC.UpdatedDate > objLocalPowergearATC.UpdatedDate)
                                 {
                                     // UpdateSyncDataFromDBModel receives the server record, so the
                                     // local record afterwards reflects the server's date for this
@@ -97,8 +96,7 @@ namespace CyleRa.View.Search
                             // earlier.
                             if (IsInternetConnected)
                             {
-                                webServiceCall.GetEnclosedATCList();
-                                if (objServerEnclosedATS.UpdatedDate > objLocalEnclosedATS.UpdatedDate)
+                                if (webServiceCall.GetEnclosedATCList().Result && objServerEnclosedATS.UpdatedDate > objLocalEnclosedATS.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerEnclosedATS);
                                 }
@@ -128,8 +126,7 @@ namespace CyleRa.View.Search
                         {
                             if (IsInternetConnected)
                             {
-                                webServiceCall.GetAllSwithDisconnectorsList();
-                                if (objServerSwitchDisconnect.UpdatedDate > objLocalSwitchDisconnect.UpdatedDate)
+                                if (webServiceCall.GetAllSwithDisconnectorsList().Result && objServerSwitchDisconnect.UpdatedDate > objLocalSwitchDisconnect.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerSwitchDisconnect);
                                 }
@@ -158,8 +155,7 @@ namespace CyleRa.View.Search
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
-                                webServiceCall.GetAllSparesAcc();
-                                if (objServerSparesacc.UpdatedDate > objLocalSparesacc.UpdatedDate)
+                                if (webServiceCall.GetAllSparesAcc().Result && objServerSparesacc.UpdatedDate > objLocalSparesacc.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerSparesacc);
                                 }
@@ -186,8 +182,7 @@ namespace CyleRa.View.Search
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
-                                webServiceCall.GetAllPowerGear_SDFList();
-                                if (objServersdf.UpdatedDate > objLocalsdf.UpdatedDate)
+                                if (webServiceCall.GetAllPowerGear_SDFList().Result && objServersdf.UpdatedDate > objLocalsdf.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServersdf);
                                 }
@@ -214,8 +209,7 @@ namespace CyleRa.View.Search
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
-                                webServiceCall.GetAllPowergearFuseList();
-                                if (objServerFuse.UpdatedDate > objLocalFuse.UpdatedDate)
+                                if (webServiceCall.GetAllPowergearFuseList().Result && objServerFuse.UpdatedDate > objLocalFuse.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerFuse);
                                 }
@@ -242,8 +236,7 @@ namespace CyleRa.View.Search
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
-                                webServiceCall.GetAllPowergear_ChangeoverList();
-                                if (objServerchangeover.UpdatedDate > objLocalchangeover.UpdatedDate)
+                                if (webServiceCall.GetAllPowergear_ChangeoverList().Result && objServerchangeover.UpdatedDate > objLocalchangeover.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerchangeover);
                                 }
@@ -272,8 +265,7 @@ namespace CyleRa.View.Search
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
-                                webServiceCall.GetAllPowergearACBDataAccList();
-                                if (objServeracc.UpdatedDate > objLocalacc.UpdatedDate)
+                                if (webServiceCall.GetAllPowergearACBDataAccList().Result && objServeracc.UpdatedDate > objLocalacc.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServeracc);
                                 }
@@ -299,8 +291,7 @@ namespace CyleRa.View.Search
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
-                                webServiceCall.GetAllPowergearACBDataBreakerList();
-                                if (objServerdatabreaker.UpdatedDate > objLocaldatabreaker.UpdatedDate)
+                                if (webServiceCall.GetAllPowergearACBDataBreakerList().Result && objServerdatabreaker.UpdatedDate > objLocaldatabreaker.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerdatabreaker);
                                 }
@@ -327,8 +318,7 @@ namespace CyleRa.View.Search
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                             if (IsInternetConnected)
                             {
-                                webServiceCall.GetAllMCCBAccList();
-                                if (objServerMCCBAcc.UpdatedDate > objLocalMCCBAcc.UpdatedDate)
+                                if (webServiceCall.GetAllMCCBAccList().Result && objServerMCCBAcc.UpdatedDate > objLocalMCCBAcc.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerMCCBAcc);
                                 }
@@ -357,8 +347,7 @@ namespace CyleRa.View.Search
                             {
                                 // MCCB is the last table, so no return follows the offline notice.
                                 // The method ends here either way.
-                                webServiceCall.GetAllMCCBList();
-                                if (objServerMCCB.UpdatedDate > objLocalMCCB.UpdatedDate)
+                                if (webServiceCall.GetAllMCCBList().Result && objServerMCCB.UpdatedDate > objLocalMCCB.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objServerMCCB);
                                 }
