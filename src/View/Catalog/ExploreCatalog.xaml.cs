@@ -204,8 +204,7 @@ namespace CyleRa.View.Catalog
                             // unchanged.
                             if (IsInternetConnected)
                             {
-                                await GetAllProductFamilyListAsync();
-                                if (FamilDatafromServer.UpdatedDate > FamilDataFromDBModel.UpdatedDate)
+                                if (await GetAllProductFamilyListAsync() && FamilDatafromServer.UpdatedDate > FamilDataFromDBModel.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(FamilDatafromServer);
                                 }
@@ -252,8 +251,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetAllFillSubfamilyList();
-                                if (SubfamilyDatafromServer.UpdatedDate > SubfamilyDataFromDBModel.UpdatedDate)
+                                if (GetAllFillSubfamilyList().Result && SubfamilyDatafromServer.UpdatedDate > SubfamilyDataFromDBModel.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(SubfamilyDatafromServer);
                                 }
@@ -285,8 +283,7 @@ namespace CyleRa.View.Catalog
                         {
                             if (IsInternetConnected)
                             {
-                                GetAllSubFamilyChildTableList();
-                                if (SubFamilyChildTablefromServer.UpdatedDate > SubFamilyChildTableFromDBModel.UpdatedDate)
+                                if (GetAllSubFamilyChildTableList().Result && SubFamilyChildTablefromServer.UpdatedDate > SubFamilyChildTableFromDBModel.UpdatedDate)
                                 {
                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(SubFamilyChildTablefromServer);
                                 }
@@ -852,7 +849,7 @@ namespace CyleRa.View.Catalog
             await GetAllProductFamilyListAsync();
         }
 
-        private async Task GetAllProductFamilyListAsync()
+        private async Task<bool> GetAllProductFamilyListAsync()
         {
             try
             {
@@ -868,6 +865,7 @@ namespace CyleRa.View.Catalog
                     {
                         objProductFamilyDB.AddProductFamily(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
@@ -875,13 +873,14 @@ namespace CyleRa.View.Catalog
                 string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
                 AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
+            return false;
         }
 
         /// <summary>
         /// Replaces the local subfamily child table with the server list: delete all, then insert
         /// each row.
         /// </summary>
-        public async void GetAllSubFamilyChildTableList()
+        public async Task<bool> GetAllSubFamilyChildTableList()
         {
             
             try
@@ -896,6 +895,7 @@ namespace CyleRa.View.Catalog
                     {
                         objSubFamilyChildTableDB.AddSubFamilyChildTable(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
@@ -903,13 +903,14 @@ namespace CyleRa.View.Catalog
                 string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
                 AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
+            return false;
         }
 
         /// <summary>
         /// Replaces the local subfamily table with the server list: delete all, then insert each
         /// row.
         /// </summary>
-        public async void GetAllFillSubfamilyList()
+        public async Task<bool> GetAllFillSubfamilyList()
         {
             try
             {
@@ -925,6 +926,7 @@ namespace CyleRa.View.Catalog
                     {
                         objSubProductFamily.AddProductSubFamily(item);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
@@ -932,6 +934,7 @@ namespace CyleRa.View.Catalog
                 string methodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
                 AppErrorLogManagementViewModel.ApplicationError(base.GetType().Name, methodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
+            return false;
         }
     }
 }

@@ -236,8 +236,7 @@ namespace CyleRa.View.HomePage
                                         AppInformation();
                                         // FillBannerDb is awaited, so its SFTP downloads have
                                         // ended when DisplayBannerImages is called below.
-                                        await FillBannerDb();
-                                        if (objBannerSyncNewDate.UpdatedDate > objBannerSyncOldDate.UpdatedDate)
+                                        if (await FillBannerDb() && objBannerSyncNewDate.UpdatedDate > objBannerSyncOldDate.UpdatedDate)
                                         {
                                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objBannerSyncNewDate);
                                         }
@@ -273,8 +272,7 @@ namespace CyleRa.View.HomePage
                                         IsKeywordLoading = true;
                                         // This is async void and not awaited, so keyword rows
                                         // may still be replaced after this method moves on.
-                                        GetKeywordList();
-                                        if (objKeywordSyncNewDate.UpdatedDate > objKeywordSyncOldDate.UpdatedDate)
+                                        if (GetKeywordList().Result && objKeywordSyncNewDate.UpdatedDate > objKeywordSyncOldDate.UpdatedDate)
                                         {
                                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objKeywordSyncNewDate);
                                         }
@@ -364,7 +362,7 @@ namespace CyleRa.View.HomePage
         /// <summary>
         /// Replaces the local banner table with the server list and downloads each image over SFTP.
         /// </summary>
-        public async Task FillBannerDb()
+        public async Task<bool> FillBannerDb()
         {
             try
             {
@@ -405,6 +403,7 @@ namespace CyleRa.View.HomePage
                         }
                         sftp.Disconnect();
                     }
+                    return true;
                 }
 
             }
@@ -414,12 +413,13 @@ namespace CyleRa.View.HomePage
 
                 AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, currMethod, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
+            return false;
         }
         /// <summary>
         /// Replaces every keyword row with the server list. The local rows stay when the response
         /// is empty or null.
         /// </summary>
-        public async void GetKeywordList()
+        public async Task<bool> GetKeywordList()
         {
             try
             {
@@ -433,6 +433,7 @@ namespace CyleRa.View.HomePage
                     {
                         objKeywordSearchDB.AddKeywordSearchModel(model);
                     }
+                    return true;
                 }
             }
             catch (Exception ex)
@@ -441,6 +442,7 @@ namespace CyleRa.View.HomePage
                 AppErrorLogManagementViewModel.ApplicationError(this.GetType().Name, currMethod, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
 
             }
+            return false;
         }
 
         /// <summary>

@@ -54,7 +54,7 @@ namespace CyleRa.View.Selection
             await FillOfferDbAsync();
         }
 
-        private async Task FillOfferDbAsync()
+        private async Task<bool> FillOfferDbAsync()
         {
             // Fetches the offer list from the REST API and pulls each image over SFTP into the
             // local cache. Errors are logged, not rethrown. Callers that do not await this method
@@ -70,7 +70,7 @@ namespace CyleRa.View.Selection
                     objOffersImageModel = await ConsumeRestAPIs<OffersImageModel>.GetbannerAsync(apiName);
                     // A null or empty reply leaves the existing cache untouched, so a failed API
                     // call does not wipe the stored offers.
-                    await Task.Run(() =>
+                    return await Task.Run(() =>
                     {
                     if (objOffersImageModel != null && objOffersImageModel.Count > 0)
                     {
@@ -112,7 +112,9 @@ namespace CyleRa.View.Selection
                             client.Disconnect();
                             
                         }                      
+                        return true;
                     }
+                    return false;
                     });
                 }
                 else
@@ -125,6 +127,7 @@ namespace CyleRa.View.Selection
                 string MethodName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
                 AppErrorLogManagementViewModel.ApplicationError(GetType().Name, MethodName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
+            return false;
         }
 
         void TapGestureRecognizer_Tapped(object sender, EventArgs e)
@@ -201,8 +204,7 @@ namespace CyleRa.View.Selection
                                 if (CrossConnectivity.Current.IsConnected)
                                 {
                                     // The download finishes before the list is bound below.
-                                    await FillOfferDbAsync();
-                                    if (serverdata.UpdatedDate > localdata.UpdatedDate)
+                                    if (await FillOfferDbAsync() && serverdata.UpdatedDate > localdata.UpdatedDate)
                                     {
                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverdata);
                                     }

@@ -74,8 +74,7 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
                             {
                                 if (Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
                                 {
-                                    GetDiscontinuedProductList();
-                                    if (objSeverUpdatedData.UpdatedDate > objLocalUpdatedData.UpdatedDate)
+                                    if (GetDiscontinuedProductList().Result && objSeverUpdatedData.UpdatedDate > objLocalUpdatedData.UpdatedDate)
                                     {
                                         // The stored sync record is overwritten with the server's
                                         // only once the download is requested. Only a newer date
@@ -136,7 +135,7 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
 
 
 
-        public async void GetDiscontinuedProductList()
+        public async Task<bool> GetDiscontinuedProductList()
         {
             // These locals shadow the page fields of the same names, so the fields keep their values;
             // the list is bound to the downloaded rows below.
@@ -157,6 +156,7 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
                         objDiscontinuedDBSql.AddToDiscontinued(itemLstDiscontinueModel);
                     }
                     xDiscontinuedProducts.ItemsSource = lstDiscontinueModel;
+                    return true;
                 }
             }
             catch (Exception ExceptionalError)
@@ -164,6 +164,7 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
                 string methodName = MethodBase.GetCurrentMethod().DeclaringType.Name;
                 AppErrorLogManagementViewModel.ApplicationError(GetType().Name, methodName, ExceptionalError.Message, ExceptionalError.StackTrace, Convert.ToString(ExceptionalError.InnerException));
             }
+            return false;
         }
 
     }
