@@ -22,8 +22,8 @@ namespace CyleRa.WebServiceCall
      
 
         /// <summary>
-        /// async void: exceptions are swallowed by the catch below and the caller cannot await
-        /// completion.
+        /// Exceptions are swallowed by the catch below; returns true once the server's rows were
+        /// stored, false otherwise.
         /// </summary>
         public async Task<bool> GetAllAgriTimersList()
         {

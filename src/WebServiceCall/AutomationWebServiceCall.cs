@@ -21,8 +21,8 @@ namespace CyleRa.WebServiceCall
         string ApiControllerName = string.Empty;
 
         /// <summary>
-        /// Fire-and-forget: callers cannot await completion or observe failure, so the table may
-        /// still be mid-refresh when the caller continues.
+        /// Returns true once the server's rows were stored, and false on a null or empty reply or
+        /// an exception.
         /// </summary>
         public async Task<bool> GetAllAutomation_AC_DrivesList()
         {

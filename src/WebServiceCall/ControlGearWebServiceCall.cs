@@ -17,8 +17,8 @@ namespace CyleRa.WebServiceCall
     public class ControlGearWebServiceCall
     {
         /// <summary>
-        /// Runs as async void, so callers cannot await completion or observe failures; any
-        /// exception is swallowed by the catch below and the old table is left as it was.
+        /// Returns true once the server's rows were stored, false otherwise; any exception is
+        /// swallowed by the catch below and the old table is left as it was.
         /// </summary>
         public async Task<bool> GetALLMPCBList()
         {

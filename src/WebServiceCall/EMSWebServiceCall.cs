@@ -11,8 +11,8 @@ namespace CyleRa.WebServiceCall
     public class EMSWebServiceCall
     {
         /// <summary>
-        /// Async void with errors swallowed; an empty or null response leaves the meter price table
-        /// unchanged.
+        /// Errors are swallowed; an empty or null response leaves the meter price table unchanged.
+        /// Returns true only once the server's rows were stored.
         /// </summary>
         public async Task<bool> GetALLDPMList()
         {

@@ -16,8 +16,8 @@ namespace CyleRa.WebServiceCall
     public class FDPWebServicesCall
     {
         /// <summary>
-        /// Being async void, callers cannot await this or observe its failure; it returns at the
-        /// first await, and the table refresh finishes later in the background.
+        /// Returns true once the server's rows were stored, and false on a null or empty reply or
+        /// an exception.
         /// </summary>
         public async Task<bool> GetALLAccessoriesList()
         {

@@ -152,7 +152,7 @@ namespace CyleRa.WebServiceCall
                 if (TSMData != null && TSMData.Count > 0)
                 {
                     // A failure after this point leaves the TSM table partly filled, and the empty
-                    // catch hides it.
+                    // catch reports it only as false.
                     objTSMDB.DeleteTSM();
                     foreach (TSM items in TSMData)
                     {

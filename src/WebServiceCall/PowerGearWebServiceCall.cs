@@ -41,7 +41,7 @@ namespace CyleRa.WebServiceCall
         public async Task<bool> GetAllPowerGear_SDFList()
         {
             // The table helper is built before the try, so a failure while constructing it is not
-            // caught here and reaches the caller of an async void method.
+            // caught here and faults the task returned to the caller.
             SDFDB objSDFDB = new SDFDB();
             List<SDF> SDFData = new List<SDF>();
 
@@ -143,7 +143,7 @@ namespace CyleRa.WebServiceCall
                 if (FUSESData != null && FUSESData.Count > 0)
                 {
                     // If one insert throws, the table is left partly filled and the empty catch
-                    // hides the failure.
+                    // reports the failure only as false.
                     objFUSESDB.DeleteFuse();
 
                     foreach (Fuses items in FUSESData)
@@ -356,8 +356,7 @@ namespace CyleRa.WebServiceCall
                 // Inside an async method, GetCurrentMethod returns the compiler-generated state
                 // machine method, so ClassName holds that nested type's name and not this class's.
                 string ClassName = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name;
-                // Logging stays inside the catch, because an exception thrown from an async void
-                // method cannot be caught by the caller.
+                // The exception is logged here and not passed on; the caller gets false.
                 AppErrorLogManagementViewModel.ApplicationError(GetType().Name, ClassName, ex.Message, ex.StackTrace, Convert.ToString(ex.InnerException));
             }
             return false;

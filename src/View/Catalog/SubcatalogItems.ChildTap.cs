@@ -131,17 +131,15 @@ namespace CyleRa.View.Catalog
                                                 // reassigned in this branch.
                                                 if (IsInternetConnected == true)
                                                 {
-                                                    // The fetch is called without await. The page push
-                                                    // below therefore happens after
-                                                    // this call returns, not after any background work
-                                                    // it may start.
+                                                    // The fetch's result is waited for with .Result, so
+                                                    // the page push below happens after the download
+                                                    // has ended.
                                                     if (objControlGearWebServiceCall.GetAllPowerContactorList().Result && tempobjserver.UpdatedDate > tempobj.UpdatedDate)
                                                     {
-                                                        // The sync row is written after the fetch. If the
-                                                        // fetch then fails, the stored date already matches
-                                                        // the server. A later tap only refreshes again if
-                                                        // the row count is still wrong or the table is
-                                                        // empty.
+                                                        // The sync row is written only once the fetch
+                                                        // stored the server's rows. If the fetch fails,
+                                                        // the stored date stays older, so a later tap
+                                                        // refreshes again.
                                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(tempobjserver);
                                                     }
                                                 }
@@ -1306,7 +1304,7 @@ namespace CyleRa.View.Catalog
                                         {
                                             // Example: if the server date is newer, a fetch runs
                                             // even when the counts already match, and the stored
-                                            // date is advanced after it.
+                                            // date is advanced once it succeeds.
                                             if (tempobjserver.UpdatedDate > tempobj.UpdatedDate || objCurrentMonitroingDB.GetCurrentMonitoringList().Count() == 0
                                                 || tempobjserver.ItemCount != (objCurrentMonitroingDB.GetCurrentMonitoringList().Count()))
                                             {

@@ -111,15 +111,14 @@ namespace CyleRa.View.Catalog
                                             // elsewhere.
                                             if (IsInternetConnected)
                                             {
-                                                // The fetch call is not awaited here. Whether the
-                                                // page below sees the new rows depends on this call
-                                                // finishing its work synchronously.
+                                                // The fetch's result is waited for with .Result, so
+                                                // the page below sees the rows it stored.
                                                 if (objPQSWebServiceCall.GetAllReactorDataList().Result && syncDataFromServer.UpdatedDate > syncDataFromDBModel.UpdatedDate)
                                                 {
-                                                    // The metadata is written after the fetch is
-                                                    // started. If the fetch then fails, the local date
-                                                    // already matches the server, and only the count
-                                                    // test can trigger a later retry.
+                                                    // The metadata is written only once the fetch
+                                                    // stored the server's rows. If the fetch fails,
+                                                    // the local date stays older, so a later tap
+                                                    // retries.
                                                     objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(syncDataFromServer);
                                                 }
                                             }

@@ -270,8 +270,8 @@ namespace CyleRa.View.HomePage
                                     if (CrossConnectivity.Current.IsConnected)
                                     {
                                         IsKeywordLoading = true;
-                                        // This is async void and not awaited, so keyword rows
-                                        // may still be replaced after this method moves on.
+                                        // Its result is waited for with .Result, so the keyword
+                                        // download has ended before this method moves on.
                                         if (GetKeywordList().Result && objKeywordSyncNewDate.UpdatedDate > objKeywordSyncOldDate.UpdatedDate)
                                         {
                                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objKeywordSyncNewDate);

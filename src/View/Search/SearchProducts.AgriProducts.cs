@@ -48,7 +48,7 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objPhase1DB.GetPhase1List().Count() == 0
                     || objCloudDBTable.ItemCount != objPhase1DB.GetPhase1List().Count()))
                 {
-                    // The sync date is saved only after the download is requested. If the
+                    // The sync date is saved only after the download succeeds. If the
                     // device is offline, the stored date stays old, so a later call compares the
                     // dates again.
                     // Connectivity is checked again for each table that needs a reload, not once
@@ -81,7 +81,7 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objFlatCableDB.GetFlatCableList().Count() == 0
                     || objCloudDBTable.ItemCount != objFlatCableDB.GetFlatCableList().Count()))
                 {
-                    // The sync date is saved after the download is requested, as for the first table.
+                    // The sync date is saved only after the download succeeds, as for the first table.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
@@ -109,7 +109,7 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objCapacitorsDB.GetCapacitorsList().Count() == 0
                     || objCloudDBTable.ItemCount != objCapacitorsDB.GetCapacitorsList().Count()))
                 {
-                    // The date is saved after the download is requested, as for the earlier tables.
+                    // The date is saved only after the download succeeds, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
@@ -135,7 +135,7 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objCommunicationDeviceDB.GetCommunicationDeviceList().Count() == 0
                     || objCloudDBTable.ItemCount != objCommunicationDeviceDB.GetCommunicationDeviceList().Count()))
                 {
-                    // The date is saved after the download is requested, as for the earlier tables.
+                    // The date is saved only after the download succeeds, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
@@ -161,7 +161,7 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || ObjagriTimersDB.GetAgriTimersList().Count() == 0
                     || objCloudDBTable.ItemCount!= ObjagriTimersDB.GetAgriTimersList().Count()))
                 {
-                    // The date is saved after the download is requested, as for the earlier tables.
+                    // The date is saved only after the download succeeds, as for the earlier tables.
                     // When offline, this block has no else branch, so the notice is not shown and
                     // the method goes on to check the next table.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
@@ -182,7 +182,7 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objSCPDDB.GetSCPDList().Count() == 0
                     || objCloudDBTable.ItemCount!= objSCPDDB.GetSCPDList().Count()))
                 {
-                    // The date is saved after the download is requested, as for the earlier tables.
+                    // The date is saved only after the download succeeds, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
@@ -208,7 +208,7 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objWaterLevelDB.GetWaterLevelList().Count() == 0
                     || objCloudDBTable.ItemCount!= objWaterLevelDB.GetWaterLevelList().Count()))
                 {
-                    // The date is saved after the download is requested, as for the earlier tables.
+                    // The date is saved only after the download succeeds, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
@@ -234,7 +234,7 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objSPPRDB.GetSPPRList().Count() == 0
                     || objCloudDBTable.ItemCount != objSPPRDB.GetSPPRList().Count()))
                 {
-                    // The date is saved after the download is requested, as for the earlier tables.
+                    // The date is saved only after the download succeeds, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
@@ -260,7 +260,7 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objSparesDB.GetSparesList().Count() == 0
                     || objCloudDBTable.ItemCount!= objSparesDB.GetSparesList().Count()))
                 {
-                    // The date is saved after the download is requested, as for the earlier tables.
+                    // The date is saved only after the download succeeds, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
@@ -286,7 +286,7 @@ namespace CyleRa.View.Search
                 if (objCloudDBTable != null && objLocalDBTable != null && (objCloudDBTable.UpdatedDate > objLocalDBTable.UpdatedDate || objPhase3DB.GetPhase3List().Count() == 0
                     || objCloudDBTable.ItemCount != objPhase3DB.GetPhase3List().Count()))
                 {
-                    // The date is saved after the download is requested, as for the earlier tables.
+                    // The date is saved only after the download succeeds, as for the earlier tables.
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {

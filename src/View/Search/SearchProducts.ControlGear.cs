@@ -67,12 +67,11 @@ namespace CyleRa.View.Search
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)
                         {
-                            // The download call is not awaited or checked here. This method goes
-                            // on to the next family without knowing whether the download
-                            // succeeded.
+                            // The download is waited for and its result checked here; the sync
+                            // record below is written only if it succeeded.
                             if (objControlGearWebServiceCall.GetAllPowerContactorList().Result && serverDataPowerContactors.UpdatedDate > dBDataPowerContactors.UpdatedDate)
                             {
-                                // The sync record is written only after the download is requested.
+                                // The sync record is written only after the download succeeds.
                                 // If the device is offline, the local date stays old, so the next
                                 // run compares the dates again.
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(serverDataPowerContactors);

@@ -48,8 +48,8 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        // The local sync record takes the server date only after the download is
-                        // requested, so an offline check below leaves the old date. The record is
+                        // The local sync record takes the server date only after the download
+                        // succeeds, so an offline check below leaves the old date. The record is
                         // only touched when the server date is strictly newer; a count mismatch
                         // alone leaves it unchanged.
                         

@@ -61,7 +61,7 @@ namespace CyleRa.View.Search
                         {
                             if (objFDPWebServicesCall.GetALLMCBList().Result && objSyncDataFromServer.UpdatedDate > objSyncDataFromDB.UpdatedDate)
                             {
-                                // The newer date is saved only after the download is requested. If
+                                // The newer date is saved only after the download succeeds. If
                                 // the device is offline and the method returns below, the local
                                 // record keeps its old date, so the next call compares dates again.
                                 objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSyncDataFromServer);
@@ -95,7 +95,7 @@ namespace CyleRa.View.Search
                     }
                     else
                     {
-                        // A newer server date is saved only after the download is requested, so an
+                        // A newer server date is saved only after the download succeeds, so an
                         // offline return leaves the local date as it was.
                         IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                         if (IsInternetConnected)

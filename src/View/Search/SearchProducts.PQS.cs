@@ -45,8 +45,8 @@ namespace CyleRa.View.Search
                         // The local sync record is overwritten with the server record only when
                         // the server date is newer. A download caused only by an empty or short
                         // table leaves the local record as it is. This write happens only after
-                        // the download below is requested, so it is not stored when the download
-                        // does not run.
+                        // the download below succeeds, so it is not stored when the download
+                        // does not run or fails.
                         // Connectivity is checked again right before each download because the
                         // state may have changed since the check at the top of the method or
                         // during an earlier table's download.

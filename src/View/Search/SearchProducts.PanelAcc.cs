@@ -68,11 +68,11 @@ namespace CyleRa.View.Search
                     IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();
                     if (IsInternetConnected)
                     {
-                        // The result is not checked here. The method moves straight on to the next
-                        // table whether or not this download filled the local table.
+                        // The result decides only the sync record below. The method moves on to the
+                        // next table whether or not this download filled the local table.
                         if (objPanelAccWebServiceCall.GetAllPanelBuzzerList().Result && sync2.UpdatedDate > sync1.UpdatedDate)
                         {
-                            // This runs only once the download has been requested. An offline run
+                            // This runs only once the download has stored the rows. An offline run
                             // keeps the old date, so on later runs the date test fires again for
                             // this table.
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync2);
@@ -103,7 +103,7 @@ namespace CyleRa.View.Search
                         // Called only when a connection was reported just above.
                         if (objPanelAccWebServiceCall.GetAllCableDuctslist().Result && sync4.UpdatedDate > sync3.UpdatedDate)
                         {
-                            // Stored after the download is requested, as for every table.
+                            // Stored only after the download succeeds, as for every table.
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync4);
                         }
                     }
@@ -131,7 +131,7 @@ namespace CyleRa.View.Search
                     {
                         if (objPanelAccWebServiceCall.GetAllContactBlockList().Result && sync6.UpdatedDate > sync5.UpdatedDate)
                         {
-                            // The stored record advances only when the download above was requested.
+                            // The stored record advances only when the download above succeeded.
                             objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(sync6);
                         }
                     }

@@ -55,8 +55,8 @@ namespace CyleRa.View.Search
                             // The local sync record takes the server's date only when the server
                             // is strictly newer. A refresh caused only by a count mismatch or an
                             // empty table leaves the stored record as it was. The record is
-                            // written only after the download is requested, so a skipped download
-                            // leaves the old date and the next pass compares dates again.
+                            // written only after the download succeeds, so a skipped or failed
+                            // download leaves the old date and the next pass compares dates again.
                             // The ATC step sets IsInternetConnected fresh, and the enclosed ATS
                             // step after it relies on that value.
                             IsInternetConnected = objCheckInternetConnection.CheckInternetConnectivity();

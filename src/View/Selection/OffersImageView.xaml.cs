@@ -199,8 +199,8 @@ namespace CyleRa.View.Selection
                             if (serverdata.UpdatedDate > localdata.UpdatedDate || objOffersDB.GetOffersImageModellist().Count() == 0 || serverdata.ItemCount != objOffersDB.GetOffersImageModellist().Count())
                             {
                                 // The local sync date moves forward only when the server is newer
-                                // and only after the download, so a count mismatch alone or an
-                                // offline pass keeps the old date.
+                                // and only after a successful download, so a count mismatch alone,
+                                // a failed download or an offline pass keeps the old date.
                                 if (CrossConnectivity.Current.IsConnected)
                                 {
                                     // The download finishes before the list is bound below.

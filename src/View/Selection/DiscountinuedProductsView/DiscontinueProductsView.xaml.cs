@@ -77,7 +77,7 @@ namespace CyleRa.View.Selection.DiscountinuedProductsView
                                     if (GetDiscontinuedProductList().Result && objSeverUpdatedData.UpdatedDate > objLocalUpdatedData.UpdatedDate)
                                     {
                                         // The stored sync record is overwritten with the server's
-                                        // only once the download is requested. Only a newer date
+                                        // only once the download stored the rows. Only a newer date
                                         // does this; a count mismatch leaves it as is.
                                         objSyncDataFromLocalDB.UpdateSyncDataFromDBModel(objSeverUpdatedData);
                                     }
