@@ -3,6 +3,7 @@
 // that open their selection page.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using CyleRa.CommonUtlity;
@@ -151,6 +152,35 @@ namespace CyleRa.Tests
             finally { Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null); }
 
             Assert.True(Field<StackLayout>("xNoInterConnectionlbl").IsVisible);
+            Assert.Equal(before.UpdatedDate, Headless.Run(() => new SyncDataFromLocalDB().GetSyncDataFromLocalDBList().Single(s => s.SyncTableName == table).UpdatedDate));
+        }
+
+        // A table whose server date is newer but whose download brings no rows (its controller
+        // answers an empty list) keeps its old local sync date, so the next walk fetches it.
+        [Theory]
+        [InlineData("GetFDP", "FDP_MCB", "MCBAPi")]
+        [InlineData("GetPowerGear", "PowerGear_ATC", "PG_ATCApi")]
+        [InlineData("GetControlGear", "ControlGear_PowerContactors", "PowerContactorsAPI")]
+        [InlineData("GetPQS", "PQS_Reactor", "ReactorAPI")]
+        [InlineData("GetAgriProducts", "AgriProduct_1PhaseStarter", "OnePhaseAPi")]
+        [InlineData("GetPanelAcc", "PanelAcc_Buzzer", "BuzzerApi")]
+        [InlineData("GetAutomation", "Automation_ACDrives", "ACDriveApi")]
+        [InlineData("GetEMS", "EMS_DPM", "DPMApi")]
+        public void FailedDownload_KeepsOldSyncDate_OfTheTable(string walk, string table, string controller)
+        {
+            var local = Headless.Run(() => new SyncDataFromLocalDB().GetSyncDataFromLocalDBList().ToList());
+            var before = local.Single(s => s.SyncTableName == table);
+            var server = JsonConvert.DeserializeObject<SyncDataFromDBModel>(JsonConvert.SerializeObject(before));
+            server.UpdatedDate = before.UpdatedDate.AddDays(1);
+            Headless.Run(() =>
+            {
+                typeof(SearchProducts).GetField("lstSyncDataFromDBModel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, local);
+                typeof(SearchProducts).GetField("lstSyncDataFromServer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, new List<SyncDataFromDBModel> { server });
+            });
+            File.WriteAllText(Path.Combine(SignIn.ApiData, controller + ".json"), "[]");
+
+            Headless.Run(() => typeof(SearchProducts).GetMethod(walk).Invoke(page, null));
+
             Assert.Equal(before.UpdatedDate, Headless.Run(() => new SyncDataFromLocalDB().GetSyncDataFromLocalDBList().Single(s => s.SyncTableName == table).UpdatedDate));
         }
 
