@@ -62,6 +62,12 @@ namespace CyleRa.Tests
             Assert.True(Headless.Exited);
             Assert.Empty(Headless.Alerts);
             Assert.Empty(Headless.Errors);
+
+            // A banner refresh that cannot reach the image server keeps the stored banners.
+            Environment.SetEnvironmentVariable("CYLERA_SFTP_PORT", "9");
+            try { Assert.False(Headless.Run(() => home.FillBannerDb()).Result); }
+            finally { Environment.SetEnvironmentVariable("CYLERA_SFTP_PORT", null); }
+            Assert.Equal(2, Headless.Run(() => new DatabaseSqlLite.BannerDB().GetBannerModellist().Count()));
         }
 
         [Fact]

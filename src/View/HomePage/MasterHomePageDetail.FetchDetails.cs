@@ -373,15 +373,15 @@ namespace CyleRa.View.HomePage
 
                 if (lstBannerModel != null && lstBannerModel.Count > 0)
                 {
-                    // Banners are cleared only when the server returned at least one banner, so an
-                    // empty or failed response keeps the old ones.
-                    objBannerDB.DeleteAllBannerModel();
                     byte[] buffer = new byte[2048];
                     using (var sftp = new SftpClient(App.FtpBaseUrl, App.SFTPport, App.ftpServerUserName, App.ftpServerUserPassword))
                     {
                         sftp.HostKeyReceived += App.CheckSFTPHostKey;
                         sftp.Connect();
                         sftp.ChangeDirectory(App.SFTPDir);
+                        // Banners are cleared only when the server returned at least one banner and
+                        // the image server was reached, so an empty or failed response keeps the old ones.
+                        objBannerDB.DeleteAllBannerModel();
                         foreach (BannerModel item in lstBannerModel)
                         {
                             // A banner whose image path is blank or absent on the server is not
