@@ -137,6 +137,20 @@ namespace CyleRa.Tests
         [InlineData("GetEMS", "EMS_DPM")]
         public void OfflineWalk_KeepsOldSyncDate_OfATableItCouldNotFetch(string walk, string table)
         {
+            var before = NewerOnServer(table);
+
+            Environment.SetEnvironmentVariable("CYLERA_OFFLINE", "1");
+            try { Headless.Run(() => typeof(SearchProducts).GetMethod(walk).Invoke(page, null)); }
+            finally { Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null); }
+
+            Assert.True(Field<StackLayout>("xNoInterConnectionlbl").IsVisible);
+            Assert.Equal(before.UpdatedDate, Headless.Run(() => new SyncDataFromLocalDB().GetSyncDataFromLocalDBList().Single(s => s.SyncTableName == table).UpdatedDate));
+        }
+
+        // Hands the page the local sync list and a server list where the table's date is a day
+        // newer; returns the table's local record.
+        SyncDataFromDBModel NewerOnServer(string table)
+        {
             var local = Headless.Run(() => new SyncDataFromLocalDB().GetSyncDataFromLocalDBList().ToList());
             var before = local.Single(s => s.SyncTableName == table);
             var server = JsonConvert.DeserializeObject<SyncDataFromDBModel>(JsonConvert.SerializeObject(before));
@@ -146,13 +160,7 @@ namespace CyleRa.Tests
                 typeof(SearchProducts).GetField("lstSyncDataFromDBModel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, local);
                 typeof(SearchProducts).GetField("lstSyncDataFromServer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, new List<SyncDataFromDBModel> { server });
             });
-
-            Environment.SetEnvironmentVariable("CYLERA_OFFLINE", "1");
-            try { Headless.Run(() => typeof(SearchProducts).GetMethod(walk).Invoke(page, null)); }
-            finally { Environment.SetEnvironmentVariable("CYLERA_OFFLINE", null); }
-
-            Assert.True(Field<StackLayout>("xNoInterConnectionlbl").IsVisible);
-            Assert.Equal(before.UpdatedDate, Headless.Run(() => new SyncDataFromLocalDB().GetSyncDataFromLocalDBList().Single(s => s.SyncTableName == table).UpdatedDate));
+            return before;
         }
 
         // A table whose server date is newer but whose download brings no rows (its controller
@@ -168,15 +176,7 @@ namespace CyleRa.Tests
         [InlineData("GetEMS", "EMS_DPM", "DPMApi")]
         public void FailedDownload_KeepsOldSyncDate_OfTheTable(string walk, string table, string controller)
         {
-            var local = Headless.Run(() => new SyncDataFromLocalDB().GetSyncDataFromLocalDBList().ToList());
-            var before = local.Single(s => s.SyncTableName == table);
-            var server = JsonConvert.DeserializeObject<SyncDataFromDBModel>(JsonConvert.SerializeObject(before));
-            server.UpdatedDate = before.UpdatedDate.AddDays(1);
-            Headless.Run(() =>
-            {
-                typeof(SearchProducts).GetField("lstSyncDataFromDBModel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, local);
-                typeof(SearchProducts).GetField("lstSyncDataFromServer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, new List<SyncDataFromDBModel> { server });
-            });
+            var before = NewerOnServer(table);
             File.WriteAllText(Path.Combine(SignIn.ApiData, controller + ".json"), "[]");
 
             Headless.Run(() => typeof(SearchProducts).GetMethod(walk).Invoke(page, null));
