@@ -177,6 +177,8 @@ namespace CyleRa.Tests
                     break;
                 case 2:
                     Assert.IsType<FaqQuestionAnswer>(Headless.Current);
+                    // The questions come from the server after the page opens.
+                    Assert.True(Headless.WaitFor(() => Headless.Describe().Contains("How do I add a product to the cart?")));
                     Assert.DoesNotContain("Narrow the product down", Headless.Describe());
                     Headless.Tap("How do I add a product to the cart?");
                     Assert.Contains("Narrow the product down with the pickers", Headless.Describe());
