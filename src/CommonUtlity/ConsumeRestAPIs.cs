@@ -299,7 +299,7 @@ namespace CyleRa.CommonUtlity
             // TimeSpan.Add returns a new value, so this line leaves the client's timeout
             // unchanged.
             client.Timeout.Add(new TimeSpan(0, 0, 30));
-            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Authorization", userName + ":" + password);
+            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", System.Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(credidentials)));
             try
             {
                 HttpResponseMessage responseMessage = await client.GetAsync(id);
@@ -423,7 +423,7 @@ namespace CyleRa.CommonUtlity
             {
                 DefaultRequestHeaders =
                 {
-                    Authorization = new AuthenticationHeaderValue("Authorization",userName + ":" + password)
+                    Authorization = new AuthenticationHeaderValue("Basic", System.Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(credidentials)))
                 }
             };
             return (await client.DeleteAsync(App.WebApiBaseUrl + apiControllerName + id.ToString())).IsSuccessStatusCode;

@@ -200,6 +200,23 @@ namespace CyleRa.Tests
             Assert.Empty(Headless.Errors);
         }
 
+        // Shared Items narrowed to a project picked from its suggestions, then to one of its sections.
+        [Fact]
+        public void SharedItems_ProjectThenSection_ListsThatProjectsSectionOnly()
+        {
+            Device(Row("NV1C06", true, 1, section: "Riverside Towers LT Panel"), Row("NV1C10", true, 2, "Harbour View", "Riverside Towers LT Panel"),
+                Row("PC4-09", true, 3, section: "Riverside Towers DB"));
+            Home();
+            Headless.Menu(1);
+            Headless.Type("SearchByProjectName", "River");
+            Headless.Row("ProjectNameList", 0);
+            Headless.Type("SearchBySectionName", "LT");
+            Assert.Equal(new[] { "Riverside Towers LT Panel" }, Headless.Run(() => Headless.Find<ListView>("SectionNameList").ItemsSource.Cast<string>().ToList()));
+            Headless.Row("SectionNameList", 0);
+            Assert.Equal(new[] { "NV1C06" }, Headless.Run(() => Headless.Find<ListView>("ExploreListItems").ItemsSource.Cast<Cart>().Select(c => c.CATNO).ToList()));
+            Assert.Empty(Headless.Errors);
+        }
+
         // The user signs in and lands on the home page.
         static MasterHomePageDetail Home()
         {
@@ -216,10 +233,10 @@ namespace CyleRa.Tests
             SeedCart(cart);
         }
 
-        static Cart Row(string catNo, bool shared, int daysAgo) => new Cart
+        static Cart Row(string catNo, bool shared, int daysAgo, string project = "Riverside Towers", string section = "Main LT Panel") => new Cart
         {
             CATNO = catNo, Description = "MCB SP C 6 A", MRP = "245", Family = "FDP", SubFamily = "MCB", Quantity = 3, DiscountPercentage = 5,
-            ProjectName = "Riverside Towers", SectionName = "Main LT Panel", status = shared, IsSavedToServer = true, ItemAddedDate = DateTime.Now.AddDays(-daysAgo),
+            ProjectName = project, SectionName = section, status = shared, IsSavedToServer = true, ItemAddedDate = DateTime.Now.AddDays(-daysAgo),
         };
 
         static void SeedCart(params Cart[] rows)

@@ -155,7 +155,7 @@ namespace CyleRa.View.SharedItemsExplore
                     {
                         // A section suggestion must contain both the section text and the project
                         // text.
-                        objTemplstStrSectionName = lstStrSectionName.Where(s => s.ToLower().Contains(SearchBySectionName.Text.ToLower()) && s.ToLower().Contains(SearchByProjectName.Text)).ToList();
+                        objTemplstStrSectionName = lstStrSectionName.Where(s => s.ToLower().Contains(SearchBySectionName.Text.ToLower()) && s.ToLower().Contains(SearchByProjectName.Text.ToLower())).ToList();
                         if (objTemplstStrSectionName.Count() > 0 && objTemplstStrSectionName != null)
                         {
                             SectionNameList.ItemsSource = objTemplstStrSectionName;
@@ -213,9 +213,8 @@ namespace CyleRa.View.SharedItemsExplore
                 SearchBySectionName.Text = Convert.ToString(e.Item);
                 ProjectNameList.IsVisible = false;
                 SectionNameList.IsVisible = false;
-                // An item is shown when either its project or its section matches, not only when
-                // both match.
-                lstCartFilterProjectandSection = lstCart.Where(s => s.ProjectName.ToLower().Contains(SearchByProjectName.Text.ToLower()) || s.SectionName.ToLower().Contains(SearchBySectionName.Text.ToLower())).ToList();
+                // An item is shown only when both its project and its section match.
+                lstCartFilterProjectandSection = lstCart.Where(s => s.ProjectName.ToLower().Contains(SearchByProjectName.Text.ToLower()) && s.SectionName.ToLower().Contains(SearchBySectionName.Text.ToLower())).ToList();
                 ExploreListItems.ItemsSource = lstCartFilterProjectandSection;
             }
             catch (Exception ex)

@@ -539,9 +539,8 @@ namespace CyleRa.View.Selection.Agri_Products
         /// <summary>
         /// Snaps a numeric picker text for the enquiry record. Whole numbers lose any decimal part:
         /// "2.0" gives "2". A value with a fraction up to .5 is returned as parsed: "1.5" gives
-        /// "1.5", "0.25" gives "0.25". A fraction above .5 falls through and returns an empty
-        /// string: "1.75" gives "". Text that is not a decimal number makes Convert.ToDecimal
-        /// throw.
+        /// "1.5", "0.25" gives "0.25". A fraction above .5 is returned as parsed too: "1.75"
+        /// gives "1.75". Text that is not a decimal number makes Convert.ToDecimal throw.
         /// </summary>
         private string Rounding(string str)
         {
@@ -576,7 +575,7 @@ namespace CyleRa.View.Selection.Agri_Products
                 var lastNum = R[0];
                 return lastNum;
             }
-            return "";
+            return Excel.ToString();
 
         }
 

@@ -177,7 +177,6 @@ using System.Threading.Tasks;
             else
             {
                 AppSettings.ActuatorFamilyHeader = null;
-                Framefamily.IsVisible = false;
 
                 AppSettings.ActuatorFamily = null;
                 Frameilluminated.IsVisible = false;
@@ -228,7 +227,6 @@ using System.Threading.Tasks;
             else
             {
                 AppSettings.ActuatorIlluminated = null;
-                Frameilluminated.IsVisible = false;
 
                 AppSettings.ActuatorHead = null;
                 FrameHead.IsVisible = false;
@@ -294,7 +292,6 @@ using System.Threading.Tasks;
             else
             {
                 AppSettings.ActuatorHead = null;
-                FrameHead.IsVisible = false;
 
                 AppSettings.ActuatorHandle = null;
                 FrameHandle.IsVisible = false;
@@ -363,7 +360,6 @@ using System.Threading.Tasks;
             else
             {
                 AppSettings.ActuatorHandle = null;
-                FrameHandle.IsVisible = false;
 
                 AppSettings.ActuatorColor = null;
                 FrameColor.IsVisible = false;
@@ -410,7 +406,6 @@ using System.Threading.Tasks;
             else
             {
                 AppSettings.ActuatorColor = null;
-                FrameColor.IsVisible = false;
 
                 AppSettings.ActuatorListPrice = AppResource.PriceUponReq;
                 xMRP.Text = AppSettings.ActuatorListPrice;
@@ -462,7 +457,6 @@ using System.Threading.Tasks;
 
                 xColor.SelectedIndex = 0;
                 AppSettings.ActuatorColor = null;
-                FrameColor.IsVisible = false;
 
                 AppSettings.ActuatorListPrice = AppResource.PriceUponReq;
                 xMRP.Text = AppSettings.ActuatorListPrice;
@@ -499,7 +493,7 @@ using System.Threading.Tasks;
 
             var lstcolorSelectedPrice = SingleItemPushButton.GetProductPrice(productFamilyHIHC + "Row");
 
-            AppSettings.PriceDescription = lstcolorSelectedPrice.FirstOrDefault().Company + AppResource.Space +
+            AppSettings.PriceDescription = lstcolorSelectedPrice.FirstOrDefault()?.Company + AppResource.Space +
                                         AppSettings.ActuatorProduct    + AppResource.Space +
                                         AppResource.SubLine + AppSettings.ActuatorFamilyHeader                             + AppResource.space +
                                         AppSettings.ActuatorHead                                                                               + AppResource.space +
@@ -507,15 +501,15 @@ using System.Threading.Tasks;
                                         AppSettings.ActuatorIlluminated                                                                               + AppResource.space +
                                         AppSettings.ActuatorColor;
 
-            AppSettings.ActuatorImage = lstcolorSelectedPrice.FirstOrDefault().Image;
-            AppSettings.ActuatorColorCode = lstcolorSelectedPrice.FirstOrDefault().ColourCode;
-            AppSettings.ActuatorDescription = lstcolorSelectedPrice.FirstOrDefault().DescriptionfurtherdetailsNotes;
-            AppSettings.ActuatorPlantMaterial = lstcolorSelectedPrice.FirstOrDefault().Plant;
-            AppSettings.ActuatorLtPrice = lstcolorSelectedPrice.FirstOrDefault().MaterialListPrice;
-            AppSettings.ActuatorMinOrderQty = (int)lstcolorSelectedPrice.FirstOrDefault().MinOrderQuantity;
-            AppSettings.ActuatorDiscountAvailable = lstcolorSelectedPrice.FirstOrDefault().DiscountAvailable;
-            AppSettings.ActuatorItemNo = lstcolorSelectedPrice.FirstOrDefault().ItemDescription;
-            AppSettings.ActuatorListPrice = lstcolorSelectedPrice.FirstOrDefault().MaterialListPrice;
+            AppSettings.ActuatorImage = lstcolorSelectedPrice.FirstOrDefault()?.Image;
+            AppSettings.ActuatorColorCode = lstcolorSelectedPrice.FirstOrDefault()?.ColourCode;
+            AppSettings.ActuatorDescription = lstcolorSelectedPrice.FirstOrDefault()?.DescriptionfurtherdetailsNotes;
+            AppSettings.ActuatorPlantMaterial = lstcolorSelectedPrice.FirstOrDefault()?.Plant;
+            AppSettings.ActuatorLtPrice = lstcolorSelectedPrice.FirstOrDefault()?.MaterialListPrice;
+            AppSettings.ActuatorMinOrderQty = (int)(lstcolorSelectedPrice.FirstOrDefault()?.MinOrderQuantity ?? 0);
+            AppSettings.ActuatorDiscountAvailable = lstcolorSelectedPrice.FirstOrDefault()?.DiscountAvailable;
+            AppSettings.ActuatorItemNo = lstcolorSelectedPrice.FirstOrDefault()?.ItemDescription;
+            AppSettings.ActuatorListPrice = lstcolorSelectedPrice.FirstOrDefault()?.MaterialListPrice;
             // Shows "Rs" plus the GST label plus the price. When the lookup returns the
             // price-upon-request text itself, that text is shown alone with no currency prefix.
             xMRP.Text = lstItemstemp.ItemPrice != AppResource.PriceUponReq ? AppResource.Rs + AppSettings.WithGstStringLabel + lstItemstemp.ItemPrice : AppResource.PriceUponReq;
@@ -641,7 +635,9 @@ using System.Threading.Tasks;
             }
             else
             {
-                // The popup frame shows inside AbsoluteLay, which was created hidden.
+                // The popup frame shows inside AbsoluteLay, which was created hidden, so both are
+                // shown.
+                AbsoluteLay.IsVisible = true;
                 FramePopup.IsVisible = true;
                 // The popup is marked visible before the add starts, and a successful add hides it
                 // again.
@@ -683,6 +679,7 @@ using System.Threading.Tasks;
                     // Adding the stepper value guarantees i >= Value after the increment, which
                     // stops the loop after this pass.
                     i += (int)StepperQty.Value;
+                    AbsoluteLay.IsVisible = false;
                     FramePopup.IsVisible = false;
                 }
             }
@@ -834,11 +831,6 @@ using System.Threading.Tasks;
                     xFamily.SelectedIndex = 0;
                     Framefamily.IsVisible = true;
                     AppSettings.ActuatorFamilyHeader = null;
-
-                    // The product picker is refilled with the family list and reset to index 0.
-                    // That raises its SelectedIndexChanged handler, which resets the chain.
-                    xProduct.ItemsSource = lstProductFamily;
-                    xProduct.SelectedIndex = 0;
                 }
                 else
                 {
@@ -1001,13 +993,10 @@ using System.Threading.Tasks;
                 {
                     ProjectNameList.Focus();
                     ProjectSelectEntry.RemoveBinding(IsFocusedProperty);
-                    GetSectionList();
 
                     var searchResult = lstProduct.Where(lbl => lbl.ToUpper().StartsWith(e.OldTextValue.ToUpper())).ToList();
 
                     ProjectNameList.ItemsSource = searchResult;
-                    
-                    await ProductSelected(AppSettings.GstItemSource_SelectProduct);
 
                     if (searchResult == null || searchResult.Count <= 0)
                     {
